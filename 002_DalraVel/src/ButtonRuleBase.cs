@@ -1,0 +1,774 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace DalraVel
+{
+    /// <summary>
+    /// Base for one screen's control rules: each Update method reads session state, sets
+    /// visibility, checked and enabled flags on the controls it finds, and records them in a
+    /// ChangeBatch that is pushed to the screen as one unit.
+    /// </summary>
+    public abstract class ButtonRuleBase : IProgressLoader
+    {
+        protected LayoutHost host;
+
+        public abstract void Apply(ChangeBatch<ListItem> changes);
+
+        public abstract Task LoadAsync(ChangeBatch<ListItem> changes, bool isFullLoad);
+
+        protected HostContext State
+        {
+            get { return host.lmmn; }
+        }
+
+        protected ILifecycleComponent Presenter
+        {
+            get { return host.mpfm; }
+        }
+
+        protected IRuntimeSession Restrictions
+        {
+            get { return host.npqm; }
+        }
+
+        protected PolicyTable Policies
+        {
+            get { return host.nrpp; }
+        }
+
+        protected Localizer Texts
+        {
+            get { return host.bmgp; }
+        }
+
+        protected ButtonRuleBase(LayoutHost layoutHost)
+        {
+            host = layoutHost;
+        }
+
+        /// <summary>
+        /// Order matters: Apply sets the base state, the partial load adds to it, and RefreshItems
+        /// runs last so Plus visibility reflects everything set before it.
+        /// </summary>
+        public async Task LoadAsync(ChangeBatch<ListItem> changes)
+        {
+            Apply(changes);
+            await LoadAsync(changes, false);
+            RefreshItems(changes);
+        }
+
+        /// <summary>
+        /// Full load builds its own batch and pushes it once the load finishes.
+        /// </summary>
+        public async Task LoadAsync()
+        {
+            ChangeBatch<ListItem> changes = new ChangeBatch<ListItem>();
+            await LoadAsync(changes, true);
+            host.hchn(changes);
+        }
+
+        public void AddCounterText(ChangeBatch<ListItem> changes)
+        {
+            LabelItem zbh = (LabelItem)host.cfhp(LabelKind.ButtonHelp);
+            if (zbh != null)
+            {
+                zbh.lbmm = State.pch.ToString();
+                zbh.phfm = State.bpcp && State.hrfp(zbh) ? Visibility.Visible : Visibility.Gone;
+                changes.gdl(zbh);
+            }
+        }
+
+        /// <summary>
+        /// Passing null makes this method own the batch and push it itself; with a caller's batch
+        /// nothing is pushed here, so the caller must push.
+        /// </summary>
+        public void AddPageLink(ChangeBatch<ListItem> changes)
+        {
+            bool firstCall = (changes == null);
+            if(changes == null)
+            {
+                changes = new ChangeBatch<ListItem>();
+            }
+            LabelItem bus = (LabelItem)host.cfhp(LabelKind.ButtonUndoSuggestions);
+            if (bus != null)
+            {
+                bus.cqbp = host.lfbp;
+                bus.phfm = State.rpbp && State.hrfp(bus) ? Visibility.Visible : Visibility.Gone;
+                changes.gdl(bus);
+            }
+            if(firstCall)
+            {
+                host.hchn(changes);
+            }
+        }
+        
+        /// <summary>
+        /// Only one of Submit, Next or TryAnother is expected at a time; whichever is found is
+        /// relabelled to the kind matching the state: Submit when gldm is 0, otherwise Next or
+        /// TryAnother by hbpn.
+        /// </summary>
+        private LabelItem FindButtonWidgetGroup()
+        {
+            LabelItem tb = (LabelItem)host.cfhp(LabelKind.ButtonSubmit);
+
+            if(tb == null)
+            {
+                tb = (LabelItem)host.cfhp(LabelKind.ButtonNext);
+            }
+            if(tb == null)
+            {
+                tb = (LabelItem)host.cfhp(LabelKind.ButtonTryAnother);
+            }
+
+            if(tb != null)
+            {
+                LabelKind wis = (State.gldm == 0 ? LabelKind.ButtonSubmit : (State.hbpn ? LabelKind.ButtonNext : LabelKind.ButtonTryAnother));
+                if(tb.qqnp != wis)
+                {
+                    tb.qqnp = wis;
+                }
+            }
+            return tb;
+        }
+
+        public void UpdateOverlayButtons(ChangeBatch<ListItem> changes)
+        {
+            LabelItem tb = FindButtonWidgetGroup();
+            if (tb != null)
+            {
+                tb.cqbp = !AppSettings.bfbp && State.nldm;
+                tb.phfm = (State.hrfp(tb) ? Visibility.Visible : Visibility.Gone);
+            }
+
+            // Null controls are passed to the batch as they are; this relies on gdl and nbl
+            // accepting null entries, as every method here does.
+            changes.gdl(tb);
+
+            LabelItem tsmb = (LabelItem)host.cfhp(LabelKind.TextSuggestionMoreButton);
+            NumericItem st = (NumericItem)host.gdhp(ControlKind.SegmentThreshold);
+            ListItem wst = (ListItem)host.mdhp(ControlKind.SegmentThreshold);
+
+            // While AppSettings.bfbp is set the threshold controls are always shown, whatever the
+            // session state.
+            Visibility sstv = (AppSettings.bfbp || (State.hrfp(st) && State.nldm)) ? Visibility.Visible : Visibility.Gone;
+            if (tsmb != null)
+            {
+                tsmb.phfm = sstv;
+            }
+            if (st != null)
+            {
+                st.phfm = sstv;
+            }
+            if (wst != null)
+            {
+                wst.phfm = sstv;
+            }
+
+            changes.nbl(new List<ListItem>() { tsmb, st, wst });
+        }
+
+        public void UpdateHeaderButtons(ChangeBatch<ListItem> changes)
+        {
+            LabelItem tsmb = (LabelItem)host.cfhp(LabelKind.TextSuggestionMoreButton);
+            if (tsmb != null)
+            {
+                tsmb.cqbp = State.hbpn;
+            }
+
+            changes.nbl(new List<ListItem>() { tsmb, FindButtonWidgetGroup() });
+        }
+
+        public void UpdateCountLabels(ChangeBatch<ListItem> changes)
+        {
+            NumericItem st = (NumericItem)host.gdhp(ControlKind.SegmentThreshold);
+            LabelItem tb = FindButtonWidgetGroup();
+            if (st != null)
+            {
+                st.dgmp = State.gldm;
+            }
+            if (tb != null)
+            {
+                tb.lbmm = State.pldm.ToString();
+            }
+
+            changes.nbl(new List<ListItem>() { st, tb });
+        }
+
+        /// <summary>
+        /// A Plus item is shown when it is checked itself, or when any non-Plus item sharing its
+        /// rdrn is visible; while llbp is set every Plus item is hidden.
+        /// </summary>
+        private void UpdatePlusVisibility(ChangeBatch<ListItem> changes)
+        {
+            List<ListItem> pltls = State.ldpp.gqqn.FindAll(entry => entry.qqnp == LabelKind.Plus);
+            foreach (ListItem pltl in pltls)
+            {
+                if(State.llbp)
+                {
+                    pltl.phfm = Visibility.Gone;
+                }
+                else
+                {
+                    bool parentVisible = State.ldpp.gqqn.Count(entry => entry.qqnp != LabelKind.Plus && entry.rdrn == pltl.rdrn && entry.phfm == Visibility.Visible) > 0;
+                    pltl.phfm = (((LabelItem)pltl).cqbp || parentVisible) ? Visibility.Visible : Visibility.Gone;
+                }
+                changes.gdl(pltl);
+            }
+        }
+
+        public void RefreshItems(ChangeBatch<ListItem> changes)
+        {
+            // Plus visibility is settled first, because PropagateToItems copies each item's
+            // current visibility into pmhn.
+            UpdatePlusVisibility(changes);
+
+            if (!State.llbp)
+            {
+                foreach (ListItem plus in State.ldpp.gqqn.FindAll(entry => entry.qqnp == LabelKind.Plus))
+                {
+                    PropagateToItems((LabelItem)plus, changes);
+                }
+            }
+        }
+        
+        public void UpdateFooterLabels(ChangeBatch<ListItem> changes)
+        {
+            LabelItem bm = (LabelItem)host.cfhp(LabelKind.MathButton);
+            LabelItem tb = (LabelItem)host.cfhp(LabelKind.TextSuggestionInput);
+            if (bm != null)
+            {
+                bm.cqbp = State.ndrn;
+                bm.phfm = (State.lfd && State.hrfp(bm) ? Visibility.Visible : Visibility.Gone);
+            }
+            if (tb != null)
+            {
+                tb.lbmm = State.mmpn;
+            }
+
+            changes.nbl(new List<ListItem>() { bm, tb });
+        }
+
+        public void UpdateDetailControl(ChangeBatch<ListItem> changes, bool dirty)
+        {
+            LabelItem tis = (LabelItem)host.cfhp(LabelKind.TextInputSegment);
+
+            if (tis != null)
+            {
+                tis.cqbp = State.prg;
+                tis.phfm = State.rpbp && State.hrfp(tis) ? Visibility.Visible : Visibility.Gone;
+            }
+
+            changes.gdl(tis);
+
+            Presenter.SetDirty(dirty);
+        }
+
+        public void UpdateSaveControls(ChangeBatch<ListItem> changes)
+        {
+            NumericItem pt = (NumericItem)host.gdhp(ControlKind.PenThickness);
+            ListItem wpt = (ListItem)host.mdhp(ControlKind.PenThickness);
+
+            // Unlike the segment threshold controls, the pen thickness controls also require rpbp
+            // even when AppSettings.bfbp is set.
+            Visibility sptv = State.rpbp && (AppSettings.bfbp || (State.hrfp(pt) && State.rgbn)) ? Visibility.Visible : Visibility.Gone;
+            if (pt != null)
+            {
+                pt.phfm = sptv;
+            }
+            if (wpt != null)
+            {
+                wpt.phfm = sptv;
+            }
+
+            changes.nbl(new List<ListItem>() { pt, wpt });
+        }
+
+        public void UpdateAmountFields(ChangeBatch<ListItem> changes)
+        {
+            // Amount fields change only while rpbp is set; otherwise nothing is added to the
+            // batch.
+            if (State.rpbp)
+            {
+                NumericItem pt = (NumericItem)host.gdhp(ControlKind.PenThickness);
+                LabelItem tis = (LabelItem)host.cfhp(LabelKind.TextInputSegment);
+                if (pt != null)
+                {
+                    pt.dgmp = State.gbg;
+                }
+                if (tis != null)
+                {
+                    // Shown with two decimals and at least one integer digit, so 0.5 displays as
+                    // "0.50".
+                    tis.lbmm = State.gbg.ToString("#0.00");
+                }
+
+                changes.nbl(new List<ListItem>() { pt, tis });
+            }
+        }
+
+        public void UpdatePrintControls(ChangeBatch<ListItem> changes)
+        {
+            LabelItem tid = (LabelItem)host.cfhp(LabelKind.TextInputDelimiter);
+            ComboItem ill = (ComboItem)host.rfhp(ControlKind.InputLinkingLabels);
+            ListItem wl = (ListItem)host.mdhp(ControlKind.InputLinkingLabels);
+            if (tid != null)
+            {
+                tid.cqbp = !AppSettings.bfbp && State.hph;
+            }
+
+            Visibility lllv = AppSettings.bfbp || (State.hph && State.hrfp(tid)) ? Visibility.Visible : Visibility.Gone;
+            if (ill != null)
+            {
+                ill.phfm = lllv;
+            }
+            if (wl != null)
+            {
+                wl.phfm = lllv;
+            }
+
+            changes.nbl(new List<ListItem>() { tid, ill, wl });
+        }
+
+        public void UpdatePanelSettings(ChangeBatch<ListItem> changes)
+        {
+            ComboItem ill = (ComboItem)host.rfhp(ControlKind.InputLinkingLabels);
+            if (ill != null)
+            {
+                ill.ddlp = State.gph;
+                ill.hbln = State.cnh;
+                ill.cgg = State.fph;
+            }
+            changes.gdl(ill);
+            Presenter.Activate();
+        }
+
+        public void UpdateGroupExclusive(ChangeBatch<ListItem> changes)
+        {
+            LabelItem bob = (LabelItem)host.cfhp(LabelKind.ButtonOkay);
+            if (bob != null)
+            {
+                bob.cqbp = State.pnf;
+            }
+
+            changes.gdl(bob);
+
+            // Clearing pnf switches off both options; each flag is cleared before its Update call
+            // so that call hides its controls and does not turn pnf back on.
+            if (!State.pnf)
+            {
+                if (State.cmf)
+                {
+                    State.cmf = false;
+                    UpdateOptionOne(changes);
+                }
+                if (State.drf)
+                {
+                    State.drf = false;
+                    UpdateOptionTwo(changes);
+                }
+            }
+            // Presenter.Enable and Presenter.Disable are both called here on every pass, in this
+            // order.
+            Presenter.Enable(true);
+            Presenter.Disable(true);
+        }
+
+        public void UpdateOptionOne(ChangeBatch<ListItem> changes)
+        {
+            LabelItem brmy = (LabelItem)host.cfhp(LabelKind.BrowseMB);
+            ComboItem rumbi = (ComboItem)host.rfhp(ControlKind.ReisuMathBrowse);
+            ListItem wrmb = (ListItem)host.mdhp(ControlKind.ReisuMathBrowse);
+            if (brmy != null)
+            {
+                brmy.cqbp = State.cmf;
+            }
+
+            Visibility rmbv = (State.cmf && State.hrfp(brmy)) ? Visibility.Visible : Visibility.Gone;
+            if (rumbi != null)
+            {
+                rumbi.phfm = rmbv;
+            }
+            if (wrmb != null)
+            {
+                wrmb.phfm = rmbv;
+            }
+
+            changes.nbl(new List<ListItem>() { brmy, rumbi, wrmb });
+
+            // Turning on an option forces the exclusive group on; pnf is set before the call, so
+            // UpdateGroupExclusive sees it true, skips its clearing branch, and the two methods do
+            // not recurse into each other.
+            if (State.cmf && !State.pnf)
+            {
+                State.pnf = true;
+                UpdateGroupExclusive(changes);
+            }
+        }
+
+        public void UpdateOptionTwo(ChangeBatch<ListItem> changes)
+        {
+            LabelItem brmx = (LabelItem)host.cfhp(LabelKind.BrowseMX);
+            ComboItem rumbm = (ComboItem)host.rfhp(ControlKind.ReisuMathMax);
+            ListItem wrmx = (ListItem)host.mdhp(ControlKind.ReisuMathMax);
+            if (brmx != null)
+            {
+                brmx.cqbp = State.drf;
+            }
+
+            Visibility rmxv = (State.drf && State.hrfp(brmx)) ? Visibility.Visible : Visibility.Gone;
+            if (rumbm != null)
+            {
+                rumbm.phfm = rmxv;
+            }
+            if (wrmx != null)
+            {
+                wrmx.phfm = rmxv;
+            }
+
+            changes.nbl(new List<ListItem>() { brmx, rumbm, wrmx });
+
+            // Same guard as UpdateOptionOne: pnf is set first so the call back into
+            // UpdateGroupExclusive ends the recursion.
+            if (State.drf && !State.pnf)
+            {
+                State.pnf = true;
+                UpdateGroupExclusive(changes);
+            }
+        }
+
+        public void UpdateFirstSummary(ChangeBatch<ListItem> changes)
+        {
+            ComboItem rumbi = (ComboItem)host.rfhp(ControlKind.ReisuMathBrowse);
+            if (rumbi != null)
+            {
+                rumbi.ddlp = State.fmf.ddlp;
+                rumbi.hbln = State.fmf.hbln;
+                rumbi.nrhm = State.fmf.nrhm;
+            }
+            changes.gdl(rumbi);
+        }
+
+        public void UpdateSecondSummary(ChangeBatch<ListItem> changes)
+        {
+            ComboItem rumbm = (ComboItem)host.rfhp(ControlKind.ReisuMathMax);
+            if (rumbm != null)
+            {
+                rumbm.ddlp = State.hrf.ddlp;
+                rumbm.hbln = State.hrf.hbln;
+                rumbm.nrhm = State.hrf.nrhm;
+            }
+            changes.gdl(rumbm);
+        }
+
+        /// <summary>
+        /// Checking a Plus item marks its non-Plus siblings through dhfp or mgcp depending on each
+        /// sibling's cgbp, and unchecking it clears both; every sibling except TextInputChar also
+        /// gets its current phfm and dhfp copied into pmhn and qmhn.
+        /// </summary>
+        public void PropagateToItems(LabelItem plusButton, ChangeBatch<ListItem> changes)
+        {
+            if (!State.llbp)
+            {
+                changes.gdl(plusButton);
+                foreach (ListItem wis in State.ldpp.gqqn.FindAll(entry => entry.rdrn == plusButton.rdrn))
+                {
+                    bool chahg = false;
+                    if (wis.qqnp != LabelKind.Plus)
+                    {
+                        wis.dhfp = (plusButton.cqbp && !wis.cgbp);
+                        wis.mgcp = (plusButton.cqbp && wis.cgbp);
+                        chahg = true;
+                    }
+                    if (wis.qqnp != LabelKind.TextInputChar)
+                    {
+                        wis.pmhn = wis.phfm;
+                        wis.qmhn = wis.dhfp;
+                        chahg = true;
+                    }
+                    if (chahg)
+                    {
+                        changes.gdl(wis);
+                    }
+                }
+            }
+        }
+
+        public void UpdateEnabledStates(ChangeBatch<ListItem> changes)
+        {
+            // A null batch means a stand-alone call: a batch is created and pushed at the end.
+            bool firstCall = (changes == null);
+            if (changes == null)
+            {
+                changes = new ChangeBatch<ListItem>();
+            }
+            LabelItem brt = (LabelItem)host.cfhp(LabelKind.ButtonResetTutorial);
+            if (brt != null)
+            {
+                // The reset button starts enabled and each condition can only turn it off; mfd is
+                // ignored on the Summary screen, and nfd on both Summary and Practice.
+                brt.lmlp = true;
+                if (State.frgm != ScreenKind.Summary)
+                {
+                    brt.lmlp = brt.lmlp && !State.mfd;
+                }
+                if (State.frgm != ScreenKind.Summary && State.frgm != ScreenKind.Practice)
+                {
+                    brt.lmlp = brt.lmlp && !State.nfd;
+                }
+                // Fills or pending work for the current screen, mapped through AppSettings.ndnp,
+                // also disable the reset button.
+                brt.lmlp = brt.lmlp && !Restrictions.HasFills(AppSettings.ndnp(State.frgm));
+                brt.lmlp = brt.lmlp && !Restrictions.HasPending(AppSettings.ndnp(State.frgm));
+            }
+            changes.gdl(brt);
+
+            if (firstCall)
+            {
+                host.hchn(changes);
+            }
+        }
+
+        public void RefreshHeader()
+        {
+            Presenter.SetState(State.hrrn);
+        }
+
+        public void UpdateBadgeStates(ChangeBatch<ListItem> changes)
+        {
+            LabelItem tich = (LabelItem)host.cfhp(LabelKind.TextInputChar);
+            LabelItem ri = (LabelItem)host.cfhp(LabelKind.RomajiInput);
+            if (tich != null)
+            {
+                // Romaji mode makes the character input single; every other mode makes it multi.
+                tich.hrdm = (State.nlbn == SelectionMode.Romaji) ? ItemState.Single : ItemState.Multi;
+                changes.gdl(tich);
+            }
+            if (ri != null)
+            {
+                ri.phfm = (State.nlbn == SelectionMode.CharacterOnly) ? Visibility.Visible : Visibility.Gone;
+                changes.gdl(ri);
+            }
+        }
+
+        public void UpdateNavigationControls(ChangeBatch<ListItem> changes)
+        {
+            bool firstCall = (changes == null);
+            if (firstCall)
+            {
+                changes = new ChangeBatch<ListItem>();
+            }
+            LabelItem cysb = (LabelItem)host.cfhp(LabelKind.CbsyasSuggestions);
+            LabelItem tsl = (LabelItem)host.cfhp(LabelKind.TextSuggestionList);
+            ListItem lbsp = (ListItem)host.mdhp(ControlKind.ListBoxSuggestProposeChoice);
+            LabelItem pncb = (LabelItem)host.cfhp(LabelKind.ButtonProposeNewChar);
+            LabelItem tsi = (LabelItem)host.cfhp(LabelKind.TextSuggestionInput);
+            LabelItem tnswcc = (LabelItem)host.cfhp(LabelKind.TextNotFromSegmentWarningChar);
+            // Both suggestion labels must exist, because the block below dereferences them without
+            // its own null checks.
+            bool pcscecv = tsl != null && cysb != null;
+            bool lbedv = (tnswcc != null);
+            bool fmmu = State.mfd;
+            bool fmcc = lbedv && State.nfd;
+            bool mepv = fmmu || fmcc;
+
+            if (pncb != null)
+            {
+                // A mode not listed here leaves the icon and checked flag as they were.
+                switch (State.bnfn)
+                {
+                    case ModeKind.Standard:
+                        pncb.mbpp = ControlKind.ModeIconDefault;
+                        pncb.cqbp = false;
+                        break;
+                    case ModeKind.Extended:
+                        pncb.mbpp = ControlKind.ModeIconAlternate;
+                        pncb.cqbp = true;
+                        break;
+                    case ModeKind.MathOnly:
+                        pncb.mbpp = ControlKind.ModeIconDefault;
+                        pncb.cqbp = true;
+                        break;
+                }
+                pncb.phfm = State.rpbp && State.hrfp(pncb) ? Visibility.Visible : Visibility.Gone;
+            }
+
+            // When exactly one side is available the active side follows it; when both or neither
+            // are, an existing Romaji or Character choice is kept and any other value falls back
+            // to Romaji.
+            if (fmcc && !fmmu)
+            {
+                State.rlln = ActiveSide.Character;
+            }
+            else if (fmmu && !fmcc)
+            {
+                State.rlln = ActiveSide.Romaji;
+            }
+            else if(State.rlln != ActiveSide.Romaji && State.rlln != ActiveSide.Character)
+            {
+                State.rlln = ActiveSide.Romaji;
+            }
+
+            if (tsi != null)
+            {
+                tsi.phfm = fmmu && State.hrfp(tsi)
+                    ? Visibility.Visible
+                    : Visibility.Gone;
+                tsi.cqbp = (State.rlln == ActiveSide.Romaji);
+                tsi.lbmm = State.mmpn;
+            }
+            if (tnswcc != null)
+            {
+                tnswcc.phfm = fmcc && State.hrfp(tnswcc)
+                    ? Visibility.Visible
+                    : Visibility.Gone;
+                tnswcc.cqbp = (State.rlln == ActiveSide.Character);
+                if (State.pch == 0)
+                {
+                    State.lpmp = -1;
+                    tnswcc.lbmm = "";
+                }
+                else
+                {
+                    // An index outside 0..pch, or a list of exactly one entry, falls back to the
+                    // first entry; the upper bound allows lpmp equal to pch, so pch = 3 keeps lpmp
+                    // = 3.
+                    if (State.pch == 1 || State.lpmp < 0 || State.lpmp > State.pch)
+                    {
+                        State.lpmp = 0;
+                    }
+                    tnswcc.lbmm = State.pdh;
+                }
+            }
+            if(pcscecv)
+            {
+                if (State.rlln == ActiveSide.Romaji)
+                {
+                    cysb.lmlp = (State.fmmp == 1 && !(State.bnfn == ModeKind.MathOnly));
+                    tsl.lmlp = (State.fmmp == State.nmpn.Count && !(State.bnfn == ModeKind.MathOnly));
+                }
+                else
+                {
+                    cysb.lmlp = false;
+                    tsl.lmlp = false;
+                }
+                bool mypcscec = mepv && State.hrfp(cysb);
+                bool mytsl = mepv && State.hrfp(tsl);
+                cysb.phfm = mypcscec ? Visibility.Visible : Visibility.Gone;
+                tsl.phfm = mytsl ? Visibility.Visible : Visibility.Gone;
+                if (lbsp != null)
+                {
+                    // The list box is shown whenever either suggestion label is shown, so it is
+                    // never visible on its own.
+                    lbsp.phfm = (mypcscec || mytsl) ? Visibility.Visible : Visibility.Gone;
+                }
+            }
+            changes.nbl(new List<ListItem>() { pncb, tsi, tnswcc, lbsp, cysb, tsl });
+            if(firstCall)
+            {
+                host.hchn(changes);
+            }
+        }
+
+        public void UpdateModeSelectors(ChangeBatch<ListItem> changes)
+        {
+            // As in the other methods, a null batch means this call creates it and pushes it at
+            // the end.
+            bool recall = (changes == null);
+            if (changes == null)
+            {
+                changes = new ChangeBatch<ListItem>();
+            }
+            LabelItem rpas = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredSymbol);
+            LabelItem rpau = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredUnsymbol);
+            LabelItem rpanc = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredNoChange);
+            LabelItem rpaa = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredAnother);
+            LabelItem rpar = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredReport);
+            ListItem lbc = (ListItem)host.mdhp(ControlKind.ListBoxCorrectChoice);
+            LabelItem rpbpc = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathCorrect);
+            LabelItem rpbpic = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathIncorrect);
+            LabelItem rpbpd = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathDirect);
+            LabelItem rpbpa = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathAnswered);
+            LabelItem rpbpr = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathReport);
+            ListItem lbsl = (ListItem)host.mdhp(ControlKind.ListBoxSuggestionList);
+            
+            // On the Review screen the result panes depend on rpbp; on every other screen they
+            // depend on mfd.
+            bool rpe = (State.frgm == ScreenKind.Review) ? State.rpbp : State.mfd;
+
+            // Option rows beneath a pane header show only when their ordering is the active one
+            // and mqfp is set, or when AppSettings.bfbp forces them; the headers themselves need
+            // only rpe.
+            Visibility rpasv = rpe && ((AppSettings.bfbp || (State.mqfp && State.dbhp == OrderKind.Answered)) && State.hrfp(rpas)) ? Visibility.Visible : Visibility.Gone;
+            Visibility rpbsv = rpe && ((AppSettings.bfbp || (State.mqfp && State.dbhp == OrderKind.BestPath)) && State.hrfp(rpbpc)) ? Visibility.Visible : Visibility.Gone;
+
+            if (rpas != null)
+            {
+                rpas.cqbp = (State.dbhp == OrderKind.Answered);
+                rpas.phfm = rpe && State.hrfp(rpas) ? Visibility.Visible : Visibility.Gone;
+            }
+            if (rpau != null)
+            {
+                rpau.cqbp = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Second);
+                rpau.phfm = rpasv;
+            }
+            if (rpanc != null)
+            {
+                rpanc.cqbp = (State.dbhp == OrderKind.Answered && State.mccp == Choice.First);
+                rpanc.phfm = rpasv;
+            }
+            if (rpaa != null)
+            {
+                rpaa.cqbp = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Third);
+                rpaa.phfm = rpasv;
+            }
+            if (rpar != null)
+            {
+                rpar.cqbp = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Fourth);
+                rpar.phfm = rpasv;
+            }
+            if (lbc != null)
+            {
+                lbc.phfm = rpasv;
+            }
+            if (rpbpc != null)
+            {
+                rpbpc.cqbp = (State.dbhp == OrderKind.BestPath);
+                rpbpc.phfm = rpe && State.hrfp(rpbpc) ? Visibility.Visible : Visibility.Gone;
+            }
+            if (rpbpic != null)
+            {
+                rpbpic.cqbp = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Second);
+                rpbpic.phfm = rpbsv;
+            }
+            if (rpbpd != null)
+            {
+                rpbpd.cqbp = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.First);
+                rpbpd.phfm = rpbsv;
+            }
+            if (rpbpa != null)
+            {
+                rpbpa.cqbp = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Third);
+                rpbpa.phfm = rpbsv;
+            }
+            if (rpbpr != null)
+            {
+                rpbpr.cqbp = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Fourth);
+                rpbpr.phfm = rpbsv;
+            }
+            if (lbsl != null)
+            {
+                lbsl.phfm = rpbsv;
+            }
+
+            changes.nbl(new List<ListItem>() { rpas, rpau, rpanc, rpaa, rpar, lbc, rpbpc, rpbpic, rpbpd, rpbpa, rpbpr, lbsl });
+
+
+            if (recall)
+            {
+                host.hchn(changes);
+            }
+        }
+    }
+}

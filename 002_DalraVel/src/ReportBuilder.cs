@@ -1,0 +1,2411 @@
+using System;
+using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Linq;
+namespace DalraVel
+{
+	/// <summary>
+	/// Builds and refreshes the rows of the results screen. Each row is looked up through the host,
+	/// updated, and queued into the ChangeBatch. Rows that are not found are skipped.
+	/// </summary>
+	public class ReportBuilder : ButtonRuleBase
+	{
+		private ESI ReportState
+		{
+			get { return this.State as ESI; }
+		}
+
+		private IAccountBroker Broker
+		{
+			get { return this.Presenter as IAccountBroker; }
+		}
+
+		private fgnn Registry
+		{
+			get { return this.host as fgnn; }
+		}
+
+		public ReportBuilder (LayoutHost layoutHost) : base(layoutHost)
+		{}
+
+		/// <summary>
+		/// Refreshes the button and label states. ncfn runs first so that the updates after it read
+		/// fresh state.
+		/// </summary>
+		public override void Apply(ChangeBatch <ListItem> changes)
+		{
+			ReportState.ncfn();
+			UpdatePrintControls(changes);
+			UpdatePanelSettings(changes);
+			UpdateGroupExclusive(changes);
+			UpdateOptionOne(changes);
+			UpdateOptionTwo(changes);
+			UpdateFirstSummary(changes);
+			UpdateSecondSummary(changes);
+			UpdateBadgeStates(changes);
+			UpdateOverlayButtons(changes);
+			UpdateHeaderButtons(changes);
+			UpdateCountLabels(changes);
+		}
+
+		/// <summary>
+		/// Builds every row in a fixed order. Some steps overwrite values set by earlier ones (for
+		/// example, AddValueRows after the visibility steps, and AddOrderSummaryRows before
+		/// AddLimitRows). All work is synchronous, and the final await only gives the async
+		/// signature a task to return.
+		/// </summary>
+		public async override Task LoadAsync(ChangeBatch <ListItem> changes, bool refresh)
+		{
+			AddFlagRows(changes);
+			AddTradeRows(changes);
+			AddQuoteRows(changes);
+			AddBookRows(changes);
+			AddBalanceRows(changes);
+			AddEquityRow(changes);
+			AddMarginRow(changes);
+			AddStatusRows(changes);
+			AddCloseRow(changes);
+			AddFeeRows(changes);
+			AddSummaryRow(changes);
+			AddFillRow(changes);
+			UpdateFooterLabels(changes);
+			AddPositionRows(changes);
+			AddNoteRow(changes);
+			AddNoteTextRow(changes);
+			RefreshSurnameLabel(changes);
+			AddCodriverSurnameRow(changes);
+			AddTeamRows(changes);
+			AddLhValueRow(changes);
+			AddDriverNumberRows(changes);
+			AddPgTimeRow(changes);
+			UpdateNavigationControls(changes);
+			AddValueRows(changes);
+			UpdateEnabledStates(changes);
+			AddPageLink(changes);
+			AddCounterText(changes);
+			AddTimeBoxRows(changes);
+			AddOrderSummaryRows(changes);
+			AddLimitRows(changes);
+			AddProgressRows(changes);
+			AddWarningRows(changes);
+
+			// The rank and competitor sections exist only in season mode.
+			if (ReportState.frgm == ScreenKind.season)
+			{
+				AddDetailRows(changes);
+			}
+
+			if (refresh)
+			{
+				RefreshItems(changes);
+			}
+
+			// chfp is set last, from the rpbp value that all the steps above have read.
+			ReportState.chfp = !ReportState.rpbp;
+
+			// Restore runs after every row has been queued, so the broker sees the finished batch.
+			Broker.Restore();
+
+			await Task.Factory.StartNew(() => {});
+		}
+
+			#region 2. AddOrUpdateBasic
+			public void AddFlagRows(ChangeBatch <ListItem> changes)
+			{	
+				if (AppSettings.hfqm.prgn)
+				{
+					// The sd rows exist in season mode, and in trial mode only when hfqm.ddg is
+					// set. AddSdMaxRows uses the same rule.
+					if (ReportState.frgm == ScreenKind.season || (ReportState.frgm == ScreenKind.trial && AppSettings.hfqm.ddg))
+					{
+						NumericItem sdTime       = host.gdhp(ControlKind.sd) as NumericItem;
+						ListItem sdDifference = host.mdhp(ControlKind.sd);
+						
+						// Shared pattern: rpbp must be on, then either bfbp or the row's own flag,
+						// and finally hrfp for the time item. The time row and its difference row
+						// always share one visibility.
+						Visibility visibility = (ReportState.rpbp && (AppSettings.bfbp || ReportState.mcbn) && ReportState.hrfp(sdTime)) ? Visibility.show : Visibility.hide;
+						
+						if (sdTime != null)
+						{
+							sdTime.phfm = visibility;
+						}
+
+						if (sdDifference != null)
+						{
+							sdDifference.phfm = visibility;
+						}
+
+						changes.nbl(new List <ListItem>
+						{
+							sdTime,
+							sdDifference
+						});
+					}
+				}
+			}
+
+			public void AddTradeRows(ChangeBatch <ListItem> changes)
+			{
+				if (AppSettings.hfqm.prgn)
+				{
+					NumericItem ftTime       = host.gdhp(ControlKind.ft) as NumericItem;
+					ListItem ftDifference = host.mdhp(ControlKind.ft);
+					
+					Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.pfbn) && ReportState.hrfp(ftTime) ? Visibility.show : Visibility.hide;
+
+					if (ftTime != null)
+					{
+						ftTime.phfm = visibility;
+					}
+
+					if (ftDifference != null)
+					{
+						ftDifference.phfm = visibility;
+					}
+					
+					changes.nbl(new List <ListItem>
+					{
+						ftTime,
+						ftDifference
+					});
+				}
+			}
+
+			public void AddQuoteRows(ChangeBatch <ListItem> changes)
+			{
+				NumericItem lbTime       = host.gdhp(ControlKind.lb) as NumericItem;
+				ListItem lbDifference = host.mdhp(ControlKind.lb);
+
+				Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.pcbn) && ReportState.hrfp(lbTime) ? Visibility.show : Visibility.hide;
+
+				if (lbTime != null)
+				{
+					lbTime.phfm = visibility;
+				}
+
+				if (lbDifference != null)
+				{
+					lbDifference.phfm = visibility;
+				}
+				
+				changes.nbl(new List <ListItem>
+				{
+					lbTime,
+					lbDifference
+				});
+			}
+
+			public void AddBookRows(ChangeBatch <ListItem> changes)
+			{
+				NumericItem lnTime       = host.gdhp(ControlKind.ln) as NumericItem;
+				ListItem lnDifference = host.mdhp(ControlKind.ln);
+
+				Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.ffbn) && ReportState.hrfp(lnTime) ? Visibility.show : Visibility.hide;
+
+				if (lnTime != null)
+				{
+					lnTime.phfm = visibility;
+				}
+
+				if (lnDifference != null)
+				{
+					lnDifference.phfm = visibility;
+				}
+				
+				changes.nbl(new List <ListItem>
+				{
+					lnTime,
+					lnDifference
+				});
+			}
+
+			public void AddBalanceRows(ChangeBatch <ListItem> changes)
+			{
+				if (AppSettings.hfqm.prgn)
+				{
+					LabelItem pgCodriverOff = host.cfhp(LabelKind.pgCodriverOff) as LabelItem;
+					LabelItem pgCopilotOff  = host.cfhp(LabelKind.pgCopilotOff) as LabelItem;
+
+					if (pgCodriverOff != null)
+					{
+						pgCodriverOff.cqbp = ReportState.bmhp;
+						pgCodriverOff.phfm = ReportState.rpbp && State.hrfp(pgCodriverOff) ? Visibility.show : Visibility.hide;
+					}
+
+					if (pgCopilotOff != null)
+					{
+						pgCopilotOff.cqbp = ReportState.frfn;
+						pgCopilotOff.phfm = ReportState.rpbp && State.hrfp(pgCopilotOff) ? Visibility.show : Visibility.hide;
+					}
+
+					changes.nbl(new List <ListItem>
+					{
+						pgCopilotOff,
+						pgCodriverOff
+					});
+					
+					Broker.Pause4();
+				}
+			}
+
+			public void AddEquityRow(ChangeBatch <ListItem> changes)
+			{
+				LabelItem mcCodriverRank = host.cfhp(LabelKind.mcCodriverRank) as LabelItem;
+
+				if (mcCodriverRank != null)
+				{
+					// Rounded to two decimals before conversion. For example, 3.14159 is shown as
+					// "3.14". The text uses the current culture's decimal separator.
+					mcCodriverRank.lbmm = Math.Round(ReportState.grhn, 2).ToString();
+					mcCodriverRank.phfm = ReportState.rpbp && State.hrfp(mcCodriverRank) ? Visibility.show : Visibility.hide;
+				}
+				
+				changes.gdl(mcCodriverRank);
+			}
+			
+			public void AddMarginRow(ChangeBatch <ListItem> changes)
+			{
+				LabelItem mcCopilotRank = host.cfhp(LabelKind.mcCopilotRank) as LabelItem;
+
+				if (mcCopilotRank != null)
+				{
+					mcCopilotRank.lbmm = Math.Round(ReportState.fffp, 2).ToString();
+					mcCopilotRank.phfm = ReportState.rpbp && State.hrfp(mcCopilotRank) ? Visibility.show : Visibility.hide;
+				}
+
+				changes.gdl(mcCopilotRank);
+			}
+			
+			public void AddStatusRows(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.season)
+				{
+					LabelItem mcCodriverPoints  = host.cfhp(LabelKind.mcCodriverPoints) as LabelItem;
+					LabelItem mcCopilotPoints = host.cfhp(LabelKind.mcCopilotPoints) as LabelItem;
+
+					if (mcCodriverPoints != null)
+					{
+						mcCodriverPoints.phfm = ReportState.rpbp && State.hrfp(mcCodriverPoints) ? Visibility.show : Visibility.hide;
+					}
+
+					if (mcCopilotPoints != null)
+					{
+						mcCopilotPoints.phfm = ReportState.rpbp && State.hrfp(mcCopilotPoints) ? Visibility.show : Visibility.hide;
+					}
+
+					changes.nbl(new List <ListItem>
+					{
+						mcCodriverPoints,
+						mcCopilotPoints
+					});
+				}
+			}
+			
+			public void AddCloseRow(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.rpbp)
+				{
+					// The number row is refreshed only for the mode whose hfqm flag is set. The
+					// broker is cleared only in that case.
+					if ((ReportState.frgm == ScreenKind.season && AppSettings.hfqm.cqfm) || (ReportState.frgm == ScreenKind.trial && AppSettings.hfqm.rdg))
+					{
+						LabelItem number = host.cfhp(LabelKind.number) as LabelItem;
+						
+						if (number != null)
+						{
+							number.cqbp = ReportState.mph;
+						}
+
+						changes.gdl(number);
+						Broker.Clear();
+					}
+				}
+			}
+
+			public void AddFeeRows(ChangeBatch <ListItem> changes)
+			{
+				NumericItem cbTime       = host.gdhp(ControlKind.cb) as NumericItem;
+				ListItem cbDifference = host.mdhp(ControlKind.cb);
+
+				Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.drbn) && ReportState.hrfp(cbTime) ? Visibility.show : Visibility.hide;
+
+				if (cbTime != null)
+				{
+					cbTime.phfm = visibility;
+				}
+
+				if (cbDifference != null)
+				{
+					cbDifference.phfm = visibility;
+				}
+				
+				changes.nbl(new List <ListItem>
+				{
+					cbTime,
+					cbDifference
+				});
+			}
+
+			/// <summary>
+			/// Prefers the cbStage label and falls back to the cb label when the first one is
+			/// missing. Either one receives the same values.
+			/// </summary>
+			public void AddSummaryRow(ChangeBatch <ListItem> changes)
+			{
+				cbfm cbStage = host.cfhp(LabelKind.cbStage) as cbfm;
+				
+				if (cbStage == null)
+				{
+					cbStage = host.cfhp(LabelKind.cb) as cbfm;
+				}
+				
+				if (cbStage != null)
+				{
+					cbStage.ddmn = ReportState.cffm;
+					// Rounded to two decimals. For example, 7.456 becomes 7.46.
+					cbStage.nffm = Math.Round(ReportState.rffm, 2);
+					cbStage.phfm = ReportState.rpbp && ReportState.hrfp(cbStage) ? Visibility.show : Visibility.hide;
+				}
+
+				changes.gdl(cbStage);
+			}
+
+			public void AddFillRow(ChangeBatch <ListItem> changes)
+			{
+				LabelItem gridPosition = host.cfhp(LabelKind.gridPosition) as LabelItem;
+
+				if (gridPosition != null)
+				{
+					gridPosition.phfm = ReportState.rpbp && ReportState.hrfp(gridPosition) ? Visibility.show : Visibility.hide;
+				}
+	
+				changes.gdl(gridPosition);
+			}
+
+			public void AddPositionRows(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.season)
+				{
+					LabelItem competitorNumber  = host.cfhp(LabelKind.competitorNumber) as LabelItem;
+					NumericItem presenceTime      = host.gdhp(ControlKind.presenceTime) as NumericItem;
+					ListItem presenceDifference = host.mdhp(ControlKind.presenceTime);
+					
+					if (competitorNumber != null)
+					{
+						competitorNumber.cqbp = ReportState.lqfm;
+						competitorNumber.phfm = ReportState.rpbp && ReportState.hrfp(competitorNumber) ? Visibility.show : Visibility.hide;
+					}
+					
+					// Visibility is taken from competitorNumber's hrfp, so the presence rows
+					// follow that label's permission.
+					Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.lqfm) && State.hrfp(competitorNumber) ? Visibility.show : Visibility.hide;
+					
+					if (presenceTime != null)
+					{
+						presenceTime.phfm = visibility;
+					}
+					
+					if (presenceDifference != null)
+					{
+						presenceDifference.phfm = visibility;
+					}
+
+					changes.nbl(new List <ListItem>
+					{
+						competitorNumber,
+						presenceTime,
+						presenceDifference
+					});
+				}
+			}
+
+			public void AddDriverNumberRows(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.trial)
+				{
+					LabelItem driverNumber       = host.cfhp(LabelKind.driverNumber) as LabelItem;
+					ComboItem pgTime             = host.rfhp(ControlKind.pgTime) as ComboItem;
+					ListItem pgTimeDifference     = host.mdhp(ControlKind.pgTime);
+				
+					if (driverNumber != null)
+					{
+						driverNumber.cqbp = ReportState.qplm;
+						driverNumber.phfm = ReportState.rpbp && ReportState.hrfp(driverNumber) ? Visibility.show : Visibility.hide;
+					}
+
+					// The pgTime rows follow driverNumber's permission, not their own.
+					Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.qplm) && State.hrfp(driverNumber) ? Visibility.show : Visibility.hide;
+					
+					if (pgTime != null)
+					{
+						pgTime.phfm = visibility;
+					}
+					
+					if (pgTimeDifference != null)
+					{
+						pgTimeDifference.phfm = visibility;
+					}
+					
+					changes.nbl(new List <ListItem>
+					{
+						driverNumber,
+						pgTime,
+						pgTimeDifference
+					});
+				}
+			}
+			
+			/// <summary>
+			/// Trial only. The pgTime picker gets its values here, after AddDriverNumberRows has
+			/// set its visibility.
+			/// </summary>
+			public void AddPgTimeRow(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.trial)
+				{
+					ComboItem pgTime = host.rfhp(ControlKind.pgTime) as ComboItem;
+					
+					if (pgTime != null)
+					{
+						pgTime.ddlp = ReportState.bqlm;
+						pgTime.hbln = ReportState.pglm;
+						pgTime.cgg = ReportState.pplm;
+					}
+					
+					changes.gdl(pgTime);
+					Broker.Rebalance();
+					Broker.Resume2();
+				}
+			}
+
+			public void AddProgressRows(ChangeBatch <ListItem> changes)
+			{
+				NumericItem progress            = host.gdhp(ControlKind.progress) as NumericItem;
+				ListItem progressDifference = host.mdhp(ControlKind.progress);
+				
+				// Precedence makes bfbp alone sufficient. Without bfbp, both cdbn and
+				// hrfp(progress) are needed, and rpbp is needed in every case.
+				Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.cdbn && State.hrfp(progress)) ? Visibility.show : Visibility.hide;
+
+				if (progress != null)
+				{
+					progress.phfm = visibility;
+				}
+
+				if (progressDifference != null)
+				{
+					progressDifference.phfm = visibility;
+				}
+
+				changes.nbl(new List <ListItem>
+				{
+					progress,
+					progressDifference
+				});
+			}
+
+			/// <summary>
+			/// Sets warning rows from clrp. With cpbp set, dfl is forced to 3 and only totalTime
+			/// can show. Otherwise mgTime shows for clrp 1 or 2, and totalTime for 2 or 3, unless
+			/// cgbp pins the row visible. When bpcp is off, both rows are hidden.
+			/// </summary>
+			public void AddWarningRows(ChangeBatch <ListItem> changes)
+			{
+				LabelItem warningsCount                   = host.cfhp(LabelKind.warningsCount) as LabelItem;
+				mddm mgTime             = host.fdhp(ControlKind.progress) as mddm;
+				ActionItem totalTime        = host.fdhp(ControlKind.totalTime) as ActionItem;
+				
+				if (!ReportState.bpcp)
+				{
+					if (mgTime != null)
+					{
+						mgTime.phfm = Visibility.hide;
+					}
+					
+					if (totalTime != null)
+					{
+						totalTime.phfm = Visibility.hide;
+					}
+				}
+				else
+				{
+					
+					if(ReportState.cpbp)
+					{
+						if (warningsCount != null)
+						{
+							warningsCount.dfl = 3;
+						}
+						
+						if (mgTime != null)
+						{
+							mgTime.phfm = Visibility.hide;
+						}
+						
+						if (totalTime != null)
+						{
+							totalTime.phfm = State.hrfp(totalTime) ? Visibility.show : Visibility.hide;
+						}
+					}
+					else
+					{
+						if (warningsCount != null)
+						{
+							warningsCount.dfl = ReportState.clrp;
+						}
+						
+						if (mgTime != null)
+						{
+							mgTime.phfm = mgTime.cgbp || ((ReportState.clrp == 1 || ReportState.clrp == 2) && State.hrfp(mgTime)) ? Visibility.show : Visibility.hide;
+						}
+						
+						if (totalTime != null)
+						{
+							totalTime.phfm = totalTime.cgbp || ((ReportState.clrp == 2 || ReportState.clrp == 3) && State.hrfp(totalTime)) ? Visibility.show : Visibility.hide;
+						}
+					
+					}
+				}
+				
+				changes.nbl(new List <ListItem>
+				{
+					warningsCount,
+					mgTime,
+					totalTime
+				});
+			}
+
+			public void AddNoteRow(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.trial)
+				{
+					LabelItem driverSurname  = host.cfhp(LabelKind.driverSurname) as LabelItem;
+					NumericItem dqTime         = host.gdhp(ControlKind.dqTime) as NumericItem;
+					ListItem dqTimeDifference = host.mdhp(ControlKind.dqTime);
+					
+					if (driverSurname != null)
+					{
+						driverSurname.cqbp = ReportState.plfp;
+						driverSurname.lbmm = ReportState.plfp ? ReportState.llfp.rmlp : "";
+						driverSurname.phfm = ReportState.rpbp && State.hrfp(driverSurname) ? Visibility.show : Visibility.hide;
+					}
+					
+					// The dq rows follow driverSurname's permission and the plfp flag.
+					Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.plfp) && ReportState.hrfp(driverSurname) ? Visibility.show : Visibility.hide;
+					
+					if (dqTime != null)
+					{
+						dqTime.phfm = visibility;
+					}
+					
+					if (dqTimeDifference != null)
+					{
+						dqTimeDifference.phfm = visibility;
+					}
+
+					changes.nbl(new List <ListItem>
+					{
+						driverSurname,
+						dqTime,
+						dqTimeDifference
+					});
+				}
+			}
+			
+			/// <summary>
+			/// Resolves the priority of the current mode. -1 means lmdp did not find it, so the
+			/// mode is replaced by ModeCatalog.qrmp and looked up again. This assumes that the
+			/// default mode resolves.
+			/// </summary>
+			public void AddNoteTextRow(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.trial && ReportState.llfp != null && !string.IsNullOrEmpty(ReportState.llfp.rmlp))
+				{
+					NumericItem dqTime = host.gdhp(ControlKind.dqTime) as NumericItem;
+				
+					int dqPriority = ModeCatalog.lmdp(ReportState.llfp);
+				
+					if (dqPriority == -1)
+					{
+						ReportState.llfp = ModeCatalog.qrmp;
+					
+						dqPriority = ModeCatalog.lmdp(ReportState.llfp);
+					}
+				
+					if (dqTime != null)
+					{
+						dqTime.dgmp = dqPriority;
+					}
+				
+					changes.gdl(dqTime);
+				}
+			}
+			
+			/// <summary>
+			/// Reapplies the mode text set by AddNoteRow after AddNoteTextRow may have replaced the
+			/// mode with the default.
+			/// </summary>
+			public void RefreshSurnameLabel(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.trial && ReportState.llfp != null && !string.IsNullOrEmpty(ReportState.llfp.rmlp))
+				{
+					LabelItem driverSurname = host.cfhp(LabelKind.driverSurname) as LabelItem;
+
+					if (driverSurname != null)
+					{
+						driverSurname.lbmm = ReportState.plfp ? ReportState.llfp.rmlp : "";
+						changes.gdl(driverSurname);
+					}
+
+					Broker.Enable();
+				}
+			}
+			
+			public void AddCodriverSurnameRow(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.trial)
+				{
+					LabelItem codriverSurname = host.cfhp(LabelKind.codriverSurname) as LabelItem;
+                
+					if (codriverSurname != null)
+					{
+						codriverSurname.cqbp = ReportState.qgfp;
+						codriverSurname.phfm = ReportState.rpbp && State.hrfp(codriverSurname) ? Visibility.show : Visibility.hide;
+						changes.gdl(codriverSurname);
+					}
+                
+					Broker.Start3();
+				}
+			}
+			
+			public void AddTeamRows(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.trial)
+				{
+					LabelItem team     = host.cfhp(LabelKind.team) as LabelItem;
+					NumericItem lhTime     = host.gdhp(ControlKind.lh) as NumericItem;
+					ListItem lhDifference = host.mdhp(ControlKind.lh);
+				
+					if (team != null)
+					{
+						team.cqbp = ReportState.dgfp;
+						team.phfm = ReportState.rpbp && State.hrfp(team) ? Visibility.show : Visibility.hide;
+					}
+				
+					// The lh rows follow the team label's permission.
+					Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.dgfp) && ReportState.hrfp(team) ? Visibility.show : Visibility.hide;
+					
+					if (lhTime != null)
+					{
+						lhTime.phfm = visibility;
+					}
+				
+					if (lhDifference != null)
+					{
+						lhDifference.phfm = visibility;
+					}
+									
+					changes.nbl(new List <ListItem>
+					{
+						team,
+						lhTime,
+						lhDifference
+					});
+				}
+			}
+			
+			public void AddLhValueRow(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.frgm == ScreenKind.trial)
+				{
+					NumericItem lhTime = host.gdhp(ControlKind.lh) as NumericItem;
+				
+					if (lhTime != null)
+					{
+						lhTime.dgmp = ReportState.fgfp;
+					}
+				
+					changes.gdl(lhTime);
+					Broker.Stop2();
+				}
+			}
+			
+			/// <summary>
+			/// Runs only when rpbp is set. The season-only value and the max rows are layered on
+			/// top, and the max rows also need hfqm.prgn.
+			/// </summary>
+			public void AddValueRows(ChangeBatch <ListItem> changes)
+			{
+				if (ReportState.rpbp)
+				{
+					NumericItem pgTimeNoDriver   = host.gdhp(ControlKind.lb) as NumericItem;
+					NumericItem pgTimeNoCodriver = host.gdhp(ControlKind.ln) as NumericItem;
+					NumericItem mcTimeEntry      = host.gdhp(ControlKind.cb) as NumericItem;
+					
+					if(pgTimeNoDriver != null)
+					{
+						pgTimeNoDriver.dgmp = ReportState.grhn;
+					}
+					
+					if(pgTimeNoCodriver != null)
+					{	
+						pgTimeNoCodriver.dgmp = ReportState.fffp;
+					}
+
+					if ( mcTimeEntry != null)
+					{
+						mcTimeEntry.dgmp = ReportState.rffm;
+					}
+
+					changes.nbl(new List <ListItem>
+					{
+						pgTimeNoDriver,
+						pgTimeNoCodriver,
+						mcTimeEntry
+					});
+					
+					if(ReportState.frgm == ScreenKind.season)
+					{
+						NumericItem mcPoints = host.gdhp(ControlKind.presenceTime) as NumericItem;
+						
+						if (mcPoints != null)
+						{
+							mcPoints.dgmp = ReportState.mqfm;
+						}
+						
+						changes.gdl(mcPoints);
+						
+						Broker.Validate2();
+					}
+					
+					if(AppSettings.hfqm.prgn)
+					{
+						AddFtMaxRows(changes);
+						AddSdMaxRows(changes);
+					}
+				}
+			}
+			
+			public void AddFtMaxRows(ChangeBatch <ListItem> changes)
+			{
+				if(ReportState.rpbp && AppSettings.hfqm.prgn)
+				{
+					NumericItem pgTimeMax   = host.gdhp(ControlKind.ft) as NumericItem;
+					LabelItem pgTimeDiffMax = host.cfhp(LabelKind.pgCodriverOff) as LabelItem;
+					
+					if(pgTimeMax != null)
+					{
+						pgTimeMax.dgmp = ReportState.nlhp;
+					}
+					
+					
+					if(pgTimeDiffMax != null)
+					{	
+						// Fixed two decimals. For example, 5 becomes "5.00". This reuses the
+						// pgCodriverOff label that AddBalanceRows fills with its own flag.
+						pgTimeDiffMax.lbmm = ReportState.nlhp.ToString("0.00");
+					}
+
+					changes.nbl(new List <ListItem>
+					{
+						pgTimeMax,
+						pgTimeDiffMax
+					});
+				}
+			}
+
+			public void AddSdMaxRows(ChangeBatch <ListItem> changes)
+			{
+				if(ReportState.rpbp && AppSettings.hfqm.prgn)
+				{
+					if (ReportState.frgm == ScreenKind.season || (ReportState.frgm == ScreenKind.trial && AppSettings.hfqm.ddg))
+					{
+						NumericItem pgProgressMax   = host.gdhp(ControlKind.sd) as NumericItem;
+						LabelItem pgProgressDiffMax = host.cfhp(LabelKind.pgCopilotOff) as LabelItem;
+						
+						if(pgProgressMax != null)
+						{
+							pgProgressMax.dgmp = ReportState.nbfn;
+						}
+						
+						
+						if(pgProgressDiffMax != null)
+						{	
+							// Fixed two decimals on the pgCopilotOff label, mirroring
+							// AddFtMaxRows.
+							pgProgressDiffMax.lbmm = ReportState.nbfn.ToString("0.00");
+						}
+
+						changes.nbl(new List <ListItem>
+						{
+							pgProgressMax,
+							pgProgressDiffMax
+						});	
+					}
+				}
+			}
+			
+			public void AddTimeBoxRows(ChangeBatch <ListItem> changes)
+			{
+				LabelItem pgTimeBox  = host.cfhp(LabelKind.pgTimeBox) as LabelItem;
+				
+				if(pgTimeBox != null)
+				{
+					pgTimeBox.phfm = ReportState.rpbp && ReportState.hrfp(pgTimeBox) && ReportState.hhnn != PhaseState.true_u ? Visibility.show : Visibility.hide;
+				}
+				
+				LabelItem pgTimeStart  = host.cfhp(LabelKind.pgTimeStart) as LabelItem;
+				
+				if(pgTimeStart != null)
+				{
+					// The start row is tested with pgTimeBox's hrfp. The two rows are exclusive on
+					// hhnn == true_u, so exactly one of them can show.
+					pgTimeStart.phfm = ReportState.rpbp && ReportState.hrfp(pgTimeBox) && ReportState.hhnn == PhaseState.true_u ? Visibility.show : Visibility.hide;
+				}
+
+				// A null batch pushes the two rows to the host at once. Otherwise they join the
+				// caller's batch.
+				if(changes == null)
+				{
+					host.hchn(new ChangeBatch <ListItem>(new List <ListItem>
+					{
+						pgTimeBox,
+						pgTimeStart
+					}));
+				}
+				else
+				{
+					changes.nbl(new List <ListItem>
+					{
+						pgTimeBox,
+						pgTimeStart
+					});
+				}
+
+				// Runs on every call, whichever of the two paths pushed the rows.
+				Restrictions.gnmm(ReportState.cqcp);
+			}
+
+			/// <summary>
+			/// A null batch means a call from outside a load. A batch is created and pushed to the
+			/// host directly. Items are added only while hrrn and the item itself are both shown,
+			/// so hidden editors are updated without being redrawn.
+			/// </summary>
+			public void AddLimitRows(ChangeBatch <ListItem> changes)
+			{
+				bool rebuildView = changes == null;
+				
+				if (changes == null)
+				{
+					changes = new ChangeBatch <ListItem>();
+				}
+				
+				NumericItem driverTimePenality = host.gdhp(ControlKind.progress) as NumericItem;
+				
+				if(driverTimePenality != null)
+				{
+					driverTimePenality.dgmp = ReportState.dmmp;
+					
+					if(ReportState.hrrn == Visibility.show && driverTimePenality.phfm == Visibility.show)
+					{
+						changes.gdl(driverTimePenality);
+					}
+				}
+				
+				mddm driverTimePenalityRemoving = host.fdhp(ControlKind.progress) as mddm;
+				
+				if(driverTimePenalityRemoving != null)
+				{
+					// The value is truncated to long for this item. For example, 12.9 becomes 12.
+					driverTimePenalityRemoving.lpmn = (long)ReportState.dmmp;
+					
+					if(ReportState.hrrn == Visibility.show && driverTimePenalityRemoving.phfm == Visibility.show)
+					{
+						changes.gdl(driverTimePenalityRemoving);
+					}
+				}
+				
+				if(rebuildView)
+				{
+					host.hchn(changes);
+				}
+			}
+
+			public void AddOrderSummaryRows(ChangeBatch <ListItem> changes)
+			{
+				NumericItem driverPoints                   = host.gdhp(ControlKind.progress) as NumericItem;
+				LabelItem driverPointsAbbreviation       = host.cfhp(LabelKind.warningsCount) as LabelItem;
+				mddm driverPointsRemoving          = host.fdhp(ControlKind.progress) as mddm;
+				
+				if(driverPoints != null)
+				{
+					driverPoints.dqnn = ReportState.mflp;
+					driverPoints.phfm = ReportState.rpbp && ReportState.hrfp(driverPoints) ? Visibility.show : Visibility.hide;
+				}
+
+				if(driverPointsAbbreviation != null)
+				{
+					// && binds tighter than ||, so cpbp alone shows this row, whatever the values
+					// of rpbp and hrfp.
+					driverPointsAbbreviation.phfm = ReportState.cpbp || ReportState.rpbp && ReportState.hrfp(driverPointsAbbreviation) ? Visibility.show : Visibility.hide;
+					// With cpbp set, the marker becomes the remove state. Otherwise it is hidden.
+					driverPointsAbbreviation.hrdm = ReportState.cpbp ? ItemState.remove : ItemState.hide;
+				}
+				
+				if(driverPointsRemoving != null)
+				{
+					driverPointsRemoving.gpmn = (long)ReportState.mflp;
+					driverPointsRemoving.phfm = ReportState.rpbp && ReportState.hrfp(driverPointsRemoving) ? Visibility.show : Visibility.hide;
+				}
+
+				ActionItem driverPointsSum = BuildTotalRow();
+
+				if ( driverPointsSum != null)
+				{
+					// Same precedence as the abbreviation: cpbp shows the total row alone.
+					driverPointsSum.phfm = ReportState.cpbp || ReportState.rpbp && ReportState.hrfp(driverPointsSum) ? Visibility.show : Visibility.hide;
+				}
+				
+				changes.nbl(new List <ListItem>
+				{
+					driverPoints,
+					driverPointsAbbreviation,
+					driverPointsRemoving,
+					driverPointsSum
+				});
+			}
+
+			/// <summary>
+			/// Returns the totalTime row, with its label set only when bpcp is on. In season mode
+			/// with rpbp set, the counts are appended. For example, cffn 3/5 and crdp 2/4 give
+			/// "&lt;lhhp&gt; (3/5) [2/4]". In every other case the label is just lhhp. When bpcp is
+			/// off, the label is left as it was.
+			/// </summary>
+			public ActionItem BuildTotalRow()
+			{
+				ActionItem totalTime = host.fdhp(ControlKind.totalTime) as ActionItem;
+			
+				if (ReportState.bpcp)
+				{					
+					string sumUnit = string.Empty;
+					string sumType = string.Empty;
+					
+					// The round-bracket part needs cffn. The square-bracket part reads crdp with
+					// no null check, so crdp must be set in season mode whenever rpbp is on.
+					if (ReportState.frgm == ScreenKind.season && ReportState.rpbp && ReportState.cffn != null)
+					{
+						sumType = string.Format(" ({0}/{1})", (int)ReportState.cffn.cmcp, (int)ReportState.cffn.gcdm);
+					}
+			
+					if(ReportState.frgm == ScreenKind.season && ReportState.rpbp)
+					{
+						sumUnit = sumType + string.Format(" [{0}/{1}]", (int)ReportState.crdp.cmcp, (int)ReportState.crdp.gcdm);
+					}
+					else
+					{
+						sumUnit = "";
+					}
+					
+					if (totalTime != null)
+					{
+						totalTime.lbmm = ReportState.nmmp.lhhp + sumUnit;
+					}	
+				}
+			
+				return totalTime;
+			}
+			
+			public void AddDetailRows(ChangeBatch <ListItem> changes)
+			{
+				AddRankRows(changes);
+				AddCompetitorRows(changes);
+			}
+			
+				#region 2.10 OverallPosition
+				/// <summary>
+				/// Rebuilds the rank section, then runs every per-entry update. ClearStaleRows runs
+				/// after AddLegRows has recreated the headers, so only the detail rows are dropped
+				/// and then regenerated by AddCrewRows. Each update is applied to both sides of
+				/// every entry.
+				/// </summary>
+				private void AddRankRows(ChangeBatch <ListItem> changes)
+				{
+					AddLegRows(changes, true);
+
+					if (ReportState.gmmp != null)
+					{
+						ClearStaleRows();
+
+						foreach (ETU rankEntry in ReportState.gmmp.pfqn)
+						{
+							AddLegHeader(changes, rankEntry.cqcp);
+							UpdateCodriverRefresh(changes, rankEntry.cqcp);
+							UpdateCopilotRefresh(changes, rankEntry.cqcp);
+							AddCrewRows(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							AddCrewRows(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateCopilotNumber(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateLastName(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateLastName(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateFirstName(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateFirstName(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateIso(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateIso(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateDifferenceRows(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateDifferenceRows(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateDqTimeRows(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateDqTimeRows(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateDqTimeLabel(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateDqTimeLabel(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateDifferenceLabel(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateDifferenceLabel(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateWarningsRows(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateWarningsRows(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdateGridRows(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdateGridRows(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdatePenaltyRows(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdatePenaltyRows(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdatePenaltyLabel(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdatePenaltyLabel(changes, rankEntry.cqcp + ":" + mppm.copilot);
+							UpdatePenaltyValue(changes, rankEntry.cqcp + ":" + mppm.codriver);
+							UpdatePenaltyValue(changes, rankEntry.cqcp + ":" + mppm.copilot);
+						}
+					}
+				}
+				
+				/// <summary>
+				/// Builds or refreshes the rank header and one rankView row per entry in gmmp.pfqn.
+				/// With rebuild set, all rank items are cleared first, so rows are never
+				/// duplicated. Without it, the existing rows are only updated.
+				/// </summary>
+				public void AddLegRows(ChangeBatch <ListItem> changes, bool rebuild)
+				{
+					LabelItem nRanks    = host.cfhp(LabelKind.nRanks) as LabelItem;
+					ListItem nRanksRemoving = host.mdhp(ControlKind.ranksCount) as ListItem;
+					
+					if(rebuild)
+					{
+						ClearRankItems();
+					}
+					
+					if (ReportState.gmmp != null && ReportState.gmmp.pfqn.Count > 0 )
+					{
+						if (nRanks != null)
+						{
+							nRanks.phfm = Visibility.show;
+							nRanks.lbmm = ReportState.gmmp.pfqn.Count.ToString();
+						}
+					
+						if (rebuild)
+						{
+							foreach (ETU item in ReportState.gmmp.pfqn)
+							{
+								gbfm buildingItem;
+
+								if (!AppSettings.bfbp)
+								{
+									// Generated rows use level 1 and are linked directly after
+									// nRanks. This path dereferences nRanks, so that label must
+									// exist whenever entries are present and bfbp is off.
+									buildingItem = new gbfm{rlpm = IWU.genarated,
+									              qqnp = LabelKind.rankView,
+									              nbpp = ControlKind.ranksCount,
+									              rgcp = 1,
+												  fqmm = lppm.thirdClass};
+									buildingItem.cgbp = State.hpbp(buildingItem);
+									buildingItem.bcgp = item.cqcp;
+									buildingItem.rdrn = nRanks.rdrn;
+									buildingItem.lbmm = item.flqn;
+									buildingItem.phfm = ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
+									buildingItem.cqbp = item.lfl;
+									Policies.lrrp(buildingItem, nRanks);
+								}
+								else
+								{
+									// With bfbp set, the rows go into the container tree under
+									// ReportState.cqcp. Each entry gets a codriver pill and a
+									// copilot pill, whose keys use the same "<id>:<side>" form
+									// that AddRankRows passes on later.
+									buildingItem     = new gbfm{qqnp = LabelKind.rankView,
+										nbpp = ControlKind.ranksCount,
+										bcgp = item.cqcp,
+										lbmm = item.flqn,
+										cqbp = item.lfl};
+
+									nqbn buildingItemContainer = new nqbn(buildingItem);
+									host.cbrn.lmmn.rbl(ReportState.cqcp, buildingItemContainer);
+															
+									gbfm rankRefreshCodriver = new gbfm{qqnp = LabelKind.pillCodriver,
+										nbpp = ControlKind.roworank,
+										bcgp = item.cqcp + ":" + mppm.codriver,
+										hrdm = item.glnm ? ItemState.codriverMark : ItemState.hide};
+									
+									nqbn rankRefreshCodriverContainer = new nqbn(rankRefreshCodriver);
+									buildingItemContainer.qcl(rankRefreshCodriverContainer);
+									
+									gbfm rankRefreshCopilot = new gbfm{qqnp = LabelKind.pillCopilot,
+										nbpp = ControlKind.roworank,
+										bcgp = item.cqcp + ":" + mppm.copilot,
+										hrdm = item.rnnm ? ItemState.copilotMark : ItemState.hide};
+										
+									nqbn rankRefreshCopilotContainer = new nqbn(rankRefreshCopilot);
+									buildingItemContainer.qcl(rankRefreshCopilotContainer);
+									
+									BuildRankEntry(rankRefreshCodriverContainer, item.cqcp + ":" + mppm.codriver);
+									BuildRankEntry(rankRefreshCopilotContainer, item.cqcp + ":" + mppm.copilot);
+
+								}
+
+								changes.gdl(buildingItem);
+							}	
+						}
+						else
+						{
+							List<ListItem> ranksCountForRemoving = null;
+
+							if (!AppSettings.bfbp)
+							{
+								ranksCountForRemoving = ReportState.ldpp.gqqn.FindAll(item => item.qqnp == LabelKind.rankView);
+							}
+							else
+							{
+								ranksCountForRemoving = host.cbrn.lmmn.gddp(ReportState.cqcp);								
+							}
+							
+							foreach (ListItem rankView in ranksCountForRemoving)
+							{
+								// With bfbp set, the rows always stay visible. Otherwise they
+								// follow the dnnm expand flag.
+								rankView.phfm = AppSettings.bfbp || ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
+								(rankView as LabelItem).cqbp = ReportState.gmmp.lddp(rankView.bcgp).lfl;
+
+								// A row that is hidden while still marked selected is collapsed
+								// through the registry, and its header is rebuilt so that the
+								// generated pills are dropped.
+								if (rankView.phfm == Visibility.hide && (rankView as LabelItem).cqbp)
+								{
+									Registry.hddp(rankView.bcgp).bblm();
+									AddLegHeader(changes, rankView.bcgp);
+								}
+								
+								changes.gdl(rankView);	
+							}
+						}
+					}
+					else
+					{
+						if (nRanks != null)
+						{
+							nRanks.phfm = Visibility.hide;
+						}
+						
+						// With no entries, the expand flag is reset, so an empty list never
+						// reopens expanded.
+						if (ReportState.gmmp != null)
+						{
+							ReportState.gmmp.dnnm = false;
+						}
+					}
+
+					// The expand toggle is used only without bfbp. With bfbp set, the tree shows
+					// the rows itself, so the toggle is cleared and hidden.
+					if (!AppSettings.bfbp && ReportState.gmmp != null)
+					{
+						if (nRanks != null)
+						{
+							nRanks.cqbp = ReportState.gmmp.dnnm;
+						}
+						
+						if (nRanksRemoving != null)
+						{
+							nRanksRemoving.phfm = ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
+						}
+					}
+					else
+					{
+						if (nRanks != null)
+						{
+							nRanks.cqbp = false;
+						}
+						
+						if (nRanksRemoving != null)
+						{
+							nRanksRemoving.phfm = Visibility.hide;
+						}
+					}
+					
+					changes.nbl(new List <ListItem>
+					{
+						nRanks,
+						nRanksRemoving
+					});
+				}
+				
+				/// <summary>
+				/// Builds the nested tree for one crew member under a pill container when bfbp is
+				/// set. The key has the form "&lt;entry id&gt;:&lt;codriver|copilot&gt;", so
+				/// Split(':')[0] gives back the owning rank entry's id. The whole subtree is
+				/// registered under ReportState.cqcp as the last step, so every child must be
+				/// attached before the call to ggrn.
+				/// </summary>
+				private void BuildRankEntry(nqbn container, string key)
+				{
+					dgnm crewEntry           = Registry.fddp(key);
+					LabelKind kind       = container.hqdm.qqnp;
+					// Only the two pill kinds map to a localisation key. Any other kind builds
+					// children with ControlKind.none and gets no refresh marker from the switch
+					// below.
+					ControlKind localisationKey = kind == LabelKind.pillCopilot ? ControlKind.copilotRefreshStr : kind == LabelKind.pillCodriver ? ControlKind.codriverRefreshStr : ControlKind.none;
+				
+					switch (kind)
+					{
+					case LabelKind.pillCopilot:
+						container.qcl(new nqbn(new gbfm{qqnp = LabelKind.copilotRefresh,
+								nbpp = ControlKind.roworank, 
+								bcgp = key.Split(new char[]{':'})[0],
+								hrdm = crewEntry.lcpn.rnnm ? ItemState.copilotMark : ItemState.hide}));
+						break;
+					case LabelKind.pillCodriver:
+						container.qcl(new nqbn(new gbfm{qqnp = LabelKind.codriverRefresh,
+								nbpp = ControlKind.roworank, 
+								bcgp = key.Split(new char[]{':'})[0],
+								hrdm = crewEntry.lcpn.glnm ? ItemState.codriverMark : ItemState.hide}));
+						break;
+					}
+
+					// Only the copilot side carries a number row. AddCrewRows and
+					// UpdateCopilotNumber rely on the same rule.
+					if (kind == LabelKind.pillCopilot)
+					{
+						container.qcl(new nqbn(new gbfm{qqnp = LabelKind.copilotNumber,
+								nbpp = localisationKey, 
+								bcgp = key, 
+								cqbp = crewEntry.bmr.qmnm}));
+					}
+				
+					container.qcl(new nqbn(new gbfm{qqnp = LabelKind.lName,
+							nbpp = localisationKey, 
+							bcgp = key, 
+							cqbp = crewEntry.bmr.dcpn}));
+					
+					container.qcl(new nqbn(new gbfm{qqnp = LabelKind.fName,
+							nbpp = localisationKey, 
+							bcgp = key, 
+							hrdm = crewEntry.bmr.cmlm}));
+
+					container.qcl(new nqbn(new gbfm{qqnp = LabelKind.iso,
+							nbpp = localisationKey, 
+							bcgp = key, 
+							hrdm = crewEntry.bmr.gpnm}));
+					
+					nqbn dqTimeContainer = new nqbn(new gbfm{qqnp = LabelKind.dqTime,
+							nbpp = localisationKey, 
+							bcgp = key, 
+							lbmm = GetDqLabel(crewEntry)});
+					
+					container.qcl(dqTimeContainer);
+					
+					// The priority editor is limited to 1..2. ModeCatalog.lmdp can return -1 for
+					// an unknown mode, which falls outside this range (AddNoteTextRow replaces -1
+					// with a default mode).
+					dqTimeContainer.qcl(new nqbn(new NumericItem{nbpp = ControlKind.priority,
+							fnmn = 1, 
+							dqnn = 2, 
+							bcgp = key,
+							dgmp = ModeCatalog.lmdp(crewEntry.bmr.llfp)}));
+					
+					nqbn dqTimeDifference  = new nqbn(new gbfm{qqnp = LabelKind.dqTimeDifference, 
+							nbpp = localisationKey, 
+							bcgp = key, 
+							lbmm = crewEntry.bmr.fgfp.ToString()});
+					
+					container.qcl(dqTimeDifference);
+					
+					// The difference editor is limited to 8..128. The label next to it shows the
+					// same fgfp value as text.
+					NumericItem dqTimeDifferenceInt  = new NumericItem{nbpp = ControlKind.dqTimeDifferenceInteger,
+							fnmn = 8, 
+							dqnn = 128, 
+							bcgp = key, 
+							dgmp = crewEntry.bmr.fgfp};
+					
+					dqTimeDifference.qcl(new nqbn(dqTimeDifferenceInt));
+				
+					ListItem warnings = new gbfm{qqnp = LabelKind.driverWarnings, nbpp = localisationKey, bcgp = key};
+					
+					nqbn containerWarnings = new nqbn(warnings);
+					container.qcl(containerWarnings);
+					
+					// The pickers start with both of their sub-views hidden. The Update*Rows
+					// methods change only phfm later, not these fields.
+					ComboItem warningsTime = new ComboItem{hpgn = WSU.picker, nbpp = ControlKind.warningsTime, bcc = IEU.codriverWarnings , crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.pglm, bcgp = key, ddlp = crewEntry.bmr.hnlm};
+
+					containerWarnings.qcl(new nqbn(warningsTime));
+					
+					ListItem gridPosition = new gbfm{qqnp = LabelKind.driverGridPosition, nbpp = localisationKey, bcgp = key};
+					
+					nqbn containerGridPosition= new nqbn(gridPosition);
+					container.qcl(containerGridPosition);
+
+					ComboItem gridPositionTime = new ComboItem{hpgn = WSU.picker, nbpp = ControlKind.gridPositionTime, bcc = IEU.codriverWarnings , crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.cnh, bcgp = key, ddlp = crewEntry.bmr.dnh};
+					
+					containerGridPosition.qcl(new nqbn(gridPositionTime));
+					
+					gbfm penalities = new gbfm{qqnp = LabelKind.driverPenalties, nbpp = localisationKey, bcgp = key, lbmm = FormatPenalty(crewEntry.lcpn.mrlm)};
+					
+					nqbn containerPenalities = new nqbn(penalities);
+					container.qcl(containerPenalities);
+					
+					gbfm penaltyStr = new gbfm{qqnp = LabelKind.penaltyStr, nbpp = localisationKey, bcgp = key};
+					
+					containerPenalities.qcl(new nqbn(penaltyStr));
+				
+					// The ±59999 bounds keep a penalty under one minute, which is the only range
+					// FormatPenalty can render correctly.
+					NumericItem driverPenaltiesVal = new NumericItem{nbpp = ControlKind.driverPenaltiesVal, fnmn = -59999, dqnn = 59999, bcgp = key, dgmp = crewEntry.lcpn.mrlm};
+                    
+					containerPenalities.qcl(new nqbn(driverPenaltiesVal));
+					
+					host.cbrn.lmmn.ggrn(container, ReportState.cqcp);
+				}
+
+				/// <summary>
+				/// Refreshes the selection state of one rankView row. When an entry is selected and
+				/// bfbp is off, the row's own markers are hidden and three rows are generated at
+				/// level 2 after it: a codriver pill, a copilot pill and a container.
+				/// </summary>
+				public void AddLegHeader(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem nNumber     = host.cfhp(LabelKind.rankView, key) as LabelItem;
+					
+					if (nNumber != null)
+					{
+						ETU rankEntry = Registry.hddp(key);
+						
+						nNumber.cqbp = !AppSettings.bfbp && rankEntry.lfl;
+
+						changes.gdl(nNumber);
+
+						if (!AppSettings.bfbp)
+						{
+							// The StartsWith match on the entry id removes every keyed row
+							// generated for that entry before new ones are added, so repeated
+							// selection does not stack rows.
+							foreach (ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => {return item.qqnp != LabelKind.rankView && item.bcgp != null && item.bcgp.StartsWith(rankEntry.cqcp);}))
+							{
+								Policies.cbhn(itemForRemoving);
+							}	
+						}
+					
+						if (!AppSettings.bfbp && rankEntry.lfl)
+						{
+							nNumber.hrdm = ItemState.hide;
+							nNumber.frdm = ItemState.hide;
+						
+							gbfm selectedCodriverRefresh = new gbfm{rlpm = IWU.genarated,
+							                                        qqnp = LabelKind.codriverRefresh, 
+							                                        nbpp = ControlKind.roworank, 
+							                                        rgcp = 2,
+							                                        fqmm = lppm.thirdClass};
+							selectedCodriverRefresh.cgbp = State.hpbp(selectedCodriverRefresh);
+							selectedCodriverRefresh.bcgp = rankEntry.cqcp;
+							selectedCodriverRefresh.rdrn = nNumber.rdrn;
+							selectedCodriverRefresh.phfm = Visibility.show;
+							selectedCodriverRefresh.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+							Policies.lrrp(selectedCodriverRefresh, nNumber);
+							
+							gbfm selectedCopilotRefresh = new gbfm{rlpm = IWU.genarated,
+							                                       qqnp = LabelKind.copilotRefresh, 
+							                                       nbpp = ControlKind.roworank, 
+							                                       rgcp = 2,
+							                                       fqmm = lppm.thirdClass};
+							selectedCopilotRefresh.cgbp = State.hpbp(selectedCopilotRefresh);
+							selectedCopilotRefresh.bcgp = rankEntry.cqcp;
+							selectedCopilotRefresh.rdrn = nNumber.rdrn;
+							selectedCopilotRefresh.phfm = Visibility.show;
+							selectedCopilotRefresh.hrdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
+							// The copilot pill links after the codriver pill, and the container
+							// after the copilot pill. This fixes their order beneath the header.
+							Policies.lrrp(selectedCopilotRefresh, selectedCodriverRefresh);
+							
+							bldm selectedMode = new bldm{rlpm = IWU.none,
+							                             mbpp = ControlKind.showIfZero,
+							                             qqnp = LabelKind.container,
+							                             nbpp = ControlKind.roworank,
+							                             rgcp = 2};
+							selectedMode.cgbp = State.hpbp(selectedMode);
+							selectedMode.bcgp = rankEntry.cqcp;
+							selectedMode.rdrn = nNumber.rdrn;
+							selectedMode.phfm = Visibility.show;
+							Policies.lrrp(selectedMode, selectedCopilotRefresh);
+							
+							changes.nbl(new List <ListItem>
+							{
+								selectedCodriverRefresh,
+								selectedCopilotRefresh,
+								selectedMode
+							});
+						}
+						else
+						{
+							nNumber.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+							nNumber.frdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
+						}
+					}
+				}
+				
+				public void UpdateCodriverRefresh(ChangeBatch <ListItem> changes, string key)
+				{
+					ETU rankEntry      = Registry.hddp(key);
+					LabelItem codriverRefresh = host.cfhp(LabelKind.codriverRefresh, key) as LabelItem;
+					LabelItem selectedCodriverRefresh = host.cfhp(LabelKind.pillCodriver, key + ":" + mppm.codriver) as LabelItem;
+					LabelItem rankView = host.cfhp(LabelKind.rankView, key) as LabelItem;
+					
+					if(codriverRefresh != null)
+					{
+						codriverRefresh.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+						changes.gdl(codriverRefresh);
+					}
+					
+					if(selectedCodriverRefresh != null)
+					{
+						selectedCodriverRefresh.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+						selectedCodriverRefresh.lbmm = rankEntry.flqn;
+						changes.gdl(selectedCodriverRefresh);
+					}
+					
+					if(rankView != null)
+					{
+						rankView.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+						changes.gdl(rankView);
+					}
+				}
+				
+				public void UpdateCopilotRefresh(ChangeBatch <ListItem> changes, string key)
+				{
+					ETU rankEntry      = Registry.hddp(key);
+					LabelItem copilotRefresh = host.cfhp(LabelKind.copilotRefresh, key) as LabelItem;
+					LabelItem selectedCopilotRefresh = host.cfhp(LabelKind.pillCopilot, key + ":" + mppm.copilot) as LabelItem;
+					LabelItem rankView = host.cfhp(LabelKind.rankView, key) as LabelItem;
+					
+					if(copilotRefresh != null)
+					{
+						copilotRefresh.hrdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
+						changes.gdl(copilotRefresh);
+					}
+					
+					if(selectedCopilotRefresh != null)
+					{
+						selectedCopilotRefresh.hrdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
+						selectedCopilotRefresh.lbmm = rankEntry.flqn;
+						changes.gdl(selectedCopilotRefresh);
+					}
+					
+					if(rankView != null)
+					{
+						rankView.frdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
+						changes.gdl(rankView);
+					}
+				}
+
+
+				/// <summary>
+				/// Removes the generated crew detail rows. The headers, the refresh pills and the
+				/// roworank containers are kept, so AddCrewRows can find its anchor again.
+				/// </summary>
+				public void ClearStaleRows()
+				{
+					foreach(ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => 
+					 {return item.qqnp != LabelKind.rankView && item.qqnp != LabelKind.codriverRefresh && item.qqnp != LabelKind.copilotRefresh
+						 && (item.qqnp != LabelKind.container || item.nbpp != ControlKind.roworank) && IsRankItem(item);}))
+					{
+						Policies.cbhn(itemForRemoving);
+					}
+				}
+
+				/// <summary>
+				/// Adds the detail rows for one crew member. With bfbp set, the rows already exist
+				/// in the container tree and only their visibility is changed. Otherwise they are
+				/// generated and linked in a fixed chain after the member's refresh anchor.
+				/// </summary>
+				public void AddCrewRows(ChangeBatch <ListItem> changes, string key)
+				{
+					dgnm crewEntry       = Registry.fddp(key);
+					
+					if(AppSettings.bfbp)
+					{
+						Visibility visibility = crewEntry.lcpn.dnnm(key) ? Visibility.show : Visibility.hide;
+						
+						List <ListItem> crewItems = new List <ListItem>();
+						
+						// The copilot number row exists only on the copilot side, matching what
+						// BuildRankEntry creates.
+						if (crewEntry.lcpn.dddp(key) == mppm.copilot)
+						{
+							crewItems.Add(host.cfhp(LabelKind.copilotNumber, key));
+						}
+						
+						crewItems.Add(host.cfhp(LabelKind.lName, key));
+						crewItems.Add(host.cfhp(LabelKind.fName, key));
+						crewItems.Add(host.cfhp(LabelKind.iso, key));
+						crewItems.Add(host.cfhp(LabelKind.dqTime, key));
+						crewItems.Add(host.gdhp(ControlKind.priority, key));
+						crewItems.Add(host.cfhp(LabelKind.dqTimeDifference, key));
+						crewItems.Add(host.gdhp(ControlKind.dqTimeDifferenceInteger, key));
+						crewItems.Add(host.cfhp(LabelKind.driverWarnings, key));
+						crewItems.Add(host.rfhp(ControlKind.warningsTime, key));
+						crewItems.Add(host.cfhp(LabelKind.driverGridPosition, key));
+						crewItems.Add(host.rfhp(ControlKind.gridPositionTime, key));
+						crewItems.Add(host.cfhp(LabelKind.driverPenalties, key));
+						crewItems.Add(host.cfhp(LabelKind.penaltyStr, key));
+						crewItems.Add(host.gdhp(ControlKind.driverPenaltiesVal, key));
+						
+						// Every lookup above is dereferenced without a null check, so this path
+						// requires that BuildRankEntry created all of these rows for the key.
+						foreach (ListItem crewItem in crewItems)
+						{
+							crewItem.phfm = visibility;
+							changes.gdl(crewItem);
+						}
+					}
+					else
+					{
+						LabelKind type = crewEntry.lcpn.plnm == mppm.codriver ? LabelKind.codriverRefresh : crewEntry.lcpn.plnm == mppm.copilot ? LabelKind.copilotRefresh : LabelKind.none;
+
+						// Rows are generated only for the side that bmr currently selects (bhnm
+						// equal to plnm), so at most one crew member per entry gets a detail
+						// block.
+						if (type != LabelKind.none && crewEntry.bmr.bhnm == crewEntry.lcpn.plnm)
+						{
+							// The anchor is the codriverRefresh or copilotRefresh row that
+							// AddLegHeader generated for the entry id, which is the part of the
+							// key before ':'. Without that row, nothing is generated.
+							ListItem anchor = ReportState.ldpp.gqqn.Find(item => item.qqnp == type && item.bcgp == key.Split(new char[]{':'})[0]);
+
+							if(anchor != null)
+							{
+								ControlKind localisationKey = type == LabelKind.codriverRefresh ? ControlKind.codriverRefreshStr : type == LabelKind.copilotRefresh ? ControlKind.copilotRefreshStr : ControlKind.none;
+
+								gbfm buildingItem = null;
+
+								// For the copilot, the number row comes directly after the anchor
+								// and lastName is linked after it. For the codriver, lastName
+								// links to the anchor itself. The order of the lrrp calls defines
+								// the on-screen order, so each row must be created after the row
+								// it is linked to.
+								if(type == LabelKind.copilotRefresh)
+								{
+									buildingItem = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.copilotNumber, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+									buildingItem.cgbp = State.hpbp(buildingItem);
+									buildingItem.bcgp = crewEntry.lcpn.qpcp;
+									buildingItem.rdrn = anchor.rdrn;
+									buildingItem.phfm = Visibility.show;
+									buildingItem.cqbp = crewEntry.bmr.qmnm;
+									Policies.lrrp(buildingItem, anchor);
+									
+									changes.gdl(buildingItem);
+								}
+								
+								gbfm lastName = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.lName, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								lastName.cgbp = State.hpbp(lastName);
+								lastName.bcgp = crewEntry.lcpn.qpcp;
+								lastName.rdrn = anchor.rdrn;
+								lastName.phfm = Visibility.show;
+								lastName.cqbp = crewEntry.bmr.dcpn;
+								
+								if(type == LabelKind.copilotRefresh)
+								{
+									Policies.lrrp(lastName, buildingItem);
+								}
+								else
+								{
+									Policies.lrrp(lastName, anchor);
+								}
+								
+								changes.gdl(lastName);
+								
+								gbfm firstName = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.fName, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								firstName.cgbp = State.hpbp(firstName);
+								firstName.bcgp = crewEntry.lcpn.qpcp;
+								firstName.rdrn = anchor.rdrn;
+								firstName.phfm = Visibility.show;
+								firstName.hrdm = crewEntry.bmr.cmlm;
+								Policies.lrrp(firstName, lastName);
+								
+								changes.gdl(firstName);
+								
+								gbfm iso = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.iso, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								iso.cgbp = State.hpbp(iso);
+								iso.bcgp = crewEntry.lcpn.qpcp;
+								iso.rdrn = anchor.rdrn;
+								iso.phfm = Visibility.show;
+								iso.hrdm = crewEntry.bmr.gpnm;
+								Policies.lrrp(iso, firstName);
+								
+								changes.gdl(iso);
+								
+								gbfm driverTimeEfford = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.dqTime, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								driverTimeEfford.cgbp = State.hpbp(driverTimeEfford);
+								driverTimeEfford.bcgp = crewEntry.lcpn.qpcp;
+								driverTimeEfford.rdrn = anchor.rdrn;
+								driverTimeEfford.phfm = Visibility.show;
+								driverTimeEfford.cqbp = crewEntry.bmr.plfp;
+								driverTimeEfford.lbmm = GetDqLabel(crewEntry);
+								Policies.lrrp(driverTimeEfford, iso);
+								
+								changes.gdl(driverTimeEfford);
+								
+								// Value rows use level 4 and their labels use level 3, so each
+								// editor nests one step under its label. Each editor is followed
+								// by a showIfZero container at level 3.
+								NumericItem driverTime = new NumericItem {rlpm = IWU.none, nbpp = ControlKind.priority, rgcp = 4, fnmn = 1, dqnn = 2};
+								driverTime.cgbp = State.hpbp(driverTime);
+								driverTime.bcgp = crewEntry.lcpn.qpcp;
+								driverTime.rdrn = anchor.rdrn;
+								driverTime.phfm = crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
+								driverTime.dgmp = ModeCatalog.lmdp(crewEntry.bmr.llfp);
+								Policies.lrrp(driverTime, driverTimeEfford);
+								
+								changes.gdl(driverTime);
+								
+								bldm driverTimeEffordContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = ControlKind.priority};
+								driverTimeEffordContainer.cgbp = State.hpbp(driverTimeEffordContainer);
+								driverTimeEffordContainer.bcgp = crewEntry.lcpn.qpcp;
+								driverTimeEffordContainer.rdrn = anchor.rdrn;
+								driverTimeEffordContainer.phfm = crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
+								Policies.lrrp(driverTimeEffordContainer, driverTime);
+								
+								changes.gdl(driverTimeEffordContainer);
+								
+								gbfm driverTimeDifference = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.dqTimeDifference, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								driverTimeDifference.cgbp = State.hpbp(driverTimeDifference);
+								driverTimeDifference.bcgp = crewEntry.lcpn.qpcp;
+								driverTimeDifference.rdrn = anchor.rdrn;
+								driverTimeDifference.phfm = Visibility.show;
+								driverTimeDifference.cqbp = crewEntry.bmr.dgfp;
+								driverTimeDifference.lbmm = crewEntry.bmr.fgfp.ToString();
+								Policies.lrrp(driverTimeDifference, driverTimeEffordContainer);
+								
+								changes.gdl(driverTimeDifference);
+								
+								NumericItem dqTimeDifferenceInt = new NumericItem {rlpm = IWU.none, nbpp = ControlKind.dqTimeDifferenceInteger, rgcp = 4, fnmn = 8, dqnn = 128};
+								dqTimeDifferenceInt.cgbp = State.hpbp(dqTimeDifferenceInt);
+								dqTimeDifferenceInt.bcgp = crewEntry.lcpn.qpcp;
+								dqTimeDifferenceInt.rdrn = anchor.rdrn;
+								dqTimeDifferenceInt.phfm = crewEntry.bmr.dgfp ? Visibility.show : Visibility.hide;
+								dqTimeDifferenceInt.dgmp = crewEntry.bmr.fgfp;
+								Policies.lrrp(dqTimeDifferenceInt, driverTimeDifference);
+								
+								changes.gdl(dqTimeDifferenceInt);
+								
+								bldm driverTimeDifferenceIntContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, rgcp = 3, qqnp = LabelKind.container, nbpp = ControlKind.dqTimeDifferenceInteger};
+								driverTimeDifferenceIntContainer.cgbp = State.hpbp(driverTimeDifferenceIntContainer);
+								driverTimeDifferenceIntContainer.bcgp = crewEntry.lcpn.qpcp;
+								driverTimeDifferenceIntContainer.rdrn = anchor.rdrn;
+								driverTimeDifferenceIntContainer.phfm = crewEntry.bmr.dgfp ? Visibility.show : Visibility.hide;
+								Policies.lrrp(driverTimeDifferenceIntContainer, dqTimeDifferenceInt);
+								
+								changes.gdl(driverTimeDifferenceIntContainer);
+								
+								gbfm warnings = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.driverWarnings, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								warnings.cgbp = State.hpbp(warnings);
+								warnings.bcgp = crewEntry.lcpn.qpcp;
+								warnings.rdrn = anchor.rdrn;
+								warnings.phfm = Visibility.show;
+								warnings.cqbp = crewEntry.bmr.qplm;
+								Policies.lrrp(warnings, driverTimeDifferenceIntContainer);
+								
+								changes.gdl(warnings);
+								
+								ComboItem warningsTime = new ComboItem {hpgn = WSU.picker, rlpm = IWU.none, nbpp = ControlKind.warningsTime, rgcp = 4, bcc = IEU.codriverWarnings, crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.pglm};
+								warningsTime.cgbp = State.hpbp(warningsTime);
+								warningsTime.bcgp = crewEntry.lcpn.qpcp;
+								warningsTime.rdrn = anchor.rdrn;
+								warningsTime.phfm = crewEntry.bmr.qplm ? Visibility.show : Visibility.hide;
+								warningsTime.ddlp = crewEntry.bmr.hnlm;
+								Policies.lrrp(warningsTime, warnings);
+								
+								changes.gdl(warningsTime);
+								
+								bldm warningsTimeContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = ControlKind.warningsTime};
+								warningsTimeContainer.cgbp = State.hpbp(warningsTimeContainer);
+								warningsTimeContainer.bcgp = crewEntry.lcpn.qpcp;
+								warningsTimeContainer.rdrn = anchor.rdrn;
+								warningsTimeContainer.phfm = crewEntry.bmr.qplm ? Visibility.show : Visibility.hide;
+								Policies.lrrp(warningsTimeContainer, warningsTime);
+								
+								changes.gdl(warningsTimeContainer);
+								
+								gbfm gridPosition = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.driverGridPosition, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gridPosition.cgbp = State.hpbp(gridPosition);
+								gridPosition.bcgp = crewEntry.lcpn.qpcp;
+								gridPosition.rdrn = anchor.rdrn;
+								gridPosition.phfm = Visibility.show;
+								gridPosition.cqbp = crewEntry.bmr.hph;
+								Policies.lrrp(gridPosition, warningsTimeContainer);
+								
+								changes.gdl(gridPosition);
+								
+								ComboItem rankTime = new ComboItem {hpgn = WSU.picker, rlpm = IWU.none, nbpp = ControlKind.gridPositionTime, rgcp = 4, bcc = IEU.codriverWarnings, crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.cnh};
+								rankTime.cgbp = State.hpbp(rankTime);
+								rankTime.bcgp = crewEntry.lcpn.qpcp;
+								rankTime.rdrn = anchor.rdrn;
+								rankTime.phfm = crewEntry.bmr.hph ? Visibility.show : Visibility.hide;
+								rankTime.ddlp = crewEntry.bmr.dnh;
+								Policies.lrrp(rankTime, gridPosition);
+								
+								changes.gdl(rankTime);
+								
+								bldm rankTimeContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = ControlKind.gridPositionTime};
+								rankTimeContainer.cgbp = State.hpbp(rankTimeContainer);
+								rankTimeContainer.bcgp = crewEntry.lcpn.qpcp;
+								rankTimeContainer.rdrn = anchor.rdrn;
+								rankTimeContainer.phfm = crewEntry.bmr.hph ? Visibility.show : Visibility.hide;
+								Policies.lrrp(rankTimeContainer, rankTime);
+								
+								changes.gdl(rankTimeContainer);
+								
+								gbfm penalities = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.driverPenalties, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								penalities.cgbp = State.hpbp(penalities);
+								penalities.bcgp = crewEntry.lcpn.qpcp;
+								penalities.rdrn = anchor.rdrn;
+								penalities.phfm = Visibility.show;
+								penalities.cqbp = crewEntry.bmr.prlm;
+								penalities.lbmm = FormatPenalty(crewEntry.lcpn.mrlm);
+								Policies.lrrp(penalities, rankTimeContainer);
+		
+								changes.gdl(penalities);
+		
+								// Same ±59999 bound as the rebuilt row in BuildRankEntry, so both
+								// paths accept the same penalty range.
+								NumericItem driverPenaltiesVal = new NumericItem {rlpm = IWU.none, nbpp = ControlKind.driverPenaltiesVal, rgcp = 4, fnmn = -59999, dqnn = 59999};
+								driverPenaltiesVal.cgbp = State.hpbp(driverPenaltiesVal);
+								driverPenaltiesVal.bcgp = crewEntry.lcpn.qpcp;
+								driverPenaltiesVal.rdrn = anchor.rdrn;
+								driverPenaltiesVal.phfm = crewEntry.bmr.prlm ? Visibility.show : Visibility.hide;
+								driverPenaltiesVal.dgmp = crewEntry.lcpn.mrlm;
+								Policies.lrrp(driverPenaltiesVal, penalities);
+								
+								changes.gdl(driverPenaltiesVal);
+								
+								bldm driverPenaltiesValContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = ControlKind.driverPenaltiesVal};
+								driverPenaltiesValContainer.cgbp = State.hpbp(driverPenaltiesValContainer);
+								driverPenaltiesValContainer.bcgp = crewEntry.lcpn.qpcp;
+								driverPenaltiesValContainer.rdrn = anchor.rdrn;
+								driverPenaltiesValContainer.phfm = crewEntry.bmr.prlm ? Visibility.show : Visibility.hide;
+								Policies.lrrp(driverPenaltiesValContainer, driverPenaltiesVal);
+								
+								changes.gdl(driverPenaltiesValContainer);
+								
+								// The closing container links after the last penalty row, so it
+								// must stay the final step of the chain.
+								bldm crewContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = localisationKey};
+								crewContainer.cgbp = State.hpbp(crewContainer);
+								crewContainer.bcgp = crewEntry.lcpn.qpcp;
+								crewContainer.rdrn = anchor.rdrn;
+								crewContainer.phfm = Visibility.show;
+								Policies.lrrp(crewContainer, driverPenaltiesValContainer);
+								
+								changes.gdl(crewContainer);
+							}
+						}
+					}
+				}
+				
+				/// <summary>
+				/// Like UpdateLastName, this method accepts a null batch and pushes its own change
+				/// to the host, so it can also be called outside a load.
+				/// </summary>
+				public void UpdateCopilotNumber(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem selectedCopilotMode = host.cfhp(LabelKind.copilotNumber, key) as LabelItem;
+
+					if (selectedCopilotMode != null)
+					{
+						dgnm crewEntry = Registry.fddp(selectedCopilotMode.bcgp);
+						selectedCopilotMode.cqbp = crewEntry.bmr.qmnm;
+
+						if (changes == null)
+						{
+							changes = new ChangeBatch <ListItem>(new List <ListItem>{selectedCopilotMode});
+							host.hchn(changes);
+						}
+						else
+						{
+							changes.nbl(new List <ListItem>{selectedCopilotMode});	
+						}
+					}
+				}
+				
+				public void UpdateLastName(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem selectedcodriverMode = host.cfhp(LabelKind.lName, key) as LabelItem;
+					
+					if(selectedcodriverMode != null)
+					{
+						dgnm crewEntry = Registry.fddp(selectedcodriverMode.bcgp);
+						selectedcodriverMode.cqbp = crewEntry.bmr.dcpn;
+
+						if (changes == null)
+						{
+							changes = new ChangeBatch <ListItem>(new List <ListItem>{selectedcodriverMode});
+							host.hchn(changes);
+						}
+						else
+						{
+							changes.nbl(new List <ListItem>{selectedcodriverMode});	
+						}
+					}
+				}
+				
+				/// <summary>
+				/// Visibility follows the key's dnnm flag with bfbp set, and the row's own plfp
+				/// flag without it. The label text is empty whenever plfp is off.
+				/// </summary>
+				public void UpdateDqTimeRows(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem driverSurname        = host.cfhp(LabelKind.dqTime, key);
+
+					if (driverSurname != null)
+					{
+						NumericItem dqTimeIndex       = host.gdhp(ControlKind.priority, driverSurname.bcgp) as NumericItem;
+						ListItem  dqTimeDifferenceIndex = host.mdhp(ControlKind.priority, driverSurname.bcgp);
+						
+						dgnm crewEntry = Registry.fddp(driverSurname.bcgp);
+
+						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
+						
+						driverSurname.cqbp = crewEntry.bmr.plfp;
+						driverSurname.lbmm = crewEntry.bmr.plfp ? crewEntry.bmr.llfp.rmlp : "";
+
+						if (dqTimeIndex != null)
+						{
+							dqTimeIndex.phfm = visibility;	
+						}
+
+						if (dqTimeDifferenceIndex != null)
+						{
+							dqTimeDifferenceIndex.phfm = visibility;	
+						}
+						
+						changes.nbl(new List <ListItem>{driverSurname, dqTimeIndex, dqTimeDifferenceIndex});
+					}
+				}
+				
+				/// <summary>
+				/// The label is always recomputed, but it is queued and subscribed only when the
+				/// entry has a non-empty mode text.
+				/// </summary>
+				public void UpdateDqTimeLabel(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem dqTime = host.cfhp(LabelKind.dqTime, key);
+
+					if (dqTime != null)
+					{
+						dgnm crewEntry = Registry.fddp(dqTime.bcgp);
+						
+						dqTime.lbmm = GetDqLabel(crewEntry);
+
+						if (crewEntry.bmr.llfp != null && !string.IsNullOrEmpty(crewEntry.bmr.llfp.rmlp))
+						{
+							changes.gdl(dqTime);
+						
+							Broker.Subscribe(dqTime.bcgp);
+						}	
+					}			
+				}
+
+				public void UpdateDifferenceLabel(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem driverTimeDifference = host.cfhp(LabelKind.dqTimeDifference, key);
+				
+					if (driverTimeDifference != null)
+					{
+						dgnm crewEntry = Registry.fddp(driverTimeDifference.bcgp);
+						
+						driverTimeDifference.lbmm = crewEntry.bmr.fgfp.ToString();
+						changes.gdl(driverTimeDifference);
+					
+						Broker.Unsubscribe(driverTimeDifference.bcgp);
+					}
+				}
+				
+				/// <summary>
+				/// Visibility of the integer editor follows dnnm with bfbp set, or the dgfp flag
+				/// without it.
+				/// </summary>
+				public void UpdateDifferenceRows(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem driverTimeDifference = host.cfhp(LabelKind.dqTimeDifference, key);
+
+					if (driverTimeDifference != null)
+					{
+						NumericItem driverTimeDifferenceInt = host.gdhp(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.bcgp) as NumericItem;
+						ListItem driverTimeDifferenceIntLocK = host.mdhp(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.bcgp);
+						
+						dgnm crewEntry = Registry.fddp(driverTimeDifference.bcgp);
+						
+						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.dgfp ? Visibility.show : Visibility.hide;
+						
+						driverTimeDifference.cqbp = crewEntry.bmr.dgfp;
+
+						if (driverTimeDifferenceInt != null)
+						{
+							driverTimeDifferenceInt.phfm = visibility;	
+						}
+
+						if (driverTimeDifferenceIntLocK != null)
+						{
+							driverTimeDifferenceIntLocK.phfm = visibility;	
+						}
+
+						changes.nbl(new List <ListItem>{driverTimeDifference, driverTimeDifferenceInt, driverTimeDifferenceIntLocK});	
+					}
+					
+				}
+				
+				/// <summary>
+				/// The same rule applies to warnings, using qplm.
+				/// </summary>
+				public void UpdateWarningsRows(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem warnings = host.cfhp(LabelKind.driverWarnings, key);
+
+					if (warnings != null)
+					{
+						ComboItem warningsTime         = host.rfhp(ControlKind.warningsTime, warnings.bcgp) as ComboItem;
+						ListItem warningsTimeLocK      = host.mdhp(ControlKind.warningsTime, warnings.bcgp);
+						
+						dgnm crewEntry = Registry.fddp(warnings.bcgp);
+						
+						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.qplm ? Visibility.show : Visibility.hide;
+						
+						warnings.cqbp = crewEntry.bmr.qplm;
+						
+						if (warningsTime != null)
+						{
+							warningsTime.phfm = visibility;
+						}
+						
+						if (warningsTimeLocK != null)
+						{
+							warningsTimeLocK.phfm = visibility;
+						}
+					
+						changes.nbl(new List <ListItem>{warnings, warningsTime, warningsTimeLocK});	
+					}			
+				}
+				
+				/// <summary>
+				/// The same rule applies to grid rows, using hph.
+				/// </summary>
+				public void UpdateGridRows(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem gridPosition = host.cfhp(LabelKind.driverGridPosition, key);
+
+					if (gridPosition != null)
+					{
+						ComboItem rankTime         = host.rfhp(ControlKind.gridPositionTime, gridPosition.bcgp) as ComboItem;
+						ListItem rankTimeLocK      = host.mdhp(ControlKind.gridPositionTime, gridPosition.bcgp);
+
+						dgnm crewEntry = Registry.fddp(gridPosition.bcgp);
+						
+						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.hph ? Visibility.show : Visibility.hide;
+
+						gridPosition.cqbp = crewEntry.bmr.hph;
+
+						if (rankTime != null)
+						{
+							rankTime.phfm = visibility;
+						}
+
+						if (rankTimeLocK != null)
+						{
+							rankTimeLocK.phfm = visibility;
+						}
+					
+						changes.nbl(new List <ListItem>{gridPosition, rankTime, rankTimeLocK});	
+					}	
+				}
+
+				/// <summary>
+				/// The same rule applies to penalty rows, using prlm.
+				/// </summary>
+				public void UpdatePenaltyRows(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem driverPenalties = host.cfhp(LabelKind.driverPenalties, key);
+
+					if (driverPenalties != null)
+					{
+						NumericItem driverPenaltiesVal         = host.gdhp(ControlKind.driverPenaltiesVal, driverPenalties.bcgp) as NumericItem;
+						ListItem driverPenaltiesValLocK      = host.mdhp(ControlKind.driverPenaltiesVal, driverPenalties.bcgp);
+
+						dgnm crewEntry = Registry.fddp(driverPenalties.bcgp);
+						
+						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.prlm ? Visibility.show : Visibility.hide;
+						
+						driverPenalties.cqbp = crewEntry.bmr.prlm;
+
+						if (driverPenaltiesVal != null)
+						{
+							driverPenaltiesVal.phfm = visibility;
+						}
+
+						if (driverPenaltiesValLocK != null)
+						{
+							driverPenaltiesValLocK.phfm = visibility;
+						}
+
+						changes.nbl(new List <ListItem>{driverPenalties, driverPenaltiesVal, driverPenaltiesValLocK});	
+					}
+				}
+
+				public void UpdatePenaltyLabel(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem driverPenalties = host.cfhp(LabelKind.driverPenalties, key);
+
+					if (driverPenalties != null)
+					{
+						dgnm crewEntry = Registry.fddp(driverPenalties.bcgp);
+						driverPenalties.lbmm = FormatPenalty(crewEntry.lcpn.mrlm);
+						changes.nbl(new List <ListItem>{driverPenalties});	
+					}
+				}
+				
+				public void UpdatePenaltyValue(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem driverPenalties = host.cfhp(LabelKind.driverPenalties, key);
+					
+					if (driverPenalties != null)
+					{
+						NumericItem driverPenaltiesVal = host.gdhp(ControlKind.driverPenaltiesVal, driverPenalties.bcgp) as NumericItem;
+						
+						if (driverPenaltiesVal != null)
+						{
+							dgnm crewEntry = Registry.fddp(driverPenaltiesVal.bcgp);
+							driverPenaltiesVal.dgmp = crewEntry.lcpn.mrlm;
+						}
+
+						changes.gdl(driverPenaltiesVal);	
+					}
+				}
+				
+				/// <summary>
+				/// The row is passed to gdl even when it is null, like UpdateIso and
+				/// UpdatePenaltyValue.
+				/// </summary>
+				public void UpdateFirstName(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem firstName = host.cfhp(LabelKind.fName, key);
+
+					if (firstName != null)
+					{
+						dgnm crewEntry = Registry.fddp(key);
+						firstName.hrdm = crewEntry.bmr.cmlm;
+					}
+					
+					changes.gdl(firstName);
+				}
+
+				public void UpdateIso(ChangeBatch <ListItem> changes, string key)
+				{
+					LabelItem iso = host.cfhp(LabelKind.iso, key);
+					
+					if (iso != null)
+					{
+						dgnm crewEntry = Registry.fddp(key);
+						iso.hrdm = crewEntry.bmr.gpnm;
+					}
+					
+					changes.gdl(iso);
+				}
+				
+				#endregion
+				
+				#region 2.11 OtherCompetitors
+				private void AddCompetitorRows(ChangeBatch <ListItem> changes)
+				{
+					AddAlertRows(changes, true);
+					AddAlertDetails(changes);
+				}
+
+				/// <summary>
+				/// Mirrors AddLegRows for the other competitors: it clears, then rebuilds or
+				/// updates. Generated rows are linked through "previous", so they appear in list
+				/// order after the count label.
+				/// </summary>
+				public void AddAlertRows(ChangeBatch <ListItem> changes, bool rebuild)
+				{
+					LabelItem competitorStr = host.cfhp(LabelKind.otherCompetitorsCount) as LabelItem;
+					ListItem competitorStrRemoving = host.mdhp(ControlKind.otherCompetitorsCount);
+					
+					
+					if(rebuild)
+					{
+						ClearCompetitorItems();
+					}
+					
+					if (ReportState.lmmp != null && ReportState.lmmp.bhd)
+					{
+						if (competitorStr != null)
+						{
+							competitorStr.phfm = Visibility.show;
+						}
+							
+						if (competitorStr != null)
+						{
+							competitorStr.lbmm = ReportState.lmmp.blqn.Count.ToString();
+						}
+						
+						if(rebuild)
+						{
+							LabelItem previous = competitorStr;
+							foreach(ZUU driver in ReportState.lmmp.blqn)
+							{
+								gbfm driverNumber;
+								
+								if(!AppSettings.bfbp)
+								{
+									driverNumber= new gbfm{rlpm = IWU.genarated,
+													qqnp = LabelKind.otherCompetitor,
+													nbpp = ControlKind.otherCompetitorsCount, 
+													rgcp = 1,
+													fqmm = lppm.thirdClass};
+									driverNumber.cgbp = State.hpbp(driverNumber);
+									driverNumber.bcgp = driver.cqcp;
+									// Requires competitorStr to be present whenever competitors
+									// exist and bfbp is off.
+									driverNumber.rdrn = competitorStr.rdrn;
+									driverNumber.lbmm = driver.flqn;
+									driverNumber.phfm = ReportState.lmmp.bcg ? Visibility.show : Visibility.hide;
+									driverNumber.hrdm = driver.lfl ? ItemState.beg : ItemState.hide;
+	
+									Policies.lrrp(driverNumber, previous);
+									previous = driverNumber;
+								}
+								else
+								{
+									driverNumber = new gbfm{
+										qqnp = LabelKind.otherCompetitor,
+										nbpp = ControlKind.otherCompetitorsCount, 
+										bcgp = driver.cqcp,
+										lbmm = driver.flqn, 
+										hrdm = driver.lfl ? ItemState.beg : ItemState.hide};
+									
+									host.cbrn.lmmn.ddl(ReportState.cqcp, driverNumber);	
+								}
+
+								changes.gdl(driverNumber);
+							}	
+						}
+						else
+						{
+							List<ListItem> competitorLines = null;
+							if(!AppSettings.bfbp)
+							{
+								competitorLines = ReportState.ldpp.gqqn.FindAll(item => item.qqnp == LabelKind.otherCompetitor);
+							}
+							else
+							{
+								competitorLines = host.cbrn.lmmn.ppdp(ReportState.cqcp);
+							}
+							
+							foreach (ListItem competitorLine in competitorLines)
+							{
+								competitorLine.phfm = AppSettings.bfbp || ReportState.lmmp.bcg ? Visibility.show : Visibility.hide;
+								(competitorLine as LabelItem).hrdm = ReportState.lmmp.bqbp(competitorLine.bcgp) ? ItemState.beg: ItemState.hide;
+							
+								changes.gdl(competitorLine);
+							}
+						}
+						
+					}
+					else
+					{
+						if (competitorStr != null)
+						{
+							competitorStr.phfm = Visibility.hide;
+						}
+						
+						if (ReportState.lmmp != null)
+						{
+							ReportState.lmmp.bcg = false;
+						}
+					}
+
+					if (ReportState.lmmp != null)
+					{
+						if (competitorStr != null)
+						{
+							// The toggle is on only when the section is expanded (bcg) and also
+							// has content (bhd).
+							competitorStr.cqbp = ReportState.lmmp.bcg && ReportState.lmmp.bhd;
+						}
+						
+						if (competitorStrRemoving != null)
+						{
+							// Reads competitorStr.cqbp, so competitorStr must exist whenever the
+							// removing item does.
+							competitorStrRemoving.phfm = competitorStr.cqbp ? Visibility.show : Visibility.hide;
+						}
+					}
+					else
+					{
+						if(competitorStr != null)
+						{
+							competitorStr.cqbp = false;
+						}
+						
+						if(competitorStrRemoving != null)
+						{
+							competitorStrRemoving.phfm = Visibility.hide;
+						}
+					}
+					
+					changes.nbl(new List <ListItem>{competitorStr, competitorStrRemoving});	
+				}
+
+				/// <summary>
+				/// Re-applies the selection marker to every competitor row and notifies the broker
+				/// once for each selected competitor.
+				/// </summary>
+				public void AddAlertDetails(ChangeBatch <ListItem> changes)
+				{
+					if (ReportState.lmmp != null)
+					{
+						List<ListItem> driverNumbers = null;
+						
+						if(!AppSettings.bfbp)
+						{
+							driverNumbers = ReportState.ldpp.gqqn.FindAll(item => item.qqnp == LabelKind.otherCompetitor);
+						}
+						else
+						{
+							driverNumbers = host.cbrn.lmmn.ppdp(ReportState.cqcp);
+						}
+							
+						foreach (ListItem driverNumber in driverNumbers)
+						{
+							bool isSelected = ReportState.lmmp.bqbp(driverNumber.bcgp);
+							(driverNumber as LabelItem).hrdm = isSelected ? ItemState.beg : ItemState.hide;
+
+							changes.gdl(driverNumber);
+							
+							if (isSelected)
+							{
+								Broker.Remove(driverNumber.bcgp);
+							}
+						}	
+					}
+				}
+
+				#endregion
+		#endregion
+
+		#region 3. IsAndHasState
+		/// <summary>
+		/// An item counts as a rank item only when it has a non-empty key and either its label kind
+		/// or its control kind is in these lists. Unkeyed items, such as the screen-level nRanks
+		/// label, are never removed.
+		/// </summary>
+		private bool IsRankItem(ListItem item)
+		{
+			// Rank items are matched by label kind or by control kind, so editors such as the
+			// priority or penalty values are found through their control kind.
+			List <LabelKind> groupsID       = new List <LabelKind>{LabelKind.driverGridPosition, LabelKind.driverWarnings, LabelKind.dqTime, LabelKind.dqTimeDifference, LabelKind.nRanks, LabelKind.copilotNumber, LabelKind.lName, LabelKind.fName, LabelKind.iso, LabelKind.rankView, LabelKind.copilotRefresh, LabelKind.codriverRefresh, LabelKind.driverPenalties};
+			List <ControlKind> stringKeys = new List <ControlKind>{ControlKind.gridPositionTime, ControlKind.warningsTime, ControlKind.priority, ControlKind.dqTimeDifferenceInteger, ControlKind.ranksCount, ControlKind.roworank, ControlKind.codriverRefreshStr, ControlKind.copilotRefreshStr, ControlKind.driverPenaltiesVal};
+			
+			return !string.IsNullOrEmpty(item.bcgp) && (groupsID.Contains(item.qqnp) || stringKeys.Contains(item.nbpp));
+		}
+		
+		/// <summary>
+		/// Same rule for the competitor section: a non-empty key plus a matching kind.
+		/// </summary>
+		private bool IsCompetitorItem(ListItem item)
+		{
+			List <LabelKind> groupsID       = new List <LabelKind>{LabelKind.otherCompetitorsCount, LabelKind.otherCompetitor};
+			List <ControlKind> stringKeys = new List <ControlKind>{ControlKind.otherCompetitorsCount};
+			
+			return !string.IsNullOrEmpty(item.bcgp) && (groupsID.Contains(item.qqnp) || stringKeys.Contains(item.nbpp));
+		}
+		#endregion
+		
+		#region Utils
+		/// <summary>
+		/// Without bfbp, generated rows are removed one by one through Policies. With bfbp set, the
+		/// whole container subtree under ReportState.cqcp is cleared in one call.
+		/// </summary>
+		private void ClearRankItems()
+		{
+			if (!AppSettings.bfbp)
+			{
+				foreach (ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => {return IsRankItem(item);}))
+				{
+					Policies.cbhn(itemForRemoving);
+				}	
+			}
+			else
+			{
+				host.cbrn.lmmn.fpfn(ReportState.cqcp);
+			}
+		}
+		
+		private void ClearCompetitorItems()
+		{
+			if (!AppSettings.bfbp)
+			{
+				foreach (ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => {return IsCompetitorItem(item);}))
+				{
+					Policies.cbhn(itemForRemoving);
+				}	
+			}
+			else
+			{
+				host.cbrn.lmmn.nbhn(ReportState.cqcp);	
+			}
+		}
+		
+		/// <summary>
+		/// Returns the mode text only when the mode is present, its text is non-empty and plfp is
+		/// on. Every other case returns an empty string.
+		/// </summary>
+		private string GetDqLabel(dgnm entry)
+		{
+			if (entry.bmr.llfp != null && !string.IsNullOrEmpty(entry.bmr.llfp.rmlp))
+			{
+				if (entry.bmr.plfp)
+				{
+					return entry.bmr.llfp.rmlp; 
+				}
+			
+				return "";
+			}
+			else
+			{
+				return "";
+			}
+		}
+		
+		/// <summary>
+		/// Formats a signed millisecond penalty as seconds with three decimals. The sign is added
+		/// by hand because the "ss\.fff" custom TimeSpan format never writes one. For example,
+		/// -1500 gives "-01.500", 1500 gives "01.500" and 0 gives an empty label. Only seconds are
+		/// printed, so the value must stay within the ±59999 range that the penalty editors use:
+		/// 61000 would show as "01.000".
+		/// </summary>
+		private string FormatPenalty(double milliseconds)
+		{
+			string minusPrefix = milliseconds < 0 ? "-" : "";
+			
+			// Zero means no penalty, and the label is left empty instead of showing "00.000".
+			if(milliseconds != 0)
+			{
+				TimeSpan ts = TimeSpan.FromMilliseconds(milliseconds);
+				return minusPrefix + ts.ToString("ss\\.fff");	
+			}
+			
+			return "";
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,10 @@
+namespace DalraVel
+{
+    /// <summary>
+    /// Off is zero, so a field never set reads as Off.
+    /// </summary>
+    public enum Flag
+    {
+        Off,On
+    }
+}

@@ -1,0 +1,12 @@
+namespace DalraVel
+{
+    /// <summary>
+    /// Default is zero and is what an unset field holds.
+    /// </summary>
+    public enum Source
+    {
+
+        Default,Option1,Option2,Option3,Option4
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// Default is zero and is what an unset field holds.
+	/// </summary>
+	public enum Kind
+	{
+		Default,
+		Option1,
+		Option2,
+		Option3
+	}
+}
