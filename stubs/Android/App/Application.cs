@@ -1,0 +1,22 @@
+// Stand-in for the Android platform: Android.App.Application, the process-wide context and UI loop.
+using System.Threading;
+using Android.Content;
+
+namespace Android.App
+{
+    public class Application : Context
+    {
+        /// <summary>The application context; the host sets it before the launcher activity starts.</summary>
+        public static Context Context { get; internal set; }
+
+        /// <summary>Posts to the host's UI-thread loop; the host sets it before the launcher activity starts.</summary>
+        public static SynchronizationContext SynchronizationContext { get; internal set; }
+
+        /// <summary>Called by the host to install its application context and UI loop.</summary>
+        public static void Install(Context context, SynchronizationContext uiLoop)
+        {
+            Context = context;
+            SynchronizationContext = uiLoop;
+        }
+    }
+}
