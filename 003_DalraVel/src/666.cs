@@ -27,7 +27,7 @@ namespace DalraVel
 		[DataMember(Name = "UUI")]
 		public int Depth;
 		[DataMember(Name = "USO")]
-		public PriorityKind SelectionState;
+		public Priority SelectionState;
 		[DataMember(Name = "SW")]
 		public List<TreeNode> Children;
 		[DataMember(Name = "YOE")]
@@ -52,19 +52,19 @@ namespace DalraVel
 
 		public void Reload() { this.Id = SessionState.NewId(); }
 		/// <summary>
-		/// Counts this node plus what its state pulls in: Low gives 0, Medium gives 1, High adds
+		/// Counts this node plus what its state pulls in: Low gives 0, Normal (or Urgent) gives 1, High adds
 		/// one per direct FileNode child, Critical also adds each child folder's count. Example:
-		/// Critical with 2 files and a Medium subfolder gives 1 + 2 + 1 = 4.
+		/// Critical with 2 files and a Normal subfolder gives 1 + 2 + 1 = 4.
 		/// </summary>
 		public int SelectableCount
 		{
 			get
 			{
 				int result = 0;
-				if (this.SelectionState != PriorityKind.Low)
+				if (this.SelectionState != Priority.Low)
 				{
 					result = 1;
-					if (this.SelectionState == PriorityKind.High || this.SelectionState == PriorityKind.Critical)
+					if (this.SelectionState == Priority.High || this.SelectionState == Priority.Critical)
 					{
 						foreach (TreeNode child in this.Children)
 						{
@@ -72,7 +72,7 @@ namespace DalraVel
 							{
 								result++;
 							}
-							else if (this.SelectionState == PriorityKind.Critical && child is FolderNode)
+							else if (this.SelectionState == Priority.Critical && child is FolderNode)
 							{
 								result += child.SelectableCount;
 							}
@@ -182,7 +182,7 @@ namespace DalraVel
 		/// </summary>
 		public bool HasChecked()
 		{
-			if (this.SelectionState == PriorityKind.High || this.SelectionState == PriorityKind.Critical)
+			if (this.SelectionState == Priority.High || this.SelectionState == Priority.Critical)
 			{
 				return true;
 			}
@@ -222,13 +222,13 @@ namespace DalraVel
 		public override void UpdateSelection()
 		{
 			bool result = false;
-			if (this.SelectionState == PriorityKind.High)
+			if (this.SelectionState == Priority.High)
 			{
 				result = true;
 			}
 			else if (this.Parent != null)
 			{
-				if (this.Parent.SelectionState == PriorityKind.Critical || this.Parent.SelectionState == PriorityKind.High)
+				if (this.Parent.SelectionState == Priority.Critical || this.Parent.SelectionState == Priority.High)
 				{
 					result = true;
 				}
@@ -236,7 +236,7 @@ namespace DalraVel
 				{
 					for (FolderNode folder = this.Parent.Parent; folder != null; folder = folder.Parent)
 					{
-						if (folder.SelectionState == PriorityKind.Critical)
+						if (folder.SelectionState == Priority.Critical)
 						{
 							result = true;
 							break;
@@ -272,13 +272,13 @@ namespace DalraVel
 			bool result = false;
 			if (this.Depth > 0)
 			{
-				if (this.SelectionState == PriorityKind.Critical)
+				if (this.SelectionState == Priority.Critical)
 				{
 					result = true;
 				}
 				else if (this.Parent != null)
 				{
-					if (this.Parent.SelectionState == PriorityKind.Critical)
+					if (this.Parent.SelectionState == Priority.Critical)
 					{
 						result = true;
 					}
@@ -286,7 +286,7 @@ namespace DalraVel
 					{
 						for (FolderNode folder = this.Parent.Parent; folder != null; folder = folder.Parent)
 						{
-							if (folder.SelectionState == PriorityKind.Critical)
+							if (folder.SelectionState == Priority.Critical)
 							{
 								result = true;
 								break;
@@ -340,7 +340,7 @@ namespace DalraVel
 		/// </summary>
 		public void ResetState()
 		{
-			this.SelectionState = PriorityKind.Low;
+			this.SelectionState = Priority.Low;
 			this.ClearState();
 
 			this.counts = new NodeCounts { SelectedCount = 0, TotalCount = 0 };
@@ -352,7 +352,7 @@ namespace DalraVel
 				}
 				else if (child.IsFile)
 				{
-					child.SelectionState = PriorityKind.Low;
+					child.SelectionState = Priority.Low;
 				}
 				child.ClearState();
 			}
@@ -389,7 +389,7 @@ namespace DalraVel
 		{
 			this.counts.SelectedCount = 0;
 			this.counts.TotalCount = 0;
-			this.SelectionState = PriorityKind.Low;
+			this.SelectionState = Priority.Low;
 			if (this.Tracker != null) { this.Tracker.Status = ResultCode.Code101; }
 		}
 		/// <summary>
@@ -524,7 +524,7 @@ namespace DalraVel
 			FolderNode folder = new FolderNode
 			{
 				 Name = sNewFolder, Id = SessionState.NewId(), Info = this.Info, Kind = FileKind.Text,
-				 Depth = Depth + 1, Expanded = true, SelectionState = PriorityKind.Low, Parent = this
+				 Depth = Depth + 1, Expanded = true, SelectionState = Priority.Low, Parent = this
 			};
 			return folder;
 		}

@@ -211,22 +211,22 @@ namespace DalraVel
 			AddLeftConstraint (new SimpleOption{ 
 					Tag = ErrorKind.Corrupt, 
 					Status = ResultCode.Code78, 
-					Policy = Kind.Option2 
+					Policy = DalraVel.Kind.Option2 
 				});
 			AddLeftConstraint (new SimpleOption{ 
 					Tag = ErrorKind.Corrupt, 
 					Status = ResultCode.Code66, 
-					Policy = Kind.Option2 
+					Policy = DalraVel.Kind.Option2 
 				});
 			AddLeftConstraint (new SimpleOption{ 
 					Tag = ErrorKind.Corrupt, 
 					Status = ResultCode.Code65, 
-					Policy = Kind.Option2 
+					Policy = DalraVel.Kind.Option2 
 				});
 			AddLeftConstraint (new SimpleOption{ 
 					Tag = ErrorKind.Corrupt, 
 					Status = ResultCode.Code68, 
-					Policy = Kind.Option2 
+					Policy = DalraVel.Kind.Option2 
 				});
 			AddLeftConstraint (new ReadOnlyItem{ 
 					Tag = ErrorKind.Corrupt, 
@@ -239,19 +239,19 @@ namespace DalraVel
 			AddLeftConstraint (new SimpleOption{
 					Tag = ErrorKind.NotFound, 
 					Status = ResultCode.Code103, 
-					Policy = Kind.Option2 
+					Policy = DalraVel.Kind.Option2 
 				});
 
 			AddLeftConstraint (new SimpleOption{
 					Tag = ErrorKind.NotFound, 
 					Status = ResultCode.Code81, 
 					Level = ContentKind.Vector, 
-					Policy = Kind.Option2 
+					Policy = DalraVel.Kind.Option2 
 				});
 			AddLeftConstraint (new SimpleOption{
 					Tag = ErrorKind.NotFound, 
 					Status = ResultCode.Code30, 
-					Policy = Kind.Option3 
+					Policy = DalraVel.Kind.Option3 
 				});
 			// Upper bound comes from the session default height, read each time Refresh runs.
 			AddLeftConstraint (new RangeItem{
@@ -271,16 +271,16 @@ namespace DalraVel
 
 
 
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code89, Policy = Kind.Option2});
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code90, Policy = Kind.Option2});
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code91, Policy = Kind.Option2});
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code92, Policy = Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code89, Policy = DalraVel.Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code90, Policy = DalraVel.Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code91, Policy = DalraVel.Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code92, Policy = DalraVel.Kind.Option2});
 			AddLeftConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.Bucket});
 
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code94, Policy = Kind.Option2});
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code95, Policy = Kind.Option2});
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code96, Policy = Kind.Option2});
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code97, Policy = Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code94, Policy = DalraVel.Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code95, Policy = DalraVel.Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code96, Policy = DalraVel.Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code97, Policy = DalraVel.Kind.Option2});
 			AddLeftConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.Slot});
 
 
@@ -289,7 +289,7 @@ namespace DalraVel
 					Status = ResultCode.Code58, 
 					MaxIndex = 3,
 					Index = 3,
-					Policy = Kind.Option2 
+					Policy = DalraVel.Kind.Option2 
 				});
 			AddLeftConstraint (new RangeItem{
 					Tag = ErrorKind.None, 
@@ -299,33 +299,33 @@ namespace DalraVel
 					Step = 0, 
 					Mode = FlagKind.Code1
 				});
-			AddLeftConstraint(new LabelItem{
+			AddLeftConstraint(new LabelItemBase{
 					Tag = ErrorKind.None, 
 					Category = ContentKind.Delta,
-					Policy = Kind.Option2 
+					Policy = DalraVel.Kind.Option2 
 				});
 			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.Denied, Status = ResultCode.Code67, Category = ContentKind.Hash, Level = ContentKind.Hash, IsEnabled = true});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code40, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code40, Policy = DalraVel.Kind.Option2});
 			AddTopConstraint(new RangeItem{Tag = ErrorKind.None, Category = ContentKind.Overflow, Minimum = 1,Maximum = 2, Step = 0 , Mode = FlagKind.Code1});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.Full, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Overflow});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code43, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code43, Policy = DalraVel.Kind.Option2});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code44, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code44, Policy = DalraVel.Kind.Option2});
 			// Shown only when the host supports the valve.
-			if(SessionState.Host.SupportsValve) AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code45, Policy = Kind.Option2});
+			if(SessionState.Host.SupportsValve) AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code45, Policy = DalraVel.Kind.Option2});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code42, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code42, Policy = DalraVel.Kind.Option2});
 
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code46, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code46, Policy = DalraVel.Kind.Option2});
 			// Bounds are computed from the Threshold value at refresh time, so they move when
 			// Threshold changes.
 			AddTopConstraint(new RangeItem{Tag = ErrorKind.None, Category = ContentKind.Overdue,Minimum = Threshold/4, Maximum = Threshold*4, Mode = FlagKind.Code1});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Overdue});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code74, Policy = Kind.Option2});	
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code74, Policy = DalraVel.Kind.Option2});	
 			// Upper bound is twice the session unit size.
 			AddTopConstraint(new RangeItem{Tag = ErrorKind.None, Category = ContentKind.Cursor, Minimum = 0,Maximum = SessionState.UnitSize*2, Mode = FlagKind.Code1});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Cursor});
@@ -333,7 +333,7 @@ namespace DalraVel
 			// These three rows appear together or not at all.
 			if (SessionState.Host.SupportsTolerance)
 			{
-				AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code63, Policy = Kind.Option2});
+				AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code63, Policy = DalraVel.Kind.Option2});
 				AddTopConstraint(new RangeItem{Tag = ErrorKind.None, Category = ContentKind.Child, Minimum = 1,Maximum = 3, Mode = FlagKind.Code1});
 				AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Child});
 			}
@@ -341,40 +341,40 @@ namespace DalraVel
 			// Limit rows are shown only when the host supports a limit.
 			if (SessionState.Host.SupportsLimit)
 			{
-				AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code26, Policy = Kind.Option2});
+				AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code26, Policy = DalraVel.Kind.Option2});
 				AddTopConstraint(new RangeItem{Tag = ErrorKind.None, Category = ContentKind.OwnerW, Minimum = 0,Maximum = 100, Mode = FlagKind.Code1});
 				AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.OwnerW});
 			}
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code22, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code22, Policy = DalraVel.Kind.Option2});
 			// Weight takes the Scale value at the moment Refresh runs.
 			AddTopConstraint(new StyledItem{ Scope = ChannelKind.Code2, Tag = ErrorKind.None, Category = ContentKind.Locked,Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Code1, Weight = Scale});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Locked});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code20, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code20, Policy = DalraVel.Kind.Option2});
 			AddTopConstraint(new StyledItem{ Scope = ChannelKind.Code2, Tag = ErrorKind.None, Category = ContentKind.Busy,Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Code1, EndAnchor = FlagKind.Default, Weight = StartScale});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Busy});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code1, Policy = Kind.Option2});
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code2, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code1, Policy = DalraVel.Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code2, Policy = DalraVel.Kind.Option2});
 			AddTopConstraint(new StyledItem{ Scope = ChannelKind.Code2, Tag = ErrorKind.None, Category = ContentKind.Text,Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Default, EndOffset = 1,Weight = HeadStop.Weight, Spread = HeadStop.Spread});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Text});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code3, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code3, Policy = DalraVel.Kind.Option2});
 			AddTopConstraint(new StyledItem{ Scope = ChannelKind.Code2, Tag = ErrorKind.None, Category = ContentKind.Number,Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Default, EndOffset = 1,Weight = TailStop.Weight, Spread = TailStop.Spread});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Number});
 
 			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code67, Category = ContentKind.Parent, Level = ContentKind.Parent, IsEnabled = true});
 
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code73, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code72, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code64, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code16, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code32, Policy = Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code73, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code72, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code64, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code16, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code32, Policy = DalraVel.Kind.Option2});
 
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code104, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code59, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code62, Category = ContentKind.Scope, Policy = Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code104, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code59, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code62, Category = ContentKind.Scope, Policy = DalraVel.Kind.Option2});
 			AddRightConstraint(new RangeItem{Tag = ErrorKind.None, Category = ContentKind.Scope, Minimum = 0,Maximum = 20, Step = 0 , Mode = FlagKind.Code1});
 			AddRightConstraint(new ReadOnlyItem{Tag = ErrorKind.Full, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Scope});
 

@@ -139,28 +139,28 @@ namespace DalraVel
 		/// </summary>
 		public override void Refresh()
 		{
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.Corrupt, Status = ResultCode.Code78, Policy = Kind.Option2});
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.Corrupt, Status = ResultCode.Code66, Policy = Kind.Option2});
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.Corrupt, Status = ResultCode.Code68, Policy = Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.Corrupt, Status = ResultCode.Code78, Policy = DalraVel.Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.Corrupt, Status = ResultCode.Code66, Policy = DalraVel.Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.Corrupt, Status = ResultCode.Code68, Policy = DalraVel.Kind.Option2});
 			AddLeftConstraint(new ReadOnlyItem{Tag = ErrorKind.Corrupt, Status = ResultCode.Code102, Category = ContentKind.Anchor, Level = ContentKind.Root});
 
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code85, Policy = Kind.Option3});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code85, Policy = DalraVel.Kind.Option3});
 			// The current high setpoint is passed as Step of a 3–120 range. The low setpoint row
 			// below does the same.
 			AddLeftConstraint(new RangeItem{Tag = ErrorKind.Timeout, Category = ContentKind.Queue, Minimum = 3,Maximum = 120, Step = HighSetpoint, Mode = FlagKind.Code1});
 			AddLeftConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.Queue});
 
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code31, Policy = Kind.Option3});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code31, Policy = DalraVel.Kind.Option3});
 			AddLeftConstraint(new RangeItem{Tag = ErrorKind.Timeout, Category = ContentKind.Wide, Minimum = 3,Maximum = 120, Step = LowSetpoint, Mode = FlagKind.Code1});
 			AddLeftConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.Wide});
 
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code89, Policy = Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code89, Policy = DalraVel.Kind.Option2});
 			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code90});
 			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code91});
 			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code92});
 			AddLeftConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.Bucket});
 
-			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code94, Policy = Kind.Option2});
+			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code94, Policy = DalraVel.Kind.Option2});
 			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code95});
 			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code96});
 			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code97});
@@ -168,50 +168,50 @@ namespace DalraVel
 
 			AddLeftConstraint(new SimpleOption{Tag = ErrorKind.Denied, Status = ResultCode.Code67, Category = ContentKind.Hash, Level = ContentKind.Hash, IsEnabled = true});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code131, Policy = Kind.Option2});
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code132, Policy = Kind.Option2});
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code103, Policy = Kind.Option2});
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code81, Level = ContentKind.Vector, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code131, Policy = DalraVel.Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code132, Policy = DalraVel.Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code103, Policy = DalraVel.Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code81, Level = ContentKind.Vector, Policy = DalraVel.Kind.Option2});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code20, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code20, Policy = DalraVel.Kind.Option2});
 			AddTopConstraint(new StyledItem{ Scope = ChannelKind.Code2, Tag = ErrorKind.None, Category = ContentKind.Busy,Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Code1, EndAnchor = FlagKind.Default, Weight = StartScale});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Busy});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code12, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code12, Policy = DalraVel.Kind.Option2});
 			AddTopConstraint(new RangeItem{Tag = ErrorKind.None, Category = ContentKind.Account, Minimum = 0,Maximum =1   , Mode = FlagKind.Code1});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Account});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code1, Policy = Kind.Option2});
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code2, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code1, Policy = DalraVel.Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code2, Policy = DalraVel.Kind.Option2});
 			AddTopConstraint(new StyledItem{ Scope = ChannelKind.Code2, Tag = ErrorKind.None, Category = ContentKind.Text,Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Default, EndOffset = 1,Weight = HeadStop.Weight, Spread = HeadStop.Spread});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Text});
 
-			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code3, Policy = Kind.Option2});
+			AddTopConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code3, Policy = DalraVel.Kind.Option2});
 			AddTopConstraint(new StyledItem{ Scope = ChannelKind.Code2, Tag = ErrorKind.None, Category = ContentKind.Number,Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Default, EndOffset = 1,Weight = TailStop.Weight, Spread = TailStop.Spread});
 			AddTopConstraint(new ReadOnlyItem{Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Number});
 
 			AddTopConstraint(new SimpleOption{Mode=FlagKind.Code1, Tag = ErrorKind.NotFound, Status = ResultCode.Code67, Category = ContentKind.Parent, Level = ContentKind.Parent, IsEnabled = true});
 
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code73, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code72, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code64, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code32, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code86, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code87, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code88, Policy = Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code73, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code72, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code64, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code32, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code86, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code87, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code88, Policy = DalraVel.Kind.Option2});
 
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code104, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code59, Policy = Kind.Option2});
-			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code62, Category = ContentKind.Scope, Policy = Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.Warning, Status = ResultCode.Code104, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code59, Policy = DalraVel.Kind.Option2});
+			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code62, Category = ContentKind.Scope, Policy = DalraVel.Kind.Option2});
 			AddRightConstraint(new RangeItem{Tag = ErrorKind.None, Category = ContentKind.Scope, Minimum = 0,Maximum = 20, Step = 0 , Mode = FlagKind.Code1});
 			AddRightConstraint(new ReadOnlyItem{Tag = ErrorKind.Full, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Scope});
 
 			AddRightConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code67, Category = ContentKind.Stack, Level = ContentKind.Stack, IsEnabled = true});
 
-			AddBottomConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code77, Policy = Kind.Option2});
-			AddBottomConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code76, Policy = Kind.Option2});
-			AddBottomConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code58, Policy = Kind.Option2});
-			AddBottomConstraint(new LabelItem{Tag = ErrorKind.NotFound, Category = ContentKind.Delta});
+			AddBottomConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code77, Policy = DalraVel.Kind.Option2});
+			AddBottomConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code76, Policy = DalraVel.Kind.Option2});
+			AddBottomConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code58, Policy = DalraVel.Kind.Option2});
+			AddBottomConstraint(new LabelItemBase{Tag = ErrorKind.NotFound, Category = ContentKind.Delta});
 			AddBottomConstraint(new SimpleOption{Tag = ErrorKind.NotFound, Status = ResultCode.Code67, Category = ContentKind.Icon, Level = ContentKind.Icon, IsEnabled = true});
 		}
 		/// <summary>

@@ -293,7 +293,7 @@ namespace DalraVel {
 			foreach( Match match in matches ) {
 				// Basic formatting tags in both angle and brace form are removed. If nothing is
 				// left, the block is skipped and takes no index, so Index stays contiguous.
-				string text = Regex.Replace( match.Groups["kmn"].Value, @"<i>|{i}|</\s*i>|{/\s*i}|<b>|{b}|</\s*b>|{/\s*b}|<u>|{u}|</\s*u>|{/\s*u}|</\s*font>|<font\s+.*?>|[\r?\n]+$", "" );
+				string text = Regex.Replace( match.Groups["kmn"].Value, @"<i>|{i}|</\s*i>|{/\s*i}|<b>|{b}|</\s*b>|{/\s*b}|<u>|{u}|</\s*u>|{/\s*u}|</\s*font>|<font\s+.*?>|[\r\n]+$", "" );
 				if( !string.IsNullOrEmpty( text ) ) {
 					Cues.Add( new SubtitleCue() {
 						PreviousIndex = index - 1,
@@ -342,6 +342,8 @@ namespace DalraVel {
 				// Новий пустий елемент
 				SubtitleCue empty = new SubtitleCue();
 				empty.Index = -1;
+				// The gap is shown now, so the next cue counts as a change even if it was shown before.
+				lastCueIndex = -1;
 
 				// Порожній елемент із посиланнями на попередній і наступний елементи.
 				SubtitleCue previous = FindCueAt( position, ScaleKind.Small );

@@ -34,7 +34,7 @@ namespace DalraVel
 
 		
 		[DataMember(Name="ZIS")]
-		public BinaryKind Visibility = BinaryKind.On;
+		public Switch Visibility = Switch.On;
 		
 		
 		[DataMember(Name="AES")]
@@ -196,7 +196,7 @@ namespace DalraVel
 		public void ToggleVisibility()
 		{
 			// Only the default value becomes 1; every other value becomes 0.
-			Visibility = (BinaryKind)(Visibility == default(BinaryKind) ? 1 : 0);
+			Visibility = (Switch)(Visibility == default(Switch) ? 1 : 0);
 
 			RecalculateInsets();
 		}
@@ -209,21 +209,21 @@ namespace DalraVel
 		public void RecalculateInsets()
 		{
 			// Read ActiveSides after RebuildActiveSides, or the insets reflect old constraints.
-			var flush = SessionState.IsActive || Visibility == BinaryKind.On;
+			var flush = SessionState.IsActive || Visibility == Switch.On;
 	
 			var left = flush || !ActiveSides.Contains(PhaseKind.Default) ? 0 : SessionState.UnitSize;
 			var top = flush || !ActiveSides.Contains(PhaseKind.Code1) ? 0 : SessionState.UnitSize;
 			var right = flush || !ActiveSides.Contains(PhaseKind.Code2) ? 0 : SessionState.UnitSize;
 			var bottom = flush || !ActiveSides.Contains(PhaseKind.Code3) ? 0 : SessionState.UnitSize;
 
-			// MaxX takes away top and right while MaxY takes away left and bottom. For example,
-			// with width 100, unit 10 and only top constrained, MaxX is 90.
+			// MaxX takes away left and right, MaxY top and bottom. For example, with width 100, unit
+			// 10 and only top constrained, MaxX is 100 and MaxY loses 10.
 			Insets = new Rect()
 			{
 				MinX = 0 + left,
 				MinY = 0 + top,
-				MaxX = Frame.Selected.Size.X - top - right,
-				MaxY = Frame.Selected.Size.Y - left - bottom
+				MaxX = Frame.Selected.Size.X - left - right,
+				MaxY = Frame.Selected.Size.Y - top - bottom
 
 			};
 			

@@ -27,7 +27,7 @@ namespace DalraVel
             {
                 Selected = new LayoutFrame
                 {
-                    Align = ChannelKind.Horizontal,
+                    Align = ChannelKind.Code1,
                     Position = new Dimensions
                     {
                         Width = 0,
@@ -46,7 +46,7 @@ namespace DalraVel
             PageMetrics metrics = new PageMetrics(presentation);
             Index = metrics.NextPage;
             Partner = SessionState.MakeBackdrop(presentation.Frame.Selected.Size, Index);
-            SetOrientation(ChannelKind.Horizontal);
+            SetOrientation(ChannelKind.Code1);
 
 
         }
@@ -58,8 +58,8 @@ namespace DalraVel
                 return new Coordinates
                 {
 
-                    X = unit + (State.Selected.Align == ChannelKind.Horizontal ? Partner.Reference.Size.X : 0),
-                    Y = unit + (State.Selected.Align == ChannelKind.Horizontal ? 0 : Partner.Reference.Size.Y),
+                    X = unit + (State.Selected.Align == ChannelKind.Code1 ? Partner.Reference.Size.X : 0),
+                    Y = unit + (State.Selected.Align == ChannelKind.Code1 ? 0 : Partner.Reference.Size.Y),
                 };
             }
         }
@@ -139,8 +139,8 @@ namespace DalraVel
                 State.Selected.Size.Y = unit;
             }
 
-            Partner.Reference.Size.X = State.Selected.Align == ChannelKind.Horizontal ? State.Selected.Size.X - unit : unit;
-            Partner.Reference.Size.Y = State.Selected.Align == ChannelKind.Horizontal ? unit : State.Selected.Size.Y - unit;
+            Partner.Reference.Size.X = State.Selected.Align == ChannelKind.Code1 ? State.Selected.Size.X - unit : unit;
+            Partner.Reference.Size.Y = State.Selected.Align == ChannelKind.Code1 ? unit : State.Selected.Size.Y - unit;
         }
         public void Restore(LayoutFrame frame, Coordinates coordinates)
         {

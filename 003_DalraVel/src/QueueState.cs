@@ -357,7 +357,7 @@ namespace DalraVel {
 				if( activeNumber != 0 ) {
 					TimestampedRecord active = Items.Find( item => item.Revision == activeNumber );
 					if( active == null ) {
-						active = new TimestampedRecord() { Revision = active.Revision};
+						active = new TimestampedRecord() { Revision = activeNumber};
 						Items.Add( active );
 					}
 					active.Status = CategoryKind.Code12;

@@ -47,53 +47,53 @@ namespace DalraVel
         /// </summary>
         public override void Refresh()
         {
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code51, Policy = Kind.Option2 });
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code66, Policy = Kind.Option2 });
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code52, Policy = Kind.Option2 });
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code54, Policy = Kind.Option2 });
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.None, Status = ResultCode.Code55, Policy = Kind.Option2 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code51, Policy = DalraVel.Kind.Option2 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code66, Policy = DalraVel.Kind.Option2 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code52, Policy = DalraVel.Kind.Option2 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code54, Policy = DalraVel.Kind.Option2 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.None, Status = ResultCode.Code55, Policy = DalraVel.Kind.Option2 });
             AddLeftConstraint(new ReadOnlyItem() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code102, Category = ContentKind.Route, Level = ContentKind.Root });
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code64, Policy = Kind.Option2 });
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code32, Policy = Kind.Option2 });
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code30, Policy = Kind.Option3 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code64, Policy = DalraVel.Kind.Option2 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code32, Policy = DalraVel.Kind.Option2 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Corrupt, Status = ResultCode.Code30, Policy = DalraVel.Kind.Option3 });
             // The upper bound comes from SessionState.DefaultHeight when Refresh runs, not when
             // the profile is constructed.
             AddLeftConstraint(new RangeItem() { Tag = ErrorKind.None, Category = ContentKind.OwnerY, Rank = 1, Minimum = 0.0, Maximum = SessionState.DefaultHeight, Mode = FlagKind.Code1 });
             AddLeftConstraint(new ReadOnlyItem() { Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.OwnerY });
-            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.None, Status = ResultCode.Code53, Policy = Kind.Option2 });
+            AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.None, Status = ResultCode.Code53, Policy = DalraVel.Kind.Option2 });
             // MaxLength 4 limits this label entry, which starts with empty text.
-            AddLeftConstraint(new LabelItem() { Tag = ErrorKind.None, Category = ContentKind.Prefix, Mode = FlagKind.Default, Wrap = true, Text = "", MaxLength = 4 });
+            AddLeftConstraint(new LabelItemBase() { Tag = ErrorKind.None, Category = ContentKind.Prefix, Mode = FlagKind.Default, Wrap = true, Text = "", MaxLength = 4 });
             AddLeftConstraint(new SimpleOption() { Tag = ErrorKind.Denied, Status = ResultCode.Code67, Category = ContentKind.Hash, Level = ContentKind.Hash, IsEnabled = true });
 
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code46, Policy = Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code46, Policy = DalraVel.Kind.Option2 });
             // Accepted range for this entry is 30 to 500.
             AddBottomConstraint(new RangeItem() { Tag = ErrorKind.None, Category = ContentKind.Overdue, Minimum = 30, Maximum = 500, Mode = FlagKind.Code1 });
             AddBottomConstraint(new ReadOnlyItem() { Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Overdue });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code15, Policy = Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code15, Policy = DalraVel.Kind.Option2 });
             // Accepted range is 0.0 to 1.0, as for a fraction.
             AddBottomConstraint(new RangeItem() { Tag = ErrorKind.None, Category = ContentKind.Yield, Rank = 1, Minimum = 0.0, Maximum = 1.0, Mode = FlagKind.Code1 });
             AddBottomConstraint(new ReadOnlyItem() { Tag = ErrorKind.None, Level = ContentKind.Index, Status = ResultCode.Code102, Category = ContentKind.Yield });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code20, Policy = Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code20, Policy = DalraVel.Kind.Option2 });
             // Weight is read from StartScale at the moment Refresh runs.
             AddBottomConstraint(new StyledItem() { Scope = ChannelKind.Code1, Tag = ErrorKind.None, Category = ContentKind.Busy, Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Code1, EndAnchor = FlagKind.Default, Weight = StartScale });
             AddBottomConstraint(new ReadOnlyItem() { Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.Busy });
 
             // The next three status entries and their styled item form one group; the three after
             // that form a second group built the same way from TailStop.
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code1, Policy = Kind.Option2 });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code2, Policy = Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code1, Policy = DalraVel.Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code2, Policy = DalraVel.Kind.Option2 });
             AddBottomConstraint(new StyledItem() { Scope = ChannelKind.Code1, Tag = ErrorKind.None, Category = ContentKind.Text, Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Default, EndOffset = 1, Weight = HeadStop.Weight, Spread = HeadStop.Spread });
             AddBottomConstraint(new ReadOnlyItem() { Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.Text });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code3, Policy = Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code3, Policy = DalraVel.Kind.Option2 });
             AddBottomConstraint(new StyledItem() { Scope = ChannelKind.Code1, Tag = ErrorKind.None, Category = ContentKind.Number, Phase2 = ChangeKind.Added, StartAnchor = FlagKind.Default, EndOffset = 1, Weight = TailStop.Weight, Spread = TailStop.Spread });
             AddBottomConstraint(new ReadOnlyItem() { Tag = ErrorKind.None, Level = ContentKind.Root, Status = ResultCode.Code102, Category = ContentKind.Number });
 
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code48, Policy = Kind.Option2 });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code49, Policy = Kind.Option2 });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code50, Policy = Kind.Option2 });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code104, Policy = Kind.Option2 });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code59, Policy = Kind.Option2 });
-            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code62, Category = ContentKind.Scope, Policy = Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code48, Policy = DalraVel.Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code49, Policy = DalraVel.Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code50, Policy = DalraVel.Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.Warning, Status = ResultCode.Code104, Policy = DalraVel.Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code59, Policy = DalraVel.Kind.Option2 });
+            AddBottomConstraint(new SimpleOption() { Tag = ErrorKind.NotFound, Status = ResultCode.Code62, Category = ContentKind.Scope, Policy = DalraVel.Kind.Option2 });
             // Range 0.0 to 20.0 with Step set to 0.0.
             AddBottomConstraint(new RangeItem() { Tag = ErrorKind.None, Category = ContentKind.Scope, Minimum = 0.0, Maximum = 20.0, Step = 0.0, Mode = FlagKind.Code1 });
             // Unlike the other read-only entries, this one carries ErrorKind.Full as its tag.

@@ -8,12 +8,12 @@ namespace DalraVel
 		public double MaxY;
 
 		/// <summary>
-		/// The arguments go in the order MinY, MinX, MaxX, MaxY. Keep this in step with
+		/// The arguments go in the order MinX, MinY, MaxX, MaxY (left, top, width, height). Keep this in step with
 		/// LayoutFrame's constructor.
 		/// </summary>
 		public LayoutFrame ToBounds {
 			get {
-				return new LayoutFrame (MinY, MinX, MaxX, MaxY);
+				return new LayoutFrame (MinX, MinY, MaxX, MaxY);
 			}
 		}
 	}

@@ -320,7 +320,7 @@ namespace DalraVel
 			// Created with Index equal to MaxIndex, so this option starts at its last position, 3.
 			AddBottomConstraint ( new SimpleOption { Tag = ErrorKind.NotFound, Status = ResultCode.Code58, MaxIndex = 3, Index = 3, Policy = DalraVel.Kind.Option2 } );
 			AddBottomConstraint ( new DurationItem { Tag = ErrorKind.None, Rank = 1 } );
-			AddBottomConstraint ( new LabelItem { Tag = ErrorKind.None, Category = ContentKind.Delta, Rank = 1 } );
+			AddBottomConstraint ( new LabelItemBase { Tag = ErrorKind.None, Category = ContentKind.Delta, Rank = 1 } );
 		
 			AddBottomConstraint ( new SimpleOption { Tag = ErrorKind.NotFound, Status = ResultCode.Code67, Category = ContentKind.Icon, Level = ContentKind.Icon, IsEnabled = true } );
 		}
@@ -333,27 +333,27 @@ namespace DalraVel
 		/// </summary>
 		public Coordinates GetFittedSize() {
 			RecalculateInsets();
-			Coordinates size = new Coordinates { X = Insets.X, Y = Insets.Y };
+			Coordinates size = new Coordinates { X = Insets.MaxX, Y = Insets.MaxY };
 			if ( targetSize != null ) {
 				// Ratios are height divided by width, so a zero width gives infinity or NaN
 				// instead of an exception.
-				double targetRatio = Insets.Y / Insets.X;
+				double targetRatio = Insets.MaxY / Insets.MaxX;
 				double sourceRatio = targetSize.Y / targetSize.X;
 				// Exact floating-point comparison, so ratios that differ only by rounding still go
 				// through the fitting branch. The fit gives the same result in that case.
 				if ( targetRatio != sourceRatio ) {	
 					if ( sourceRatio <= 1.0d ) {
-						size.X = Insets.X;
+						size.X = Insets.MaxX;
 						size.Y = size.X * sourceRatio;
-						if ( size.Y > Insets.Y ) {
-							size.Y = Insets.Y;
+						if ( size.Y > Insets.MaxY ) {
+							size.Y = Insets.MaxY;
 							size.X = size.Y / sourceRatio;
 						}
 					} else {
-						size.Y = Insets.Y;
+						size.Y = Insets.MaxY;
 						size.X = size.Y / sourceRatio;
-						if ( size.X > Insets.X ) {
-							size.X = Insets.X;
+						if ( size.X > Insets.MaxX ) {
+							size.X = Insets.MaxX;
 							size.Y = size.X * sourceRatio;
 						}
 					}
@@ -370,46 +370,46 @@ namespace DalraVel
 		public void ScaleToFit() {
 		
 			RecalculateInsets();
-			double targetRatio = Insets.Y / Insets.X;
+			double targetRatio = Insets.MaxY / Insets.MaxX;
 			double sourceRatio = targetSize.Y / targetSize.X;
 			double deltaY = 0.0;
 			double deltaX = 0.0;
 			// When the insets are taller than the target, the height is reduced. For example,
 			// insets of 100x100 and a target of 200x100 give newY = 50 and deltaY = -50.
 			if ( targetRatio > sourceRatio ) {
-				double newY = Insets.X * sourceRatio;
-				deltaY = newY - Insets.Y;
-				if ( Visibility == BinaryKind.On) {
-					Frame.Reference.Size.Y = newY;
+				double newY = Insets.MaxX * sourceRatio;
+				deltaY = newY - Insets.MaxY;
+				if ( Visibility == Switch.On) {
+					Frame.Selected.Size.Y = newY;
 				} else {
 					// When the element is not On, the frame gets two unit sizes added on top of
 					// the inner size, presumably space for a border.
-					Frame.Reference.Size.Y = newY + SessionState.UnitSize * 2;
+					Frame.Selected.Size.Y = newY + SessionState.UnitSize * 2;
 				}
 			} else if ( targetRatio < sourceRatio ) {
-				double newX = Insets.Y / sourceRatio;
-				deltaX = newX - Insets.X;
-				if ( Visibility == BinaryKind.On) {
-					Frame.Reference.Size.X = newX;
+				double newX = Insets.MaxY / sourceRatio;
+				deltaX = newX - Insets.MaxX;
+				if ( Visibility == Switch.On) {
+					Frame.Selected.Size.X = newX;
 				} else {
-					Frame.Reference.Size.X = newX + SessionState.UnitSize * 2;
+					Frame.Selected.Size.X = newX + SessionState.UnitSize * 2;
 				}
 			}
-			CurrentFrame.Reference = Frame.Reference;
+			CurrentFrame.Selected = Frame.Selected;
 
 			// Running cells follow the horizontal change, Success cells follow the vertical
 			// change, Failure cells follow both, and Idle cells stay where they are.
 			foreach ( LayoutOptions cell in Cells ) {
 				switch ( cell.Mode ) {
 					case SyncKind.Running:
-						cell.Rect.Position.X += deltaX;
+						cell.Rect.Position.Width += deltaX;
 						break;
 					case SyncKind.Success:
-						cell.Rect.Position.Y += deltaY;
+						cell.Rect.Position.Height += deltaY;
 						break;
 					case SyncKind.Failure:
-						cell.Rect.Position.Y += deltaY;
-						cell.Rect.Position.X += deltaX;
+						cell.Rect.Position.Height += deltaY;
+						cell.Rect.Position.Width += deltaX;
 						break;
 					case SyncKind.Idle:
 						break;
@@ -417,7 +417,7 @@ namespace DalraVel
 			}
 
 			foreach ( BaseNode child in Children ) {
-				child.Reference = SessionState.ComputeBounds ( Frame.Reference.Size, child.Descriptor );
+				child.Reference = SessionState.ComputeBounds ( Frame.Selected.Size, child.Descriptor );
 			}
 		}
 
@@ -431,35 +431,35 @@ namespace DalraVel
 			RecalculateInsets();
 			double newY = targetSize.Y; 
 			double newX;
-			double deltaY = newY - Insets.Y;
-			Insets.Y = newY;
+			double deltaY = newY - Insets.MaxY;
+			Insets.MaxY = newY;
 			newX = targetSize.X; 
-			double deltaX = newX - Insets.X;
-			Insets.X = newX;
-			if ( Visibility == BinaryKind.On) {
-				Frame.Reference.Size.Y = newY;
-				Frame.Reference.Size.X = newX;
+			double deltaX = newX - Insets.MaxX;
+			Insets.MaxX = newX;
+			if ( Visibility == Switch.On) {
+				Frame.Selected.Size.Y = newY;
+				Frame.Selected.Size.X = newX;
 			} else {
-				Frame.Reference.Size.Y = newY + SessionState.UnitSize * 2;
-				Frame.Reference.Size.X = newX + SessionState.UnitSize * 2;
+				Frame.Selected.Size.Y = newY + SessionState.UnitSize * 2;
+				Frame.Selected.Size.X = newX + SessionState.UnitSize * 2;
 				// The cell shifts include the two-unit frame margin in this case, whereas
 				// ScaleToFit shifts cells by the inner change only.
 				deltaY += SessionState.UnitSize * 2;
 				deltaX += SessionState.UnitSize * 2;
 			}
-			CurrentFrame.Reference = Frame.Reference;
+			CurrentFrame.Selected = Frame.Selected;
 
 			foreach ( LayoutOptions cell in Cells ) {
 				switch ( cell.Mode ) {
 					case SyncKind.Running:
-						cell.Rect.Position.X += deltaX;
+						cell.Rect.Position.Width += deltaX;
 						break;
 					case SyncKind.Success:
-						cell.Rect.Position.Y += deltaY;
+						cell.Rect.Position.Height += deltaY;
 						break;
 					case SyncKind.Failure:
-						cell.Rect.Position.Y += deltaY;
-						cell.Rect.Position.X += deltaX;
+						cell.Rect.Position.Height += deltaY;
+						cell.Rect.Position.Width += deltaX;
 						break;
 					case SyncKind.Idle:
 						break;
@@ -467,10 +467,10 @@ namespace DalraVel
 			}
 
 			foreach ( BaseNode child in Children ) {
-				child.Reference = SessionState.ComputeBounds ( Frame.Reference.Size, child.Descriptor );
+				child.Reference = SessionState.ComputeBounds ( Frame.Selected.Size, child.Descriptor );
 			}
 			
-			HandleInput ( Stage.Default );
+			ApplyOverflow ( Stage.Default, true );
 
 			ScaleToFit();
 		}
@@ -482,14 +482,14 @@ namespace DalraVel
 		public SubtitleFile TextStyle {
 			get {
 				if ( CurrentItem == null || CurrentItem.IsDeleted ) return null;
-				return (this.CurrentItem as TextHolder).Subtitles;
+				return (this.CurrentItem as TextHolder).Detail;
 			}
 		}
 
 		public RadioGroup TextFrame {
 			get {
 				if ( CurrentItem == null || CurrentItem.IsDeleted ) return null;
-				return (this.CurrentItem as TextHolder).Group;
+				return (this.CurrentItem as TextHolder).Summary;
 			}
 		}
 

@@ -19,7 +19,7 @@ namespace DalraVel
 		[DataMember(Name="WAI")]
 		public bool IsCollapsed;
 		[DataMember(Name="USO")]
-		public PriorityKind Target;
+		public Priority Target;
 		[DataMember(Name="TW")]
 		public List<TreeNode2> Children;
 	}

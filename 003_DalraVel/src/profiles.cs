@@ -111,7 +111,7 @@ namespace DalraVel
                 Mode = ToggleState.Inactive,
                 Kind = ChangeKind.None,
             };
-            Visibility = BinaryKind.Off;
+            Visibility = Switch.Off;
         }
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace DalraVel
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code124,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new ReadOnlyItem()
             {
@@ -140,21 +140,21 @@ namespace DalraVel
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code6,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code7,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code8,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new ReadOnlyItem()
             {
@@ -168,14 +168,14 @@ namespace DalraVel
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code28,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code27,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
@@ -183,14 +183,14 @@ namespace DalraVel
                 Status = ResultCode.Code75,
                 Mode = FlagKind.Code1,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code122,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
@@ -218,19 +218,19 @@ namespace DalraVel
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code69,
                 IsSelected3 = true,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code39,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code38,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
@@ -246,7 +246,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code40,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // This range runs from 1.0 to 2.0 with a Step of 0.0. The following ReadOnlyItem
             // shares its Overflow category.
@@ -270,13 +270,13 @@ namespace DalraVel
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code42,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddTopConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code46,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // This range reads MinSize, MaxSize and the current Limit when Refresh runs. Limit is
             // a double, so it is copied into Step. Later changes to Limit do not move this control
@@ -301,7 +301,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code20,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // Weight takes the value StartScale has at the moment Refresh runs. The control does
             // not follow later changes to it.
@@ -326,7 +326,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code24,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // This copies Weight3 when Refresh runs. A Weight3 change made afterwards is not
             // reflected until Refresh runs again.
@@ -350,7 +350,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code25,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // This copies Scale when Refresh runs. It is set to 1.0 in the constructor, so a fresh
             // record starts this control at 1.0.
@@ -374,16 +374,16 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code1,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddTopConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code2,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
-            // Weight and Spread are read from MetricSource when Refresh runs. The Number control
-            // below reads MetricFallback in the same way.
+            // Weight and Spread are read from HeadStop when Refresh runs. The Number control
+            // below reads TailStop in the same way.
             AddTopConstraint(new StyledItem()
             {
                 Scope = ChannelKind.Code2,
@@ -392,8 +392,8 @@ namespace DalraVel
                 Phase2 = ChangeKind.Added,
                 StartAnchor = FlagKind.Default,
                 EndOffset = 1.0,
-                Weight = MetricSource.Weight,
-                Spread = MetricSource.Spread,
+                Weight = HeadStop.Weight,
+                Spread = HeadStop.Spread,
             });
             AddTopConstraint(new ReadOnlyItem()
             {
@@ -406,7 +406,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code3,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddTopConstraint(new StyledItem()
             {
@@ -416,8 +416,8 @@ namespace DalraVel
                 Phase2 = ChangeKind.Added,
                 StartAnchor = FlagKind.Default,
                 EndOffset = 1.0,
-                Weight = MetricFallback.Weight,
-                Spread = MetricFallback.Spread,
+                Weight = TailStop.Weight,
+                Spread = TailStop.Spread,
             });
             AddTopConstraint(new ReadOnlyItem()
             {
@@ -438,26 +438,26 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code73,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code104,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code59,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code62,
                 Category = ContentKind.Scope,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // This range covers 0 to 20 with a Step of 0. It shares the Scope category with the
             // option before it and the ReadOnlyItem after it.
@@ -585,25 +585,25 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Corrupt,
                 Status = ResultCode.Code78,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Corrupt,
                 Status = ResultCode.Code66,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Corrupt,
                 Status = ResultCode.Code65,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Corrupt,
                 Status = ResultCode.Code68,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new ReadOnlyItem()
             {
@@ -616,20 +616,20 @@ namespace DalraVel
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code103,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code81,
                 Level = ContentKind.Vector,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code30,
-                Policy = Kind.Option3
+                Policy = DalraVel.Kind.Option3
             });
             // The upper bound is SessionState.DefaultHeight as read when Refresh runs, so the
             // range follows that value at the time of the call.
@@ -653,13 +653,13 @@ namespace DalraVel
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code51,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddLeftConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code52,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // Index starts equal to MaxIndex, both 3, so this option opens at its highest
             // position.
@@ -669,7 +669,7 @@ namespace DalraVel
                 Status = ResultCode.Code58,
                 MaxIndex = 3,
                 Index = 3,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // This range covers 0 to 100 with a Step of 0. The LabelItem right after it shares the
             // Delta category.
@@ -682,11 +682,11 @@ namespace DalraVel
                 Step = 0,
                 Mode = FlagKind.Code1
             });
-            AddLeftConstraint(new LabelItem()
+            AddLeftConstraint(new LabelItemBase()
             {
                 Tag = ErrorKind.None,
                 Category = ContentKind.Delta,
-                Policy = Kind.Option2,
+                Policy = DalraVel.Kind.Option2,
             });
             AddLeftConstraint(new SimpleOption()
             {
@@ -700,7 +700,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code46,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // No Step is set here, so Step keeps the RangeItem's own default. This differs from
             // the RuleSet version, which passes Limit.
@@ -723,7 +723,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code14,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // This is a 0 to 1 range with Rank 1, paired with the ReadOnlyItem below through the
             // Token category.
@@ -747,7 +747,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code20,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // Weight copies StartScale when Refresh runs. This is the same as the matching control
             // in RuleSet.
@@ -772,13 +772,13 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code1,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddTopConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code2,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddTopConstraint(new StyledItem()
             {
@@ -788,8 +788,8 @@ namespace DalraVel
                 Phase2 = ChangeKind.Added,
                 StartAnchor = FlagKind.Default,
                 EndOffset = 1.0,
-                Weight = MetricSource.Weight,
-                Spread = MetricSource.Spread,
+                Weight = HeadStop.Weight,
+                Spread = HeadStop.Spread,
             });
             AddTopConstraint(new ReadOnlyItem()
             {
@@ -802,7 +802,7 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code3,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddTopConstraint(new StyledItem()
             {
@@ -812,8 +812,8 @@ namespace DalraVel
                 Phase2 = ChangeKind.Added,
                 StartAnchor = FlagKind.Default,
                 EndOffset = 1.0,
-                Weight = MetricFallback.Weight,
-                Spread = MetricFallback.Spread,
+                Weight = TailStop.Weight,
+                Spread = TailStop.Spread,
             });
             AddTopConstraint(new ReadOnlyItem()
             {
@@ -834,51 +834,51 @@ namespace DalraVel
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code73,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code72,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code64,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code16,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code32,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.Warning,
                 Status = ResultCode.Code104,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
 
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code59,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             AddRightConstraint(new SimpleOption()
             {
                 Tag = ErrorKind.NotFound,
                 Status = ResultCode.Code62,
                 Category = ContentKind.Scope,
-                Policy = Kind.Option2
+                Policy = DalraVel.Kind.Option2
             });
             // This is the same 0 to 20 Scope range as in RuleSet. Keep the two in step if one of
             // them changes.

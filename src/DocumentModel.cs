@@ -1,0 +1,9 @@
+using System.Runtime.Serialization;
+
+namespace DalraVel
+{
+	[DataContract]
+	public class DocumentModel : SceneNode
+	{
+	}
+}

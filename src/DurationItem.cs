@@ -1,0 +1,7 @@
+namespace DalraVel
+{
+	public class DurationItem : EntityBase
+	{
+		public int Rank;
+	}
+}

@@ -1,0 +1,7 @@
+namespace DalraVel
+{
+	public class ThresholdOption : EntityBase
+	{
+		public Kind Policy;
+	}
+}
