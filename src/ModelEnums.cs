@@ -79,7 +79,7 @@ namespace DalraVel
 
 	public enum ChangeKind
 	{
-		None, Added, Removed
+		None, Added, Removed, Separator
 	}
 
 	public enum ToggleState

@@ -33,7 +33,7 @@ namespace DalraVel
 		{
 			// View
 			nativeView = new FrameLayout ((Android.Content.Context)context);
-			InitializeView ((Android.Content.Context)context);
+			Initialize ((Android.Content.Context)context);
 
 			fillView = new Android.Views.View ((Android.Content.Context)context);
 			fillView.SetX (0);

@@ -41,7 +41,7 @@ namespace DalraVel
         {
             get
             {
-                return pmn as FrameLayout;
+                return nativeView as FrameLayout;
             }
         }
 
@@ -51,10 +51,10 @@ namespace DalraVel
 
         public BorderedFrame2(object context)
         {
-            // The frame layout must exist before pbmn runs and before Container is read, since
-            // Container casts pmn.
-            pmn = new FrameLayout((Android.Content.Context)context);
-            pbmn((Android.Content.Context)context);
+            // The frame layout must exist before Initialize runs and before Container is read, since
+            // Container casts nativeView.
+            nativeView = new FrameLayout((Android.Content.Context)context);
+            Initialize((Android.Content.Context)context);
 
             borderView = new View((Android.Content.Context)context);
             borderView.SetX(0);
@@ -77,9 +77,9 @@ namespace DalraVel
         /// <param name="width">	The width. </param>
         /// <param name="height">	The height. </param>
 
-        public override void Resize(double width, double height)
+        public override void SetSize(double width, double height)
         {
-            base.Resize(width, height);
+            base.SetSize(width, height);
             UpdateBorderSize(width, height);
         }
 
@@ -101,8 +101,8 @@ namespace DalraVel
             }
             catch (Exception ex)
             {
-                ConsoleLogger.gbdm(" --- cpgp: llcn: " + nrfp + "  - " + ex.ToString());
-                // The error is logged with this view's nrfp and then rethrown, so callers still
+                ConsoleLogger.gbdm(" --- cpgp: llcn: " + DebugName + "  - " + ex.ToString());
+                // The error is logged with this view's DebugName and then rethrown, so callers still
                 // see the failure.
                 throw;
             }
@@ -117,7 +117,7 @@ namespace DalraVel
 
         public void SetBounds(double x, double y, double width, double height)
         {
-            base.hlcn(x, y, width, height);
+            base.SetBounds(x, y, width, height);
             UpdateBorderSize(width, height);
         }
 
@@ -185,14 +185,14 @@ namespace DalraVel
         {
             // Only one child is kept, so an existing child is removed before the new one is
             // attached.
-            hclm(this, child);
+            ValidateName(this, child);
 
-            if (rbd.Count == 1)
+            if (Children.Count == 1)
                 RemoveChild();
 
-            pcl(child, this);
+            AddChild(child, this);
             // Index 1 keeps the child above the border view at index 0.
-            Container.AddView(child.qbmn, 1);
+            Container.AddView(child.View, 1);
         }
 
         /// <summary>	Removes the child. </summary>
@@ -200,9 +200,9 @@ namespace DalraVel
         public void RemoveChild()
         {
             // Does nothing when no child is present, so calling it twice is harmless.
-            if (rbd.Count == 1)
+            if (Children.Count == 1)
             {
-                hbhn(0);
+                RemoveChildAt(0);
                 // The child view is always at index 1 because the border holds index 0.
                 Container.RemoveViewAt(1);
             }
@@ -220,8 +220,8 @@ namespace DalraVel
             {
                 // More than one tracked child breaks the single-child rule, so it is logged during
                 // disposal.
-                if (rbd.Count > 1)
-                    ConsoleLogger.lbdm(String.Format("fhqm^{0}.mllp:(rbd.ghnp > 1) ({1}:{2}).", nrfp, Container.GetChildAt(0).GetType(), rbd[0].nrfp));
+                if (Children.Count > 1)
+                    ConsoleLogger.lbdm(String.Format("fhqm^{0}.mllp:(rbd.ghnp > 1) ({1}:{2}).", DebugName, Container.GetChildAt(0).GetType(), Children[0].DebugName));
             }
 
             disposed = true;

@@ -36,7 +36,7 @@ namespace DalraVel
 		{
 			// View
 			nativeView = new ProgressBar ((Android.Content.Context)context);
-			InitializeView ((Android.Content.Context)context);
+			Initialize ((Android.Content.Context)context);
 			Spinner.SetBackgroundColor (Color.Transparent);
 			Spinner.Indeterminate = true;
 		}

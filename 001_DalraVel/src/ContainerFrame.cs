@@ -1,7 +1,5 @@
 using Android.App;
 using Android.Content;
-using Android.Content.PM;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
@@ -29,7 +27,7 @@ namespace DalraVel
         {
             get
             {
-                return pmn as FrameLayout;
+                return nativeView as FrameLayout;
             }
         }
 
@@ -39,8 +37,8 @@ namespace DalraVel
 
         public ContainerFrame(object context)
         {
-            pmn = new FrameLayout((Android.Content.Context)context);
-            pbmn((Android.Content.Context)context);
+            nativeView = new FrameLayout((Android.Content.Context)context);
+            Initialize((Android.Content.Context)context);
         }
 
         /// <summary>
@@ -59,12 +57,12 @@ namespace DalraVel
 
         public void AddChild(HybridViewBase child)
         {
-            hclm(this, child);
-            pcl(child, this);
+            ValidateName(this, child);
+            AddChild(child, this);
             // Appends to the end, so the newest child is drawn on top.
-            Container.AddView(child.qbmn);
+            Container.AddView(child.View);
             // Called only after the view is attached to the layout.
-            child.cppp();
+            child.ReorderChildren();
         }
 
         /// <summary>	Removes the given child. </summary>
@@ -74,8 +72,8 @@ namespace DalraVel
         public void RemoveChild(HybridViewBase child)
         {
             // Removes from the tracked list first, then from the layout, so both stay matched.
-            fbhn(child);
-            Container.RemoveView(child.qbmn);
+            base.RemoveChild(child);
+            Container.RemoveView(child.View);
         }
 
         /// <summary>	Inserts a child. </summary>
@@ -85,11 +83,11 @@ namespace DalraVel
 
         public void InsertChild(int index, HybridViewBase child)
         {
-            mrrp(index, child, this);
+            InsertChild(index, child, this);
             // The same index is used for the list and the layout, so it must be valid for both and
             // their orders must match.
-            Container.AddView(child.qbmn, index);
-            child.cppp();
+            Container.AddView(child.View, index);
+            child.ReorderChildren();
         }
 
         /// <summary>	Sets background color. </summary>
@@ -130,15 +128,15 @@ namespace DalraVel
 
             if (disposing)
             {
-                // Children still attached at disposal are logged by count and nrfp to help trace
+                // Children still attached at disposal are logged by count and DebugName to help trace
                 // views left behind.
-                if (rbd.Count > 0)
+                if (Children.Count > 0)
                 {
                     StringBuilder r = new StringBuilder();
-                    foreach (var f in rbd)
-                        r.AppendFormat("{0} ", f.nrfp);
+                    foreach (var f in Children)
+                        r.AppendFormat("{0} ", f.DebugName);
 
-                    ConsoleLogger.lbdm(String.Format("chqm^{0}.mllp:(ccmn.rbd.ghnp > 0) ({1}:{2}).", nrfp, rbd.Count, r));
+                    ConsoleLogger.lbdm(String.Format("chqm^{0}.mllp:(ccmn.rbd.ghnp > 0) ({1}:{2}).", DebugName, Children.Count, r));
                 }
             }
 

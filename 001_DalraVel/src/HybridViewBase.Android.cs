@@ -10,7 +10,7 @@ namespace DalraVel
 	/// <summary>
 	/// Widget impl para Android.
 	/// </summary>
-	public abstract class HybridViewBase : SceneNode, IShape, Container, IDisposable
+	public abstract class HybridViewBase : ViewNode, IShape, Container, IDisposable
 	{
 		/// <summary>
 		/// Eventos.
@@ -608,6 +608,104 @@ namespace DalraVel
         {
             Dispose(false);
         }
+
+        #endregion
+
+
+        #region IShape
+
+        // The widget as a shape, through its own members: position, size and bounds.
+        public string Title { get; set; }
+        public string Caption { get; set; }
+        public virtual string Tooltip { get; set; }
+        public string Description { get; set; }
+
+        IShape IShape.Parent {
+            get { return Parent as IShape; }
+            set { Parent = value as Container; }
+        }
+
+        public void MoveTo(double x, double y) {
+            SetPosition(x, y);
+        }
+
+        public void SetBounds(LayoutFrame frame) {
+            SetBounds(frame.Position.Width, frame.Position.Height, frame.Size.X, frame.Size.Y);
+        }
+
+        public void Scale(double x, double y, double width, double height) {
+            SetBounds(x, y, width, height);
+        }
+
+        public virtual void Reset() {
+        }
+
+        public double Left { get { return X; } set { X = value; } }
+        public double Top { get { return Y; } set { Y = value; } }
+        public double Right { get { return X + Width; } set { Width = value - X; } }
+        public double Bottom { get { return Y + Height; } set { Height = value - Y; } }
+
+        public FlagKind Fill { get; set; }
+        public Coordinates Stroke { get; set; }
+        public double LineWidth { get; set; }
+        public bool IsSelected { get; set; }
+
+        public void SetRectangle(double x, double y, double width, double height) {
+            SetBounds(x, y, width, height);
+        }
+
+        public void ApplyStyle(DirectionKind kind) {
+        }
+
+        public void ApplyTheme(LevelKind kind) {
+        }
+
+        public void Arrange(double x, double y, double width, double height) {
+            SetBounds(x, y, width, height);
+        }
+
+        public void Arrange(LayoutFrame frame) {
+            SetBounds(frame);
+        }
+
+        private readonly System.Collections.Generic.List<Step> steps = new System.Collections.Generic.List<Step>();
+
+        public void AddStep(Step step) {
+            steps.Add(step);
+        }
+
+        public void RemoveStep(Step step) {
+            steps.Remove(step);
+        }
+
+        public void AddSteps(System.Collections.Generic.List<Step> steps) {
+            this.steps.AddRange(steps);
+        }
+
+        public void Clear() {
+            steps.Clear();
+        }
+
+        #endregion
+
+        #region Imagen
+
+        /// <summary>
+        /// Reloads what the widget shows; a widget with content overrides it.
+        /// </summary>
+        public virtual void Refresh() {
+        }
+
+        /// <summary>
+        /// Margins kept free inside the widget, and the flips of its picture; FlipLocked keeps the
+        /// flips as they are.
+        /// </summary>
+        public double MarginX { get; set; }
+        public double MarginY { get; set; }
+        public bool FlipLocked { get; set; }
+        public bool FlipRight { get; set; }
+        public bool FlipLeft { get; set; }
+        public bool FlipUpsideDown { get; set; }
 
         #endregion
 

@@ -73,7 +73,7 @@ namespace DalraVel
 		{
 			// View
 			nativeView = new ImageView ((Android.Content.Context)context);
-			InitializeView ((Android.Content.Context)context);
+			Initialize ((Android.Content.Context)context);
 		}
 
 		public ImageCell (object context, DataSource source) : this (context)
@@ -162,7 +162,7 @@ namespace DalraVel
 			// assets. Later requests reuse the same drawable.
 			if (!cache.ContainsKey (path))
 			{
-				Drawable drawable = Drawable.CreateFromStream (ViewContext.Assets.Open (string.Format ("Icons/{0}{1}", ContentLoaders.IconTheme, path)), (string)null);
+				Drawable drawable = Drawable.CreateFromStream (context.Assets.Open (string.Format ("Icons/{0}{1}", ContentLoaders.IconTheme, path)), (string)null);
 				cache.Add (path, new ImageCell.CacheEntry () { Path = path, RefCount = 0, Drawable = drawable });
 			}
 
@@ -223,7 +223,7 @@ namespace DalraVel
 				boundsOptions.InJustDecodeBounds = true;
 
 				// Decode files
-				string fullPath = System.IO.Path.Combine ((ViewUtils.CreateHandler (source.Storage, source.Kind) as ContentFolder).FolderPath, filePath);
+				string fullPath = System.IO.Path.Combine ((ViewUtils.CreateHandler (source.Storage, source.Kind) as StorageBase).RootPath, filePath);
 				Android.Graphics.BitmapFactory.DecodeFile (fullPath, boundsOptions);
 
 				// Save original size
@@ -240,7 +240,7 @@ namespace DalraVel
 					Android.Graphics.BitmapFactory.Options sampleOptions = new Android.Graphics.BitmapFactory.Options ();
 					// Downsample by the larger ratio. For example, 4000x3000 against a 500x500
 					// maximum gives max(8, 6) = 8. Android treats values below 1 as 1.
-					sampleOptions.InSampleSize = System.Math.Max ((int)imageSize.Width / (int)MaxSize.Width, (int)imageSize.Height / (int)MaxSize.Height);
+					sampleOptions.InSampleSize = System.Math.Max ((int)imageSize.Width / (int)Extent.Width, (int)imageSize.Height / (int)Extent.Height);
 
 					// Save thumbnail
 					bitmap = Android.Graphics.BitmapFactory.DecodeFile (fullPath, sampleOptions);

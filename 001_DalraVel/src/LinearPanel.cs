@@ -11,13 +11,13 @@ namespace DalraVel
 		bool disposed = false;
 		
 		public LinearLayout Container {
-			get { return NativeView as LinearLayout; }
+			get { return nativeView as LinearLayout; }
 		}
 
 		public LinearPanel (object context) : base ()
 		{
-			NativeView = new LinearLayout ((global::Android.Content.Context)context);
-			InitializeView ((global::Android.Content.Context)context);
+			nativeView = new LinearLayout ((global::Android.Content.Context)context);
+			Initialize ((global::Android.Content.Context)context);
 		}
 
 		/// <summary>
@@ -34,12 +34,12 @@ namespace DalraVel
 		{
 			// The child is checked and registered before its native view is added, and notified
 			// only once both lists hold it.
-			CheckChild (this, child);
-			RegisterChild (child, this);
+			ValidateName (this, child);
+			AddChild (child, this);
 
-			Container.AddView (child.PlatformView);
+			Container.AddView (child.View);
 
-			child.OnAttached ();
+			child.ReorderChildren ();
 
 		}
 
@@ -49,18 +49,18 @@ namespace DalraVel
 		/// </summary>
 		public void RemoveChild (HybridViewBase child)
 		{
-			UnregisterChild (child);
-			Container.RemoveView (child.PlatformView);
+			base.RemoveChild (child);
+			Container.RemoveView (child.View);
 		}
 
 		public void InsertChildAt (int index, HybridViewBase child)
 		{
-			CheckChild (this, child);
-			RegisterChildAt (index, child, this);
+			ValidateName (this, child);
+			InsertChild (index, child, this);
 
-			Container.AddView (child.PlatformView, index);
+			Container.AddView (child.View, index);
 
-			child.OnAttached ();
+			child.ReorderChildren ();
 		}
 
 		/// <summary>
@@ -69,7 +69,7 @@ namespace DalraVel
 		/// </summary>
 		public void RemoveChildAt (int index)
 		{
-			UnregisterChildAt (index);
+			base.RemoveChildAt (index);
 			Container.RemoveViewAt (index);
 		}
 
@@ -117,7 +117,7 @@ namespace DalraVel
 						num += child.Width;
 					}
 				}
-				SetContentSize (num, height);
+				SetSize (num, height);
 			} else {
 				size = 0;
 				for (n = 0; n < Children.Count; n++) {
@@ -126,7 +126,7 @@ namespace DalraVel
 						size += child.Height;
 					}
 				}
-				SetContentSize (width, size);
+				SetSize (width, size);
 			}
 		}
 

@@ -25,7 +25,7 @@ namespace DalraVel
 		{
 			// View
 			nativeView = new LinearLayout ((Android.Content.Context)context);
-			InitializeView ((Android.Content.Context)context);
+			Initialize ((Android.Content.Context)context);
 			Layout.Orientation = Orientation.Vertical;
 		}
 
@@ -36,18 +36,18 @@ namespace DalraVel
 
 		public void AddChild (HybridViewBase child)
 		{
-			// Bookkeeping comes first, the native view is added next, and OnAttached runs last so
+			// Bookkeeping comes first, the native view is added next, and ReorderChildren runs last so
 			// the child is already in the layout.
-			AttachChild (this, child);
-			SetParent (child, this);
-			Layout.AddView (child.NativeView);
-			child.OnAttached ();
+			ValidateName (this, child);
+			AddChild (child, this);
+			Layout.AddView (child.View);
+			child.ReorderChildren ();
 		}
 
 		public void RemoveChild (HybridViewBase child)
 		{
-			DetachChild (child);
-			Layout.RemoveView (child.NativeView);
+			base.RemoveChild (child);
+			Layout.RemoveView (child.View);
 		}
 
 		protected override void Dispose (bool disposing)

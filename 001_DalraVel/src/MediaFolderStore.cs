@@ -17,20 +17,20 @@ namespace DalraVel
         {
             try
             {
-                // Only Music, Pictures and Videos set a path; any other kind leaves RootPath at
+                // Only audio, image and video set a path; any other kind leaves RootPath at
                 // whatever the base class holds, and a null path makes the DirectoryInfo below
                 // throw.
-                switch (entry.Kind)
+                switch (mediaKind)
                 {
-                    case ResourceKind.Music:
+                    case MediaKind.Audio:
                         // These shared folders live on external storage and may not exist yet;
                         // DirectoryInfo does not create them.
                         RootPath = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryMusic).Path;
                         break;
-                    case ResourceKind.Pictures:
+                    case MediaKind.Image:
                         RootPath = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures).Path;
                         break;
-                    case ResourceKind.Videos:
+                    case MediaKind.Video:
                         RootPath = Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryMovies).Path;
                         break;
                 }

@@ -7,7 +7,8 @@ namespace DalraVel
 	/// Base for scene nodes: subclasses supply geometry and per-kind update/refresh, and this class
 	/// keeps the child list and attachment flags in step.
 	/// </summary>
-	public abstract class SceneNode
+	// ViewNode here, 001's SceneNode: 003's MJR.cs keeps the name SceneNode for the model's node.
+	public abstract class ViewNode
 	{
 		#region abstracts
 		
@@ -106,7 +107,7 @@ namespace DalraVel
 				return false;
 			// A node with this name ends the walk, and the answer is this node's own attachment,
 			// not that node's.
-			if(node.Name=="rlqm")
+			if(node.DebugName=="rlqm")
 			{
 				return IsAttached;
 			}
@@ -197,7 +198,7 @@ namespace DalraVel
 			{
 				string message=string.Format("({0}:{1}) (pbd {2}):dclp.", owner.GetType(), owner.DebugName, child.GetType());
 				
-				ConsoleLogger.LogError(message);
+				ConsoleLogger.Error(message);
 				throw new Exception(message);
 			}
 		}

@@ -121,7 +121,7 @@ namespace DalraVel
 		#region ::::VAR::::
 		private EventLog eventLog;
 
-		private AnimationTimer timer;
+		private TimerNotifier timer;
 
 		private HorizontalScrollArea horizontalScroll;
 		private HybridViewBase content;
@@ -150,7 +150,7 @@ namespace DalraVel
 
 			// View
 			nativeView = new VerticalScrollArea ((Android.Content.Context)context);
-			InitializeView ((Android.Content.Context)context);
+			Initialize ((Android.Content.Context)context);
 
 			horizontalScroll = new HorizontalScrollArea ((Android.Content.Context)context);
 			horizontalScroll.SetX (0);
@@ -158,7 +158,7 @@ namespace DalraVel
 			OuterScroll.AddView (horizontalScroll);
 
 			// Timer
-			timer = new AnimationTimer ();
+			timer = new TimerNotifier ();
 
 			AttachEvents ();
 		}
@@ -177,10 +177,10 @@ namespace DalraVel
 				return;
 			}
 
-			AttachChild (this, view);
+			ValidateName (this, view);
 
 			content = view;
-			horizontalScroll.AddView (view.NativeView);
+			horizontalScroll.AddView (view.View);
 		}
 
 		public void SetBackground (Brush2 brush)
@@ -217,9 +217,9 @@ namespace DalraVel
 		{
 		}
 
-		public override void OnRotation (InputEvent orientation)
+		public override void OnMessage (InputEvent orientation)
 		{
-			base.OnRotation (orientation);
+			base.OnMessage (orientation);
 		}
 
 		public void ScrollToY (double offset)
@@ -257,27 +257,27 @@ namespace DalraVel
 		private void AttachEvents ()
 		{
 			OuterScroll.ScrollChanged += OnVerticalScrollChanged;
-			eventLog.Add ("frmn");
+			eventLog.Register ("frmn");
 
 			horizontalScroll.ScrollChanged += OnHorizontalScrollChanged;
-			eventLog.Add ("ffp");
+			eventLog.Register ("ffp");
 
-			timer.Tick += OnTimerTick;
-			eventLog.Add ("hcn");
+			timer.Ticked += OnTimerTick;
+			eventLog.Register ("hcn");
 		}
 
 		private void DetachEvents ()
 		{
 			OuterScroll.ScrollChanged -= OnVerticalScrollChanged;
-			eventLog.Remove ("frmn");
+			eventLog.Unregister ("frmn");
 
 			horizontalScroll.ScrollChanged -= OnHorizontalScrollChanged;
-			eventLog.Remove ("ffp");
+			eventLog.Unregister ("ffp");
 
 			if (timer != null)
 			{
-				timer.Tick -= OnTimerTick;
-				eventLog.Remove ("hcn");
+				timer.Ticked -= OnTimerTick;
+				eventLog.Unregister ("hcn");
 			}
 		}
 

@@ -29,7 +29,7 @@ namespace DalraVel
 
 
 		public FrameLayout Container2 {
-			get { return NativeView as FrameLayout; }
+			get { return nativeView as FrameLayout; }
 		}
 
 		/// <summary>
@@ -59,8 +59,8 @@ namespace DalraVel
 
 		private void PlaceLabel (TextView label, Bounds bounds)
 		{
-			label.SetX ((float)bounds.Origin.X);
-			label.SetY ((float)bounds.Origin.Y);
+			label.SetX ((float)bounds.Location.X);
+			label.SetY ((float)bounds.Location.Y);
 
 			var lp = label.LayoutParameters;
 			// Negative sizes, as when the frame is smaller than twice the offset, are clamped to
@@ -90,16 +90,16 @@ namespace DalraVel
 		/// </summary>
 		public ShadowedTextLabel (object context) : base ()
 		{
-			AppContext = (global::Android.Content.Context)context;
+			this.context = (global::Android.Content.Context)context;
 
-			NativeView = new FrameLayout ((global::Android.Content.Context)context);
-			InitializeView ((global::Android.Content.Context)context);
+			nativeView = new FrameLayout ((global::Android.Content.Context)context);
+			Initialize ((global::Android.Content.Context)context);
 
 			typeface = Android.Graphics.Typeface.Default;
 
 			lineSpacingSet = false;
 
-			mainLabel = new TextView (AppContext);
+			mainLabel = new TextView (this.context);
 			// allLabels starts with the main label only; shadow labels join it when first created,
 			// so setters on allLabels reach them too.
 			allLabels = new List<TextView> () { mainLabel };
@@ -111,21 +111,21 @@ namespace DalraVel
 		}
 
 
-		protected override void OnSizeChanged ()
+		protected override void OnUpdate ()
 		{
-			base.OnSizeChanged ();
+			base.OnUpdate ();
 			LayoutLabels ();
 		}
 
-		protected override void OnLayoutChanged ()
+		protected override void OnRelease ()
 		{
-			base.OnLayoutChanged ();
+			base.OnRelease ();
 			LayoutLabels ();
 		}
 
-		protected override void OnAppearanceChanged ()
+		protected override void OnLoad ()
 		{
-			base.OnAppearanceChanged ();
+			base.OnLoad ();
 			LayoutLabels ();
 		}
 
@@ -136,16 +136,16 @@ namespace DalraVel
 			// The main label is inset by the offset on every side: a 100 by 30 frame with offset 1
 			// gives bounds at (1,1) sized 98 by 28. The shadow labels then sit at each corner
 			// shifted by one offset, so they reach the frame edges.
-			Bounds bounds = new Bounds (outlw, outlw, (double)(NativeView.LayoutParameters.Width - outlw * 2), (double)(NativeView.LayoutParameters.Height - outlw * 2));
+			Bounds bounds = new Bounds (outlw, outlw, (double)(nativeView.LayoutParameters.Width - outlw * 2), (double)(nativeView.LayoutParameters.Height - outlw * 2));
 			PlaceLabel (mainLabel, bounds);
 
 			// Shadow labels exist only after UpdateShadow has created them, so the count check
 			// avoids placing null views.
 			if (ShadowEnabled && shadowLabels.Count > 0) {
-				PlaceLabel (shadowTopLeft, new Bounds (bounds.Origin.X - outlw, bounds.Origin.Y - outlw, bounds.Size.Width, bounds.Size.Height));
-				PlaceLabel (shadowTopRight, new Bounds (bounds.Origin.X + outlw, bounds.Origin.Y - outlw, bounds.Size.Width, bounds.Size.Height));
-				PlaceLabel (shadowBottomLeft, new Bounds (bounds.Origin.X - outlw, bounds.Origin.Y + outlw, bounds.Size.Width, bounds.Size.Height));
-				PlaceLabel (shadowBottomRight, new Bounds (bounds.Origin.X + outlw, bounds.Origin.Y + outlw, bounds.Size.Width, bounds.Size.Height));
+				PlaceLabel (shadowTopLeft, new Bounds (bounds.Location.X - outlw, bounds.Location.Y - outlw, bounds.Size.Width, bounds.Size.Height));
+				PlaceLabel (shadowTopRight, new Bounds (bounds.Location.X + outlw, bounds.Location.Y - outlw, bounds.Size.Width, bounds.Size.Height));
+				PlaceLabel (shadowBottomLeft, new Bounds (bounds.Location.X - outlw, bounds.Location.Y + outlw, bounds.Size.Width, bounds.Size.Height));
+				PlaceLabel (shadowBottomRight, new Bounds (bounds.Location.X + outlw, bounds.Location.Y + outlw, bounds.Size.Width, bounds.Size.Height));
 			}
 		}
 
@@ -250,12 +250,12 @@ namespace DalraVel
 
 		public void SetFontAsset(FontEntry font) {
 			foreach (TextView i in allLabels) {
-				if (font.IsDefault) {
+				if (font.is_default) {
 					typeface = Typeface.Default;
 					i.Typeface = typeface;
 				} else {
 					// A new typeface is loaded from assets once per label on every call.
-					typeface = Typeface.CreateFromAsset (AppContext.Assets, font.AssetPath);
+					typeface = Typeface.CreateFromAsset (context.Assets, font.FilePath);
 					i.Typeface = typeface;
 				}
 			}
@@ -297,7 +297,7 @@ namespace DalraVel
 				num_h = Android.Views.View.MeasureSpec.MakeMeasureSpec((int)maxHeight, MeasureSpecMode.Exactly);
 			}
 
-			var tv = new TextView (AppContext);
+			var tv = new TextView (context);
 
 			if (Padding != 0)
 				tv.SetPadding ((int)Padding, (int)Padding, (int)Padding, (int)Padding);
@@ -340,10 +340,10 @@ namespace DalraVel
 				// Shadow labels are built once and inserted at index 0 so they draw beneath the
 				// main label. They are then synced with every current setting before layout.
 				if (shadowLabels.Count == 0) {
-					shadowTopLeft = new TextView (AppContext);
-					shadowTopRight = new TextView (AppContext);
-					shadowBottomLeft = new TextView (AppContext);
-					shadowBottomRight = new TextView (AppContext);
+					shadowTopLeft = new TextView (context);
+					shadowTopRight = new TextView (context);
+					shadowBottomLeft = new TextView (context);
+					shadowBottomRight = new TextView (context);
 					shadowLabels.AddRange ( new List<TextView>() {shadowTopLeft, shadowTopRight, shadowBottomLeft, shadowBottomRight} );
 					allLabels.AddRange (shadowLabels);
 					foreach(TextView tv in shadowLabels) {

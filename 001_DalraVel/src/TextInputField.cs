@@ -1,6 +1,5 @@
 using Android.Content;
 using Android.Graphics;
-using Android.Text.Method;
 using Android.Text;
 using Android.Util;
 using Android.Views;
@@ -15,7 +14,7 @@ namespace DalraVel
 	public class TextInputField : HybridViewBase, LabelBase, Container
 	{
 		public EditText Editor {
-			get { return NativeView as EditText; }
+			get { return nativeView as EditText; }
 		}
 
 
@@ -24,8 +23,8 @@ namespace DalraVel
 
 		public TextInputField (object context) : base ()
 		{
-			NativeView = new EditText ((global::Android.Content.Context)context);
-			InitializeView ((global::Android.Content.Context)context);
+			nativeView = new EditText ((global::Android.Content.Context)context);
+			Initialize ((global::Android.Content.Context)context);
 		}
 
 		public bool Multiline {

@@ -55,14 +55,14 @@ namespace DalraVel
 		void AttachHandlers()
 		{           
 			timer.Elapsed += OnElapsed;
-			eventLog.RecordAdd ("qdm");
+			eventLog.Register ("qdm");
 		}
 
 		private void DetachHandlers()
 		{         
 			if (timer != null) {
 				timer.Elapsed -= OnElapsed;
-				eventLog.RecordRemove ("qdm");
+				eventLog.Unregister ("qdm");
 			}
 		}
 
@@ -105,7 +105,7 @@ namespace DalraVel
 				return;
 			if (disposing) {
 				DetachHandlers ();//解绑事件
-				ConsoleLogger.Release(eventLog.GetReport());
+				ConsoleLogger.Release(eventLog.Dump());
 				if (timer != null) {
 					if (timer.Enabled) {
 						timer.Stop ();           

@@ -6,10 +6,10 @@ namespace DalraVel
 	{
 		#region requests
 
-		public static Request CreateRequest(ResponseEntry entry)
+		public static StorageBase CreateRequest(ResponseEntry entry)
 		{return ViewUtils.CreateHandler(entry, MediaKind.absolute);}
 		
-		public static Request CreateRequest(MediaKind kind)
+		public static StorageBase CreateRequest(MediaKind kind)
 		{return ViewUtils.CreateHandler(new ResponseEntry(ResourceKind.csv, false, null, 2), kind);}
 		
 		#endregion //requests

@@ -1,15 +1,11 @@
 using System;
-using DalraVel.Model;
 using Android.Views;
 using Android.Widget;
-using Android.Content.PM;
 using Android.Content;
 using Android.Graphics;
 using System.Collections.Generic;
-using DalraVel.Controller;
 using System.Threading.Tasks;
 using Android.OS;
-using Android.Runtime;
 
 namespace DalraVel
 {
@@ -225,10 +221,10 @@ namespace DalraVel
         /// <summary>
         /// Returns null for any kind not listed.
         /// </summary>
-        public static Request CreateHandler(ResponseEntry uChoice, MediaKind mediaKind)
+        public static StorageBase CreateHandler(ResponseEntry uChoice, MediaKind mediaKind)
         {
-            Request brv = null;
-            switch (uChoice.Uk)
+            StorageBase brv = null;
+            switch (uChoice.Kind)
             {
                 case ResourceKind.one_collection:
                     brv = new DocumentsStore(uChoice, mediaKind);

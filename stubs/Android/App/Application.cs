@@ -18,5 +18,13 @@ namespace Android.App
             Context = context;
             SynchronizationContext = uiLoop;
         }
+
+        /// <summary>Runs the action on the UI loop after the delay; without a UI loop it never runs.</summary>
+        internal static void PostDelayed(System.Action action, int delayMs)
+        {
+            var loop = SynchronizationContext;
+            if (loop == null) return;
+            System.Threading.Tasks.Task.Delay(delayMs).ContinueWith(_ => loop.Post(state => action(), null));
+        }
     }
 }

@@ -1,0 +1,21 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A rectangle: its top-left Location and its Size, both changeable in place.
+	/// </summary>
+	public class Bounds
+	{
+		public Point Location;
+		public Size Size;
+
+		public Bounds() : this(0, 0, 0, 0)
+		{
+		}
+
+		public Bounds(double x, double y, double width, double height)
+		{
+			Location = new Point(x, y);
+			Size = new Size(width, height);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace DalraVel
+{
+	public enum ButtonState
+	{
+		Normal,
+		Pressed,
+		On,
+		Off,
+	}
+}

@@ -1,0 +1,52 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The gestures a widget subscribes to. The refresh kinds that the node base walks at dispose
+	/// (Position to Layout) are the same nine values in the same order, and the other names of a gesture
+	/// (Tap, DoubleTap, LongPress, DragStart, DragMove, DragEnd) equal the kind that raises its event.
+	/// </summary>
+	public enum CommandKind
+	{
+		Tapped,
+		DoubleTapped,
+		LongTapped,
+		Down,
+		TapDrag,
+		Up,
+		Drag,
+		WheelDrag,
+		Dragout,
+		Move,
+		Press,
+		Touch,
+		Scroll,
+		Activate,
+		LeftClick,
+		RightClick,
+		PinchStart,
+		Pinch,
+		PinchEnd,
+		transparent,
+		agStarted,
+		agDragged,
+		agContinued,
+		agZoomStarted,
+		agZoomed,
+		agZoomEnded,
+		Position = Tapped,
+		Size = DoubleTapped,
+		Visibility = LongTapped,
+		Opacity = Down,
+		Rotation = TapDrag,
+		Scale = Up,
+		Content = Drag,
+		Style = WheelDrag,
+		Layout = Dragout,
+		Tap = Tapped,
+		DoubleTap = DoubleTapped,
+		LongPress = LongTapped,
+		DragStart = WheelDrag,
+		DragMove = Drag,
+		DragEnd = Up,
+	}
+}

@@ -1,0 +1,11 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A media file: the file, the storage choice that holds it and its media kind.
+	/// </summary>
+	public class ContentSource : FileItem
+	{
+		public ResponseEntry Storage;
+		public MediaKind Kind;
+	}
+}

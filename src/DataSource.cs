@@ -1,0 +1,13 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// An image source: its picture, caption, drawing quality and flip.
+	/// </summary>
+	public class DataSource
+	{
+		public string ImagePath;
+		public string Caption;
+		public RenderQuality Quality;
+		public FlipMode Flip;
+	}
+}

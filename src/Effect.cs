@@ -1,0 +1,18 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A visual effect: its setup (a range or a press mode), its value, angle and opacity.
+	/// </summary>
+	public class Effect
+	{
+		public SetupInfo Setup;
+		public double Value;
+		public double Angle;
+		public double Opacity = 1;
+
+		public Effect Clone()
+		{
+			return (Effect)MemberwiseClone();
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// What is shared: catalog pages, documents or texts.
+	/// </summary>
+	public enum EffectKind
+	{
+		kUC_CatalogPages,
+		kUC_CatalogDocs,
+		kUC_CatalogTexts,
+	}
+}

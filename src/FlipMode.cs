@@ -1,0 +1,8 @@
+namespace DalraVel
+{
+	public enum FlipMode
+	{
+		None,
+		Vertical,
+	}
+}

@@ -1,0 +1,16 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The kind of a media file, by its extension; absolute asks for no particular kind.
+	/// </summary>
+	public enum MediaKind
+	{
+		Unknown,
+		Video,
+		Audio,
+		Image,
+		Text,
+		Html,
+		absolute,
+	}
+}

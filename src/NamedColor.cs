@@ -1,0 +1,30 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The colours the widgets name; NOCOLOR (Transparent) draws nothing. Names that differ only in case or
+	/// prefix are the same colour.
+	/// </summary>
+	public enum NamedColor
+	{
+		NOCOLOR,
+		Black,
+		White,
+		Gray,
+		Red,
+		Blue,
+		Yellow,
+		Accent,
+		AccentText,
+		BodyText,
+		TitleText,
+		Neutral,
+		Overlay,
+		grid,
+		Transparent = NOCOLOR,
+		black = Black,
+		agBlack = Black,
+		agWhite = White,
+		agGray = Gray,
+		accent = Accent,
+	}
+}

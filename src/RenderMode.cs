@@ -1,0 +1,14 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The rotation of the screen.
+	/// </summary>
+	public enum RenderMode
+	{
+		UNDEFINED,
+		PORTRAIT,
+		LANDSCAPE,
+		INVERTED_PORTRAIT,
+		INVERTED_LANDSCAPE,
+	}
+}

@@ -1,0 +1,18 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The alignment of a text; Centre is Center.
+	/// </summary>
+	public enum TextAlignment
+	{
+		Left,
+		Right,
+		Center,
+		Justify,
+		Start,
+		Top,
+		Bottom,
+		Stretch,
+		Centre = Center,
+	}
+}
