@@ -160,11 +160,15 @@ namespace Android.Views
 
         public void AddView(View child) { AddView(child, -1); }
 
-        /// <summary>A view has one parent: adding a view that already has one throws, as on Android.</summary>
+        /// <summary>
+        /// A view has one parent: adding a view that already has one throws, as on Android. A child without
+        /// layout parameters gets this group's default ones.
+        /// </summary>
         public void AddView(View child, int index)
         {
             if (child.Parent != null)
                 throw new InvalidOperationException("The specified child already has a parent. You must call removeView() on the child's parent first.");
+            if (child.LayoutParameters == null) child.LayoutParameters = GenerateDefaultLayoutParams();
             if (index < 0) children.Add(child); else children.Insert(index, child);
             child.Parent = this;
         }
@@ -182,5 +186,7 @@ namespace Android.Views
         }
 
         public virtual bool OnInterceptTouchEvent(MotionEvent e) { return false; }
+
+        protected virtual LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent); }
     }
 }
