@@ -18,6 +18,7 @@ namespace DalraVel
 			base.OnCreate(savedInstanceState);
 			Root = new FrameLayout(this);
 			SetContentView(Root);
+			SessionState.Start();
 			Log.Info("DalraVel", "started");
 			Finish();
 		}

@@ -44,13 +44,13 @@ namespace DalraVel
 		public static double TripleThird { get { return UnitSize * 10 / 3.0; } }
 
 		/// <summary>
-		/// Sets the session going: the storage under root, a current view, and the text table of the
-		/// language setting.
+		/// Sets the session going: a current view with the palette of the primary preset, and the
+		/// text table of the language setting on the storage.
 		/// </summary>
-		public static void Start(string root)
+		public static void Start()
 		{
-			Context = new FileStorage(root);
 			CurrentView = new SettingsData();
+			new ThemeProfile(Tier.Option1, false).ApplyPalette();
 			Texts = CreateTextTable(Language, Context);
 		}
 

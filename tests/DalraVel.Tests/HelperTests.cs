@@ -26,5 +26,17 @@ namespace DalraVel.Tests
 			Assert.Equal("m", Assert.Throws<Exception>(() => Guard.FailIfNotEmpty("m")).Message);
 			Assert.Equal("f", Assert.Throws<Exception>(() => Guard.Fail("f")).Message);
 		}
+
+		[Fact]
+		public void J3_10_JsonHelperCopiesAFileTreeUnderANewId()
+		{
+			var folder = new FolderNode { Name = "a", Id = "1", Kind = FileKind.Text, Expanded = true, Watcher = new CyclicOption { IsOn = true } };
+			folder.Children.Add(new FileNode { Name = "x.mp4", Kind = FileKind.Video, Parent = folder, SelectionState = Priority.High });
+			FolderNode copy = JsonHelper.DeepCopyAndReset(folder);
+			Assert.NotEqual("1", copy.Id);
+			Assert.True(copy.Expanded && copy.Watcher.IsOn);
+			var file = Assert.IsType<FileNode>(copy.Children[0]);
+			Assert.Equal(("x.mp4", Priority.High, null), (file.Name, file.SelectionState, file.Parent));
+		}
 	}
 }
