@@ -31,7 +31,7 @@ namespace DalraVel.Tests
 			}
 			Assert.Equal(14, types.Count);
 			SessionState.Language = Command.Option9;
-			SessionState.Start();
+			Assert.Equal(0, StartTests.Start().code);
 			Assert.Equal(("menu semplice", "'toccare'"), (SessionState.Texts.Normalize("dbrn"), SessionState.Texts.Escape("qqmm")));
 			Assert.IsType<ResourceStrings>(SessionState.CreateTextTable(Command.Default, SessionState.Context));
 			SessionState.Language = Command.Option4;
