@@ -48,5 +48,7 @@ namespace DalraVel
 		DragStart = WheelDrag,
 		DragMove = Drag,
 		DragEnd = Up,
+		// 002: the commands of a main-menu entry (ListItem3.Command), kinds of their own.
+		Action, Dispatch, Group, Session, Node,
 	}
 }

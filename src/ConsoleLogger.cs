@@ -45,5 +45,16 @@ namespace DalraVel
 		{
 			Warning(message);
 		}
+
+		// 002: the names the screens give these (ErrorLog is this class).
+		public static void Write(string message)
+		{
+			Log(message);
+		}
+
+		public static void mbdm(string message)
+		{
+			Release(message);
+		}
 	}
 }

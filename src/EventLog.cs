@@ -33,5 +33,31 @@ namespace DalraVel
 		{
 			return string.Join(" ", counts.Where(c => c.Value != 0).Select(c => c.Key + ":" + c.Value));
 		}
+
+		// 002: the names the screens give these (EventBinder is this class).
+		public void mpgp(string name)
+		{
+			Register(name);
+		}
+
+		public void gpgp(string name)
+		{
+			Unregister(name);
+		}
+
+		public string pmdp()
+		{
+			return Dump();
+		}
+
+		public string GetSummary()
+		{
+			return Dump();
+		}
+
+		public string Detach()
+		{
+			return Dump();
+		}
 	}
 }

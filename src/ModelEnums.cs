@@ -84,7 +84,9 @@ namespace DalraVel
 
 	public enum ToggleState
 	{
-		Inactive, Active, Enabled, Disabled
+		Inactive, Active, Enabled, Disabled,
+		// 002: a tree item's check state.
+		Off = Inactive, On = Active, Partial
 	}
 
 	public enum ToggleKind

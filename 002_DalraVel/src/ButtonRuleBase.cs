@@ -10,7 +10,7 @@ namespace DalraVel
     /// visibility, checked and enabled flags on the controls it finds, and records them in a
     /// ChangeBatch that is pushed to the screen as one unit.
     /// </summary>
-    public abstract class ButtonRuleBase : IProgressLoader
+    public abstract class ButtonRuleBase : NodeProcessorBase, IProgressLoader
     {
         protected LayoutHost host;
 
@@ -43,7 +43,7 @@ namespace DalraVel
             get { return host.bmgp; }
         }
 
-        protected ButtonRuleBase(LayoutHost layoutHost)
+        protected ButtonRuleBase(LayoutHost layoutHost) : base(layoutHost)
         {
             host = layoutHost;
         }

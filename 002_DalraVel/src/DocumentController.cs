@@ -79,7 +79,7 @@ namespace DalraVel
 			this.workspace = owner;
 			this.columns = ColumnFactory.WrapItems (this.document.lrrn, owner.npqm);
 			this.layout = new EditorWrapper (this.document.fpfp, owner.npqm);
-			this.view = owner.npqm.Resolver.ngfn<ILogWriter> ();
+			this.view = owner.npqm.Resolver.Resolve<ILogWriter> ();
 			this.view.Attach (this);
 			this.Subscribe ();
 		}
@@ -93,13 +93,13 @@ namespace DalraVel
 		}
 
 		/// <summary>
-		/// One new batch is passed to workspace.lqdm.dhr and then to workspace.hchn; the view is
+		/// One new batch is passed to workspace.lqdm.Apply and then to workspace.hchn; the view is
 		/// closed only after both.
 		/// </summary>
 		public void SaveChanges ()
 		{
 			ChangeBatch<ListItem> tempObjectsToAdd = new ChangeBatch<ListItem> ();
-			this.workspace.lqdm.dhr (tempObjectsToAdd);
+			this.workspace.lqdm.Apply (tempObjectsToAdd);
 			this.workspace.hchn (tempObjectsToAdd);
 			this.view.Close ();
 		}
@@ -326,16 +326,16 @@ namespace DalraVel
 			if (this.document.rnbp) {
 				// Entering rnbp mode stores the current rnbn in bnhn and restores rnbn from hmhn
 				// if set; leaving does the reverse, so each mode keeps its own rnbn.
-				this.Layout.Connector.Model.rrh.bnhn = this.Layout.Connector.Model.rrh.rnbn.nmc ();
+				this.Layout.Connector.Model.rrh.bnhn = this.Layout.Connector.Model.rrh.rnbn.Clone ();
 
 				if (this.Layout.Connector.Model.rrh.hmhn != null) {
-					this.Layout.Connector.Model.rrh.rnbn = this.Layout.Connector.Model.rrh.hmhn.nmc ();
+					this.Layout.Connector.Model.rrh.rnbn = this.Layout.Connector.Model.rrh.hmhn.Clone ();
 				}
 			} else {
-				this.Layout.Connector.Model.rrh.hmhn = this.Layout.Connector.Model.rrh.rnbn.nmc ();
+				this.Layout.Connector.Model.rrh.hmhn = this.Layout.Connector.Model.rrh.rnbn.Clone ();
 
 				if (this.Layout.Connector.Model.rrh.bnhn != null) {
-					this.Layout.Connector.Model.rrh.rnbn = this.Layout.Connector.Model.rrh.bnhn.nmc ();
+					this.Layout.Connector.Model.rrh.rnbn = this.Layout.Connector.Model.rrh.bnhn.Clone ();
 				}
 			}
 

@@ -67,24 +67,24 @@ namespace DalraVel
 		public void MoveBy(double dx, double dy)
 		{
 			// With nfbp set, movement is along one axis only: the cqhn size grows by the delta and
-			// the qcrn offset shrinks by the same amount. For example, dx 10 gives rbdm +10 and
-			// gcdm -10.
+			// the qcrn offset shrinks by the same amount. For example, dx 10 gives X +10 and
+			// Width -10.
 			if (model.nfbp)
 				if (model.cqhn.rrh.hpgn == Orientation.Horizontal)
 				{
-					model.cqhn.rrh.hhpn.rbdm += dx;
-					model.qcrn.rrh.rnbn.gcdm -= dx;
+					model.cqhn.rrh.hhpn.X += dx;
+					model.qcrn.rrh.rnbn.Width -= dx;
 				}
 				else
 				{
-					model.cqhn.rrh.hhpn.mqcm += dy;
-					model.qcrn.rrh.rnbn.cmcp -= dy;
+					model.cqhn.rrh.hhpn.Y += dy;
+					model.qcrn.rrh.rnbn.Height -= dy;
 				}
 			else
 			{
 				// Without nfbp, both deltas go to cqhn and qcrn is untouched.
-				model.cqhn.rrh.hhpn.rbdm += dx;
-				model.cqhn.rrh.hhpn.mqcm += dy;
+				model.cqhn.rrh.hhpn.X += dx;
+				model.cqhn.rrh.hhpn.Y += dy;
 			}
 			RefreshView(true, true, false);
 		}
@@ -148,16 +148,16 @@ namespace DalraVel
 		{
 			// The new orientation is the opposite of cqhn's current one.
 			model.rbcn(model.cqhn.rrh.hpgn == Orientation.Horizontal ? Orientation.Vertical : Orientation.Horizontal);
-			double width = model.qcrn.rrh.hhpn.rbdm;
-			double height = model.qcrn.rrh.hhpn.mqcm;
+			double width = model.qcrn.rrh.hhpn.X;
+			double height = model.qcrn.rrh.hhpn.Y;
 			// Swaps width with height and the x offset with the y offset. For example, 300 by 200
 			// at (10, 40) becomes 200 by 300 at (40, 10).
-			model.qcrn.rrh.hhpn.rbdm = height;
-			model.qcrn.rrh.hhpn.mqcm = width;
-			double offsetX = model.qcrn.rrh.rnbn.gcdm;
-			double offsetY = model.qcrn.rrh.rnbn.cmcp;
-			model.qcrn.rrh.rnbn.gcdm = offsetY;
-			model.qcrn.rrh.rnbn.cmcp = offsetX;
+			model.qcrn.rrh.hhpn.X = height;
+			model.qcrn.rrh.hhpn.Y = width;
+			double offsetX = model.qcrn.rrh.rnbn.Width;
+			double offsetY = model.qcrn.rrh.rnbn.Height;
+			model.qcrn.rrh.rnbn.Width = offsetY;
+			model.qcrn.rrh.rnbn.Height = offsetX;
 			RefreshView(true, true, true);
 		}
 		private void ToggleMode()

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace DalraVel
 {
-    public static class ItemWrapper
+    public static class ColumnFactory
     {
         /// <summary>
         /// Returns one wrapper per item in the same order; an empty list gives an empty result, and

@@ -81,13 +81,13 @@ namespace DalraVel
 		public void SubmitMarket(ItemRef item)
 		{
 		}
-		public void ModifyOrder(ExecutionNode node)
+		public void ModifyOrder(ListItem2 node)
 		{
 		}
-		public void ReplaceOrder(ItemKind kind)
+		public void ReplaceOrder(global::ItemKind kind)
 		{
 		}
-		public void CancelOrder(ExecutionNode node)
+		public void CancelOrder(ListItem2 node)
 		{
 		}
 		public void PlaceOrder(ItemRef item)
@@ -99,7 +99,7 @@ namespace DalraVel
 		public void Clear()
 		{
 		}
-		public void CloseOrder(ExecutionNode node)
+		public void CloseOrder(ListItem2 node)
 		{
 		}
 		public void Unlock()

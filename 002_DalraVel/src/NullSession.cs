@@ -30,7 +30,7 @@ namespace DalraVel {
         public void Reset() {
         }
 
-        public void Attach(ChangeBatch<ListItem> batch) {
+        public void Commit(ChangeBatch<ListItem> batch) {
         }
 
         public void Attach(LayoutHost host) {

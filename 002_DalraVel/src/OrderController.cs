@@ -49,7 +49,7 @@ namespace DalraVel
 
         }
 
-        public void ProcessEvents(ChangeBatch<ListItem> changes)
+        public void Commit(ChangeBatch<ListItem> changes)
         {
 
         }

@@ -41,7 +41,7 @@ namespace DalraVel
 
 		#endregion
 
-		public void LoadQueue (ChangeBatch<ListItem> changes)
+		public void Commit (ChangeBatch<ListItem> changes)
 		{
 		}
 

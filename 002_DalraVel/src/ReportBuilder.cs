@@ -995,12 +995,12 @@ namespace DalraVel
 					// no null check, so crdp must be set in season mode whenever rpbp is on.
 					if (ReportState.frgm == ScreenKind.season && ReportState.rpbp && ReportState.cffn != null)
 					{
-						sumType = string.Format(" ({0}/{1})", (int)ReportState.cffn.cmcp, (int)ReportState.cffn.gcdm);
+						sumType = string.Format(" ({0}/{1})", (int)ReportState.cffn.Height, (int)ReportState.cffn.Width);
 					}
 			
 					if(ReportState.frgm == ScreenKind.season && ReportState.rpbp)
 					{
-						sumUnit = sumType + string.Format(" [{0}/{1}]", (int)ReportState.crdp.cmcp, (int)ReportState.crdp.gcdm);
+						sumUnit = sumType + string.Format(" [{0}/{1}]", (int)ReportState.crdp.Height, (int)ReportState.crdp.Width);
 					}
 					else
 					{

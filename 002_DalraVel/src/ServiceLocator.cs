@@ -17,26 +17,26 @@ namespace DalraVel
             // once.
             objects = new Dictionary<Type, Type>();
             
-            objects.Add(typeof(IRegistrationKey01), typeof(RegistrationImpl01));
-            objects.Add(typeof(IRegistrationKey02), typeof(RegistrationImpl02));
-            objects.Add(typeof(IDataSource), typeof(RegistrationImpl03));
-            objects.Add(typeof(IOrderRouter), typeof(RegistrationImpl04));
-            objects.Add(typeof(IItemCollector), typeof(RegistrationImpl05));
-            objects.Add(typeof(IConnectionHandler), typeof(RegistrationImpl06));
-            objects.Add(typeof(IAdapterLink), typeof(RegistrationImpl07));
-            objects.Add(typeof(IGroupManager), typeof(RegistrationImpl08));
-            objects.Add(typeof(IComponentHost), typeof(RegistrationImpl09));
-            objects.Add(typeof(IVisualHost), typeof(RegistrationImpl10));
-            objects.Add(typeof(ILogWriter), typeof(RegistrationImpl11));
-            objects.Add(typeof(IPollingTask), typeof(RegistrationImpl12));
-            objects.Add(typeof(ISessionView), typeof(RegistrationImpl13));
-            objects.Add(typeof(IInstrumentFeed), typeof(RegistrationImpl14));
-            objects.Add(typeof(IAccountBroker), typeof(RegistrationImpl15));
-            objects.Add(typeof(IPortfolioOperations), typeof(RegistrationImpl16));
-            objects.Add(typeof(IPositionManager), typeof(RegistrationImpl17));
-            objects.Add(typeof(IRealTimeSource), typeof(RegistrationImpl18));
-            objects.Add(typeof(IBoundedProcessor), typeof(RegistrationImpl19));
-            objects.Add(typeof(IQueueProcessor), typeof(RegistrationImpl20));
+            objects.Add(typeof(IExecutionContext), typeof(NullEditorView));
+            objects.Add(typeof(ModelObserver), typeof(ModelObserver));
+            objects.Add(typeof(IDataSource), typeof(NullView));
+            objects.Add(typeof(PeerRegistry), typeof(PeerRegistry));
+            objects.Add(typeof(IItemCollector), typeof(NullItemCollector));
+            objects.Add(typeof(ConnectionMonitor), typeof(ConnectionMonitor));
+            objects.Add(typeof(ContainerService), typeof(ContainerService));
+            objects.Add(typeof(IGroupManager), typeof(SessionController));
+            objects.Add(typeof(IComponentHost), typeof(NullListView));
+            objects.Add(typeof(IVisualHost), typeof(NullEditorView2));
+            objects.Add(typeof(ILogWriter), typeof(ReportViewer));
+            objects.Add(typeof(IPollingTask), typeof(StatusController));
+            objects.Add(typeof(ISessionView), typeof(NullMenuController));
+            objects.Add(typeof(IInstrumentFeed), typeof(NullDialogHandler));
+            objects.Add(typeof(IAccountBroker), typeof(AccountBroker));
+            objects.Add(typeof(IPortfolioOperations), typeof(SessionHandler));
+            objects.Add(typeof(IPositionManager), typeof(OrderController));
+            objects.Add(typeof(IRealTimeSource), typeof(PlaybackSession));
+            objects.Add(typeof(IBoundedProcessor), typeof(NullSession));
+            objects.Add(typeof(IQueueProcessor), typeof(ViewControl));
         }
         public T Resolve<T>()
         {

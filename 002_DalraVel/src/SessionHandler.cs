@@ -103,7 +103,7 @@ namespace DalraVel
             
         }
 
-        public void ApplyBatch(ChangeBatch<ListItem> items)
+        public void Commit(ChangeBatch<ListItem> items)
         {
         }
 

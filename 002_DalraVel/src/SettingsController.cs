@@ -21,7 +21,7 @@ namespace DalraVel
 		{
 			get
 			{
-				return crm as IItemCollector;
+				return view as IItemCollector;
 			}
 		}
 
@@ -35,7 +35,7 @@ namespace DalraVel
 		{
 			get
 			{
-				return lnn as ElementModel;
+				return model as ElementModel;
 			}
 		}
 
@@ -47,7 +47,7 @@ namespace DalraVel
 		public SettingsController(ElementModel model, IRuntimeSession session)
 			: base(model, session, false)
 		{
-			crm = session.Resolver.ngfn<IItemCollector>();
+			view = session.Resolver.Resolve<IItemCollector>();
 			View.Attach(this);
 		}
 
@@ -57,7 +57,7 @@ namespace DalraVel
 		/// <param name="command">The clicked item's key</param>
 		public async Task ApplyCommandAsync(string command)
 		{
-			ControlItem item = mpm.GetOrder(command);
+			ControlItem item = appContext.GetOrder(command);
 			// Items flagged pnbp are ignored, and no batch is published for them.
 			if (item.pnbp)
 			{
@@ -71,7 +71,7 @@ namespace DalraVel
 				case ItemKind.Simple:
 					AppSettings.rfhm.hdgm = !AppSettings.rfhm.hdgm;
 					UpdateSimpleOptions(changes);
-					mpm.Hold();
+					appContext.Hold();
 					break;
 
 				case ItemKind.SResponsive:
@@ -80,20 +80,20 @@ namespace DalraVel
 				case ItemKind.XLResponsive:
 					AppSettings.rfhm.qcgm = item.frgm;
 					UpdateResponsiveOptions(changes);
-					mpm.Activate();
+					appContext.Activate();
 					break;
 
 				case ItemKind.AllowNarrowing:
 				case ItemKind.AddScreenBlockAbove:
 					AppSettings.rfhm.fdgm = !AppSettings.rfhm.fdgm;
 					UpdateNarrowingOptions(changes);
-					mpm.Release();
+					appContext.Release();
 					break;
 
 				case ItemKind.UsePamphlets:
 					AppSettings.rfhm.mqmm = !AppSettings.rfhm.mqmm;
 					UpdatePamphletsOption(changes);
-					mpm.Cancel();
+					appContext.Cancel();
 					break;
 
 				case ItemKind.ShowVerifyLinks:
@@ -103,7 +103,7 @@ namespace DalraVel
 
 				case ItemKind.RegenerateNavigation:
 					AppSettings.mpbn.lfl = true;
-					await mpm.SubmitAsync();
+					await appContext.SubmitAsync();
 					break;
 
 				case ItemKind.ShowForbiddenActions:
@@ -137,7 +137,7 @@ namespace DalraVel
 					}
 
 					UpdateSearchAlgorithmOptions(changes);
-					mpm.Load();
+					appContext.Load();
 					break;
 
 				case ItemKind.ShowNumberingPath:
@@ -153,7 +153,7 @@ namespace DalraVel
 					{
 						AppSettings.rfhm.mprp = item.frgm;
 						UpdatePathModeOptions(changes);
-						mpm.Unlock();
+						appContext.Unlock();
 					}
 
 					break;
@@ -179,9 +179,9 @@ namespace DalraVel
 				case ItemKind.NA15h1:
 					// Initialize and Dispose bracket the awaited call; the same pattern is used
 					// for every session step that awaits.
-					mpm.Initialize();
-					await mpm.WaitAsync(AppSettings.lfhm(item.frgm));
-					mpm.Dispose();
+					appContext.Initialize();
+					await appContext.WaitAsync(AppSettings.GetWaitTime(item.frgm));
+					appContext.Dispose();
 					break;
 
 				case ItemKind.StartSearchScreen:
@@ -190,47 +190,47 @@ namespace DalraVel
 					break;
 
 				case ItemKind.DepartName:
-					((IPipelineSource)mpm).Pump(false);
+					((IPipelineSource)appContext).Pump(false);
 					item.cqbp = AppSettings.lrnm.rfl.plbp;
 					changes.gdl(item);
 					break;
 
 				case ItemKind.Cancel:
-					mpm.Refresh2();
+					appContext.Refresh2();
 					break;
 
 				case ItemKind.BackToList:
-					mpm.Reset();
+					appContext.Reset();
 					break;
 
 				case ItemKind.NCancel:
-					mpm.Clear4();
+					appContext.Clear4();
 					break;
 
 				case ItemKind.NShowFrom:
 					AppSettings.pfhm.cdnn = !AppSettings.pfhm.cdnn;
-					mpm.SetVisible(AppSettings.pfhm.cdnn);
+					appContext.SetVisible(AppSettings.pfhm.cdnn);
 					UpdateShowFromOption(changes);
 					break;
 
 				case ItemKind.NShowFromDept:
 					AppSettings.pfhm.pdnn = !AppSettings.pfhm.pdnn;
-					UpdateShowFromDeptOption(changes, mpm.CreateQuery());
+					UpdateShowFromDeptOption(changes, appContext.CreateQuery());
 					break;
 
 				case ItemKind.NShowFromName:
 					AppSettings.pfhm.hdnn = !AppSettings.pfhm.hdnn;
-					UpdateShowFromNameOption(changes, mpm.CreateQuery());
+					UpdateShowFromNameOption(changes, appContext.CreateQuery());
 					break;
 
 				case ItemKind.NShowRemainingTimeInSpace:
 					AppSettings.pfhm.mdnn = !AppSettings.pfhm.mdnn;
-					UpdateTimeInSpaceOption(changes, mpm.CreateQuery());
+					UpdateTimeInSpaceOption(changes, appContext.CreateQuery());
 					break;
 
 				case ItemKind.NShowRemainingTimeToComplete:
 					AppSettings.pfhm.dfnn = !AppSettings.pfhm.dfnn;
-					UpdateTimeToCompleteOption(changes, mpm.CreateQuery());
+					UpdateTimeToCompleteOption(changes, appContext.CreateQuery());
 					break;
 
 				case ItemKind.NDone:
@@ -239,7 +239,7 @@ namespace DalraVel
 					if (item.nggn == ItemKind.NShowFrom)
 					{
 						AppSettings.pfhm.cdnn = false;
-						mpm.SetVisible(AppSettings.pfhm.cdnn);
+						appContext.SetVisible(AppSettings.pfhm.cdnn);
 						UpdateShowFromOption(changes);
 					}
 
@@ -258,12 +258,12 @@ namespace DalraVel
 					{
 						AppSettings.pfhm.cdnn = false;
 						UpdateShowFromOption(changes);
-						mpm.Unlock2();
+						appContext.Unlock2();
 					}
 
 					if (item.nggn == ItemKind.NShowDeeperInfo)
 					{
-						await mpm.ReadAsync();
+						await appContext.ReadAsync();
 					}
 
 					break;
@@ -278,9 +278,9 @@ namespace DalraVel
 					}
 					else
 					{
-						mpm.Initialize();
-						await mpm.OpenAsync2();
-						mpm.Dispose();
+						appContext.Initialize();
+						await appContext.OpenAsync2();
+						appContext.Dispose();
 						AppSettings.rfhm.nrmp = true;
 					}
 
@@ -288,15 +288,15 @@ namespace DalraVel
 					break;
 
 				case ItemKind.NInitializeStart:
-					mpm.Initialize();
-					await mpm.CloseAsync();
-					mpm.Dispose();
+					appContext.Initialize();
+					await appContext.CloseAsync();
+					appContext.Dispose();
 					break;
 
 				case ItemKind.BackToStart:
-					mpm.Initialize();
-					await mpm.WaitAsync(0);
-					mpm.Dispose();
+					appContext.Initialize();
+					await appContext.WaitAsync(0);
+					appContext.Dispose();
 					break;
 
 				case ItemKind.DNavigateTo:
@@ -309,8 +309,8 @@ namespace DalraVel
 					// DAtEnd sets dmdm to true and DAtStart sets it to false, so the tap picks a
 					// side rather than toggling.
 					AppSettings.pfhm.dmdm = item.frgm == ItemKind.DAtEnd;
-					UpdateDirectionOptions(changes, mpm.CreateQuery());
-					mpm.Pause();
+					UpdateDirectionOptions(changes, appContext.CreateQuery());
+					appContext.Pause();
 					break;
 
 				case ItemKind.NShowDeeperInfo:
@@ -339,7 +339,7 @@ namespace DalraVel
 				case ItemKind.StartPositionWest:
 				case ItemKind.EndPositionEast:
 				case ItemKind.EndPositionNorth:
-					mpm.Apply(AppSettings.gfnp(item.frgm));
+					appContext.Apply(AppSettings.gfnp(item.frgm));
 					UpdatePositionMarkers(changes);
 					break;
 			}
@@ -358,7 +358,7 @@ namespace DalraVel
 		/// <param name="command">The clicked item's key</param>
 		public async Task ReapplyCommandAsync(string command)
 		{
-			ControlItem item = mpm.GetOrder(command);
+			ControlItem item = appContext.GetOrder(command);
 			if (item.pnbp)
 			{
 				return;
@@ -379,7 +379,7 @@ namespace DalraVel
 		/// <param name="skipGroup">Skip the device group</param>
 		public void ApplyDeviceToggle(DeviceHandle device, bool skipGroup)
 		{
-			mpm.SetCommand(device, skipGroup);
+			appContext.SetCommand(device, skipGroup);
 		}
 
 		/// <summary>
@@ -389,7 +389,7 @@ namespace DalraVel
 		/// <param name="skipGroup">Skip the device group</param>
 		public void ApplyDeviceValue(DeviceHandle device, bool skipGroup)
 		{
-			mpm.ClearCommand(device, skipGroup);
+			appContext.ClearCommand(device, skipGroup);
 		}
 
 		/// <summary>
@@ -399,7 +399,7 @@ namespace DalraVel
 		/// <param name="skipGroup">Skip the device group</param>
 		public void SetLevelFlagged(double value, bool skipGroup)
 		{
-			mpm.SetLevel(value, skipGroup);
+			appContext.SetLevel(value, skipGroup);
 		}
 
 		/// <summary>
@@ -408,7 +408,7 @@ namespace DalraVel
 		/// <param name="value">The level</param>
 		public void SetLevel(double value)
 		{
-			mpm.SetLevel(value);
+			appContext.SetLevel(value);
 		}
 
 		/// <summary>
@@ -417,7 +417,7 @@ namespace DalraVel
 		/// <param name="value">The offset</param>
 		public void SetOffset(double value)
 		{
-			mpm.Adjust(value);
+			appContext.Adjust(value);
 		}
 
 		/// <summary>
@@ -427,7 +427,7 @@ namespace DalraVel
 		/// <param name="skipGroup">Skip the device group</param>
 		public void SetGainFlagged(double value, bool skipGroup)
 		{
-			mpm.SetRate(value, skipGroup);
+			appContext.SetRate(value, skipGroup);
 		}
 
 		/// <summary>
@@ -541,7 +541,7 @@ namespace DalraVel
 
 			foreach (ItemRecord record in AppSettings.rfhm.flqm)
 			{
-				ControlItem panelItem = Items.lfnn.Find(x => x.frgm == AppSettings.ffhm(record.nlrp));
+				ControlItem panelItem = Items.lfnn.Find(x => x.frgm == AppSettings.ToItemKind(record.nlrp));
 
 				panelItem.hrdm = record.hrdm;
 				// A panel item whose record is Active is hidden; every other state is shown.
@@ -853,16 +853,15 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.DNavigateTo);
 
-			// The button mirrors AppSettings.dmlp while the DNavigateTo tap toggles
-			// AppSettings.pfhm.dmlp, so the checked state follows the former, not the value the
-			// tap changed.
-			item.cqbp = AppSettings.dmlp;
+			// The button mirrors AppSettings.pfhm.dmlp, the value that the DNavigateTo tap
+			// toggles, so the checked state follows the tap.
+			item.cqbp = AppSettings.pfhm.dmlp;
 			item.phfm = AppSettings.hmcp && !AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
 
 			changes.gdl(item);
 			// Every refresh of this option calls Resume on the session, including the one done by
 			// RefreshAll.
-			mpm.Resume();
+			appContext.Resume();
 		}
 
 		private void UpdateDirectionOptions(ChangeBatch<ControlItem> changes, ReadingSummary summary)
@@ -881,10 +880,10 @@ namespace DalraVel
 
 			bool isAvailable = AppSettings.hmcp && !AppSettings.pfhm.grbp && total > 0;
 
-			// Only one of the pair is shown at a time: DAtStart appears while AppSettings.dmdm is
-			// true and DAtEnd while it is false.
-			item.phfm = isAvailable && AppSettings.dmdm ? Visibility.Show : Visibility.Hide;
-			other.phfm = isAvailable && !AppSettings.dmdm ? Visibility.Show : Visibility.Hide;
+			// Only one of the pair is shown at a time: DAtStart appears while AppSettings.pfhm.dmdm
+			// is true and DAtEnd while it is false.
+			item.phfm = isAvailable && AppSettings.pfhm.dmdm ? Visibility.Show : Visibility.Hide;
+			other.phfm = isAvailable && !AppSettings.pfhm.dmdm ? Visibility.Show : Visibility.Hide;
 
 			if (isAvailable)
 			{
@@ -983,7 +982,7 @@ namespace DalraVel
 			changes.nbl(children);
 			// Every refresh of the show-from option calls Clear3, whether it comes from a tap,
 			// RefreshAll or the navigation update.
-			mpm.Clear3();
+			appContext.Clear3();
 		}
 
 		private void UpdateShowFromDeptOption(ChangeBatch<ControlItem> changes, ReadingSummary summary)

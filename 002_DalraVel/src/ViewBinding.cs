@@ -34,7 +34,7 @@ namespace DalraVel
 
 			// session must be non-null; the panel is resolved from it and attached to this binding
 			// before the constructor returns.
-			this.panel = this.session.Resolver.ngfn<IPollingTask> ();
+			this.panel = this.session.Resolver.Resolve<IPollingTask> ();
 			this.panel.Attach (this);
 		}
 

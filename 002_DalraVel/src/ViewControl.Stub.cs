@@ -36,7 +36,7 @@ namespace DalraVel
 		public void Rebalance ()
 		{
 		}
-		public void AttachItems (ChangeBatch<ListItem > items)
+		public void Commit (ChangeBatch<ListItem > items)
 		{
 		}
 		public void Attach (LayoutHost host)

@@ -379,7 +379,9 @@ namespace DalraVel
         [EnumMember(Value = "III")]
         Code3,
         [EnumMember(Value = "EII")]
-        Code4
+        Code4,
+        // 002: the screens' names of the modes.
+        Standard = Default, Single = Default, Extended = Code1, Multiple = Code2, MathOnly = Code3
     }
 
     [DataContract(Name = "VSU")]

@@ -202,7 +202,9 @@ namespace DalraVel
         Code95,
         Code96,
         Code97,
-        Code98
+        Code98,
+        // 002: the order form's cleared status.
+        None = Code0
     }
 
 }

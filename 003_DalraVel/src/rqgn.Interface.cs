@@ -5,6 +5,9 @@ namespace DalraVel
     /// </summary>
     public enum Visibility
     {
-        Hidden, Visible
+        Hidden, Visible,
+        // 002: the screens' names of the two states.
+        Collapsed = Hidden, Gone = Hidden, Hide = Hidden, hide = Hidden, INA = Hidden,
+        Show = Visible, show = Visible, ACT = Visible
     }
 }

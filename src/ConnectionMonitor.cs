@@ -1,0 +1,13 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The registration service under the name its host gives it (see ModelObserver).
+	/// </summary>
+	public class ConnectionMonitor : ModelObserver
+	{
+		public void Register(LayoutHost host)
+		{
+			Attach(host);
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace DalraVel
+{
+	public interface IBoundedProcessor
+	{
+		bool IsRunning();
+		bool IsPaused();
+	}
+}

@@ -1,0 +1,7 @@
+namespace DalraVel
+{
+	public interface IPipelineSource
+	{
+		void Pump(bool force);
+	}
+}

@@ -1,0 +1,8 @@
+namespace DalraVel
+{
+	public interface IPositionManager
+	{
+		void Restore();
+		void Rebalance();
+	}
+}

@@ -1,0 +1,8 @@
+namespace DalraVel
+{
+	public interface IRealTimeSource
+	{
+		void Restore();
+		void Start4();
+	}
+}

@@ -1,0 +1,11 @@
+namespace DalraVel
+{
+	public interface IRecoverable
+	{
+		object Owner { get; }
+		int RetryCount { get; }
+		void Retry();
+		void Recover();
+		void Reset();
+	}
+}

@@ -1,0 +1,8 @@
+namespace DalraVel
+{
+	public interface IRegistrationSink
+	{
+		void Register(ViewArgs args);
+		void Unregister(ViewArgs args);
+	}
+}

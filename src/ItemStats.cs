@@ -1,0 +1,13 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The open and done counts of a source's entries.
+	/// </summary>
+	public class ItemStats
+	{
+		public int OpenCount { get; set; }
+		public int DoneCount { get; set; }
+		public int cghp { get { return OpenCount; } set { OpenCount = value; } }
+		public int rnfp { get { return DoneCount; } set { DoneCount = value; } }
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A record made for an action on a document entry, not taken from the document's list.
+	/// </summary>
+	public class NewRecord : ListItem
+	{
+	}
+}

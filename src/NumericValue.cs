@@ -1,0 +1,13 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A control of a screen that holds a value (a field, a slider, a checked entry).
+	/// </summary>
+	public class NumericValue : ListItem
+	{
+		public double Value { get; set; }
+		public double dgmp { get { return Value; } set { Value = value; } }
+		public bool gmhn { get; set; }
+		public int SelectedIndex { get; set; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace DalraVel
+{
+	public class QuotaInfo
+	{
+		public ProgressInfo Usage { get; set; } = new ProgressInfo();
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A generated container row of the results screen.
+	/// </summary>
+	public class bldm : ListItem
+	{
+	}
+}
