@@ -49,7 +49,7 @@ namespace DalraVel
 		// 002: the names the screens give these (ErrorLog is this class).
 		public static void Write(string message)
 		{
-			Log(message);
+			Error(message);
 		}
 
 		public static void mbdm(string message)

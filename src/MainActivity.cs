@@ -13,12 +13,20 @@ namespace DalraVel
 	{
 		public FrameLayout Root { get; private set; }
 
+		// 002: the runtime session (its screens registered with it) and the main menu's command handler.
+		public RuntimeSession Session { get; private set; }
+		public ActionDispatcher Menu { get; private set; }
+
 		protected override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
 			Root = new FrameLayout(this);
 			SetContentView(Root);
 			SessionState.Start();
+			// 002: the runtime session with ServiceLocator as its resolver, its screens, and the main menu.
+			Session = new RuntimeSession(new ServiceLocator()) { Value = SessionState.CurrentView, Options = ElementModel.CreateOptions() };
+			Screens.Open(Session);
+			Menu = new ActionDispatcher(Session);
 			Log.Info("DalraVel", "started");
 			Finish();
 		}
