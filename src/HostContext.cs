@@ -3,8 +3,7 @@ using System.Linq;
 
 namespace DalraVel
 {
-	// HostContext: the state of a screen (002: its controls, permissions and the flags its rules read);
-	// the in-app tests' host (001) is the same class.
+	// HostContext: a screen's state (002: its controls, permissions and the flags its rules read); 001's test-host role joins later.
 	public class HostContext
 	{
 		public string Key { get; set; }

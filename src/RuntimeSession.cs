@@ -315,16 +315,55 @@ namespace DalraVel
 			IsGrouped = false;
 		}
 
-		public void Load() { Step("Load"); }
-		public void Reload2() { Step("Reload2"); }
-		public void Refresh2() { Step("Refresh2"); }
-		public void Activate() { Step("Activate"); }
-		public void Cancel() { Step("Cancel"); }
-		public void Clear() { Step("Clear"); }
-		public void Clear3() { Step("Clear3"); }
-		public void Clear4() { Step("Clear4"); }
-		public void Begin() { Step("Begin"); }
-		public void Pump(bool force) { Step("Pump"); }
+		public void Load()
+		{
+			Step("Load");
+		}
+
+		public void Reload2()
+		{
+			Step("Reload2");
+		}
+
+		public void Refresh2()
+		{
+			Step("Refresh2");
+		}
+
+		public void Activate()
+		{
+			Step("Activate");
+		}
+
+		public void Cancel()
+		{
+			Step("Cancel");
+		}
+
+		public void Clear()
+		{
+			Step("Clear");
+		}
+
+		public void Clear3()
+		{
+			Step("Clear3");
+		}
+
+		public void Clear4()
+		{
+			Step("Clear4");
+		}
+
+		public void Begin()
+		{
+			Step("Begin");
+		}
+
+		public void Pump(bool force)
+		{
+			Step("Pump");
+		}
 
 		private void Step(string name)
 		{

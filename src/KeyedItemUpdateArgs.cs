@@ -1,0 +1,6 @@
+namespace DalraVel
+{
+	public class KeyedItemUpdateArgs : ItemUpdateArgs
+	{
+	}
+}
