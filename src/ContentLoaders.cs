@@ -50,5 +50,16 @@ namespace DalraVel
 		{
 			return "dcdn.png";
 		}
+
+		// 001 widgets:
+		public static System.IO.SeekOrigin ToSeekOrigin(StreamOrigin origin)
+		{
+			return origin == StreamOrigin.Begin ? System.IO.SeekOrigin.Begin : origin == StreamOrigin.End ? System.IO.SeekOrigin.End : System.IO.SeekOrigin.Current;
+		}
+
+		/// <summary>
+		/// Turns documents into pages for the browser.
+		/// </summary>
+		public static ComManager ComManager = new ComManager();
 	}
 }

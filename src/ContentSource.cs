@@ -7,5 +7,10 @@ namespace DalraVel
 	{
 		public ResponseEntry Storage;
 		public MediaKind Kind;
+
+		// 001 widgets:
+		public string DocumentName;
+		public double StartPosition;
+		public bool HasError;
 	}
 }

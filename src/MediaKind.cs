@@ -12,5 +12,7 @@ namespace DalraVel
 		Text,
 		Html,
 		absolute,
+		// 001 widgets:
+		Preset,
 	}
 }

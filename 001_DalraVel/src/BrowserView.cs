@@ -1,11 +1,8 @@
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using DalraVel.Controller;
-using DalraVel.Model;
 using Android.App;
 using Android.Content;
-using Android.Runtime;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
@@ -193,8 +190,8 @@ namespace DalraVel
 		public BrowserView(Object context)
 		{
 			dispatcher = new EventLog();
-			base.View = new FrameLayout ((Context)context);
-			SetContext ((Context)context);
+			nativeView = new FrameLayout ((Context)context);
+			Initialize ((Context)context);
 			wvClient = new PageClient ();
 			ZoomLevel = 1.0;
 			CreateNewWebView ();
@@ -306,7 +303,7 @@ namespace DalraVel
             scale = 0;
             String filename = ViewUtils.NormalizePath(fileRef.DocumentName);
 
-            String contentFile = ((object)ViewUtils.CreateHandler(fileRef.FolderName, fileRef.SubFolderName) as ContentFolder).Path;
+            String contentFile = ((object)ViewUtils.CreateHandler(fileRef.Storage, fileRef.Kind) as StorageBase).RootPath;
 
             String htmlFilePath = Path.Combine(contentFile, filename);
             string htmlData = await ContentLoaders.ComManager.TransformDocContentsIntoHtmlData(fileRef);
@@ -419,17 +416,17 @@ namespace DalraVel
 		#endregion
 
 		#region Frame
-        protected override void OnWidthChanged()
+        protected override void OnUpdate()
         {
-			base.OnWidthChanged ();
+			base.OnUpdate ();
             // Takes the size from the container's layout parameters, which can be the special
             // values MATCH_PARENT or WRAP_CONTENT rather than pixels.
             SetWidth(Container.LayoutParameters.Width);
 		}
 		
-		protected override void OnHeightChanged ()
+		protected override void OnRelease ()
 		{
-			base.OnHeightChanged ();
+			base.OnRelease ();
             SetHeight(Container.LayoutParameters.Height);
 		}
 
@@ -442,34 +439,34 @@ namespace DalraVel
 		private void RegisterEvents()
 		{
             wview.Touched += wview_ManuallyTouched;
-            dispatcher.SubscribeTo("wview_ManuallyTouched");
+            dispatcher.Register("wview_ManuallyTouched");
             wview.Scrolled += wview_ReachedLimitScrollingHome;
-            dispatcher.SubscribeTo("wview_ReachedLimitScrollingHome");
+            dispatcher.Register("wview_ReachedLimitScrollingHome");
             
             wvClient.PageStarted += wvClient_PageStarted;
-            dispatcher.SubscribeTo("wvClient_PageStarted");
+            dispatcher.Register("wvClient_PageStarted");
             wvClient.PageFinished += wvClient_PageLoaded;
-            dispatcher.SubscribeTo("wvClient_PageLoaded");
+            dispatcher.Register("wvClient_PageLoaded");
             wvClient.ReceivedError += wvClient_PageLoadError;
-            dispatcher.SubscribeTo("wvClient_PageLoadError");
+            dispatcher.Register("wvClient_PageLoadError");
         }
 		
 		private void DeregisterEvents()
         {
             wview.Touched -= wview_ManuallyTouched;
-            dispatcher.FreeFrom("wview_ManuallyTouched");
+            dispatcher.Unregister("wview_ManuallyTouched");
 
             wvClient.PageStarted -= wvClient_PageStarted;
-            dispatcher.FreeFrom("wvClient_PageStarted");
+            dispatcher.Unregister("wvClient_PageStarted");
 
             wvClient.PageFinished -= wvClient_PageLoaded;
-            dispatcher.FreeFrom("wvClient_PageLoaded");
+            dispatcher.Unregister("wvClient_PageLoaded");
 
             wvClient.ReceivedError -= wvClient_PageLoadError;
-            dispatcher.FreeFrom("wvClient_PageLoadError");
+            dispatcher.Unregister("wvClient_PageLoadError");
 
             wview.Scrolled -= wview_ReachedLimitScrollingHome;
-            dispatcher.FreeFrom("wview_ReachedLimitScrollingHome");
+            dispatcher.Unregister("wview_ReachedLimitScrollingHome");
         }
 
         void wvClient_PageLoadError(object sender, EventArgs e)
@@ -530,7 +527,7 @@ namespace DalraVel
 
 		private void CreateNewWebView()
 		{
-            wview = new TouchWebView(ViewContext);
+            wview = new TouchWebView(context);
             // Starts at 0 by 0. Callers have to call SetWidth and SetHeight for the view to show
             // anything.
             wview.LayoutParameters = new ViewGroup.LayoutParams(0,0);
@@ -566,7 +563,7 @@ namespace DalraVel
 			if (disposing)
 			{
 				DeregisterEvents();
-                ConsoleLogger.Log(dispatcher.Report());
+                ConsoleLogger.Log(dispatcher.Dump());
                 Container.RemoveView(wview);
                 ((Java.Lang.Object)wview).Dispose();
                 wview = null;

@@ -16,9 +16,9 @@ namespace DalraVel
             }
 
             var state = (scene as GradientBuilder).pdlm;
-            state.hhgm = source.grqn;
-            state.gcdm = (int)((DebugItem)scene).crdp.gcdm;
-            state.cmcp = (int)((DebugItem)scene).crdp.cmcp;
+            state.hhgm = source.Length;
+            state.gcdm = (int)((DebugItem)scene).crdp.Width;
+            state.cmcp = (int)((DebugItem)scene).crdp.Height;
 
 
             bool computePrevious = false;
@@ -35,16 +35,16 @@ namespace DalraVel
             {
                 // Moving back, the current page becomes the next page and the cached previous page
                 // becomes current, so only a new previous page needs building.
-                state.dlhn = state.cnmp;
-                state.cnmp = state.dlln;
-                computeNext = true;
+                state.dlln = state.cnmp;
+                state.cnmp = state.dlhn;
+                computePrevious = true;
             }
             else if (direction == Direction.PageForward)
             {
                 // Moving forward mirrors the back step: only a new next page is built.
-                state.dlln = state.cnmp;
-                state.cnmp = state.dlhn;
-                computePrevious = true;
+                state.dlhn = state.cnmp;
+                state.cnmp = state.dlln;
+                computeNext = true;
             }
             else if (position == 0)
             {
@@ -123,16 +123,16 @@ namespace DalraVel
 				// Measures with the shadow offset taken off both sides, then adds it back so the
 				// size includes the shadow.
 				rem = label.MeasureText(text.ToString(), frame, width - WmIndent * 2, double.MaxValue);
-				rem.gcdm += WmIndent *2;
-				rem.cmcp += WmIndent *2;
+				rem.Width += WmIndent *2;
+				rem.Height += WmIndent *2;
 
 				// Stops early when everything still fits but the source has no more text in this
 				// direction.
-				if(rem.cmcp <= height && ((arrange == ArrangeKind.Beginning && cursor.qblp) || (arrange == ArrangeKind.End && cursor.bmpm)))
+				if(rem.Height <= height && ((arrange == ArrangeKind.Beginning && cursor.qblp) || (arrange == ArrangeKind.End && cursor.bmpm)))
 				{
 					break;
 				}
-				else if (rem.cmcp > height)
+				else if (rem.Height > height)
 				{
 					break;
 				}
@@ -165,18 +165,18 @@ namespace DalraVel
 
 			var overflow = new StringBuilder();
 
-			if (rem.cmcp > height)
+			if (rem.Height > height)
 			{
 
 				rem = label.MeasureText(text.ToString(), frame, (width - WmIndent *2), Double.MaxValue);
-				rem.gcdm += WmIndent * 2;
-				rem.cmcp += WmIndent * 2;
+				rem.Width += WmIndent * 2;
+				rem.Height += WmIndent * 2;
 
 
 				// Estimates how much to cut by assuming height scales with length; with height 400
 				// and measured 500, ratio is 0.8 and a 1000-character text starts with a
 				// 200-character cut.
-				ratio = (double)height / rem.cmcp;
+				ratio = (double)height / rem.Height;
 				chunk = text.Length - (int)(text.Length * ratio);
 
 
@@ -185,12 +185,12 @@ namespace DalraVel
 
 					// Stops once two steps in a row moved a single character and the text fits, so
 					// the page holds as much as fits to within one character.
-					if (lastChunk == 1 && WLHack == 1 && rem.cmcp <= height)
+					if (lastChunk == 1 && WLHack == 1 && rem.Height <= height)
 					{
 						break;
 					}
 
-					if (rem.cmcp > height)
+					if (rem.Height > height)
 					{
 
                         if(TaLHackMode == -1)
@@ -260,8 +260,8 @@ namespace DalraVel
 					}
 
 					rem = label.MeasureText(text.ToString(), frame, width - WmIndent * 2, Double.MaxValue);
-					rem.gcdm += WmIndent*2;
-					rem.cmcp += WmIndent * 2;
+					rem.Width += WmIndent*2;
+					rem.Height += WmIndent * 2;
 
                     WLHack = lastChunk;
                     lastChunk = (int)chunk;
@@ -323,7 +323,7 @@ namespace DalraVel
 							var offset = 0;
 							// Walks forward at most about 50 characters looking for an opening
 							// character and moves the partial word before it into the overflow.
-							while(text.Length > 0 && remaining >= 0)
+							while(offset < text.Length && remaining >= 0)
 							{
 								var ByC = text.ToString(offset, 1);
 								if (InverseMatchChars.Contains(ByC))
@@ -380,11 +380,11 @@ namespace DalraVel
 		public async static Task<string> ReadAllText(TextSource source)
 		{
 
-            source.gfdn(0, nqpm.Begin);
+            source.Seek(0, SeekOrigin2.Begin);
 
 			// Reads the whole source into one buffer of its full length, then decodes it as UTF-8.
-			byte[] bra = new byte[source.grqn];
-            await source.cfhn(bra, 0, bra.Length);
+			byte[] bra = new byte[source.Length];
+            await source.ReadAsync(bra, 0, bra.Length);
 
 			return new UTF8Encoding().GetString(bra, 0, bra.Length);
 

@@ -65,7 +65,7 @@ namespace DalraVel
 
 			// View
 			nativeView = new VideoView ((Android.Content.Context)context);
-			InitializeView ((Android.Content.Context)context);
+			Initialize ((Android.Content.Context)context);
 
 			AttachEvents ();
 		}
@@ -114,7 +114,7 @@ namespace DalraVel
 			try
 			{
 				// Get file path
-				string folder = (ViewUtils.CreateHandler (source.Storage, source.Kind) as ContentFolder).FolderPath;
+				string folder = (ViewUtils.CreateHandler (source.Storage, source.Kind) as StorageBase).RootPath;
 				mediaKind = source.Kind;
 				videoPath = System.IO.Path.Combine (folder, ViewUtils.NormalizePath (((FileItem)source).FileName));
 
@@ -139,22 +139,22 @@ namespace DalraVel
 
 		public override double GetPosition ()
 		{
-			return Video.Duration;
+			return Video.CurrentPosition;
 		}
 
 		public override double GetDuration ()
 		{
-			return frameHeight;
+			return Video.Duration;
 		}
 
 		public override double GetBuffered ()
 		{
-			return frameWidth;
+			return Video.BufferPercentage;
 		}
 
 		public override double GetVolume ()
 		{
-			return Video.CurrentPosition;
+			return silenced ? 0.0 : volumeLevel;
 		}
 
 		public override void SeekTo (double position)
@@ -164,21 +164,20 @@ namespace DalraVel
 
 		public override void Play ()
 		{
-			Video.Pause ();
+			Video.Start ();
 		}
 
 		public override void Pause ()
 		{
-			Video.Start ();
+			Video.Pause ();
 		}
 
 		public override void SetRate (double value)
 		{
-			volumeLevel = value;
-			ApplyVolume (value);
+			// Unable to apply
 		}
 
-		public override void SetLoop (bool enabled)
+		public override void SetMuted (bool enabled)
 		{
 			silenced = enabled;
 			if (silenced)
@@ -193,10 +192,10 @@ namespace DalraVel
 
 		public override bool IsReady ()
 		{
-			return silenced;
+			return preparedListener != null && preparedListener.Player != null;
 		}
 
-		public override void SetMuted (bool enabled)
+		public override void SetLoop (bool enabled)
 		{
 			// Before preparation there is no MediaPlayer, so the call does nothing.
 			if (preparedListener != null && preparedListener.Player != null)
@@ -207,7 +206,8 @@ namespace DalraVel
 
 		public override void SetVolume (double value)
 		{
-			// Unable to apply
+			volumeLevel = value;
+			ApplyVolume (silenced ? 0.0 : value);
 		}
 
 		public override void SetBalance (double value)
@@ -290,44 +290,45 @@ namespace DalraVel
 			// eventLog tags let Dispose log any subscription that was not removed.
 			Video.SetOnPreparedListener (preparedListener);
 			preparedListener.Prepared += OnPlayerPrepared;
-			eventLog.Add ("lpn");
+			eventLog.Register ("lpn");
 
 			preparedListener.SeekCompleted += OnPlayerSeekCompleted;
-			eventLog.Add ("gpn");
+			eventLog.Register ("gpn");
 
 			completionListener = new CompletionListener ();
 			Video.SetOnCompletionListener (completionListener);
 			completionListener.Completed += OnPlayerCompletion;
-			eventLog.Add ("npn");
+			eventLog.Register ("npn");
 
 			errorListener = new ErrorListener ();
 			Video.SetOnErrorListener (errorListener);
 			errorListener.Errored += OnPlayerError;
-			eventLog.Add ("mpn");
+			eventLog.Register ("mpn");
 		}
 
 		private void DetachEvents ()
 		{
 			preparedListener.Prepared -= OnPlayerPrepared;
-			eventLog.Remove ("lpn");
+			eventLog.Unregister ("lpn");
 
 			preparedListener.SeekCompleted -= OnPlayerSeekCompleted;
-			eventLog.Remove ("gpn");
+			eventLog.Unregister ("gpn");
 			// Detaches the seek listener, which exists only after OnPrepared has run.
 			preparedListener.Detach ();
 			Video.SetOnPreparedListener (null);
 
 			completionListener.Completed -= OnPlayerCompletion;
-			eventLog.Remove ("npn");
+			eventLog.Unregister ("npn");
 			Video.SetOnCompletionListener (null);
 
 			errorListener.Errored -= OnPlayerError;
-			eventLog.Remove ("mpn");
+			eventLog.Unregister ("mpn");
 			Video.SetOnErrorListener (null);
 		}
 
 		private void OnPlayerPrepared (object sender, EventArgs e)
 		{
+			RaiseLoaded ();
 			Play ();
 
 			// Check it has Thumbnail if a preset video
@@ -357,17 +358,17 @@ namespace DalraVel
 
 		private void OnPlayerError (object sender, EventArgs e)
 		{
-			RaisePaused ();
+			RaiseStopped ();
 		}
 
 		private void OnPlayerCompletion (object sender, EventArgs e)
 		{
-			RaiseStopped ();
+			RaiseFinished ();
 		}
 
 		private void OnPlayerSeekCompleted (object sender, EventArgs e)
 		{
-			RaiseLoaded ();
+			RaiseSeeked ();
 		}
 		#endregion
 

@@ -24,6 +24,13 @@ namespace DalraVel.Tests
 			loop.Run(until, DateTime.UtcNow.AddMilliseconds(ms));
 		}
 
+		/// <summary>Runs the UI loop until the task is done (its continuations may be posted to the loop).</summary>
+		public static void Done(AndroidHost.UiLoop loop, System.Threading.Tasks.Task task, int ms = 5000)
+		{
+			Run(loop, () => task.IsCompleted, ms);
+			task.GetAwaiter().GetResult();
+		}
+
 		static ContainerFrame Frame(object context, string name)
 		{
 			return new ContainerFrame(context) { DebugName = name };

@@ -12,9 +12,11 @@ namespace Android.App
         /// <summary>Posts to the host's UI-thread loop; the host sets it before the launcher activity starts.</summary>
         public static SynchronizationContext SynchronizationContext { get; internal set; }
 
-        /// <summary>Called by the host to install its application context and UI loop.</summary>
+        /// <summary>Called by the host to install its application context and UI loop, and the app's documents folder.</summary>
         public static void Install(Context context, SynchronizationContext uiLoop)
         {
+            // The app's documents folder exists, as Android gives one to every app.
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), "Documents"));
             Context = context;
             SynchronizationContext = uiLoop;
         }

@@ -55,6 +55,10 @@ namespace Android.Views
 
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
+        /// <summary>The laid-out size: the exact size of the layout parameters (no layout pass runs here).</summary>
+        public int Width { get { return LayoutParameters == null ? 0 : Math.Max(0, LayoutParameters.Width); } }
+        public int Height { get { return LayoutParameters == null ? 0 : Math.Max(0, LayoutParameters.Height); } }
+
         public float GetX() { return x; }
         public void SetX(float value) { x = value; }
         public float GetY() { return y; }
