@@ -61,5 +61,59 @@ namespace DalraVel
 		/// Turns documents into pages for the browser.
 		/// </summary>
 		public static ComManager ComManager = new ComManager();
+
+		/// <summary>
+		/// The tiles' sides, and the units of their corner radius and stroke width.
+		/// </summary>
+		public static double LargeTileSize = 96;
+		public static double MediumTileSize = 72;
+		public static double SmallTileSize = 48;
+		public static double CornerUnit = 8;
+		public static double StrokeUnit = 2;
+
+		/// <summary>
+		/// The effects a tile is drawn with when pressed (its fill) and released (its stroke).
+		/// </summary>
+		public static Effect DefaultPressEffect = new Effect { Fill = new PointSpec { Color = new Brush2(64, 64, 64) }, Weight = 1 };
+		public static Effect DefaultReleaseEffect = new Effect { Fill = new PointSpec { Color = new Brush2(128, 128, 128) }, Weight = 1 };
+
+		/// <summary>
+		/// An effect's weight in pixels of this screen (one to one here).
+		/// </summary>
+		public static double Scale(double weight)
+		{
+			return weight;
+		}
+
+		/// <summary>
+		/// The colour lightened toward white by a tenth for each level (0 keeps it; 10 and more is white).
+		/// </summary>
+		public static Brush2 Tint(Brush2 color, int level)
+		{
+			double t = System.Math.Max(0, System.Math.Min(10, level)) / 10.0;
+			return new Brush2((int)(color.r + (255 - color.r) * t), (int)(color.g + (255 - color.g) * t), (int)(color.b + (255 - color.b) * t));
+		}
+
+		/// <summary>
+		/// The icon file of a name (its badge, marker or rank), inside Icons/.
+		/// </summary>
+		public static string IconPath(string name)
+		{
+			return name + ".png";
+		}
+
+		public static string RankIconPath(ItemState rank)
+		{
+			return IconPath(rank.ToString());
+		}
+
+		public static Localizer Localizer = new Localizer();
+		public static WidgetSettings Settings = new WidgetSettings();
+		public static Theme Theme = new Theme(DisplayFormat.SD_640_480, false);
+		public static bool IsDarkTheme;
+		/// <summary>
+		/// The two colours of a highlight: the primary and the secondary one.
+		/// </summary>
+		public static System.Collections.Generic.List<Brush2> HighlightColors = new System.Collections.Generic.List<Brush2> { new Brush2(255, 200, 0), new Brush2(0, 200, 255) };
 	}
 }

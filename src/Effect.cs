@@ -12,7 +12,13 @@ namespace DalraVel
 
 		public Effect Clone()
 		{
-			return (Effect)MemberwiseClone();
+			var clone = (Effect)MemberwiseClone();
+			clone.Fill = new PointSpec { Color = Fill.Color };
+			return clone;
 		}
+
+		// 001 widgets:
+		public PointSpec Fill = new PointSpec();
+		public double Weight;
 	}
 }

@@ -164,10 +164,10 @@ namespace DalraVel {
 
 		public override string Tooltip {
 			get {
-				return tooltipText;
+				return base.Tooltip;
 			}
 			set {
-				tooltipText = value;
+				base.Tooltip = value;
 				image.Tooltip = value;
 			}
 		}
@@ -214,25 +214,25 @@ namespace DalraVel {
 			Width = size;
 			Height = size;
 			frame = new BorderedFrame(context);
-			frame.Name = "rn";
-			frame.IsHitTestVisible = false;
+			frame.DebugName = "rn";
+			frame.Enabled = false;
 			frame.SetBounds(0, 0, size, size);
 			image = new ImageCell(context);
-			image.Name = "rbh";
+			image.DebugName = "rbh";
 			image.SetBounds(0, 0, size, size);
 			label = new ShadowedTextLabel(context);
 			label.ShadowEnabled = true;
-			label.Name = "fbmm";
+			label.DebugName = "fbmm";
 			label.SetBounds(0, 0, size, size);
 			label.Text = NormalizeLabel(labelText);
 			label.SetGravity(TextAlignment.Center);
 			description = new ShadowedTextLabel(context);
 			description.ShadowEnabled = true;
-			description.Name = "dbmm";
+			description.DebugName = "dbmm";
 			description.SetBounds(0, 0, size, size);
 			description.SetGravity(TextAlignment.Center);
 			highlight = new BorderedFrame(context);
-			highlight.Name = "cdhn";
+			highlight.DebugName = "cdhn";
 			// The order of children sets the stacking order: frame at the back, then image,
 			// highlight, name and caption. The chip, badges, rank marker and spinner are added
 			// later and so land above these.
@@ -258,7 +258,7 @@ namespace DalraVel {
 			commands.Add(CommandKind.Tap);
 			commands.Add(CommandKind.DoubleTap);
 			commands.Add(CommandKind.LongPress);
-			RegisterCommands(commands);
+			UpdateAll(commands);
 			if (source != null) {
 				Tooltip = ((IDirtyState)source).Description;
 				rank = ((IDirtyState)source).Rank;
@@ -281,20 +281,20 @@ namespace DalraVel {
 				// one never does.
 				string design = isBlank ? "NoColour" : isSelected ? "Selected" : kind == HandleKind.Folder ? "NoColour" : isTransparent ? "NoColour" : "ElementVisual";
 				if (design == "NoColour") {
-					frame.SetStroke(NamedColor.Transparent);
-					frame.SetFill(NamedColor.Transparent);
+					frame.SetStrokeColor(NamedColor.Transparent);
+					frame.SetFillColor(NamedColor.Transparent);
 				} else if (design == "ElementVisual") {
-					frame.SetFill(ContentLoaders.Tint(PressEffect.Fill.Color, ColorIndex), PressEffect.Opacity);
+					frame.SetFillColor(ContentLoaders.Tint(PressEffect.Fill.Color, ColorIndex), PressEffect.Opacity);
 					double radius = CornerRadius;
 					frame.SetCornerRadius(radius, radius);
-					frame.SetStroke(ContentLoaders.Tint(ReleaseEffect.Fill.Color, 0), ReleaseEffect.Opacity);
+					frame.SetStrokeColor(ContentLoaders.Tint(ReleaseEffect.Fill.Color, 0), ReleaseEffect.Opacity);
 					frame.SetStrokeWidth(StrokeWidth);
 				} else if (design == "Selected") {
 					ApplySelectionColors();
 				}
 				// Disabled tiles keep their image at 30% opacity. This only happens when
 				// updateColor is set.
-				image.Opacity = !disabled ? 1 : 0.3;
+				image.Speed = !disabled ? 1 : 0.3;
 				UpdateDescriptionColors();
 			}
 			if (updateImage)
@@ -319,7 +319,7 @@ namespace DalraVel {
 				// with the same value do nothing.
 				chip = new ImageCell(context, ContentLoaders.IconPath(FormatSpec.Chip.ToString()));
 				chip.ApplySource();
-				chip.Name = "fcgn";
+				chip.DebugName = "fcgn";
 				AddChild(chip);
 			}
 			if (!visible && chip != null) {
@@ -337,7 +337,7 @@ namespace DalraVel {
 				if (topBadgeImage == null) {
 					topBadgeImage = new ImageCell(context, iconUri, TileSize, TileSize);
 					topBadgeImage.ApplySource();
-					topBadgeImage.Name = "mrdm";
+					topBadgeImage.DebugName = "mrdm";
 					AddChild(topBadgeImage);
 				} else {
 					topBadgeImage.LoadImage(iconUri);
@@ -356,7 +356,7 @@ namespace DalraVel {
 				if (bottomBadgeImage == null) {
 					bottomBadgeImage = new ImageCell(context, iconUri, TileSize, TileSize);
 					bottomBadgeImage.ApplySource();
-					bottomBadgeImage.Name = "lrdm";
+					bottomBadgeImage.DebugName = "lrdm";
 					AddChild(bottomBadgeImage);
 				} else {
 					bottomBadgeImage.LoadImage(iconUri);
@@ -374,7 +374,7 @@ namespace DalraVel {
 				if (kind != HandleKind.Folder)
 					busyIndicator.SetTint(ContentLoaders.Tint(Brush2.Contrast(PressEffect.Fill.Color), 0));
 				else
-					busyIndicator.SetTint(ColorConverter.FromNamed(NamedColor.White));
+					busyIndicator.SetTint(ColorConverter.GetColor(NamedColor.White));
 			}
 		}
 
@@ -389,10 +389,10 @@ namespace DalraVel {
 		/// and disposes the spinner.
 		/// </summary>
 		public void Select() {
-			IsHitTestVisible = false;
+			Enabled = false;
 			if (busyIndicator == null) {
 				busyIndicator = new BusyIndicator(context);
-				busyIndicator.Name = "qhhn";
+				busyIndicator.DebugName = "qhhn";
 				LayoutBusyIndicator();
 				UpdateBusyTint();
 				AddChild(busyIndicator);
@@ -407,7 +407,7 @@ namespace DalraVel {
 				busyIndicator.Dispose();
 				busyIndicator = null;
 			}
-			IsHitTestVisible = true;
+			Enabled = true;
 		}
 
 		public void PositionHighlight(Bounds target, Bounds reference, NodeState state, bool primary) {
@@ -424,7 +424,7 @@ namespace DalraVel {
 				offsetY = (reference.Size.Width - reference.Size.Height) / 2 * scale;
 			else if (reference.Size.Height > reference.Size.Width)
 				offsetX = (reference.Size.Height - reference.Size.Width) / 2 * scale;
-			highlight.SetBounds(offsetX + target.Origin.X * scale, offsetY + target.Origin.Y * scale, target.Size.Width * scale, target.Size.Height * scale);
+			highlight.SetBounds(offsetX + target.Location.X * scale, offsetY + target.Location.Y * scale, target.Size.Width * scale, target.Size.Height * scale);
 			highlight.SetStrokeWidth(2);
 			UpdateHighlightColors();
 			// Only a collapsed highlight is made visible again. ShowHighlight does the reverse and
@@ -442,8 +442,8 @@ namespace DalraVel {
 			ApplySelectionColors();
 		}
 
-		public override void OnPress(Effect effect, bool animate) {
-			base.OnPress(effect, animate);
+		public override void OnAttach(Effect effect, bool animate) {
+			base.OnAttach(effect, animate);
 			PressTile(effect, false, animate);
 		}
 
@@ -454,7 +454,7 @@ namespace DalraVel {
 			roundPressed = compact;
 			if (!isBlank && kind != HandleKind.Folder)
 				if (!isTransparent || isSelected) {
-					frame.SetFill(ContentLoaders.Tint(PressEffect.Fill.Color, 0), PressEffect.Opacity);
+					frame.SetFillColor(ContentLoaders.Tint(PressEffect.Fill.Color, 0), PressEffect.Opacity);
 					double radius = CornerRadius;
 					frame.SetCornerRadius(radius, radius);
 					// The image is not reloaded, and the empty name keeps imageName.
@@ -465,15 +465,15 @@ namespace DalraVel {
 			UpdateDescriptionColors();
 		}
 
-		public override void OnRelease(Effect effect, bool animate) {
-			base.OnRelease(effect, animate);
+		public override void OnDetach(Effect effect, bool animate) {
+			base.OnDetach(effect, animate);
 			releaseEffect = effect;
 			if (!isBlank && kind != HandleKind.Folder)
 				if (!isTransparent || isSelected)
 					if (isSelected)
 						ApplySelectionColors();
 					else {
-						frame.SetStroke(ContentLoaders.Tint(ReleaseEffect.Fill.Color, 0), ReleaseEffect.Opacity);
+						frame.SetStrokeColor(ContentLoaders.Tint(ReleaseEffect.Fill.Color, 0), ReleaseEffect.Opacity);
 						frame.SetStrokeWidth(StrokeWidth);
 					}
 		}
@@ -499,7 +499,7 @@ namespace DalraVel {
 			Resize(TileSize, true);
 		}
 
-		public override void RedrawAll() {
+		public override void Refresh() {
 			image.Refresh();
 			if (chip != null)
 				chip.Refresh();
@@ -581,7 +581,7 @@ namespace DalraVel {
 				if (rankImage == null) {
 					rankImage = new ImageCell(context, iconUri);
 					rankImage.ApplySource();
-					rankImage.Name = "ggm";
+					rankImage.DebugName = "ggm";
 					rankImage.SetBounds(0, 0, Width, Height);
 					AddChild(rankImage);
 				} else
@@ -591,13 +591,13 @@ namespace DalraVel {
 
 		private void ApplyFrameColors() {
 			if (isBlank || kind == HandleKind.Folder || isTransparent) {
-				frame.SetFill(NamedColor.Transparent);
-				frame.SetStroke(NamedColor.Transparent);
+				frame.SetFillColor(NamedColor.Transparent);
+				frame.SetStrokeColor(NamedColor.Transparent);
 				return;
 			}
-			frame.SetStroke(ContentLoaders.Tint(ReleaseEffect.Fill.Color, 0), ReleaseEffect.Opacity);
+			frame.SetStrokeColor(ContentLoaders.Tint(ReleaseEffect.Fill.Color, 0), ReleaseEffect.Opacity);
 			frame.SetStrokeWidth(StrokeWidth);
-			frame.SetFill(ContentLoaders.Tint(PressEffect.Fill.Color, ColorIndex), PressEffect.Opacity);
+			frame.SetFillColor(ContentLoaders.Tint(PressEffect.Fill.Color, ColorIndex), PressEffect.Opacity);
 			double radius = CornerRadius;
 			frame.SetCornerRadius(radius, radius);
 		}
@@ -607,19 +607,19 @@ namespace DalraVel {
 				List<Brush2> shades;
 				if (kind == HandleKind.Folder) {
 					shades = Brush2.Shades(ContentLoaders.Theme.AccentColor);
-					frame.SetFill(ContentLoaders.Tint(shades[0], ColorIndex));
+					frame.SetFillColor(ContentLoaders.Tint(shades[0], ColorIndex));
 					// Folders take a fixed quarter-unit radius and no stroke width from the theme
 					// accent. They ignore the press effect.
 					frame.SetCornerRadius(ContentLoaders.CornerUnit / 4, ContentLoaders.CornerUnit / 4);
-					frame.SetStroke(ContentLoaders.Tint(shades[1], 0), 1);
+					frame.SetStrokeColor(ContentLoaders.Tint(shades[1], 0), 1);
 					frame.SetStrokeWidth(0);
 					return;
 				}
 				shades = Brush2.Shades(PressEffect.Fill.Color);
-				frame.SetFill(ContentLoaders.Tint(shades[0], ColorIndex), PressEffect.Opacity);
+				frame.SetFillColor(ContentLoaders.Tint(shades[0], ColorIndex), PressEffect.Opacity);
 				double radius = CornerRadius;
 				frame.SetCornerRadius(radius, radius);
-				frame.SetStroke(ContentLoaders.Tint(shades[1], 0), ReleaseEffect.Opacity);
+				frame.SetStrokeColor(ContentLoaders.Tint(shades[1], 0), ReleaseEffect.Opacity);
 				frame.SetStrokeWidth(StrokeWidth);
 			}
 		}
@@ -638,11 +638,11 @@ namespace DalraVel {
 				}
 				// The highlight has no colours if HighlightColors is not loaded. At least two
 				// entries are needed.
-				highlight.SetStroke(ContentLoaders.Tint(highlightPrimary ? colors[0] : colors[1], 0), 0.8);
+				highlight.SetStrokeColor(ContentLoaders.Tint(highlightPrimary ? colors[0] : colors[1], 0), 0.8);
 				if (highlightState == NodeState.Normal) {
-					highlight.SetFill(ContentLoaders.Tint(highlightPrimary ? colors[0] : colors[1], ColorIndex), 0.5);
+					highlight.SetFillColor(ContentLoaders.Tint(highlightPrimary ? colors[0] : colors[1], ColorIndex), 0.5);
 				} else
-					highlight.SetFill(NamedColor.Transparent);
+					highlight.SetFillColor(NamedColor.Transparent);
 			}
 		}
 

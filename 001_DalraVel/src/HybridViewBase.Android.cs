@@ -697,6 +697,12 @@ namespace DalraVel
         }
 
         /// <summary>
+        /// Lays the widget out again after its sizes changed; a widget with parts overrides it.
+        /// </summary>
+        public virtual void OnResize() {
+        }
+
+        /// <summary>
         /// Margins kept free inside the widget, and the flips of its picture; FlipLocked keeps the
         /// flips as they are.
         /// </summary>

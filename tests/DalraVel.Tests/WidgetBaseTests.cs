@@ -36,7 +36,7 @@ namespace DalraVel.Tests
 			return new ContainerFrame(context) { DebugName = name };
 		}
 
-		static void Touch(HybridViewBase view, MotionEventActions action, long down, long at, float x, float y)
+		public static void Touch(HybridViewBase view, MotionEventActions action, long down, long at, float x, float y)
 		{
 			view.View.DispatchTouchEvent(MotionEvent.Obtain(down, at, action, x, y, 0));
 		}

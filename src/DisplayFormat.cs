@@ -1,0 +1,7 @@
+namespace DalraVel
+{
+	public enum DisplayFormat
+	{
+		SD_640_480,
+	}
+}

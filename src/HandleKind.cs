@@ -1,0 +1,21 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The kind of a tile: its size (Large, Medium, else small) and its role (a folder tile has no colours).
+	/// </summary>
+	public enum HandleKind
+	{
+		Standard,
+		Large,
+		Medium,
+		Folder,
+		Root,
+		Item,
+		Trail,
+		Handle,
+		Button,
+		Tappable,
+		ClampToEdge,
+		drawingSynopsys,
+	}
+}

@@ -1,0 +1,21 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The colours of the app's look for a display format, light or dark: the accent, and the light and dark
+	/// colours that text takes on a dark or a light ground.
+	/// </summary>
+	public class Theme
+	{
+		public DisplayFormat Format;
+		public bool IsDark;
+		public Brush2 AccentColor = new Brush2(0, 120, 215);
+		public Brush2 LightColor = new Brush2(255, 255, 255);
+		public Brush2 DarkColor = new Brush2(0, 0, 0);
+
+		public Theme(DisplayFormat format, bool dark)
+		{
+			Format = format;
+			IsDark = dark;
+		}
+	}
+}

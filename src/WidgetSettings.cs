@@ -1,0 +1,10 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The user's settings of the widgets (ContentLoaders.Settings).
+	/// </summary>
+	public class WidgetSettings
+	{
+		public bool ShowRanks;
+	}
+}
