@@ -703,6 +703,15 @@ namespace DalraVel
         }
 
         /// <summary>
+        /// Shows only the given rectangle of the widget, in its own coordinates.
+        /// </summary>
+        public void SetClip(double x, double y, double width, double height) {
+            if (this.nativeView == null)
+                return;
+            this.nativeView.ClipBounds = new Android.Graphics.Rect((int)x, (int)y, (int)(x + width), (int)(y + height));
+        }
+
+        /// <summary>
         /// Margins kept free inside the widget, and the flips of its picture; FlipLocked keeps the
         /// flips as they are.
         /// </summary>

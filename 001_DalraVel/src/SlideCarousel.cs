@@ -22,7 +22,7 @@ namespace DalraVel
         /// Avancement du glissement entre -1 et 1
         /// </summary>
         private double mProgress;
-        private AnimationTimer mTimer;
+        private TimerNotifier mTimer;
         private bool mIsTimerHooked;
         private bool mIsTimerUnhooked;
         /// <summary>
@@ -111,25 +111,25 @@ namespace DalraVel
                 {
                     if (mLeft != null)
                     {
-                        mLeft.Visibility = NodeState.Visible;
+                        mLeft.State = NodeState.Visible;
                         if (mCenter != null)
                         {
-                            mCenter.Visibility = NodeState.Hidden;
+                            mCenter.State = NodeState.Hidden;
                         }
                         if (mRight != null)
                         {
-                            mRight.Visibility = NodeState.Hidden;
+                            mRight.State = NodeState.Hidden;
                         }
                     }
                     else
                     {
                         if (mCenter != null)
                         {
-                            mCenter.Visibility = NodeState.Visible;
+                            mCenter.State = NodeState.Visible;
                         }
                         if (mRight != null)
                         {
-                            mRight.Visibility = NodeState.Hidden;
+                            mRight.State = NodeState.Hidden;
                         }
                     }
                 }
@@ -139,25 +139,25 @@ namespace DalraVel
                 {
                     if (mLeft != null)
                     {
-                        mLeft.Visibility = NodeState.Hidden;
-                        mCenter.Visibility = NodeState.Visible;
+                        mLeft.State = NodeState.Hidden;
+                        mCenter.State = NodeState.Visible;
                         if (mRight != null)
                         {
-                            mRight.Visibility = NodeState.Hidden;
+                            mRight.State = NodeState.Hidden;
                         }
                     }
                     else if (mRight != null)
                     {
-                        mCenter.Visibility = NodeState.Hidden;
-                        mRight.Visibility = NodeState.Visible;
+                        mCenter.State = NodeState.Hidden;
+                        mRight.State = NodeState.Visible;
                     }
                 }
                 if (value == 2)
                 {
                     // Index 2 assumes all three panels are present.
-                    mLeft.Visibility = NodeState.Hidden;
-                    mCenter.Visibility = NodeState.Hidden;
-                    mRight.Visibility = NodeState.Visible;
+                    mLeft.State = NodeState.Hidden;
+                    mCenter.State = NodeState.Hidden;
+                    mRight.State = NodeState.Visible;
                 }
             }
         }
@@ -289,12 +289,12 @@ namespace DalraVel
                         mLeft = pPanel;
                         // Side panels use layer 3 and the centre uses layer 2, so a sliding
                         // neighbour is drawn above the centre.
-                        mLeft.Layer = 3;
+                        mLeft.ZIndex = 3;
                     }
                     else if (mLeft == null && pPanel != null)
                     {
                         mLeft = pPanel;
-                        mLeft.Layer = 3;
+                        mLeft.ZIndex = 3;
                         // Insertion indices keep the child order left, centre, right. This is the
                         // order that ActiveIndex, SetPanels and PrependPanel rely on.
                         InsertChild(0, mLeft);
@@ -310,12 +310,12 @@ namespace DalraVel
                     if (mCenter != null && pPanel != null)
                     {
                         mCenter = pPanel;
-                        mCenter.Layer = 2;
+                        mCenter.ZIndex = 2;
                     }
                     else if (mCenter == null && pPanel != null)
                     {
                         mCenter = pPanel;
-                        mCenter.Layer = 2;
+                        mCenter.ZIndex = 2;
                         // The centre goes after the left panel when there is one. Otherwise it
                         // goes first.
                         InsertChild(mLeft == null ? 0 : 1, mCenter);
@@ -331,12 +331,12 @@ namespace DalraVel
                     if (mRight != null && pPanel != null)
                     {
                         mRight = pPanel;
-                        mRight.Layer = 3;
+                        mRight.ZIndex = 3;
                     }
                     else if (mRight == null && pPanel != null)
                     {
                         mRight = pPanel;
-                        mRight.Layer = 3;
+                        mRight.ZIndex = 3;
                         // This index assumes the centre is already present, so that the right
                         // panel ends up last.
                         InsertChild(mLeft == null ? 1 : 2, mRight);
@@ -564,7 +564,7 @@ namespace DalraVel
             {
                 if (pPanel != null)
                 {
-                    pPanel.Layer = 3;
+                    pPanel.ZIndex = 3;
                     ReplaceRight(pPanel, true);
                     return;
                 }
@@ -586,7 +586,7 @@ namespace DalraVel
             {
                 if (pPanel != null)
                 {
-                    pPanel.Layer = 3;
+                    pPanel.ZIndex = 3;
                     PrependPanel(pPanel);
                     return;
                 }
@@ -612,8 +612,8 @@ namespace DalraVel
             // UpdateProgress, so every animation hooks a fresh one.
             if (mTimer == null)
             {
-                mTimer = new AnimationTimer();
-                mTimer.Identifier = "np";
+                mTimer = new TimerNotifier();
+                mTimer.Label = "np";
                 HookTimer();
             }
             mProgress = pProgress;
@@ -631,7 +631,7 @@ namespace DalraVel
             // Both flags guard against adding or removing the Tick handler twice.
             if (mTimer != null && !mIsTimerHooked)
             {
-                mTimer.Tick += new EventHandler<EventArgs>(OnTimerTick);
+                mTimer.Ticked += new EventHandler<EventArgs>(OnTimerTick);
                 mEventLog.Register("qp");
                 mIsTimerHooked = true;
                 mIsTimerUnhooked = false;
@@ -642,7 +642,7 @@ namespace DalraVel
         {
             if (mTimer != null && mIsTimerHooked && !mIsTimerUnhooked)
             {
-                mTimer.Tick -= new EventHandler<EventArgs>(OnTimerTick);
+                mTimer.Ticked -= new EventHandler<EventArgs>(OnTimerTick);
                 mEventLog.Unregister("qp");
                 mIsTimerUnhooked = true;
                 mIsTimerHooked = false;
@@ -700,7 +700,7 @@ namespace DalraVel
 
         public void ResizeAll(double pX, double pY, double pWidth, double pHeight)
         {
-            SetFrame(pX, pY, pWidth, pHeight);
+            SetBounds(pX, pY, pWidth, pHeight);
             // Every child is assumed to be a SlidePanel.
             foreach (HybridViewBase lChild in Children)
             {
@@ -755,20 +755,20 @@ namespace DalraVel
                 {
                     lPanel.X = 0d;
                     lPanel.Y = 0d;
-                    lPanel.Visibility = NodeState.Visible;
-                    lPanel.Opacity = 1d;
+                    lPanel.State = NodeState.Visible;
+                    lPanel.Speed = 1d;
                 }
                 else
                 {
-                    lPanel.Visibility = NodeState.Hidden;
+                    lPanel.State = NodeState.Hidden;
                     lPanel.X = 0d;
                     lPanel.Y = 0d;
-                    lPanel.Opacity = 0d;
+                    lPanel.Speed = 0d;
                 }
                 lPanel.SetSize(Width, Height);
                 // The layers are restored, because panels keep their old layer when they are
                 // shifted into another slot.
-                lPanel.Layer = pSlot == Slot.Center ? 2 : 3;
+                lPanel.ZIndex = pSlot == Slot.Center ? 2 : 3;
                 lPanel.Refresh();
             }
         }
@@ -795,7 +795,7 @@ namespace DalraVel
                 // A neighbour never drops below 0.2 opacity, so it is visible from the first pixel
                 // of the drag.
                 double lNeighbourOpacity = Math.Max(0.2, 1d - lOpacity);
-                mCenter.Opacity = lOpacity;
+                mCenter.Speed = lOpacity;
                 // For example, with a width of 400 and a progress of -0.25, the offset is 100. The
                 // right panel sits at X 300 and is clipped to its first 100 px.
                 double lOffset = Math.Abs(mProgress * lLength);
@@ -803,12 +803,12 @@ namespace DalraVel
                 {
                     if (mLeft != null)
                     {
-                        mLeft.Visibility = NodeState.Hidden;
+                        mLeft.State = NodeState.Hidden;
                     }
                     if (mRight != null)
                     {
-                        mRight.Visibility = NodeState.Visible;
-                        mRight.Opacity = lNeighbourOpacity;
+                        mRight.State = NodeState.Visible;
+                        mRight.Speed = lNeighbourOpacity;
                         if (Axis == Orientation2.Horizontal)
                         {
                             mRight.Y = 0d;
@@ -841,12 +841,12 @@ namespace DalraVel
                 {
                     if (mRight != null)
                     {
-                        mRight.Visibility = NodeState.Hidden;
+                        mRight.State = NodeState.Hidden;
                     }
                     if (mLeft != null)
                     {
-                        mLeft.Visibility = NodeState.Visible;
-                        mLeft.Opacity = lNeighbourOpacity;
+                        mLeft.State = NodeState.Visible;
+                        mLeft.Speed = lNeighbourOpacity;
                         if (Axis == Orientation2.Horizontal)
                         {
                             mLeft.Y = 0d;
@@ -893,29 +893,29 @@ namespace DalraVel
                 }
                 double lOpacity = lCenterOpacity;
                 double lNeighbourOpacity = Math.Max(0.2, 1d - lOpacity);
-                mCenter.Opacity = lOpacity;
+                mCenter.Speed = lOpacity;
                 if (mProgress < 0d)
                 {
                     if (mLeft != null)
                     {
-                        mLeft.Visibility = NodeState.Hidden;
+                        mLeft.State = NodeState.Hidden;
                     }
                     if (mRight != null)
                     {
-                        mRight.Visibility = NodeState.Visible;
-                        mRight.Opacity = lNeighbourOpacity;
+                        mRight.State = NodeState.Visible;
+                        mRight.Speed = lNeighbourOpacity;
                     }
                 }
                 else
                 {
                     if (mRight != null)
                     {
-                        mRight.Visibility = NodeState.Hidden;
+                        mRight.State = NodeState.Hidden;
                     }
                     if (mLeft != null)
                     {
-                        mLeft.Visibility = NodeState.Visible;
-                        mLeft.Opacity = lNeighbourOpacity;
+                        mLeft.State = NodeState.Visible;
+                        mLeft.Speed = lNeighbourOpacity;
                     }
                 }
             }
@@ -949,7 +949,7 @@ namespace DalraVel
                 {
                     mCenter.X = (Width - mCenter.Width) / 2d;
                 }
-                mCenter.Opacity = lOpacity;
+                mCenter.Speed = lOpacity;
                 if (mProgress < 0d)
                 {
                     if (Axis == Orientation2.Horizontal)
@@ -962,12 +962,12 @@ namespace DalraVel
                     }
                     if (mLeft != null)
                     {
-                        mLeft.Visibility = NodeState.Hidden;
+                        mLeft.State = NodeState.Hidden;
                     }
                     if (mRight != null)
                     {
-                        mRight.Visibility = NodeState.Visible;
-                        mRight.Opacity = lNeighbourOpacity;
+                        mRight.State = NodeState.Visible;
+                        mRight.Speed = lNeighbourOpacity;
                         // The neighbour grows from 0.75 of the full size (at scale 1) to full size
                         // (at scale 0). At a progress of 0.5, it is 0.875 of the size.
                         mRight.SetSize(Width * (1d - lScale / 4d), Height * (1d - lScale / 4d));
@@ -997,8 +997,8 @@ namespace DalraVel
                     }
                     if (mLeft != null)
                     {
-                        mLeft.Visibility = NodeState.Visible;
-                        mLeft.Opacity = lNeighbourOpacity;
+                        mLeft.State = NodeState.Visible;
+                        mLeft.Speed = lNeighbourOpacity;
                         mLeft.SetSize(Width * (1d - lScale / 4d), Height * (1d - lScale / 4d));
                         if (Axis == Orientation2.Horizontal)
                         {
@@ -1013,7 +1013,7 @@ namespace DalraVel
                     }
                     if (mRight != null)
                     {
-                        mRight.Visibility = NodeState.Hidden;
+                        mRight.State = NodeState.Hidden;
                     }
                 }
             }
@@ -1052,26 +1052,26 @@ namespace DalraVel
             lGestures.Add(CommandKind.DragStart);
             lGestures.Add(CommandKind.DragMove);
             lGestures.Add(CommandKind.DragEnd);
-            EnableGestures(lGestures);
-            Tapped += new EventHandler<EventArgs>(OnTapped);
+            UpdateAll(lGestures);
+            SingleTapped += new EventHandler<EventArgs>(OnTapped);
             mEventLog.Register("fqfp");
-            DragStarted += new EventHandler<PointerEventArgs>(OnDragStarted);
+            PointerDown += new EventHandler<PointerEventArgs>(OnDragStarted);
             mEventLog.Register("rqfp");
-            DragMoved += new EventHandler<DragEventArgs>(OnDragMoved);
+            Dragged += new EventHandler<DragEventArgs>(OnDragMoved);
             mEventLog.Register("cqfp");
-            DragEnded += new EventHandler<EventArgs>(OnDragEnded);
+            GestureEnded += new EventHandler<EventArgs>(OnDragEnded);
             mEventLog.Register("dqfp");
         }
 
         private void UnregisterGestures()
         {
-            Tapped -= new EventHandler<EventArgs>(OnTapped);
+            SingleTapped -= new EventHandler<EventArgs>(OnTapped);
             mEventLog.Unregister("fqfp");
-            DragStarted -= new EventHandler<PointerEventArgs>(OnDragStarted);
+            PointerDown -= new EventHandler<PointerEventArgs>(OnDragStarted);
             mEventLog.Unregister("rqfp");
-            DragMoved -= new EventHandler<DragEventArgs>(OnDragMoved);
+            Dragged -= new EventHandler<DragEventArgs>(OnDragMoved);
             mEventLog.Unregister("cqfp");
-            DragEnded -= new EventHandler<EventArgs>(OnDragEnded);
+            GestureEnded -= new EventHandler<EventArgs>(OnDragEnded);
             mEventLog.Unregister("dqfp");
         }
 
@@ -1094,7 +1094,7 @@ namespace DalraVel
                     mTimer.Dispose();
                     mTimer = null;
                 }
-                ConsoleLogger.Write(mEventLog.Report());
+                ConsoleLogger.Log(mEventLog.Dump());
                 if (mCenter != null)
                 {
                     RemoveChild(mCenter);

@@ -50,8 +50,8 @@ namespace DalraVel
         {
             mContext = pContext;
             mIsOverlayShown = false;
-            Identifier = "mpfp" + InstanceId;
-            Name = "mpfp";
+            Label = "mpfp" + Id;
+            DebugName = "mpfp";
             SetBackgroundColor4(NamedColor.Transparent);
         }
 
@@ -62,14 +62,14 @@ namespace DalraVel
         {
             // Sizes are truncated to whole pixels. For example, 320.7 x 480.2 becomes 320 x 480
             // for the panel, the overlay and the content alike.
-            Resize((int)pWidth, (int)pHeight);
+            base.SetSize((int)pWidth, (int)pHeight);
             if (mOverlay != null)
             {
-                mOverlay.Resize((int)pWidth, (int)pHeight);
+                mOverlay.SetSize((int)pWidth, (int)pHeight);
             }
             if (mContent != null)
             {
-                mContent.Resize((int)pWidth, (int)pHeight);
+                mContent.SetSize((int)pWidth, (int)pHeight);
             }
         }
 
@@ -86,8 +86,8 @@ namespace DalraVel
                 if (mContent != null)
                 {
                     mOverlay = new ScrollPanel(mContext);
-                    mOverlay.Name = "dcn";
-                    mOverlay.SetFrame(0d, 0d, Width, Height);
+                    mOverlay.DebugName = "dcn";
+                    mOverlay.SetBounds(0d, 0d, Width, Height);
                     // The content must leave the panel before the overlay adopts it, so that it
                     // has only one parent at a time.
                     RemoveChild(mContent);
@@ -96,7 +96,7 @@ namespace DalraVel
                     mOverlay.SetHorizontalLock(true, true);
                     mOverlay.ClearState();
                     AddChild(mOverlay);
-                    mOverlay.SetScrollPosition(50d, 1d, 1.5, mContent.NativeView);
+                    mOverlay.SetScrollPosition(50d, 1d, 1.5, mContent.View);
                 }
             }
         }

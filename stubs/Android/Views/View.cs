@@ -70,6 +70,7 @@ namespace Android.Views
         public float Rotation { get; set; }
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
+        public Rect ClipBounds { get; set; }
 
         public int PaddingLeft { get; private set; }
         public int PaddingTop { get; private set; }
