@@ -3,7 +3,8 @@ namespace DalraVel
 	/// <summary>
 	/// The gestures a widget subscribes to. The refresh kinds that the node base walks at dispose
 	/// (Position to Layout) are the same nine values in the same order, and the other names of a gesture
-	/// (Tap, DoubleTap, LongPress, DragStart, DragMove, DragEnd) equal the kind that raises its event.
+	/// (Tap, DoubleTap, LongPress, DragStart, DragMove, DragEnd, and Touch, Activate, LeftClick, RightClick,
+	/// Scroll, Move) equal the kind that raises its event.
 	/// </summary>
 	public enum CommandKind
 	{
@@ -16,13 +17,7 @@ namespace DalraVel
 		Drag,
 		WheelDrag,
 		Dragout,
-		Move,
 		Press,
-		Touch,
-		Scroll,
-		Activate,
-		LeftClick,
-		RightClick,
 		PinchStart,
 		Pinch,
 		PinchEnd,
@@ -48,5 +43,12 @@ namespace DalraVel
 		DragStart = WheelDrag,
 		DragMove = Drag,
 		DragEnd = Up,
+		// 001 widgets:
+		Touch = Down,
+		Activate = Tapped,
+		LeftClick = Up,
+		RightClick = LongTapped,
+		Scroll = TapDrag,
+		Move = Drag,
 	}
 }

@@ -115,5 +115,35 @@ namespace DalraVel
 		/// The two colours of a highlight: the primary and the secondary one.
 		/// </summary>
 		public static System.Collections.Generic.List<Brush2> HighlightColors = new System.Collections.Generic.List<Brush2> { new Brush2(255, 200, 0), new Brush2(0, 200, 255) };
+
+		/// <summary>
+		/// The grid unit of the layout (the model's), and the side of the location marker.
+		/// </summary>
+		public static int UnitSize { get { return SessionState.UnitSize; } }
+		public static double MarkerSize = 48;
+		public static int bcf = 40;
+		public static WidgetSettings pfhm = new WidgetSettings();
+		public static WidgetSettings rfhm = new WidgetSettings();
+		public static Theme qrc = new Theme(DisplayFormat.SD_640_480, false);
+
+		/// <summary>
+		/// What the screen shows its menus and overlays on (a ChartContext).
+		/// </summary>
+		public static object Context = new ChartContext();
+
+		/// <summary>
+		/// A colour by its name (a NamedColor) or as #RRGGBB; an unknown name is black.
+		/// </summary>
+		public static Brush2 ParseColor(string name)
+		{
+			NamedColor named;
+			if (name != null && name.StartsWith("#") && name.Length == 7)
+			{
+				int value = System.Convert.ToInt32(name.Substring(1), 16);
+				return new Brush2(value >> 16 & 0xFF, value >> 8 & 0xFF, value & 0xFF);
+			}
+			return System.Enum.TryParse(name, true, out named) ? ColorConverter.GetColor(named) : new Brush2(0, 0, 0);
+		}
+		public static double LogoSize = 128;
 	}
 }

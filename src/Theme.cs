@@ -11,6 +11,8 @@ namespace DalraVel
 		public Brush2 AccentColor = new Brush2(0, 120, 215);
 		public Brush2 LightColor = new Brush2(255, 255, 255);
 		public Brush2 DarkColor = new Brush2(0, 0, 0);
+		public Brush2 mpqm = new Brush2(32, 32, 32);
+		public Brush2 lpqm = new Brush2(240, 240, 240);
 
 		public Theme(DisplayFormat format, bool dark)
 		{

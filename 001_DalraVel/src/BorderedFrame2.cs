@@ -227,5 +227,18 @@ namespace DalraVel
             disposed = true;
             base.Dispose(disposing);
         }
+
+        /// <summary>	The radius of the border's corners. </summary>
+        public double CornerRadius
+        {
+            get { return cornerRadius; }
+            set
+            {
+                cornerRadius = value;
+                borderDrawable.SetCornerRadius((float)value);
+            }
+        }
+
+        private double cornerRadius;
     }
 }

@@ -61,9 +61,9 @@ namespace DalraVel
             this.context = context;
 
             frame = new ContainerFrame(this.context);
-            frame.nrfp = "nl";
+            frame.DebugName = "nl";
             browser = new BrowserView(this.context);
-            browser.nrfp = "dpl";
+            browser.DebugName = "dpl";
 
             frame.AddChild(browser);
             // The browser must already be a child of the frame before layout sizes them both.
@@ -90,32 +90,32 @@ namespace DalraVel
             // and 450 under WFIT.
             if (ContentLoaders.rfhm.qcgm == OrderKind.HFIT)
             {
-                content.gcdm = size.gcdm - margin * 2;
-                content.cmcp = size.cmcp - margin * 2;
+                content.Width = size.Width - margin * 2;
+                content.Height = size.Height - margin * 2;
             }
             else if (ContentLoaders.rfhm.qcgm == OrderKind.SFIT)
             {
-                content.gcdm = size.gcdm - margin * 2;
-                content.cmcp = (size.cmcp - margin * 2) / 2;
+                content.Width = size.Width - margin * 2;
+                content.Height = (size.Height - margin * 2) / 2;
             }
             else if (ContentLoaders.rfhm.qcgm == OrderKind.WFIT)
             {
-                content.gcdm = (size.gcdm - margin * 2) / 2;
-                content.cmcp = size.cmcp - margin * 2;
+                content.Width = (size.Width - margin * 2) / 2;
+                content.Height = size.Height - margin * 2;
             }
             else if (ContentLoaders.rfhm.qcgm == OrderKind.XX)
             {
-                content.gcdm = (size.gcdm - margin * 2) / 2;
-                content.cmcp = (size.cmcp - margin * 2) / 2;
+                content.Width = (size.Width - margin * 2) / 2;
+                content.Height = (size.Height - margin * 2) / 2;
             }
-            content.gcdm -= padding * 2;
-            content.cmcp -= padding * 2;
+            content.Width -= padding * 2;
+            content.Height -= padding * 2;
 
             // The frame is offset by margin plus padding on both axes, matching what was
             // subtracted above.
-            frame.hlcn(margin + padding, margin + padding, content.gcdm, content.cmcp);
+            frame.SetBounds(margin + padding, margin + padding, content.Width, content.Height);
 
-            browser.bprn(content.gcdm, content.cmcp);
+            browser.SetSize(content.Width, content.Height);
         }
 
         // | This method loads the html code into the viewer.
@@ -184,7 +184,7 @@ namespace DalraVel
                 String key = tag.Substring(pattern2.Length + 3).Replace("]]", "");
                 // Button label followed by its icon. The image path is the selected font path
                 // followed by the key and ".png".
-                builder.Replace(tag, "<span class=\"button\">" + ContentLoaders.cdgm.fpdp(key) + "</span>&nbsp;" +
+                builder.Replace(tag, "<span class=\"button\">" + ContentLoaders.Strings.Normalize(key) + "</span>&nbsp;" +
                     String.Format("<img class=\"icon\" src=\"{1}{0}.png\"/>", key, ViewUtils.SelectedFontPath));
             }
 
@@ -193,7 +193,7 @@ namespace DalraVel
             {
                 String tag = item.ToString();
                 String key = tag.Substring(pattern3.Length + 3).Replace("]]", "");
-                builder.Replace(tag, "<span class=\"button\">" + ContentLoaders.cdgm.fpdp(key) + "</span>");
+                builder.Replace(tag, "<span class=\"button\">" + ContentLoaders.Strings.Normalize(key) + "</span>");
             }
 
             String pattern5 = "qqrp";
@@ -209,7 +209,7 @@ namespace DalraVel
             {
                 String tag = item.ToString();
                 String key = tag.Substring(pattern6.Length + 3).Replace("]]", "");
-                builder.Replace(tag, "<span class=\"gesture\">" + ContentLoaders.cdgm.pldp(key) + "</span>");
+                builder.Replace(tag, "<span class=\"gesture\">" + ContentLoaders.Strings.Normalize(key) + "</span>");
             }
 
             String pattern7 = "hhcp";
@@ -217,7 +217,7 @@ namespace DalraVel
             {
                 String tag = item.ToString();
                 String key = tag.Substring(pattern7.Length + 3).Replace("]]", "");
-                builder.Replace(tag, "<span class=\"hint\">" + ContentLoaders.cdgm.mldp(key) + "</span>");
+                builder.Replace(tag, "<span class=\"hint\">" + ContentLoaders.Strings.Normalize(key) + "</span>");
             }
 
             browser.LoadHtml(builder.ToString());

@@ -19,6 +19,13 @@ namespace DalraVel
         public event EventHandler<InputEventArgs> TouchDown, Scrolled;
         public event EventHandler<DragEventArgs> Dragged;
         public event EventHandler<PointerEventArgs> PointerDown;
+        // Two-finger gestures: none is recognised here (one pointer), so these are never raised.
+        public event EventHandler<InputEventArgs> PinchStarted, Pinched;
+        public event EventHandler<EventArgs> PinchEnded;
+        // The same gestures under the names of a pointer: touched (down), activated (tap), left click (up),
+        // right click (long press) and moved (drag).
+        public event EventHandler<EventArgs> Touched, Activated, LeftClicked, Moved;
+        public event EventHandler<InputEventArgs> RightClicked;
 
 		private EventLog eventLog;
 
@@ -516,6 +523,8 @@ namespace DalraVel
 
             if (SingleTapped != null)
                 SingleTapped(this, new EventArgs());
+            if (Activated != null)
+                Activated(this, new EventArgs());
         }
 
         private void OnDoubleTapped(object sender, EventArgs e) {
@@ -528,12 +537,16 @@ namespace DalraVel
 
             if (LongPressed != null)
                 LongPressed(this, new EventArgs());
+            if (RightClicked != null)
+                RightClicked(this, new InputEventArgs(0, 0));
         }
 
         private void OnTouchDown(object sender, InputEventArgs e) {
 
             if (TouchDown != null)
                 TouchDown(this, new InputEventArgs(e.X, e.Y));
+            if (Touched != null)
+                Touched(this, new EventArgs());
         }
 
         private void OnScrolled(object sender, InputEventArgs e) {
@@ -546,12 +559,16 @@ namespace DalraVel
 
             if (GestureEnded != null)
                 GestureEnded(this, new EventArgs());
+            if (LeftClicked != null)
+                LeftClicked(this, new EventArgs());
         }
 
         private void OnDragged(object sender, DragEventArgs e) {
 
             if (Dragged != null)
                 Dragged(this, new DragEventArgs(e.DeltaX, e.DeltaY, e.Factor));
+            if (Moved != null)
+                Moved(this, new EventArgs());
         }
 
         private void OnPointerDown(object sender, PointerEventArgs e) {
@@ -721,6 +738,7 @@ namespace DalraVel
         public bool FlipRight { get; set; }
         public bool FlipLeft { get; set; }
         public bool FlipUpsideDown { get; set; }
+        public bool KeepAspectRatio { get; set; }
 
         #endregion
 

@@ -83,13 +83,13 @@ namespace DalraVel
 			this.context = context;
 
 			frame = new ContainerFrame(this.context);
-			frame.Name = "fhmp";
-			frame.SetBackgroundColor3(ColorConverter.ToColor(NamedColor.Black));
-			frame.Opacity = FrameOpacity;
+			frame.DebugName = "fhmp";
+			frame.SetBackgroundColor3(ColorConverter.GetColor(NamedColor.Black));
+			frame.Speed = FrameOpacity;
 			frame.SetBounds(0, 0, size.Width, size.Height);
 
 			markerImage = new ImageCell(this.context);
-			markerImage.Name = "chmp";
+			markerImage.DebugName = "chmp";
 			markerImage.KeepAspectRatio = true;
 			MapState.Reset();
 			// This centres the marker. With a width of 1080 and a MarkerSize of 100, X = (1080 -
@@ -97,7 +97,7 @@ namespace DalraVel
 			MapState.Origin = new Point { X = (size.Width - ContentLoaders.MarkerSize) / 2, Y = (size.Height - ContentLoaders.MarkerSize) / 2 };
 			markerImage.SetBounds(MapState.Position.X, MapState.Position.Y, ContentLoaders.MarkerSize, ContentLoaders.MarkerSize);
 			markerImage.LoadImage("lfmp.png");
-			markerImage.Opacity = ImageOpacity;
+			markerImage.Speed = ImageOpacity;
 			frame.AddChild(markerImage);
 
 			isToggled = false;
@@ -139,9 +139,9 @@ namespace DalraVel
 				// marker's. A 400 px drag changes opacity by 0.1, and the setter keeps each value
 				// between 0.2 and 1.
 				FrameOpacity += e.DeltaY / 4000;
-				frame.Opacity = FrameOpacity;
+				frame.Speed = FrameOpacity;
 				ImageOpacity += e.DeltaX / 4000;
-				markerImage.Opacity = ImageOpacity;
+				markerImage.Speed = ImageOpacity;
 			}
 		}
 		private void OnFrameDragEnded(object sender, EventArgs e) { }
@@ -178,16 +178,16 @@ namespace DalraVel
 
 			// Only the marker enables DoubleTap, so toggling works only on the marker. Only the
 			// frame enables drag, so opacity changes only by dragging the frame.
-			frame.EnableGestures(new List<CommandKind> { CommandKind.Tap, CommandKind.LongPress, CommandKind.DragStart, CommandKind.Drag, CommandKind.DragEnd, CommandKind.PinchStart, CommandKind.Pinch, CommandKind.PinchEnd });
-			frame.Tapped += OnFrameTapped;
+			frame.UpdateAll(new List<CommandKind> { CommandKind.Tap, CommandKind.LongPress, CommandKind.DragStart, CommandKind.Drag, CommandKind.DragEnd, CommandKind.PinchStart, CommandKind.Pinch, CommandKind.PinchEnd });
+			frame.SingleTapped += OnFrameTapped;
 			eventLog.Register("dr");
 			frame.LongPressed += OnFrameLongPressed;
 			eventLog.Register("fr");
-			frame.DragStarted += OnFrameDragStarted;
+			frame.PointerDown += OnFrameDragStarted;
 			eventLog.Register("mr");
 			frame.Dragged += OnFrameDragged;
 			eventLog.Register("nr");
-			frame.DragEnded += OnFrameDragEnded;
+			frame.GestureEnded += OnFrameDragEnded;
 			eventLog.Register("pr");
 			frame.PinchStarted += OnFramePinchStarted;
 			eventLog.Register("gr");
@@ -196,8 +196,8 @@ namespace DalraVel
 			frame.PinchEnded += OnFramePinchEnded;
 			eventLog.Register("hr");
 
-			markerImage.EnableGestures(new List<CommandKind> { CommandKind.Tap, CommandKind.DoubleTap, CommandKind.LongPress, CommandKind.PinchStart, CommandKind.Pinch, CommandKind.PinchEnd });
-			markerImage.Tapped += OnImageTapped;
+			markerImage.UpdateAll(new List<CommandKind> { CommandKind.Tap, CommandKind.DoubleTap, CommandKind.LongPress, CommandKind.PinchStart, CommandKind.Pinch, CommandKind.PinchEnd });
+			markerImage.SingleTapped += OnImageTapped;
 			eventLog.Register("mb");
 			markerImage.DoubleTapped += OnImageDoubleTapped;
 			eventLog.Register("rr");
@@ -218,15 +218,15 @@ namespace DalraVel
 			timer.Ticked -= OnTimerTicked;
 			eventLog.Unregister("hdm");
 
-			frame.Tapped -= OnFrameTapped;
+			frame.SingleTapped -= OnFrameTapped;
 			eventLog.Unregister("dr");
 			frame.LongPressed -= OnFrameLongPressed;
 			eventLog.Unregister("fr");
-			frame.DragStarted -= OnFrameDragStarted;
+			frame.PointerDown -= OnFrameDragStarted;
 			eventLog.Unregister("mr");
 			frame.Dragged -= OnFrameDragged;
 			eventLog.Unregister("nr");
-			frame.DragEnded -= OnFrameDragEnded;
+			frame.GestureEnded -= OnFrameDragEnded;
 			eventLog.Unregister("pr");
 			frame.PinchStarted -= OnFramePinchStarted;
 			eventLog.Unregister("gr");
@@ -235,7 +235,7 @@ namespace DalraVel
 			frame.PinchEnded -= OnFramePinchEnded;
 			eventLog.Unregister("hr");
 
-			markerImage.Tapped -= OnImageTapped;
+			markerImage.SingleTapped -= OnImageTapped;
 			eventLog.Unregister("mb");
 			markerImage.DoubleTapped -= OnImageDoubleTapped;
 			eventLog.Unregister("rr");
@@ -298,7 +298,7 @@ namespace DalraVel
 				// destroy managed resources
 				RemoveEventListeners();
 				// The report is released only after every key has been unregistered.
-				ConsoleLogger.Release(eventLog.Report());
+				ConsoleLogger.Release(eventLog.Dump());
 				if (timer != null)
 				{
 					timer.Stop();

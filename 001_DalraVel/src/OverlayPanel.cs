@@ -193,7 +193,7 @@ namespace DalraVel
 
             titleLabel = new ShadowedTextLabel(context);
             titleLabel.DebugName = "lnp";
-            titleLabel.SetTextColor(ColorConverter.ToColor(NamedColor.TitleText));
+            titleLabel.SetTextColor(ColorConverter.GetColor(NamedColor.TitleText));
             titleLabel.Speed = 1;
             titleLabel.ApplyConstraint(LabelStyle.WrapContent);
             titleLabel.SetGravity(TextAlignment.Left);
@@ -201,7 +201,7 @@ namespace DalraVel
 
             subtitleLabel = new ShadowedTextLabel(context);
             subtitleLabel.DebugName = "gqp";
-            subtitleLabel.SetTextColor(ColorConverter.ToColor(NamedColor.BodyText));
+            subtitleLabel.SetTextColor(ColorConverter.GetColor(NamedColor.BodyText));
             subtitleLabel.ApplyConstraint(LabelStyle.WrapContent);
             subtitleLabel.SetGravity(TextAlignment.Left);
             subtitleLabel.SetFontStyle(Alignment2.Bold);
@@ -225,7 +225,7 @@ namespace DalraVel
 
             valueLabel = new ShadowedTextLabel(context);
             valueLabel.DebugName = "hnp";
-            valueLabel.SetTextColor(ColorConverter.ToColor(NamedColor.AccentText));
+            valueLabel.SetTextColor(ColorConverter.GetColor(NamedColor.AccentText));
             valueLabel.ApplyConstraint(LabelStyle.WrapContent);
             valueLabel.SetGravity(TextAlignment.Left);
             valueLabel.SetFontStyle(Alignment2.Normal);
@@ -310,7 +310,7 @@ namespace DalraVel
             valueLabel.SetTextSize(labelSize * 0.7);
 
             int imageSize = ContentLoaders.UnitSize;
-            container.SetBounds(bounds.Position.X, bounds.Position.Y, bounds.Size.Width, bounds.Size.Height);
+            container.SetBounds(bounds.Location.X, bounds.Location.Y, bounds.Size.Width, bounds.Size.Height);
 
 
 
@@ -360,7 +360,7 @@ namespace DalraVel
             Size size3 = valueLabel.MeasureText(valueLabel.Text, labelWidth, double.MaxValue);
             // Positioned relative to the list panel, not the container.
             valueLabel.SetBounds(0, 0, labelWidth, size3.Height);
-            scrollPanel.OnRotation(InputEvent.None);
+            scrollPanel.OnMessage(InputEvent.None);
             listPanel.ArrangeChildren(InputEvent.Vertical, listPanel.Width, scrollPanel.Height);
             scrollPanel.ClearState();
 
@@ -403,7 +403,7 @@ namespace DalraVel
             {
                 // Clear all attributes and subscriptions.
                 UnwireEvents();
-                ConsoleLogger.Release(eventLog.Flush());
+                ConsoleLogger.Release(eventLog.Dump());
 
                 // Clear all cells.
                 container.RemoveChild(previousImage);

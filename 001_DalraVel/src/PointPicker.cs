@@ -73,7 +73,7 @@ namespace DalraVel
 			this.scene = scene;
 
 			frame = new ContainerFrame(context);
-			frame.Name = "nbp";
+			frame.DebugName = "nbp";
 			frame.SetBackgroundColor4(NamedColor.Transparent);
 			frame.SetBounds(0, 0, this.size.Width, this.size.Height);
 
@@ -87,18 +87,18 @@ namespace DalraVel
 			if (border == null)
 			{
 				border = new BorderedFrame2(context);
-				border.Name = "bclp";
+				border.DebugName = "bclp";
 				border.SetStrokeColor(NamedColor.White);
 				border.SetStrokeWidth(1);
 				border.SetBackgroundColor5(ContentLoaders.ParseColor(scene.ColorName));
 				ViewState2 style = new ViewState2(scene);
 				border.CornerRadius = style.CornerRadius;
 				border.State = NodeState.Visible;
-				border.Opacity = 0.9d;
+				border.Speed = 0.9d;
 				frame.AddChild(border);
 			}
-			border.SetBounds(scene.Layout.Frame.Origin.X, scene.Layout.Frame.Origin.Y, scene.Layout.Frame.Size.Width, scene.Layout.Frame.Size.Height);
-			border.ApplyFrame(scene.Layout.Frame);
+			border.SetBounds(scene.Layout.Frame.Location.X, scene.Layout.Frame.Location.Y, scene.Layout.Frame.Size.Width, scene.Layout.Frame.Size.Height);
+			border.SetBounds(scene.Layout.Frame);
 		}
 
 		private void Complete()
@@ -126,14 +126,14 @@ namespace DalraVel
 
 		private void AddEventListeners() // add event listeners
 		{
-			frame.EnableGestures(new List<CommandKind> { CommandKind.Tap, CommandKind.DragStart, CommandKind.Drag, CommandKind.DragEnd });
-			frame.Tapped += OnTapped;
+			frame.UpdateAll(new List<CommandKind> { CommandKind.Tap, CommandKind.DragStart, CommandKind.Drag, CommandKind.DragEnd });
+			frame.SingleTapped += OnTapped;
 			eventLog.Register("hbp");
-			frame.DragStarted += OnDragStarted;
+			frame.PointerDown += OnDragStarted;
 			eventLog.Register("gbp");
 			frame.Dragged += OnDragged;
 			eventLog.Register("lbp");
-			frame.DragEnded += OnDragEnded;
+			frame.GestureEnded += OnDragEnded;
 			eventLog.Register("mbp");
 
 			dragStartedAttached = true;
@@ -148,12 +148,12 @@ namespace DalraVel
 			// four are left.
 			if (tappedAttached)
 			{
-				frame.Tapped -= OnTapped;
+				frame.SingleTapped -= OnTapped;
 				eventLog.Unregister("hbp");
 			}
 			if (dragStartedAttached)
 			{
-				frame.DragStarted -= OnDragStarted;
+				frame.PointerDown -= OnDragStarted;
 				eventLog.Unregister("gbp");
 			}
 			if (draggedAttached)
@@ -163,7 +163,7 @@ namespace DalraVel
 			}
 			if (dragEndedAttached)
 			{
-				frame.DragEnded -= OnDragEnded;
+				frame.GestureEnded -= OnDragEnded;
 				eventLog.Unregister("mbp");
 			}
 		}
@@ -174,10 +174,10 @@ namespace DalraVel
 		{
 			// Once a drag begins, a tap can no longer reject, and a second DragStarted cannot
 			// reset the position.
-			frame.DragStarted -= OnDragStarted;
+			frame.PointerDown -= OnDragStarted;
 			eventLog.Unregister("gbp");
 
-			frame.Tapped -= OnTapped;
+			frame.SingleTapped -= OnTapped;
 			eventLog.Unregister("hbp");
 			dragStartedAttached = false;
 			tappedAttached = false;
@@ -204,7 +204,7 @@ namespace DalraVel
 			frame.Dragged -= OnDragged;
 			eventLog.Unregister("lbp");
 
-			frame.DragEnded -= OnDragEnded;
+			frame.GestureEnded -= OnDragEnded;
 			eventLog.Unregister("mbp");
 			draggedAttached = false;
 			dragEndedAttached = false;
@@ -245,7 +245,7 @@ namespace DalraVel
 			{
 				// destroy managed resources
 				RemoveEventListeners();
-				ConsoleLogger.Release(eventLog.Report());
+				ConsoleLogger.Release(eventLog.Dump());
 
 				// The border exists only if at least one drag step happened.
 				if (border != null)

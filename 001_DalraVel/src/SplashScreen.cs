@@ -95,13 +95,13 @@ namespace DalraVel
 
             this.stage = new ContainerFrame(this.parent);
 
-            this.stage.Name = "pbfp";
+            this.stage.DebugName = "pbfp";
             this.stage.SetBackgroundColor4(NamedColor.Black);
 
             this.stage.SetBounds(0, 0, size.Width, size.Height);
 
             this.logo = new ImageCell(parent);
-            this.logo.Name = "mbfp";
+            this.logo.DebugName = "mbfp";
             // Centres the logo. For example, a 480 by 800 screen with a LogoSize of 200 gives x
             // 140 and y 300. If the screen is smaller than LogoSize, the offset goes negative and
             // the logo overhangs both edges.
@@ -146,7 +146,7 @@ namespace DalraVel
         private void SubscribeStageEvents()
         {
             // Enables exactly the six gestures whose events are subscribed below.
-            this.stage.EnableGestures(new List<CommandKind>() { CommandKind.Touch, CommandKind.Activate, CommandKind.LeftClick, CommandKind.RightClick, CommandKind.Scroll, CommandKind.Move });
+            this.stage.UpdateAll(new List<CommandKind>() { CommandKind.Touch, CommandKind.Activate, CommandKind.LeftClick, CommandKind.RightClick, CommandKind.Scroll, CommandKind.Move });
 
             this.stage.Touched += this.OnStageTouched;
             this.eventLog.Register("OnStageTouched");
@@ -274,7 +274,7 @@ namespace DalraVel
             // for a full 2000 ms from activation.
             this.timer.Stop();
             this.logo.LoadImage("mqdp.png");
-            this.logo.Visibility = NodeState.Visible;
+            this.logo.State = NodeState.Visible;
             this.validated = true;
             this.timer.Start(2000);
             // Detaching here keeps later gestures from replacing the final image or restarting the
@@ -297,7 +297,7 @@ namespace DalraVel
             if (this.logo != null)
             {
                 this.state = SplashState.Waiting;
-                this.logo.Visibility = NodeState.Hidden;
+                this.logo.State = NodeState.Hidden;
             }
 
             if (this.validated == true)
@@ -331,7 +331,7 @@ namespace DalraVel
                 if (this.logo != null)
                 {
                     this.logo.LoadImage("rglp.png");
-                    this.logo.Visibility = NodeState.Visible;
+                    this.logo.State = NodeState.Visible;
                 }
 
                 this.timer.Start(1000);

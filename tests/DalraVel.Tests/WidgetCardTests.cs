@@ -15,12 +15,12 @@ namespace DalraVel.Tests
 			return ((GradientDrawable)frame.Frame.GetChildAt(0).Background).Color;
 		}
 
-		public static void Tap(AndroidHost.UiLoop loop, HybridViewBase view, Func<bool> until)
+		public static void Tap(AndroidHost.UiLoop loop, HybridViewBase view, Func<bool> until, int ms = 2000)
 		{
 			long t = Environment.TickCount64;
 			Touch(view, MotionEventActions.Down, t, t, 5, 5);
 			Touch(view, MotionEventActions.Up, t, t + 50, 5, 5);
-			Run(loop, until, 2000);
+			Run(loop, until, ms);
 		}
 
 		[Fact]

@@ -1,0 +1,47 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The kinds of menus, items and ranges of the menu, the fit modes of the help page (HFIT, SFIT, WFIT, XX),
+	/// the writing direction (RightToLeft) and the answer orders of the screens.
+	/// </summary>
+	public enum OrderKind
+	{
+		None,
+		Answered,
+		AreaSelect,
+		BestPath,
+		Bid,
+		BorderMenu,
+		ConfirmMenu,
+		Deal,
+		GroupMenu,
+		HFIT,
+		InfoMenu,
+		InfoToggle,
+		LevelMenu,
+		LevelRange,
+		LinkList,
+		LinkMenu,
+		MarkSelect,
+		NegativeItem,
+		OffsetMenu,
+		OffsetRange,
+		PositiveItem,
+		PrimarySeries,
+		PrimarySeriesMenu,
+		RateMenu,
+		RateRange,
+		RightToLeft,
+		SFIT,
+		SecondarySeries,
+		SecondarySeriesMenu,
+		SizeMenu,
+		SizeRange,
+		StatusHint,
+		StatusItem,
+		StatusMenu,
+		WFIT,
+		XX,
+		plgp,
+	}
+}

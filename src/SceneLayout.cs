@@ -1,0 +1,10 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// Where a scene's element lies: its frame.
+	/// </summary>
+	public class SceneLayout
+	{
+		public Bounds Frame = new Bounds();
+	}
+}
