@@ -17,5 +17,11 @@ namespace DalraVel
 			Location = new Point(x, y);
 			Size = new Size(width, height);
 		}
+
+		// 001 widgets:
+		public double Left { get { return Location.X; } }
+		public double Top { get { return Location.Y; } }
+		public double Width { get { return Size.Width; } }
+		public double Height { get { return Size.Height; } }
 	}
 }

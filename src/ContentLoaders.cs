@@ -145,5 +145,15 @@ namespace DalraVel
 			return System.Enum.TryParse(name, true, out named) ? ColorConverter.GetColor(named) : new Brush2(0, 0, 0);
 		}
 		public static double LogoSize = 128;
+
+		/// <summary>
+		/// The rows of the lists: their height, and the effects of their current (left) and pending (right) state.
+		/// </summary>
+		public static double RowHeight = 48;
+		public static double DefaultItemHeight = 48;
+		public static Effect DefaultEffect = new Effect { Fill = new PointSpec { Color = new Brush2(48, 48, 48) }, Weight = 1 };
+		public static Effect DefaultPendingEffect = new Effect { Fill = new PointSpec { Color = new Brush2(96, 64, 0) }, Weight = 1 };
+		public static Effect DefaultLeftStyle = DefaultEffect;
+		public static Effect DefaultRightStyle = DefaultPendingEffect;
 	}
 }

@@ -16,5 +16,6 @@ namespace DalraVel
 		string Description { get; }
 		ItemState Rank { get; }
 		bool IsHidden { get; set; }
+		bool IsDirty { get; set; }
 	}
 }

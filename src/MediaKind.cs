@@ -14,5 +14,10 @@ namespace DalraVel
 		absolute,
 		// 001 widgets:
 		Preset,
+		Duration,
+		DurationTotal,
+		Percent,
+		PercentTotal,
+		Loading,
 	}
 }

@@ -253,13 +253,13 @@ namespace DalraVel
         private void WireEvents()
         {
              this.scrollPanel.ScrollStateChanged += new EventHandler<ScrollEventArgs>(OnScrollStateChanged);
-            eventLog.AddSubscription("ccn");
+            eventLog.Register("ccn");
         }
 
         private void UnwireEvents()
         {
             this.scrollPanel.ScrollStateChanged -= new EventHandler<ScrollEventArgs>(OnScrollStateChanged);
-            eventLog.RemoveSubscription("ccn");
+            eventLog.Unregister("ccn");
         }
 
         private void OnScrollStateChanged(object sender, ScrollEventArgs e)
@@ -268,7 +268,7 @@ namespace DalraVel
             {
                 ValueChanged.Invoke(this, e);
             }
-            if (!e.IsExhausted)
+            if (!e.IsStopped)
             {
                 if (UpperThresholdReached != null || LowerThresholdReached != null)
                 {
@@ -343,7 +343,7 @@ namespace DalraVel
                 }
                 foreach (HybridViewBase item in Items)
                 {
-                    (item as ITimelineHost).SetContentWidth(num);
+                    (item as ITimelineHost).LayoutPanels(num);
                 }
                 SetOffset(num);
                 // Relayout after the width change so children pick up the new width.
@@ -396,7 +396,7 @@ namespace DalraVel
         /// </summary>
         public void ReplaceItemAt(int index, HybridViewBase item)
         {
-            SetNamedValue(item.Id, (item as ITimelineHost).ContentWidth);
+            SetNamedValue(item.Id, (item as ITimelineHost).RequiredWidth);
             this.ApplyStyles(item);
             itemPanel.InsertChildAt(index, item);
             chartView.AddShape((IShape)item);
@@ -405,7 +405,7 @@ namespace DalraVel
         public void AddItem(HybridViewBase item)
         {
             // Width and styles are recorded before the item enters the panel and the chart.
-            SetNamedValue(item.Id, (item as ITimelineHost).ContentWidth);
+            SetNamedValue(item.Id, (item as ITimelineHost).RequiredWidth);
             this.ApplyStyles(item);
             itemPanel.AddChild(item);
             chartView.AddShape((IShape)item);
@@ -432,7 +432,7 @@ namespace DalraVel
 
         public void FlushBuffer()
         {
-            scrollPanel.OnRotation(InputEvent.None);
+            scrollPanel.OnMessage(InputEvent.None);
             itemPanel.ArrangeChildren(InputEvent.Vertical, itemPanel.Width, scrollPanel.Height);
             scrollPanel.ClearState();
         }
@@ -467,7 +467,7 @@ namespace DalraVel
             LeftStyle = style;
             foreach (HybridViewBase item in Items)
             {
-                (item as ITimelineHost).ApplyLeftStyle(LeftStyle, true, true);
+                (item as ITimelineHost).SetCurrentState(LeftStyle, true, true);
             }
         }
 
@@ -476,7 +476,7 @@ namespace DalraVel
             RightStyle = style;
             foreach (HybridViewBase item in Items)
             {
-                (item as ITimelineHost).ApplyRightStyle(RightStyle, true, true);
+                (item as ITimelineHost).SetPendingState(RightStyle, true, true);
             }
         }
 
@@ -515,8 +515,8 @@ namespace DalraVel
 
         private void ApplyStyles(HybridViewBase item)
         {
-            (item as ITimelineHost).ApplyLeftStyle(LeftStyle, false, true);
-            (item as ITimelineHost).ApplyRightStyle(RightStyle, true, true);
+            (item as ITimelineHost).SetCurrentState(LeftStyle, false, true);
+            (item as ITimelineHost).SetPendingState(RightStyle, true, true);
         }
 
         #endregion
@@ -538,7 +538,7 @@ namespace DalraVel
                     // Unwired first so scroll events raised during teardown do not reach the
                     // handler.
                     UnwireEvents();
-                    ConsoleLogger.Release(eventLog.GetReport());
+                    ConsoleLogger.Release(eventLog.Dump());
                     // Removing through RemoveItemAt also clears each chart shape and width entry.
                     while (this.Items.Count > 0)
                     {

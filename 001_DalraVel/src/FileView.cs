@@ -54,7 +54,7 @@ namespace DalraVel
 			}
 			set {
 				currentEffect = value.Clone();
-				currentEffect.Fill.Color = Brush2.GetShades(currentEffect.Fill.Color)[1];
+				currentEffect.Fill.Color = Brush2.Shades(currentEffect.Fill.Color)[1];
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace DalraVel
 			}
 			set {
 				pendingEffect = value.Clone();
-				pendingEffect.Fill.Color = Brush2.GetShades(pendingEffect.Fill.Color)[1];
+				pendingEffect.Fill.Color = Brush2.Shades(pendingEffect.Fill.Color)[1];
 			}
 		}
 
@@ -87,31 +87,31 @@ namespace DalraVel
 			((IDirtyState)options).IsDirty = true;
 			card = new CardView(options, owner);
 			card.BuildLayers();
-			card.Id = "bfdn";
+			card.DebugName = "bfdn";
 
 			folderLabel = new ShadowedTextLabel(owner);
-			folderLabel.Id = "cdn";
+			folderLabel.DebugName = "cdn";
 			folderLabel.Text = System.IO.Path.GetDirectoryName(file.Path);
-			folderLabel.SetLabelStyle(LabelStyle.Left);
+			folderLabel.ApplyConstraint(LabelStyle.Left);
 			folderLabel.SetGravity(TextAlignment.Start);
 			folderLabel.SetFontStyle(Alignment2.Top);
 
 			fileNameLabel = new ShadowedTextLabel(owner);
-			fileNameLabel.Id = "ddn";
+			fileNameLabel.DebugName = "ddn";
 			fileNameLabel.Text = System.IO.Path.GetFileName(file.Path);
-			fileNameLabel.SetLabelStyle(LabelStyle.Left);
+			fileNameLabel.ApplyConstraint(LabelStyle.Left);
 			fileNameLabel.SetGravity(TextAlignment.Start);
 			fileNameLabel.SetFontStyle(Alignment2.Middle);
 
 			nameLabel = new ShadowedTextLabel(owner);
-			nameLabel.Id = "fdn";
+			nameLabel.DebugName = "fdn";
 			nameLabel.Text = this.Item.Name;
-			nameLabel.SetLabelStyle(LabelStyle.Left);
+			nameLabel.ApplyConstraint(LabelStyle.Left);
 			nameLabel.SetGravity(TextAlignment.Start);
 			nameLabel.SetFontStyle(Alignment2.Bottom);
 
 			border = new BorderedFrame(owner);
-			border.Id = "cm";
+			border.DebugName = "cm";
 			border.SetStrokeWidth(1.0);
 			border.Enabled = false;
 
@@ -122,7 +122,7 @@ namespace DalraVel
 			AddChild(border);
 
 			AssignZOrder();
-			Relayout();
+			OnResize();
 			UpdateImage();
 			Subscribe();
 		}
@@ -183,8 +183,8 @@ namespace DalraVel
 			LayoutPanels(width);
 		}
 
-		public override void Relayout() {
-			base.Relayout();
+		public override void OnResize() {
+			base.OnResize();
 
 			folderLabel.SetTextSize(FolderTextSize);
 			fileNameLabel.SetTextSize(FileNameTextSize);
@@ -206,25 +206,25 @@ namespace DalraVel
 		}
 
 		public void ApplyState() {
-			Brush2 shade = Brush2.GetShades(CurrentEffect.Fill.Color)[0];
+			Brush2 shade = Brush2.Shades(CurrentEffect.Fill.Color)[0];
 
 			if (Item.IsHighlighted) {
 				SetBackgroundColor2(shade, 0.9 + CurrentEffect.Opacity * 0.1);
 
-				folderLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
-				fileNameLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
-				nameLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
+				folderLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
+				fileNameLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
+				nameLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
 			} else {
 				Brush2 background = CurrentEffect.Fill.Color;
 				SetBackgroundColor2(background, 0.9 + CurrentEffect.Opacity * 0.1);
 
-				folderLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
-				fileNameLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
-				nameLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
+				folderLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
+				fileNameLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
+				nameLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
 			}
-			border.SetBorderColor(shade);
+			border.SetStrokeColor(shade, 1.0);
 			border.SetFillColor(shade, 1.0);
-			border.Opacity = CurrentEffect.Opacity;
+			border.Speed = CurrentEffect.Opacity;
 		}
 
 		public void SetCurrentState(Effect effect, bool apply, bool animate) {
@@ -249,12 +249,18 @@ namespace DalraVel
 
 		public void OnLoad() {}
 
-		public override void Draw() {
-			base.Draw();
-			card.RedrawAll();
+		public void Start() {}
+
+		public void Stop() {}
+
+		public void Pause() {}
+
+		public override void Refresh() {
+			base.Refresh();
+			card.Refresh();
 			if (editing) {
-				cancelButton.RedrawAll();
-				confirmButton.RedrawAll();
+				cancelButton.Refresh();
+				confirmButton.Refresh();
 			}
 		}
 
@@ -266,24 +272,24 @@ namespace DalraVel
 		}
 
 		private void Subscribe() {
-			EnableCommand(CommandKind.Tap);
-			EnableCommand(CommandKind.LongPress);
+			UpdateItem(CommandKind.Tap);
+			UpdateItem(CommandKind.LongPress);
 
-			Tapped += OnTapped;
-			eventLog.Add("bdfn");
+			SingleTapped += OnTapped;
+			eventLog.Register("bdfn");
 			LongPressed += OnLongPressed;
-			eventLog.Add("rdfn");
-			card.Tapped += OnCardTapped;
-			eventLog.Add("mrpp");
+			eventLog.Register("rdfn");
+			card.SingleTapped += OnCardTapped;
+			eventLog.Register("mrpp");
 		}
 
 		private void Unsubscribe() {
-			Tapped -= OnTapped;
-			eventLog.Remove("bdfn");
+			SingleTapped -= OnTapped;
+			eventLog.Unregister("bdfn");
 			LongPressed -= OnLongPressed;
-			eventLog.Remove("rdfn");
-			card.Tapped -= OnCardTapped;
-			eventLog.Remove("mrpp");
+			eventLog.Unregister("rdfn");
+			card.SingleTapped -= OnCardTapped;
+			eventLog.Unregister("mrpp");
 			if (cancelButton != null)
 				UnsubscribeCancel();
 			if (confirmButton != null)
@@ -291,23 +297,23 @@ namespace DalraVel
 		}
 
 		private void SubscribeCancel() {
-			cancelButton.Tapped += OnCancel;
-			eventLog.Add("mpp");
+			cancelButton.SingleTapped += OnCancel;
+			eventLog.Register("mpp");
 		}
 
 		private void UnsubscribeCancel() {
-			cancelButton.Tapped -= OnCancel;
-			eventLog.Remove("mpp");
+			cancelButton.SingleTapped -= OnCancel;
+			eventLog.Unregister("mpp");
 		}
 
 		private void SubscribeConfirm() {
-			confirmButton.Tapped += OnConfirm;
-			eventLog.Add("hpp");
+			confirmButton.SingleTapped += OnConfirm;
+			eventLog.Register("hpp");
 		}
 
 		private void UnsubscribeConfirm() {
-			confirmButton.Tapped -= OnConfirm;
-			eventLog.Remove("hpp");
+			confirmButton.SingleTapped -= OnConfirm;
+			eventLog.Unregister("hpp");
 		}
 
 		private void OnCardTapped(object sender, EventArgs args) {
@@ -356,23 +362,23 @@ namespace DalraVel
 
 				cancelButton = new CardView("bflp.png", null, HandleKind.ClampToEdge, false, owner);
 				cancelButton.BuildLayers();
-				cancelButton.Id = "npp";
+				cancelButton.DebugName = "npp";
 				cancelButton.SetTopBadge(HandleStyle.Cancel);
 				AddChild(cancelButton);
 
 				confirmButton = new CardView("bflp.png", null, HandleKind.ClampToEdge, false, owner);
 				confirmButton.BuildLayers();
-				confirmButton.Id = "gpp";
+				confirmButton.DebugName = "gpp";
 				confirmButton.SetTopBadge(HandleStyle.Confirm);
 				AddChild(confirmButton);
 
 				nameEditor = new TextInputField(owner);
-				nameEditor.Id = "lnlm";
+				nameEditor.DebugName = "lnlm";
 				nameEditor.Multiline = false;
 				nameEditor.Text = Item.Name;
 				nameEditor.SetTextColor4(NamedColor.Black);
 				nameEditor.SetBackground(NamedColor.White);
-				nameEditor.SetLabelStyle(LabelStyle.Left);
+				nameEditor.ApplyConstraint(LabelStyle.Left);
 				nameEditor.SetGravity(TextAlignment.Start);
 				nameEditor.Enabled = true;
 				nameEditor.ReadOnly = false;
@@ -451,7 +457,7 @@ namespace DalraVel
 
 			if (disposing) {
 				Unsubscribe();
-				ConsoleLogger.Debug(eventLog.Report());
+				ConsoleLogger.Debug(eventLog.Dump());
 
 				RemoveChild(card);
 				card.Dispose();

@@ -54,7 +54,7 @@ namespace DalraVel
 			}
 			set {
 				currentEffect = value.Clone();
-				currentEffect.Fill.Color = Brush2.GetShades(currentEffect.Fill.Color)[1];
+				currentEffect.Fill.Color = Brush2.Shades(currentEffect.Fill.Color)[1];
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace DalraVel
 			}
 			set {
 				pendingEffect = value.Clone();
-				pendingEffect.Fill.Color = Brush2.GetShades(pendingEffect.Fill.Color)[1];
+				pendingEffect.Fill.Color = Brush2.Shades(pendingEffect.Fill.Color)[1];
 			}
 		}
 
@@ -87,36 +87,36 @@ namespace DalraVel
 			((IDirtyState)options).IsDirty = true;
 			card = new CardView(options, owner);
 			card.BuildLayers();
-			card.Id = "bfdn";
+			card.DebugName = "bfdn";
 
 			indexLabel = new ShadowedTextLabel(owner);
-			indexLabel.Id = "qhlm";
+			indexLabel.DebugName = "qhlm";
 			UpdateNameLabel();
-			indexLabel.SetLabelStyle(LabelStyle.Center);
+			indexLabel.ApplyConstraint(LabelStyle.Center);
 			indexLabel.SetGravity(TextAlignment.Start);
 			indexLabel.SetFontStyle(Alignment2.LowerThird);
 
 			valueLabel = new ShadowedTextLabel(owner);
-			valueLabel.Id = "rbmm";
+			valueLabel.DebugName = "rbmm";
 			if ((this.item.Format == MediaKind.Duration) || (this.item.Format == MediaKind.DurationTotal))
 				valueLabel.Text = TimeSpan.FromMilliseconds((double)this.item.Value).ToString(@"hh\:mm\:ss");
 			else if ((this.item.Format == MediaKind.Percent) || (this.item.Format == MediaKind.PercentTotal))
 				valueLabel.Text = string.Format("{0}%", this.item.Value.ToString("#0.00"));
 			else
 				valueLabel.Text = this.item.Value.ToString();
-			valueLabel.SetLabelStyle(LabelStyle.Center);
+			valueLabel.ApplyConstraint(LabelStyle.Center);
 			valueLabel.SetGravity(TextAlignment.Start);
 			valueLabel.SetFontStyle(Alignment2.Top);
 
 			nameLabel = new ShadowedTextLabel(owner);
-			nameLabel.Id = "pnlm";
+			nameLabel.DebugName = "pnlm";
 			nameLabel.Text = this.Item.Name;
-			nameLabel.SetLabelStyle(LabelStyle.Center);
+			nameLabel.ApplyConstraint(LabelStyle.Center);
 			nameLabel.SetGravity(TextAlignment.Start);
 			nameLabel.SetFontStyle(Alignment2.Bottom);
 
 			border = new BorderedFrame(owner);
-			border.Id = "cm";
+			border.DebugName = "cm";
 			border.SetStrokeWidth(1.0);
 			border.Enabled = false;
 
@@ -127,7 +127,7 @@ namespace DalraVel
 			AddChild(border);
 
 			AssignZOrder();
-			Relayout();
+			OnResize();
 			UpdateImage();
 			Subscribe();
 		}
@@ -147,25 +147,25 @@ namespace DalraVel
 		}
 
 		public void ApplyState() {
-			Brush2 shade = Brush2.GetShades(CurrentEffect.Fill.Color)[0];
+			Brush2 shade = Brush2.Shades(CurrentEffect.Fill.Color)[0];
 
 			if (Item.IsHighlighted) {
 				SetBackgroundColor2(shade, 0.9 + CurrentEffect.Opacity * 0.1);
 
-				indexLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
-				valueLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
-				nameLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
+				indexLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
+				valueLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
+				nameLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
 			} else {
 				Brush2 background = CurrentEffect.Fill.Color;
 				SetBackgroundColor2(background, 0.9 + CurrentEffect.Opacity * 0.1);
 
-				indexLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
-				valueLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
-				nameLabel.SetTextColor(ColorConverter.ToBrush(NamedColor.White));
+				indexLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
+				valueLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
+				nameLabel.SetTextColor(ColorConverter.GetColor(NamedColor.White));
 			}
-			border.SetBorderColor(shade);
+			border.SetStrokeColor(shade, 1.0);
 			border.SetFillColor(shade, 1.0);
-			border.Opacity = CurrentEffect.Opacity;
+			border.Speed = CurrentEffect.Opacity;
 		}
 
 		public void SetCurrentState(Effect effect, bool apply, bool animate) {
@@ -180,8 +180,8 @@ namespace DalraVel
 				ApplyState();
 		}
 
-		public override void Relayout() {
-			base.Relayout();
+		public override void OnResize() {
+			base.OnResize();
 
 			indexLabel.SetTextSize(IndexTextSize);
 			valueLabel.SetTextSize(ValueTextSize);
@@ -208,6 +208,12 @@ namespace DalraVel
 
 		public void OnLoad() {}
 
+		public void Start() {}
+
+		public void Stop() {}
+
+		public void Pause() {}
+
 		public Bounds SelectedItem {
 			get {
 				Bounds selection = null;
@@ -217,12 +223,12 @@ namespace DalraVel
 			}
 		}
 
-		public override void Draw() {
-			base.Draw();
-			card.RedrawAll();
+		public override void Refresh() {
+			base.Refresh();
+			card.Refresh();
 			if (editing) {
-				cancelButton.RedrawAll();
-				confirmButton.RedrawAll();
+				cancelButton.Refresh();
+				confirmButton.Refresh();
 			}
 		}
 
@@ -276,24 +282,24 @@ namespace DalraVel
 		}
 
 		private void Subscribe() {
-			EnableCommand(CommandKind.Tap);
-			EnableCommand(CommandKind.LongPress);
+			UpdateItem(CommandKind.Tap);
+			UpdateItem(CommandKind.LongPress);
 
-			Tapped += OnTapped;
-			eventLog.Add("ffh");
+			SingleTapped += OnTapped;
+			eventLog.Register("ffh");
 			LongPressed += OnLongPressed;
-			eventLog.Add("hfh");
-			card.Tapped += OnCardTapped;
-			eventLog.Add("mrpp");
+			eventLog.Register("hfh");
+			card.SingleTapped += OnCardTapped;
+			eventLog.Register("mrpp");
 		}
 
 		private void Unsubscribe() {
-			Tapped -= OnTapped;
-			eventLog.Remove("ffh");
+			SingleTapped -= OnTapped;
+			eventLog.Unregister("ffh");
 			LongPressed -= OnLongPressed;
-			eventLog.Remove("hfh");
-			card.Tapped -= OnCardTapped;
-			eventLog.Remove("mrpp");
+			eventLog.Unregister("hfh");
+			card.SingleTapped -= OnCardTapped;
+			eventLog.Unregister("mrpp");
 			if (cancelButton != null)
 				UnsubscribeCancel();
 			if (confirmButton != null)
@@ -301,23 +307,23 @@ namespace DalraVel
 		}
 
 		private void SubscribeCancel() {
-			cancelButton.Tapped += OnCancel;
-			eventLog.Add("mpp");
+			cancelButton.SingleTapped += OnCancel;
+			eventLog.Register("mpp");
 		}
 
 		private void UnsubscribeCancel() {
-			cancelButton.Tapped -= OnCancel;
-			eventLog.Remove("mpp");
+			cancelButton.SingleTapped -= OnCancel;
+			eventLog.Unregister("mpp");
 		}
 
 		private void SubscribeConfirm() {
-			confirmButton.Tapped += OnConfirm;
-			eventLog.Add("hpp");
+			confirmButton.SingleTapped += OnConfirm;
+			eventLog.Register("hpp");
 		}
 
 		private void UnsubscribeConfirm() {
-			confirmButton.Tapped -= OnConfirm;
-			eventLog.Remove("hpp");
+			confirmButton.SingleTapped -= OnConfirm;
+			eventLog.Unregister("hpp");
 		}
 
 		private void OnCardTapped(object sender, EventArgs args) {
@@ -366,23 +372,23 @@ namespace DalraVel
 
 				cancelButton = new CardView("bflp.png", null, HandleKind.ClampToEdge, false, owner);
 				cancelButton.BuildLayers();
-				cancelButton.Id = "npp";
+				cancelButton.DebugName = "npp";
 				cancelButton.SetTopBadge(HandleStyle.Cancel);
 				AddChild(cancelButton);
 
 				confirmButton = new CardView("bflp.png", null, HandleKind.ClampToEdge, false, owner);
 				confirmButton.BuildLayers();
-				confirmButton.Id = "gpp";
+				confirmButton.DebugName = "gpp";
 				confirmButton.SetTopBadge(HandleStyle.Confirm);
 				AddChild(confirmButton);
 
 				nameEditor = new TextInputField(owner);
-				nameEditor.Id = "lnlm";
+				nameEditor.DebugName = "lnlm";
 				nameEditor.Multiline = false;
 				nameEditor.Text = Item.Name;
 				nameEditor.SetTextColor4(NamedColor.Black);
 				nameEditor.SetBackground(NamedColor.White);
-				nameEditor.SetLabelStyle(LabelStyle.Left);
+				nameEditor.ApplyConstraint(LabelStyle.Left);
 				nameEditor.SetGravity(TextAlignment.Start);
 				nameEditor.Enabled = true;
 				nameEditor.ReadOnly = false;
@@ -461,7 +467,7 @@ namespace DalraVel
 
 			if (disposing) {
 				Unsubscribe();
-				ConsoleLogger.Debug(eventLog.Report());
+				ConsoleLogger.Debug(eventLog.Dump());
 
 				RemoveChild(card);
 				card.Dispose();

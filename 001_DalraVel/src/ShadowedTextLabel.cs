@@ -451,5 +451,10 @@ namespace DalraVel
 			// Call base class implementation.
 			base.Dispose (disposing);
 		}
+
+		/// <summary>
+		/// An emphasized label stands out from the others (the clip number or times of a clip view).
+		/// </summary>
+		public bool Emphasized { get; set; }
 	}
 }

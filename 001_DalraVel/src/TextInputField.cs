@@ -154,5 +154,12 @@ namespace DalraVel
 			// Call base class implementation.
 			base.Dispose (disposing);
 		}
+
+		/// <summary>
+		/// The area of the text being edited: the field's own bounds.
+		/// </summary>
+		public Bounds Selection {
+			get { return Bounds; }
+		}
 	}
 }

@@ -119,43 +119,43 @@ namespace DalraVel
         public void BuildTracks()
         {
             Title = title;
-            Name = nameof(TimelineClipView);
+            DebugName = nameof(TimelineClipView);
             SetBackgroundColor4(NamedColor.Transparent);
             container = new ContainerFrame(context);
             container.Title = title;
-            container.Name = nameof(container);
+            container.DebugName = nameof(container);
             container.SetBackgroundColor4(NamedColor.Transparent);
             numberLabel = new ShadowedTextLabel(context);
             numberLabel.ShadowEnabled = true;
             numberLabel.Title = title;
-            numberLabel.Name = nameof(numberLabel);
-            numberLabel.SetLabelStyle(LabelStyle.Normal);
+            numberLabel.DebugName = nameof(numberLabel);
+            numberLabel.ApplyConstraint(LabelStyle.Normal);
             numberLabel.SetGravity(TextAlignment.Left);
             numberLabel.SetFontStyle(Alignment2.Start);
-            numberLabel.IsInteractive = true;
+            numberLabel.Enabled = true;
             timeLabel = new ShadowedTextLabel(context);
             timeLabel.ShadowEnabled = true;
             timeLabel.Title = title;
-            timeLabel.Name = nameof(timeLabel);
-            timeLabel.SetLabelStyle(LabelStyle.Normal);
+            timeLabel.DebugName = nameof(timeLabel);
+            timeLabel.ApplyConstraint(LabelStyle.Normal);
             timeLabel.SetGravity(TextAlignment.Left);
             timeLabel.SetFontStyle(Alignment2.Start);
-            timeLabel.IsInteractive = true;
+            timeLabel.Enabled = true;
             textLabel = new ShadowedTextLabel(context);
             textLabel.ShadowEnabled = true;
             textLabel.Title = title;
-            textLabel.Name = nameof(textLabel);
-            textLabel.SetLabelStyle(LabelStyle.Normal);
+            textLabel.DebugName = nameof(textLabel);
+            textLabel.ApplyConstraint(LabelStyle.Normal);
             textLabel.SetGravity(TextAlignment.Left);
             textLabel.SetFontStyle(Alignment2.Start);
-            textLabel.IsInteractive = true;
+            textLabel.Enabled = true;
             // The overlay frame is created only in Overlay mode; every later use of it checks the
             // mode first.
             if (settings.Mode == LayoutMode.Overlay)
             {
                 overlay = new ContainerFrame(context);
                 overlay.Title = title;
-                overlay.Name = nameof(overlay);
+                overlay.DebugName = nameof(overlay);
             }
             container.AddChild(numberLabel);
             container.AddChild(timeLabel);
@@ -276,7 +276,7 @@ namespace DalraVel
             }
             else if (settings.Mode == LayoutMode.Overlay)
             {
-                List<Brush2> shades = Brush2.CreateShades(shadow);
+                List<Brush2> shades = Brush2.Shades(shadow);
                 // Overlay tints: the current item gets the first shade at half strength for both
                 // bar and shadow, its neighbours get the first shade on the bar only, and all
                 // others the second shade at a third strength.
@@ -322,14 +322,14 @@ namespace DalraVel
         void ApplyZOrder()
         {
             // The container is drawn above the overlay bar, so the bar sits behind the labels.
-            container.ZOrder = 3;
+            container.ZIndex = 3;
             if (settings.Mode == LayoutMode.Overlay)
             {
-                overlay.ZOrder = 2;
+                overlay.ZIndex = 2;
             }
-            numberLabel.ZOrder = 5;
-            timeLabel.ZOrder = 7;
-            textLabel.ZOrder = 9;
+            numberLabel.ZIndex = 5;
+            timeLabel.ZIndex = 7;
+            textLabel.ZIndex = 9;
         }
         void UpdateTexts(bool refresh)
         {
@@ -548,19 +548,37 @@ namespace DalraVel
         {
             base.Reset();
         }
-        public void OnEnter()
+        // As a row of a list: it needs its own width, takes the list's width for its overlay, and redraws its
+        // clip and times.
+        public double RequiredWidth
+        {
+            get { return Width; }
+        }
+        public void LayoutPanels(double width)
+        {
+            ArrangeOverlayAt(width);
+        }
+        public void UpdateImage()
+        {
+            UpdateClipLayout();
+        }
+        public void ApplyState()
+        {
+            ApplyTimeRange();
+        }
+        public void Start()
         {
         }
-        public void OnLeave()
+        public void Stop()
         {
         }
-        public void HandlePointerDown(Effect args, bool handled, bool captured)
+        public void SetCurrentState(Effect args, bool handled, bool captured)
         {
         }
-        public void HandlePointerUp(Effect args, bool handled, bool captured)
+        public void SetPendingState(Effect args, bool handled, bool captured)
         {
         }
-        public void OnGotFocus()
+        public void Pause()
         {
         }
         public void OnLostFocus()
@@ -589,57 +607,57 @@ namespace DalraVel
         }
         void SubscribeEvents()
         {
-            EnableGesture(CommandKind.Tap);
+            UpdateItem(CommandKind.Tap);
             // The view's own tap and every label's tap all raise Changed, so one touch on a label
             // may raise it more than once.
-            Tapped += new EventHandler<EventArgs>(RaiseChanged);
-            eventLog.Subscribed(nameof(RaiseChanged));
-            numberLabel.EnableGestures(new List<CommandKind> { CommandKind.Tap, CommandKind.Press, CommandKind.Move });
-            numberLabel.Tapped += new EventHandler<EventArgs>(RaiseChanged);
-            eventLog.Subscribed(nameof(RaiseChanged));
+            SingleTapped += new EventHandler<EventArgs>(RaiseChanged);
+            eventLog.Register(nameof(RaiseChanged));
+            numberLabel.UpdateAll(new List<CommandKind> { CommandKind.Tap, CommandKind.Press, CommandKind.Move });
+            numberLabel.SingleTapped += new EventHandler<EventArgs>(RaiseChanged);
+            eventLog.Register(nameof(RaiseChanged));
             numberLabel.Pressed += new EventHandler<EventArgs>(RaiseClicked);
-            eventLog.Subscribed(nameof(RaiseClicked));
+            eventLog.Register(nameof(RaiseClicked));
             numberLabel.Moved += new EventHandler<EventArgs>(RaiseDragged);
-            eventLog.Subscribed(nameof(RaiseDragged));
-            timeLabel.EnableGestures(new List<CommandKind> { CommandKind.Tap, CommandKind.Press, CommandKind.Move });
-            timeLabel.Tapped += new EventHandler<EventArgs>(RaiseChanged);
-            eventLog.Subscribed(nameof(RaiseChanged));
+            eventLog.Register(nameof(RaiseDragged));
+            timeLabel.UpdateAll(new List<CommandKind> { CommandKind.Tap, CommandKind.Press, CommandKind.Move });
+            timeLabel.SingleTapped += new EventHandler<EventArgs>(RaiseChanged);
+            eventLog.Register(nameof(RaiseChanged));
             timeLabel.Pressed += new EventHandler<EventArgs>(RaiseClicked);
-            eventLog.Subscribed(nameof(RaiseClicked));
+            eventLog.Register(nameof(RaiseClicked));
             timeLabel.Moved += new EventHandler<EventArgs>(RaiseDragged);
-            eventLog.Subscribed(nameof(RaiseDragged));
-            textLabel.EnableGestures(new List<CommandKind> { CommandKind.Tap, CommandKind.Press, CommandKind.Move });
-            textLabel.Tapped += new EventHandler<EventArgs>(RaiseChanged);
-            eventLog.Subscribed(nameof(RaiseChanged));
+            eventLog.Register(nameof(RaiseDragged));
+            textLabel.UpdateAll(new List<CommandKind> { CommandKind.Tap, CommandKind.Press, CommandKind.Move });
+            textLabel.SingleTapped += new EventHandler<EventArgs>(RaiseChanged);
+            eventLog.Register(nameof(RaiseChanged));
             textLabel.Pressed += new EventHandler<EventArgs>(RaiseClicked);
-            eventLog.Subscribed(nameof(RaiseClicked));
+            eventLog.Register(nameof(RaiseClicked));
             textLabel.Moved += new EventHandler<EventArgs>(RaiseDragged);
-            eventLog.Subscribed(nameof(RaiseDragged));
+            eventLog.Register(nameof(RaiseDragged));
         }
         void UnsubscribeEvents()
         {
             // A new delegate over the same method removes the one added earlier, since delegates
             // compare by target and method.
-            Tapped -= new EventHandler<EventArgs>(RaiseChanged);
-            eventLog.Unsubscribed(nameof(RaiseChanged));
-            numberLabel.Tapped -= new EventHandler<EventArgs>(RaiseChanged);
-            eventLog.Unsubscribed(nameof(RaiseChanged));
+            SingleTapped -= new EventHandler<EventArgs>(RaiseChanged);
+            eventLog.Unregister(nameof(RaiseChanged));
+            numberLabel.SingleTapped -= new EventHandler<EventArgs>(RaiseChanged);
+            eventLog.Unregister(nameof(RaiseChanged));
             numberLabel.Pressed -= new EventHandler<EventArgs>(RaiseClicked);
-            eventLog.Unsubscribed(nameof(RaiseClicked));
+            eventLog.Unregister(nameof(RaiseClicked));
             numberLabel.Moved -= new EventHandler<EventArgs>(RaiseDragged);
-            eventLog.Unsubscribed(nameof(RaiseDragged));
-            timeLabel.Tapped -= new EventHandler<EventArgs>(RaiseChanged);
-            eventLog.Unsubscribed(nameof(RaiseChanged));
+            eventLog.Unregister(nameof(RaiseDragged));
+            timeLabel.SingleTapped -= new EventHandler<EventArgs>(RaiseChanged);
+            eventLog.Unregister(nameof(RaiseChanged));
             timeLabel.Pressed -= new EventHandler<EventArgs>(RaiseClicked);
-            eventLog.Unsubscribed(nameof(RaiseClicked));
+            eventLog.Unregister(nameof(RaiseClicked));
             timeLabel.Moved -= new EventHandler<EventArgs>(RaiseDragged);
-            eventLog.Unsubscribed(nameof(RaiseDragged));
-            textLabel.Tapped -= new EventHandler<EventArgs>(RaiseChanged);
-            eventLog.Unsubscribed(nameof(RaiseChanged));
+            eventLog.Unregister(nameof(RaiseDragged));
+            textLabel.SingleTapped -= new EventHandler<EventArgs>(RaiseChanged);
+            eventLog.Unregister(nameof(RaiseChanged));
             textLabel.Pressed -= new EventHandler<EventArgs>(RaiseClicked);
-            eventLog.Unsubscribed(nameof(RaiseClicked));
+            eventLog.Unregister(nameof(RaiseClicked));
             textLabel.Moved -= new EventHandler<EventArgs>(RaiseDragged);
-            eventLog.Unsubscribed(nameof(RaiseDragged));
+            eventLog.Unregister(nameof(RaiseDragged));
         }
         /// <summary>
         /// Guarded so a second Dispose does not unsubscribe or dispose the children again.
@@ -655,7 +673,7 @@ namespace DalraVel
                 // Unsubscribed before the labels are disposed so no event reaches this view during
                 // teardown.
                 UnsubscribeEvents();
-                ConsoleLogger.Write(eventLog.Report());
+                ConsoleLogger.Log(eventLog.Dump());
                 container.RemoveChild(numberLabel);
                 numberLabel.Dispose();
                 container.RemoveChild(timeLabel);

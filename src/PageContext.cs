@@ -1,0 +1,11 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// What the price rows of a list share.
+	/// </summary>
+	public class PageContext : IDocumentContext
+	{
+		public double MinimumWidth { get; set; }
+		public double MaxWidth { get; set; }
+	}
+}
