@@ -109,7 +109,7 @@ namespace DalraVel
 
 		public static Localizer Localizer = new Localizer();
 		public static WidgetSettings Settings = new WidgetSettings();
-		public static Theme Theme = new Theme(DisplayFormat.SD_640_480, false);
+		public static Theme Theme { get { return Defaults.Instance; } }
 		public static bool IsDarkTheme;
 		/// <summary>
 		/// The two colours of a highlight: the primary and the secondary one.

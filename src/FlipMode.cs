@@ -4,5 +4,20 @@ namespace DalraVel
 	{
 		None,
 		Vertical,
+		// 001 widgets: what a control sets (scroll position, font scale, menu, level, amount, rate, offset, the
+		// two effects) and the formats of a slider's value (time, time span, percentage, integer).
+		ScrollPosition,
+		FontScale,
+		Menu,
+		Level,
+		Amount,
+		Rate,
+		Offset,
+		FirstEffect,
+		SecondEffect,
+		agTxtTime,
+		agTxtTimeSpan,
+		agTxtPercentage,
+		agTxtInteger,
 	}
 }

@@ -8,6 +8,10 @@ namespace DalraVel
 	{
 		public string ColorName = "White";
 		public SceneLayout Layout = new SceneLayout();
+		/// <summary>
+		/// What playback does at the end of the scene's page.
+		/// </summary>
+		public ScrollEndMode EndMode;
 		private Point grab = new Point();
 
 		/// <summary>

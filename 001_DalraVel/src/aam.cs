@@ -102,7 +102,7 @@ namespace DalraVel
         public override async Task HandleInput(ArcOptions args)
         {
             await base.HandleInput(args);
-            if (((IDirtyState)args).Kind == FlipMode.ScrollPosition)
+            if (args.Kind == FlipMode.ScrollPosition)
             {
                 // Slider values are applied only once tracking ends, not during the drag.
                 if (!args.IsTracking)
@@ -111,7 +111,7 @@ namespace DalraVel
                     await browser.ScrollToPercentAsync(val);
                 }
             }
-            else if (((IDirtyState)args).Kind == FlipMode.FontScale && !args.IsTracking)
+            else if (args.Kind == FlipMode.FontScale && !args.IsTracking)
             {
                 int pct = (int)args.Value;
                 if (pct != Builder.FontScale)
@@ -193,16 +193,16 @@ namespace DalraVel
             await browser.ScrollToPercentAsync(positionInPercent);
 		}
 		/// <summary>
-		/// Starting sets the browser Inactive and stopping sets it Normal.
+		/// Starting shows the browser (Normal) and stopping sets it Inactive.
 		/// </summary>
 		public	override void	StartPlayback ()
 		{
-			browser.State = NodeState.Inactive;
+			browser.State = NodeState.Normal;
 			StartCore();
 		}
 		public override void	StopPlayback ()
 		{
-			browser.State = NodeState.Normal;
+			browser.State = NodeState.Inactive;
 			StopCore();
 		}
 		public override void	OnTick ()
@@ -229,7 +229,7 @@ namespace DalraVel
                 }
                 catch (Exception x)
                 {
-                    ConsoleLogger.LogError(string.Format("hbcp rqgn bpgp:{0}", x.ToString()));
+                    ConsoleLogger.Error(string.Format("hbcp rqgn bpgp:{0}", x.ToString()));
                     source.HasError = true;
                 }
 
@@ -255,11 +255,11 @@ namespace DalraVel
 			browser.Speed=Builder.PlaybackRate;
 		}
 		/// <summary>
-		/// Forward calls GoBackIfPossible, Backward calls GoForwardIfPossible, and the playing and
+		/// Forward calls GoForwardIfPossible, Backward calls GoBackIfPossible, and the playing and
 		/// stopped checks report CanGoBack and CanGoForward.
 		/// </summary>
-		public void StepForward()		{browser.GoBackIfPossible();}
-		public void StepBackward()		{browser.GoForwardIfPossible();}
+		public void StepForward()		{browser.GoForwardIfPossible();}
+		public void StepBackward()		{browser.GoBackIfPossible();}
 		public bool IsPlaying() {return browser.CanGoBack(); }
 		public bool IsStopped()	{return browser.CanGoForward(); }
 		
@@ -368,7 +368,7 @@ namespace DalraVel
 				{
 					DetachHandlers();
 					
-					ConsoleLogger.Log(Subscriptions.Report());
+					ConsoleLogger.Log(Subscriptions.Dump());
 					
 					if (browser != null) {
 						Frame.RemoveChild(browser);

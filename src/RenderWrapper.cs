@@ -1,0 +1,40 @@
+using System;
+
+namespace DalraVel
+{
+	/// <summary>
+	/// A scene being shown: its renderer, its model, the frame its module draws in and the module itself; it
+	/// ends when the module completes it, and tells of the user's touches.
+	/// </summary>
+	public class RenderWrapper
+	{
+		public SceneRenderer Renderer;
+		public SceneDescription Model;
+		public ContainerFrame Frame;
+		public ModuleBase Module;
+		public bool IsComplete;
+
+		public event EventHandler<EventArgs> Completed;
+		public event EventHandler<EventArgs> Interacted;
+
+		public RenderWrapper(SceneRenderer renderer, SceneDescription model, ContainerFrame frame)
+		{
+			Renderer = renderer;
+			Model = model;
+			Frame = frame;
+		}
+
+		public void Complete()
+		{
+			IsComplete = true;
+			if (Completed != null)
+				Completed(this, EventArgs.Empty);
+		}
+
+		public void NotifyInteraction()
+		{
+			if (Interacted != null)
+				Interacted(this, EventArgs.Empty);
+		}
+	}
+}
