@@ -8,5 +8,8 @@ namespace DalraVel
 		public ChangeKind Kind;
 		public string ImagePath;
 		public string Caption;
+
+		// 001 widgets:
+		public NodeState DisplayState = NodeState.Normal;
 	}
 }

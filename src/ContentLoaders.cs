@@ -155,5 +155,10 @@ namespace DalraVel
 		public static Effect DefaultPendingEffect = new Effect { Fill = new PointSpec { Color = new Brush2(96, 64, 0) }, Weight = 1 };
 		public static Effect DefaultLeftStyle = DefaultEffect;
 		public static Effect DefaultRightStyle = DefaultPendingEffect;
+		/// <summary>
+		/// The effects that a chart's background takes its fill (fmf) and its border (hrf) from.
+		/// </summary>
+		public static Effect fmf = DefaultPressEffect;
+		public static Effect hrf = DefaultReleaseEffect;
 	}
 }

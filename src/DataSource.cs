@@ -3,7 +3,7 @@ namespace DalraVel
 	/// <summary>
 	/// An image source: its picture, caption, drawing quality and flip.
 	/// </summary>
-	public class DataSource
+	public class DataSource : IDirtyState
 	{
 		public string ImagePath;
 		public string Caption;

@@ -1,21 +1,29 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// The state of an item that a widget shows and marks as changed.
+	/// The state of an item that a widget shows and marks as changed: how its tile looks (image, kind, colour,
+	/// chip, rank, dimmed, blank, transparent, hidden) and, for charts, its colour level (rgcp), caption
+	/// (gcmn), orientation (hpgn), direction (rdrn), frame flag (fdnm) and display state (phfm). Items and sources derive from it.
 	/// </summary>
-	public interface IDirtyState
+	public class IDirtyState
 	{
-		bool IsDimmed { get; }
-		int ColorIndex { get; }
-		string ImageName { get; }
-		NodeState State { get; }
-		bool ShowChip { get; }
-		HandleKind Kind { get; }
-		bool IsBlank { get; }
-		bool IsTransparent { get; }
-		string Description { get; }
-		ItemState Rank { get; }
-		bool IsHidden { get; set; }
-		bool IsDirty { get; set; }
+		public bool IsDimmed;
+		public int ColorIndex;
+		public string ImageName = ContentLoaders.GetDefaultIcon();
+		public NodeState State = NodeState.Normal;
+		public bool ShowChip;
+		public HandleKind Kind;
+		public bool IsBlank;
+		public bool IsTransparent;
+		public string Description;
+		public ItemState Rank;
+		public bool IsHidden;
+		public bool IsDirty;
+		public int rgcp;
+		public string gcmn;
+		public InputEvent hpgn;
+		public ItemKind2 rdrn;
+		public bool fdnm;
+		public NodeState phfm = NodeState.Normal;
 	}
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Android.Provider;
 using Android.Graphics;
 
 namespace DalraVel

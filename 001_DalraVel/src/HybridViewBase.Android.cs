@@ -720,6 +720,27 @@ namespace DalraVel
         }
 
         /// <summary>
+        /// Turns the widget to a horizontal or vertical placement; a widget with an orientation overrides it.
+        /// </summary>
+        public virtual void SetOrientation(InputEvent orientation) {
+        }
+
+        /// <summary>
+        /// Styles the widget's fill and its border from an effect; a widget with a background overrides them.
+        /// </summary>
+        public virtual void ApplyFill(Effect effect, bool animate) {
+        }
+
+        public virtual void ApplyCorners(Effect effect, bool animate) {
+        }
+
+        /// <summary>
+        /// Sizes the widget to what it shows; a widget whose size follows its content overrides it.
+        /// </summary>
+        public virtual void UpdateViewport() {
+        }
+
+        /// <summary>
         /// Shows only the given rectangle of the widget, in its own coordinates.
         /// </summary>
         public void SetClip(double x, double y, double width, double height) {

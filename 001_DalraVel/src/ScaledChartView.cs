@@ -1,5 +1,4 @@
 using System;
-using Android.Runtime;
 using Android.Views;
 using DalraVel;
 namespace DalraVel
@@ -21,12 +20,12 @@ namespace DalraVel
 		}
 		private void UpdateAspectRatio() {
 			if ( image != null ) {		
-				if ( image.gcdm != 0 && image.cmcp != 0 ) {
+				if ( image.Width != 0 && image.Height != 0 ) {
 					// Stores the smaller side over the larger, so the value stays in (0, 1]
 					// whichever side is longer. With gcdm 300 and cmcp 600 it gives 0.5. If the
 					// sides are integral, the division truncates, so check their types before
 					// relying on a fraction.
-					aspectRatio = image.gcdm <= image.cmcp ? image.gcdm/image.cmcp : image.cmcp/image.gcdm;
+					aspectRatio = image.Width <= image.Height ? image.Width/image.Height : image.Height/image.Width;
 				}
 				else {
 					// A zero side leaves the ratio at 0, so UpdateViewport would then size the
@@ -51,17 +50,17 @@ namespace DalraVel
 		}
 		public void Initialize()	{
 			if ( source != null ) {
-				lgfm = ((IDirtyState)source).gcmn;
+				Label2 = ((IDirtyState)source).gcmn;
 				
 				image = new ImageCell (context, source);
 				image.ApplySource();
-				image.nrfp = "rnrp";
+				image.DebugName = "rnrp";
 				UpdateAspectRatio();
 				
 				//Background Rect
 				background = new BorderedFrame(context);
-				background.nrfp = "rn";
-				background.lbrp = false;
+				background.DebugName = "rn";
+				background.Enabled = false;
 				AddChild(background);
 				AddChild(image);
 				
@@ -76,26 +75,26 @@ namespace DalraVel
 				}
 				// SetMode must run after the background and image are added, because it removes
 				// and re-adds the image and then reorders the children.
-				SetMode(mode);
+				SetOrientation(mode);
 				
 				if ( ((IDirtyState)source).fdnm == true ) {
-					background.bhcn(0);
-					background.fnrn(0);
+					background.SetFillColor(0);
+					background.SetStrokeColor(0);
 				}
 				else {
-					ApplyHorizontalLayout(ContentLoaders.fmf, true);
-					ApplyVerticalLayout(ContentLoaders.hrf, true);		
+					ApplyFill(ContentLoaders.fmf, true);
+					ApplyCorners(ContentLoaders.hrf, true);		
 				}
 				
-				phfm = ((IDirtyState)source).phfm;
+				State = ((IDirtyState)source).phfm;
 				UpdateViewport();
 			}
 			else if ( change != null ) {
-				lgfm = change.cqcp;
+				Label2 = change.Caption;
 				
 				image = new ImageCell (context, change);
 				image.ApplySource();
-				image.nrfp = "rnrp";
+				image.DebugName = "rnrp";
 				UpdateAspectRatio();
 				AddChild(image);
 				
@@ -106,26 +105,26 @@ namespace DalraVel
 			UpdateZOrder();
 		}
 		private void UpdateZOrder() {
-			if ( background != null ) background.mncm = 2;
-			if ( image != null ) image.mncm = 3;
+			if ( background != null ) background.ZIndex = 2;
+			if ( image != null ) image.ZIndex = 3;
 		}
-		public override void SetMode(InputEvent mode) {
-			base.SetMode(mode);
+		public override void SetOrientation(InputEvent mode) {
+			base.SetOrientation(mode);
 			
 			// Only a source with quality 102 swaps its image per mode. A mode of 0 or an unchanged
 			// mode keeps the current image.
-			if (source == null || ((IDirtyState)source).qqnp != (RenderQuality)102 || ((IDirtyState)source).hpgn == mode || mode == 0 ) return;
+			if (source == null || source.Quality != (RenderQuality)102 || ((IDirtyState)source).hpgn == mode || mode == 0 ) return;
 			
 			TempSource temp = new TempSource ();
-			temp.qqnp = ((IDirtyState)source).qqnp;
-			temp.mbpp = mode == (InputEvent)1 ? (FlipMode)71 : (FlipMode)43;
+			temp.Quality = source.Quality;
+			temp.Flip = mode == (InputEvent)1 ? (FlipMode)71 : (FlipMode)43;
 			
 			// The old image is detached before replacement, and the aspect ratio is recomputed
 			// from the new one.
 			RemoveChild(image);
 			image = new ImageCell (context, temp);
 			image.ApplySource();
-			image.nrfp = "rnrp";
+			image.DebugName = "rnrp";
 			UpdateAspectRatio();
 			
 			AddChild(image);
@@ -135,20 +134,20 @@ namespace DalraVel
 			UpdateZOrder();
 			UpdateViewport();
 		}
-		public override void ApplyHorizontalLayout(Effect effect, bool animated) {
-			base.ApplyHorizontalLayout(effect, animated);
+		public override void ApplyFill(Effect effect, bool animated) {
+			base.ApplyFill(effect, animated);
 			if (background != null) {
-				background.bhcn(ContentLoaders.rhc(effect.ddlp.lfc, colorLevel), effect.hbln);
+				background.SetFillColor(ContentLoaders.Tint(effect.Fill.Color, colorLevel), effect.Opacity);
 				int radius = 0;
 				background.SetCornerRadius(radius,radius);
 			}
 		}
-		public override void ApplyVerticalLayout(Effect effect, bool animated) {
-			base.ApplyVerticalLayout(effect, animated);
+		public override void ApplyCorners(Effect effect, bool animated) {
+			base.ApplyCorners(effect, animated);
 			if (background != null) {
-				background.fnrn(ContentLoaders.rhc(effect.ddlp.lfc, 0), effect.hbln);
+				background.SetStrokeColor(ContentLoaders.Tint(effect.Fill.Color, 0), effect.Opacity);
 				// Stroke width is clamped between 0 and one fifth of rrf.
-				background.SetStrokeWidth(Math.Max(Math.Min(ContentLoaders.nhln(effect.nrhm)*ContentLoaders.rrf, ContentLoaders.rrf/5), 0));
+				background.SetStrokeWidth(Math.Max(Math.Min(ContentLoaders.Scale(effect.Weight)*ContentLoaders.StrokeUnit, ContentLoaders.StrokeUnit/5), 0));
 			}
 		}		
 		public override void UpdateViewport() {
@@ -172,8 +171,8 @@ namespace DalraVel
 				height *= aspectRatio;
 				sized = true;
 			}
-			else if ( change != null && change.frgm == (ChangeKind)53 ) {
-				visibility = change.phfm;
+			else if ( change != null && change.Kind == (ChangeKind)53 ) {
+				visibility = change.DisplayState;
 				height *= aspectRatio;
 				sized = true;
 			}
@@ -185,16 +184,16 @@ namespace DalraVel
 				return;
 			}
 			
-			cmcp = height;
-			gcdm = width;
+			Height = height;
+			Width = width;
 			
 			if ( background != null ) background.SetBounds(0,0,width,height);
 			if ( image != null ) {
-				image.cccn(0,0);
+				image.SetPosition(0,0);
 				image.SetSize(width,height);
 			}
 			
-			phfm = visibility;
+			State = visibility;
 		}
 		protected override void Dispose(bool disposing) {
 			// Guards against a double dispose. Children are released only when called from

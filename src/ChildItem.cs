@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// An item of a settings group.
+	/// </summary>
+	public class ChildItem
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The base of the app's settings objects.
+	/// </summary>
+	public abstract class SettingsBase
+	{
+	}
+}
