@@ -1,17 +1,22 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// A slider's input: what it sets (Kind), its range, start, snap and value, and whether the finger still
-	/// moves it (IsTracking).
+	/// A slider's input, on top of an item's state: what it sets (Kind), its range, start, snap and value,
+	/// whether the finger still moves it (IsTracking), whether its length follows the app's (rmb), whether it
+	/// shows its kind's icon (mfrn) and its value (bfrn), and dhfp as its callers set it.
 	/// </summary>
-	public class ArcOptions
+	public class ArcOptions : IDirtyState
 	{
-		public FlipMode Kind;
+		public new FlipMode Kind;
 		public bool IsTracking;
 		public double Value;
 		public double Minimum;
 		public double Maximum;
 		public double Start;
 		public double Snap;
+		public bool rmb;
+		public bool mfrn;
+		public bool bfrn;
+		public bool dhfp;
 	}
 }

@@ -160,5 +160,29 @@ namespace DalraVel
 		/// </summary>
 		public static Effect fmf = DefaultPressEffect;
 		public static Effect hrf = DefaultReleaseEffect;
+
+		/// <summary>
+		/// A colour as it is, at level 0.
+		/// </summary>
+		public static Brush2 Tint(Brush2 color)
+		{
+			return Tint(color, 0);
+		}
+
+		/// <summary>
+		/// The lengths of a slider's track (ghbn, and ddbn for a time) and the colour of its start bar (ffpn).
+		/// </summary>
+		public static double ghbn = 200;
+		public static double ddbn = 240;
+		public static Brush2 ffpn = new Brush2(0, 120, 215);
+
+		/// <summary>
+		/// The icon marker of a slider's kind: the marker of the same name, or qhdp (none).
+		/// </summary>
+		public static FormatSpec bfnp(FlipMode mode)
+		{
+			FormatSpec format;
+			return System.Enum.TryParse(mode.ToString(), out format) ? format : FormatSpec.qhdp;
+		}
 	}
 }

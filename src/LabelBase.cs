@@ -10,5 +10,6 @@ namespace DalraVel
 		Size MeasureText(string text, ContainerFrame frame, double maxWidth, double maxHeight);
 		void ApplyOrientation(InputEvent orientation);
 		void SetSize(double width, double height);
+		string Label2 { get; set; }
 	}
 }

@@ -26,5 +26,7 @@ namespace DalraVel
 		agWhite = White,
 		agGray = Gray,
 		accent = Accent,
+		// 001 widgets: the ground of a text chip.
+		agRectan,
 	}
 }

@@ -14,5 +14,7 @@ namespace DalraVel
 		Bottom,
 		Stretch,
 		Centre = Center,
+		// 001 widgets: inside the bar it labels.
+		agInside,
 	}
 }

@@ -741,6 +741,17 @@ namespace DalraVel
         }
 
         /// <summary>
+        /// The widget's text; a widget that shows it overrides it.
+        /// </summary>
+        public virtual string Text { get; set; }
+
+        /// <summary>
+        /// Called when the look of the app (its design) changes; a widget that follows it overrides it.
+        /// </summary>
+        public virtual void OnDesignModeChanged() {
+        }
+
+        /// <summary>
         /// Shows only the given rectangle of the widget, in its own coordinates.
         /// </summary>
         public void SetClip(double x, double y, double width, double height) {

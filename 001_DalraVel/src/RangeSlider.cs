@@ -7,7 +7,6 @@ using Android.OS;
 using Android.Content;
 
 using Android.Graphics;
-using Android.Runtime;
 
 namespace DalraVel
 {
@@ -89,7 +88,7 @@ namespace DalraVel
                 if (options.rmb)
                 {
 
-                    if (options.nbpp == FlipMode.agTxtTime)
+                    if (options.Kind == FlipMode.agTxtTime)
                     {
                         return ContentLoaders.ddbn;
                     }
@@ -166,8 +165,8 @@ namespace DalraVel
             set
             {
                 startPaint = value;
-                startBar.bhcn(ContentLoaders.rhc(value, 0));
-                if (startEdge != null) { startEdge.bhcn(ContentLoaders.rhc(value, 0)); }
+                startBar.SetFillColor(ContentLoaders.Tint(value, 0));
+                if (startEdge != null) { startEdge.SetFillColor(ContentLoaders.Tint(value, 0)); }
             }
         }
         public Brush2 EndPaint
@@ -175,8 +174,8 @@ namespace DalraVel
             set
             {
                 endPaint = value;
-                endBar.bhcn(ContentLoaders.rhc(value, 0));
-                if (endEdge != null) { endEdge.bhcn(ContentLoaders.rhc(value, 0)); }
+                endBar.SetFillColor(ContentLoaders.Tint(value, 0));
+                if (endEdge != null) { endEdge.SetFillColor(ContentLoaders.Tint(value, 0)); }
             }
         }
         public ArcOptions Settings
@@ -185,18 +184,18 @@ namespace DalraVel
         }
         public double MinimumValue
         {
-            get { return options.fnmn; }
-            set { options.fnmn = value; }
+            get { return options.Minimum; }
+            set { options.Minimum = value; }
         }
         public double MaximumValue
         {
-            get { return options.dqnn; }
-            set { options.dqnn = value; }
+            get { return options.Maximum; }
+            set { options.Maximum = value; }
         }
         public double Value
         {
-            get { return options.dgmp; }
-            set { options.dgmp = value; }
+            get { return options.Value; }
+            set { options.Value = value; }
         }
         /// <summary>
         /// Stored in rql only; the value label shows the formatted Value, not this text.
@@ -205,11 +204,11 @@ namespace DalraVel
         {
             get
             {
-                return rql;
+                return base.Text;
             }
             set
             {
-                rql = value;
+                base.Text = value;
 
             }
         }
@@ -245,51 +244,51 @@ namespace DalraVel
             if (options.fdnm == false)
             {
                 background = new BorderedFrame(context);
-                background.nrfp = "rn";
-                background.lbrp = false;
+                background.DebugName = "rn";
+                background.Enabled = false;
                 AddChild(background);
             }
 
             track = new ContainerFrame(context);
-            track.nrfp = "phbn";
+            track.DebugName = "phbn";
             track.SetBackgroundColor4(NamedColor.agRectan);
 
             // bqdp must return at least two brushes; the first fills the start bar and the second
             // the end bar.
-            List<Brush2> b = Brush2.bqdp(ContentLoaders.ffpn);
+            List<Brush2> b = Brush2.Shades(ContentLoaders.ffpn);
             startPaint = b[0];
             endPaint = b[1];
 
             startBar = new BorderedFrame(context);
-            startBar.nrfp = "pglp";
-            startBar.lbrp = false;
-            startBar.bhcn(ContentLoaders.rhc(startPaint));
+            startBar.DebugName = "pglp";
+            startBar.Enabled = false;
+            startBar.SetFillColor(ContentLoaders.Tint(startPaint));
 
             startEdge = new BorderedFrame(context);
-            startEdge.nrfp = "nglp";
-            startEdge.lbrp = false;
-            startEdge.bhcn(ContentLoaders.rhc(startPaint));
+            startEdge.DebugName = "nglp";
+            startEdge.Enabled = false;
+            startEdge.SetFillColor(ContentLoaders.Tint(startPaint));
 
             endBar = new BorderedFrame(context);
-            endBar.nrfp = "fblm";
-            endBar.lbrp = false;
-            endBar.bhcn(ContentLoaders.rhc(endPaint));
+            endBar.DebugName = "fblm";
+            endBar.Enabled = false;
+            endBar.SetFillColor(ContentLoaders.Tint(endPaint));
 
             endEdge = new BorderedFrame(context);
-            endEdge.nrfp = "dblm";
-            endEdge.lbrp = false;
-            endEdge.bhcn(ContentLoaders.rhc(endPaint));
+            endEdge.DebugName = "dblm";
+            endEdge.Enabled = false;
+            endEdge.SetFillColor(ContentLoaders.Tint(endPaint));
 
             if (options.mfrn)
             {
-                FormatSpec yeu = ContentLoaders.bfnp(options.nbpp);
+                FormatSpec yeu = ContentLoaders.bfnp(options.Kind);
                 // qhdp means there is no icon for this format, so none is added.
                 if (yeu != FormatSpec.qhdp)
                 {
-                    icon = new ImageCell(context, ContentLoaders.ncmp(yeu.ToString()), ContentLoaders.bcf / 2, ContentLoaders.bcf / 2);
+                    icon = new ImageCell(context, ContentLoaders.IconPath(yeu.ToString()), ContentLoaders.bcf / 2, ContentLoaders.bcf / 2);
                     icon.ApplySource();
-                    icon.nrfp = "mdp";
-                    icon.lbrp = false;
+                    icon.DebugName = "mdp";
+                    icon.Enabled = false;
                     AddChild(icon);
 
                 }
@@ -297,14 +296,14 @@ namespace DalraVel
 
 
             labelFrame = new ContainerFrame(context);
-            labelFrame.nrfp = "gdp";
-            labelFrame.lbrp = false;
+            labelFrame.DebugName = "gdp";
+            labelFrame.Enabled = false;
             labelFrame.SetBackgroundColor4(NamedColor.agRectan);
 
             valueLabel = new ShadowedTextLabel(context);
-            valueLabel.nrfp = "ldp";
-            valueLabel.lbrp = false;
-            valueLabel.SetTextColor(ColorConverter.lfc(NamedColor.agWhite));
+            valueLabel.DebugName = "ldp";
+            valueLabel.Enabled = false;
+            valueLabel.SetTextColor(ColorConverter.GetColor(NamedColor.agWhite));
             valueLabel.SetTextSize(LabelTextSize);
 
             // The label needs text before orientation and layout size it.
@@ -394,13 +393,13 @@ namespace DalraVel
 
                 if (icon != null)
                 {
-                    icon.cccn(0, a);
+                    icon.SetPosition(0, a);
                     icon.SetSize(a, a);
                 }
 
                 size = new Size(res, ContentLoaders.bcf);
-                dropDown = new Size(size.gcdm - a, a);
-                locate = new Size(dropDown.gcdm, dropDown.cmcp);
+                dropDown = new Size(size.Width - a, a);
+                locate = new Size(dropDown.Width, dropDown.Height);
             }
             else
             {
@@ -414,23 +413,23 @@ namespace DalraVel
 
                 if (icon != null)
                 {
-                    icon.cccn(a, 0);
+                    icon.SetPosition(a, 0);
                     icon.SetSize(a, a);
                 }
                 size = new Size(ContentLoaders.bcf, res);
-                dropDown = new Size(a, size.cmcp - a);
-                locate = new Size(dropDown.cmcp, dropDown.gcdm);
+                dropDown = new Size(a, size.Height - a);
+                locate = new Size(dropDown.Height, dropDown.Width);
             }
 
-            SetSize(size.gcdm, size.cmcp);
+            SetSize(size.Width, size.Height);
             // The label is detached while it is resized and reoriented, then added back.
             labelFrame.RemoveChild(valueLabel);
-            labelFrame.SetBounds(a, a, dropDown.gcdm, dropDown.cmcp);
+            labelFrame.SetBounds(a, a, dropDown.Width, dropDown.Height);
             valueLabel.SetTextSize(LabelTextSize);
             // Bounds are set while horizontal and only then rotated, so a vertical label gets its
             // swapped size.
             valueLabel.ApplyOrientation(InputEvent.agHorizontal);
-            valueLabel.SetBounds(0, 0, locate.gcdm, locate.cmcp);
+            valueLabel.SetBounds(0, 0, locate.Width, locate.Height);
             if (options.hpgn == InputEvent.agVertical)
             {
                 valueLabel.ApplyOrientation(InputEvent.agVertical);
@@ -441,12 +440,12 @@ namespace DalraVel
 
             if (background != null)
             {
-                background.SetBounds(0, 0, gcdm, cmcp);
+                background.SetBounds(0, 0, Width, Height);
             }
 
             UpdateValueText();
 
-            phfm = options.dhfp ? NodeState.agSelect : options.phfm;
+            State = options.dhfp ? NodeState.agSelect : options.phfm;
         }
         public override void SetOrientation(InputEvent orientation)
         {
@@ -465,8 +464,8 @@ namespace DalraVel
         {
             if (background == null)
             {
-                StartPaint = ColorConverter.lfc(NamedColor.agWhite);
-                EndPaint = ColorConverter.lfc(NamedColor.agGray);
+                StartPaint = ColorConverter.GetColor(NamedColor.agWhite);
+                EndPaint = ColorConverter.GetColor(NamedColor.agGray);
             }
         }
 
@@ -475,13 +474,13 @@ namespace DalraVel
             base.ApplyFill(effect, apply);
             if (background != null)
             {
-                background.bhcn(ContentLoaders.rhc(effect.ddlp.lfc, ColorLevel), effect.hbln);
+                background.SetFillColor(ContentLoaders.Tint(effect.Fill.Color, ColorLevel), effect.Opacity);
 
                 // The corner radius grows with nrhm but is capped at dff/10.
-                double zoomSlice = Math.Min(ContentLoaders.nhln(effect.nrhm) * ContentLoaders.dff, ContentLoaders.dff / 10);
+                double zoomSlice = Math.Min(ContentLoaders.Scale(effect.Weight) * ContentLoaders.CornerUnit, ContentLoaders.CornerUnit / 10);
                 background.SetCornerRadius(zoomSlice, zoomSlice);
 
-                List<Brush2> colors = Brush2.bqdp(effect.ddlp.lfc);
+                List<Brush2> colors = Brush2.Shades(effect.Fill.Color);
                 // The bar paints follow the background colour, so any paints set earlier are
                 // replaced.
                 StartPaint = colors[0];
@@ -494,10 +493,10 @@ namespace DalraVel
             base.ApplyCorners(effect, apply);
             if (background != null)
             {
-                background.fnrn(ContentLoaders.rhc(effect.ddlp.lfc), effect.hbln);
+                background.SetStrokeColor(ContentLoaders.Tint(effect.Fill.Color), effect.Opacity);
 
                 // The stroke width grows with nrhm but is capped at rrf/3.
-                background.SetStrokeWidth(Math.Min(ContentLoaders.nhln(effect.nrhm) * ContentLoaders.rrf, ContentLoaders.rrf / 3));
+                background.SetStrokeWidth(Math.Min(ContentLoaders.Scale(effect.Weight) * ContentLoaders.StrokeUnit, ContentLoaders.StrokeUnit / 3));
             }
         }
         public override void OnDesignModeChanged()
@@ -510,53 +509,53 @@ namespace DalraVel
         private void SubscribeEvents()
         {
             // Only the track gets drag gestures; the control itself gets the zoom set.
-            track.cbpm(new List<CommandKind>() { CommandKind.agContinued, CommandKind.agDragged, CommandKind.agStarted });
-            track.brpn += OnTrackDragStarted;
+            track.UpdateAll(new List<CommandKind>() { CommandKind.agContinued, CommandKind.agDragged, CommandKind.agStarted });
+            track.PointerDown += OnTrackDragStarted;
             // Each subscription is logged under a key, and UnsubscribeEvents logs the same key
             // when it removes it.
-            eventLog.mpgp("rqm");
-            track.prpn += OnTrackDragged;
-            eventLog.mpgp("cqm");
-            track.rcpn += OnTrackDragEnded;
-            eventLog.mpgp("dqm");
+            eventLog.Register("rqm");
+            track.Dragged += OnTrackDragged;
+            eventLog.Register("cqm");
+            track.GestureEnded += OnTrackDragEnded;
+            eventLog.Register("dqm");
 
-            cbpm(new List<CommandKind>() { CommandKind.agZoomEnded, CommandKind.agZoomStarted, CommandKind.agZoomed });
-            dqmm += OnClicked;
-            eventLog.mpgp("rmqm");
-            qhlp += OnEntered;
-            eventLog.mpgp("dmqm");
-            cbfn += OnLeft;
-            eventLog.mpgp("cmqm");
+            UpdateAll(new List<CommandKind>() { CommandKind.agZoomEnded, CommandKind.agZoomStarted, CommandKind.agZoomed });
+            PinchStarted += OnClicked;
+            eventLog.Register("rmqm");
+            Pinched += OnEntered;
+            eventLog.Register("dmqm");
+            PinchEnded += OnLeft;
+            eventLog.Register("cmqm");
         }
         private void UnsubscribeEvents()
         {
-            track.brpn -= OnTrackDragStarted;
-            eventLog.gpgp("rqm");
-            track.prpn -= OnTrackDragged;
-            eventLog.gpgp("cqm");
-            track.rcpn -= OnTrackDragEnded;
-            eventLog.gpgp("dqm");
+            track.PointerDown -= OnTrackDragStarted;
+            eventLog.Unregister("rqm");
+            track.Dragged -= OnTrackDragged;
+            eventLog.Unregister("cqm");
+            track.GestureEnded -= OnTrackDragEnded;
+            eventLog.Unregister("dqm");
 
-            dqmm -= OnClicked;
-            eventLog.gpgp("rmqm");
-            qhlp -= OnEntered;
-            eventLog.gpgp("dmqm");
-            cbfn -= OnLeft;
-            eventLog.gpgp("cmqm");
+            PinchStarted -= OnClicked;
+            eventLog.Unregister("rmqm");
+            Pinched -= OnEntered;
+            eventLog.Unregister("dmqm");
+            PinchEnded -= OnLeft;
+            eventLog.Unregister("cmqm");
         }
         private void OnTrackDragStarted(object sender, PointerEventArgs e)
         {
             // The touch point is stored so that later drags can measure how far the finger has
             // moved across the bar.
-            dragOrigin = new Point() { rbdm = e.rbdm, mqcm = e.mqcm };
-            dragPosition = dragOrigin.nmc();
+            dragOrigin = new Point() { X = e.X, Y = e.Y };
+            dragPosition = dragOrigin.Clone();
 
             if (DragStarted != null) { DragStarted(this, new EventArgs()); }
         }
         private void OnTrackDragged(object sender, DragEventArgs e)
         {
-            dragPosition.rbdm += e.hqlp;
-            dragPosition.mqcm += e.dqlp;
+            dragPosition.X += e.DeltaX;
+            dragPosition.Y += e.DeltaY;
             // The position keeps being tracked even while the slider has no orientation.
             if (options.hpgn == InputEvent.agNone) { return; }
 
@@ -566,13 +565,13 @@ namespace DalraVel
             // the step is. Vertical drag is negated so that moving up increases the value.
             if (options.hpgn == InputEvent.agHorizontal)
             {
-                drag = e.hqlp;
-                distance = Math.Abs(dragOrigin.mqcm - dragPosition.mqcm);
+                drag = e.DeltaX;
+                distance = Math.Abs(dragOrigin.Y - dragPosition.Y);
             }
             else if (options.hpgn == InputEvent.agVertical)
             {
-                drag = -e.dqlp;
-                distance = Math.Abs(dragOrigin.rbdm - dragPosition.rbdm);
+                drag = -e.DeltaY;
+                distance = Math.Abs(dragOrigin.X - dragPosition.X);
             }
 
             double zoom1 = 1;
@@ -605,11 +604,11 @@ namespace DalraVel
             {
                 // Reads the value back from the start bar's share of the usable length, the
                 // control size minus the two thumb margins.
-                zoom = MinimumValue + (MaximumValue - MinimumValue) * startBar.gcdm / (gcdm - ThumbSize * 2.0);
+                zoom = MinimumValue + (MaximumValue - MinimumValue) * startBar.Width / (Width - ThumbSize * 2.0);
             }
             else if (options.hpgn == InputEvent.agVertical)
             {
-                zoom = MinimumValue + (MaximumValue - MinimumValue) * startBar.cmcp / (cmcp - ThumbSize * 2.0);
+                zoom = MinimumValue + (MaximumValue - MinimumValue) * startBar.Height / (Height - ThumbSize * 2.0);
             }
 
             if (zoom < MinimumValue)
@@ -651,24 +650,24 @@ namespace DalraVel
         {
             if (options.bfrn)
             {
-                if (options.nbpp == FlipMode.agTxtTime)
+                if (options.Kind == FlipMode.agTxtTime)
                 {
                     // The time format wraps past 24 hours; only hours, minutes and seconds are
                     // shown.
                     valueLabel.Text = TimeSpan.FromMilliseconds(Value).ToString("hh\\:mm\\:ss");
                 }
-                else if (options.nbpp == FlipMode.agTxtTimeSpan)
+                else if (options.Kind == FlipMode.agTxtTimeSpan)
                 {
                     // The sign is added by hand because the TimeSpan custom format leaves out a
                     // minus sign.
                     string z = Value < 0 ? "-" : "";
                     valueLabel.Text = z + TimeSpan.FromMilliseconds(Value).ToString("ss\\.fff");
                 }
-                else if (options.nbpp == FlipMode.agTxtPercentage)
+                else if (options.Kind == FlipMode.agTxtPercentage)
                 {
                     valueLabel.Text = Value.ToString("##0.00") + " %";
                 }
-                else if (options.nbpp == FlipMode.agTxtInteger)
+                else if (options.Kind == FlipMode.agTxtInteger)
                 {
                     valueLabel.Text = Value.ToString("##0");
                 }
@@ -689,28 +688,28 @@ namespace DalraVel
             {
                 if (startEdge != null)
                 {
-                    double width = startBar.gcdm < EdgeSize ? startBar.gcdm : EdgeSize;
-                    double left = startBar.rbdm + startBar.gcdm - width;
-                    startEdge.SetBounds(left, startBar.mqcm, width, track.cmcp);
+                    double width = startBar.Width < EdgeSize ? startBar.Width : EdgeSize;
+                    double left = startBar.X + startBar.Width - width;
+                    startEdge.SetBounds(left, startBar.Y, width, track.Height);
                 }
                 if (endEdge != null)
                 {
-                    double width = endBar.gcdm < EdgeSize ? endBar.gcdm : EdgeSize;
-                    endEdge.SetBounds(endBar.rbdm, endBar.mqcm, width, track.cmcp);
+                    double width = endBar.Width < EdgeSize ? endBar.Width : EdgeSize;
+                    endEdge.SetBounds(endBar.X, endBar.Y, width, track.Height);
                 }
             }
             else
             {
                 if (endEdge != null)
                 {
-                    double height = endBar.cmcp < EdgeSize ? endBar.cmcp : EdgeSize;
-                    double top = endBar.mqcm + endBar.cmcp - height;
-                    endEdge.SetBounds(endBar.rbdm, top, track.gcdm, height);
+                    double height = endBar.Height < EdgeSize ? endBar.Height : EdgeSize;
+                    double top = endBar.Y + endBar.Height - height;
+                    endEdge.SetBounds(endBar.X, top, track.Width, height);
                 }
                 if (startEdge != null)
                 {
-                    double height = startBar.cmcp < EdgeSize ? startBar.cmcp : EdgeSize;
-                    startEdge.SetBounds(startBar.rbdm, startBar.mqcm, track.gcdm, height);
+                    double height = startBar.Height < EdgeSize ? startBar.Height : EdgeSize;
+                    startEdge.SetBounds(startBar.X, startBar.Y, track.Width, height);
                 }
             }
         }
@@ -722,8 +721,8 @@ namespace DalraVel
         {
             if (options.hpgn == InputEvent.agHorizontal)
             {
-                double ltr = gcdm - ThumbSize * 2;
-                double w = startBar.gcdm + delta;
+                double ltr = Width - ThumbSize * 2;
+                double w = startBar.Width + delta;
                 if (w < 0)
                 {
                     w = 0;
@@ -741,13 +740,13 @@ namespace DalraVel
                 {
                     h = ltr;
                 }
-                startBar.SetBounds(startBar.rbdm, startBar.mqcm, w, startBar.cmcp);
-                endBar.SetBounds(startBar.rbdm + w, endBar.mqcm, h, endBar.cmcp);
+                startBar.SetBounds(startBar.X, startBar.Y, w, startBar.Height);
+                endBar.SetBounds(startBar.X + w, endBar.Y, h, endBar.Height);
             }
             else if (options.hpgn == InputEvent.agVertical)
             {
-                double ltr = cmcp - ThumbSize * 2;
-                double h = startBar.cmcp + delta;
+                double ltr = Height - ThumbSize * 2;
+                double h = startBar.Height + delta;
                 if (h < 0)
                 {
                     h = 0;
@@ -765,10 +764,10 @@ namespace DalraVel
                 {
                     w = ltr;
                 }
-                endBar.SetBounds(endBar.rbdm, endBar.mqcm, endBar.gcdm, w);
+                endBar.SetBounds(endBar.X, endBar.Y, endBar.Width, w);
                 // The start bar is placed right after the end bar, so in vertical mode it grows
                 // upward from the bottom.
-                startBar.SetBounds(startBar.rbdm, endBar.mqcm + w, startBar.gcdm, h);
+                startBar.SetBounds(startBar.X, endBar.Y + w, startBar.Width, h);
             }
             UpdateEdges();
         }
@@ -782,7 +781,7 @@ namespace DalraVel
             {
                 // Handlers are removed before the children are disposed.
                 UnsubscribeEvents();
-                    ConsoleLogger.mbdm(eventLog.pmdp());
+                    ConsoleLogger.Release(eventLog.Dump());
 
                 if (background != null)
                 {

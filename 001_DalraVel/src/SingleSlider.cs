@@ -1,7 +1,6 @@
 using System;
 using Android.App;
 using Android.Content;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
@@ -95,11 +94,11 @@ namespace DalraVel
         {
             get
             {
-                return ActiveLabel.lbmm;
+                return ActiveLabel.Text;
             }
             set
             {
-                ActiveLabel.lbmm = value;
+                ActiveLabel.Text = value;
                 // Time mode keeps the fixed size it gets from its sample string, so it is not
                 // resized on each update.
                 if (mode != FlipMode.agTxtTime) { ResizeToText(); }
@@ -109,12 +108,12 @@ namespace DalraVel
         {
             get
             {
-                return rql;
+                return base.Text;
             }
             set
             {
-                rql = value;
-                ActiveLabel.lgfm = value;
+                base.Text = value;
+                ActiveLabel.Label2 = value;
             }
         }
         public Bounds Tooltip
@@ -122,7 +121,7 @@ namespace DalraVel
             get
             {
                 Bounds tooltip = null;
-                if (inputField != null && inputField.IsPassword == true) { tooltip = inputField.bhl; }
+                if (inputField != null && inputField.IsPassword == true) { tooltip = inputField.Selection; }
                 return tooltip;
             }
         }
@@ -164,91 +163,91 @@ namespace DalraVel
                 label.SetTextSize(TextSize);
                 // Sized for a worst-case time string so the width stays the same as the time
                 // changes.
-                neededSize = ActiveLabel.rmnn("-999:99:99", double.MaxValue, TextSize);
-                neededSize = new Size(neededSize.gcdm * 1.05, neededSize.cmcp * 2.2);
+                neededSize = ActiveLabel.MeasureText("-999:99:99", double.MaxValue, TextSize);
+                neededSize = new Size(neededSize.Width * 1.05, neededSize.Height * 2.2);
             }
             else if (Settings.bflp)
             {
                 // The input width is lnmn cells of bcf each; for example, lnmn 4 gives 4×bcf wide
                 // and 1×bcf high.
                 neededSize = new Size(Settings.lnmn * ContentLoaders.bcf, ContentLoaders.bcf);
-                neededSize = new Size(neededSize.gcdm, neededSize.cmcp);
+                neededSize = new Size(neededSize.Width, neededSize.Height);
                 inputField.SetTextSize2(TextSize);
             }
             else
             {
                 label.SetTextSize(TextSize);
-                neededSize = ActiveLabel.rmnn(ActiveLabel.lbmm, double.MaxValue, TextSize);
-                neededSize = new Size(neededSize.gcdm, neededSize.cmcp * 1.1);
+                neededSize = ActiveLabel.MeasureText(ActiveLabel.Text, double.MaxValue, TextSize);
+                neededSize = new Size(neededSize.Width, neededSize.Height * 1.1);
             }
 
             labelFrame.RemoveChild(ActiveLabel as HybridViewBase);
             if (cde)
             {
-                lsize = new Size(neededSize.gcdm, neededSize.cmcp);
+                lsize = new Size(neededSize.Width, neededSize.Height);
             }
             else
             {
-                lsize = new Size(neededSize.cmcp, neededSize.gcdm);
+                lsize = new Size(neededSize.Height, neededSize.Width);
             }
-            labelFrame.SetSize(lsize.gcdm, lsize.cmcp);
+            labelFrame.SetSize(lsize.Width, lsize.Height);
 
             double top = 0.0;
             double left = 0.0;
             if (cde)
             {
-                container.cmcp = ContentLoaders.bcf;
-                if (lsize.cmcp < container.cmcp)
+                container.Height = ContentLoaders.bcf;
+                if (lsize.Height < container.Height)
                 {
-                    top = (container.cmcp - lsize.cmcp) / 2.0;
+                    top = (container.Height - lsize.Height) / 2.0;
                 }
 
                 left = ContentLoaders.bcf / 6.0;
-                labelFrame.cccn(left, top);
+                labelFrame.SetPosition(left, top);
 
-                container.gcdm = lsize.gcdm + left * 2.0;
+                container.Width = lsize.Width + left * 2.0;
             }
             else
             {
-                container.gcdm = ContentLoaders.bcf;
-                if (lsize.gcdm < container.gcdm)
+                container.Width = ContentLoaders.bcf;
+                if (lsize.Width < container.Width)
                 {
-                    left = (container.gcdm - lsize.gcdm) / 2.0;
+                    left = (container.Width - lsize.Width) / 2.0;
                 }
 
                 top = ContentLoaders.bcf / 6.0;
-                labelFrame.cccn(left, top);
+                labelFrame.SetPosition(left, top);
 
-                container.cmcp = lsize.cmcp + top * 2.0;
+                container.Height = lsize.Height + top * 2.0;
             }
 
-            SetSize(container.gcdm, container.cmcp);
+            SetSize(container.Width, container.Height);
 
             if (background != null)
             {
-                background.SetSize(container.gcdm, container.cmcp);
+                background.SetSize(container.Width, container.Height);
             }
             if (marker != null)
             {
-                marker.SetSize(container.gcdm, container.cmcp);
+                marker.SetSize(container.Width, container.Height);
             }
 
             if (cde)
             {
-                ActiveLabel.SetSize(neededSize.gcdm, neededSize.cmcp);
+                ActiveLabel.SetSize(neededSize.Width, neededSize.Height);
             }
             else
             {
                 // Sized while horizontal, then rotated back to vertical, so the swapped size is
                 // applied correctly.
-                ActiveLabel.rbcn(InputEvent.agHorizontal);
-                ActiveLabel.SetSize(neededSize.gcdm, neededSize.cmcp);
-                ActiveLabel.rbcn(InputEvent.agVertical);
+                ActiveLabel.ApplyOrientation(InputEvent.agHorizontal);
+                ActiveLabel.SetSize(neededSize.Width, neededSize.Height);
+                ActiveLabel.ApplyOrientation(InputEvent.agVertical);
             }
 
             labelFrame.AddChild(ActiveLabel as HybridViewBase);
 
-            phfm = Settings.dhfp ? NodeState.agSelect : Settings.phfm;
+            State = Settings.dhfp ? NodeState.agSelect : Settings.phfm;
         }
 
         #endregion
@@ -257,50 +256,50 @@ namespace DalraVel
         {
 
             SetBackgroundColor4(NamedColor.agRectan);
-            cmcp = ContentLoaders.bcf;
-            gcdm = ContentLoaders.bcf;
+            Height = ContentLoaders.bcf;
+            Width = ContentLoaders.bcf;
 
             if (Settings.fdnm == false)
             {
                 background = new BorderedFrame(context);
-                background.nrfp = "rn";
-                background.lbrp = false;
+                background.DebugName = "rn";
+                background.Enabled = false;
                 ApplyFill(ContentLoaders.fmf, true);
                 ApplyCorners(ContentLoaders.hrf, true);
 
-                background.SetSize(gcdm, cmcp);
+                background.SetSize(Width, Height);
 
                 AddChild(background);
             }
 
             labelFrame = new ContainerFrame(context);
-            labelFrame.nrfp = "qdd";
+            labelFrame.DebugName = "qdd";
             labelFrame.SetBackgroundColor4(NamedColor.agRectan);
 
             if (Settings.bflp)
             {
                 inputField = new TextInputField(context);
-                inputField.nrfp = "nqlm-fflp";
+                inputField.DebugName = "nqlm-fflp";
                 inputField.Multiline = false;
-                inputField.nlrn(LabelStyle.agMultiline);
+                inputField.ApplyConstraint(LabelStyle.agMultiline);
                 inputField.SetGravity(Settings.nccp);
-                inputField.lgfm = Settings.gcmn;
+                inputField.Label2 = Settings.gcmn;
                 inputField.SetTextColor4(NamedColor.agBlack);
                 inputField.SetBackground(NamedColor.agWhite);
                 inputField.Text = Settings.lbmm;
                 inputField.SetTextSize2(TextSize);
-                inputField.lbrp = true;
+                inputField.Enabled = true;
                 inputField.ReadOnly = false;
                 labelFrame.AddChild(inputField);
             }
             else
             {
                 label = new ShadowedTextLabel(context);
-                label.nrfp = "fbmm";
-                label.nlrn(LabelStyle.agMultiline);
+                label.DebugName = "fbmm";
+                label.ApplyConstraint(LabelStyle.agMultiline);
                 label.SetGravity(Settings.nccp);
-                label.lgfm = Settings.gcmn;
-                label.SetTextColor(ColorConverter.lfc(NamedColor.agWhite));
+                label.Label2 = Settings.gcmn;
+                label.SetTextColor(ColorConverter.GetColor(NamedColor.agWhite));
 
                 if (mode == FlipMode.agTxtTime)
                 {
@@ -354,24 +353,24 @@ namespace DalraVel
             base.SetOrientation(orientation);
             // A square control needs no swap, and going from none to horizontal keeps the
             // horizontal layout built above.
-            if (Settings.hpgn == orientation || orientation == InputEvent.agNone || gcdm == cmcp || Settings.hpgn == InputEvent.agNone && orientation == InputEvent.agHorizontal) { return; }
+            if (Settings.hpgn == orientation || orientation == InputEvent.agNone || Width == Height || Settings.hpgn == InputEvent.agNone && orientation == InputEvent.agHorizontal) { return; }
 
-            Size cne = new Size(gcdm, cmcp);
-            Size lsize = new Size(cne.cmcp, cne.gcdm);
+            Size cne = new Size(Width, Height);
+            Size lsize = new Size(cne.Height, cne.Width);
 
-            SetSize(lsize.gcdm, lsize.cmcp);
+            SetSize(lsize.Width, lsize.Height);
             if (background != null)
             {
-                background.SetSize(lsize.gcdm, lsize.cmcp);
+                background.SetSize(lsize.Width, lsize.Height);
             }
             labelFrame.RemoveChild(ActiveLabel as HybridViewBase);
-            Size size = new Size(labelFrame.gcdm, labelFrame.cmcp);
-            Point loc = new Point(labelFrame.rbdm, labelFrame.mqcm);
+            Size size = new Size(labelFrame.Width, labelFrame.Height);
+            Point loc = new Point(labelFrame.X, labelFrame.Y);
             // The frame's position and size are transposed to match the control's swapped size.
-            labelFrame.cccn(loc.mqcm, loc.rbdm);
-            labelFrame.SetSize(size.cmcp, size.gcdm);
+            labelFrame.SetPosition(loc.Y, loc.X);
+            labelFrame.SetSize(size.Height, size.Width);
             labelFrame.AddChild(ActiveLabel as HybridViewBase);
-            ActiveLabel.rbcn(orientation);
+            ActiveLabel.ApplyOrientation(orientation);
             if (marker != null)
             {
                 marker.ApplyRotation(orientation);
@@ -395,9 +394,9 @@ namespace DalraVel
             // Created only once; calling again with true while the marker is shown does nothing.
             if (show == true && marker == null)
             {
-                marker = new ImageCell(context, ContentLoaders.ncmp(FormatSpec.irvp.ToString()));
+                marker = new ImageCell(context, ContentLoaders.IconPath(FormatSpec.irvp.ToString()));
                 marker.ApplySource();
-                marker.nrfp = "fcgn";
+                marker.DebugName = "fcgn";
                 AddChild(marker);
                 if (Settings.hpgn == InputEvent.agVertical)
                 {
@@ -417,9 +416,9 @@ namespace DalraVel
             base.ApplyFill(effect, apply);
             if (background != null)
             {
-                background.bhcn(ContentLoaders.rhc(effect.ddlp.lfc, ColorLevel), effect.hbln);
+                background.SetFillColor(ContentLoaders.Tint(effect.Fill.Color, ColorLevel), effect.Opacity);
 
-                double zoomSlice = Math.Min(ContentLoaders.nhln(effect.nrhm) * ContentLoaders.dff, ContentLoaders.dff / 10);
+                double zoomSlice = Math.Min(ContentLoaders.Scale(effect.Weight) * ContentLoaders.CornerUnit, ContentLoaders.CornerUnit / 10);
                 background.SetCornerRadius(zoomSlice, zoomSlice);
             }
         }
@@ -429,9 +428,9 @@ namespace DalraVel
             base.ApplyCorners(effect, apply);
             if (background != null)
             {
-                background.fnrn(ContentLoaders.rhc(effect.ddlp.lfc), effect.hbln);
+                background.SetStrokeColor(ContentLoaders.Tint(effect.Fill.Color), effect.Opacity);
 
-                background.SetStrokeWidth(Math.Min(ContentLoaders.nhln(effect.nrhm) * ContentLoaders.rrf, ContentLoaders.rrf / 3));
+                background.SetStrokeWidth(Math.Min(ContentLoaders.Scale(effect.Weight) * ContentLoaders.StrokeUnit, ContentLoaders.StrokeUnit / 3));
             }
         }
 
