@@ -184,5 +184,20 @@ namespace DalraVel
 			FormatSpec format;
 			return System.Enum.TryParse(mode.ToString(), out format) ? format : FormatSpec.qhdp;
 		}
+
+		/// <summary>
+		/// The handles of a frame: their side, picture (by position) and the position a handle's name gives.
+		/// </summary>
+		public static double HandleSize = 24;
+
+		public static string GetHandleImage(HandlePosition position)
+		{
+			return IconPath(position.ToString());
+		}
+
+		public static HandlePosition ParseHandlePosition(string name)
+		{
+			return (HandlePosition)System.Enum.Parse(typeof(HandlePosition), name);
+		}
 	}
 }

@@ -77,14 +77,14 @@ namespace DalraVel {
 		public void Initialize() {
 			Tooltip = viewName;
 			ClipToBounds = true;
-			elements = new ElementCollection(context, this) { ScrollBarsVisible = false, ElasticScroll = false };
-			elements.OwnerName = viewName;
-			elements.Panel.Name = viewName + "qfpn";
-			AddChild(elements.Panel);
+			elements = new ElementCollection(context, this);
+			elements.label = viewName;
+			elements.BufferEntry.DebugName = viewName + "qfpn";
+			AddChild(elements.BufferEntry);
 			overlay = new ContainerFrame(context);
-			overlay.Name = "nbp";
+			overlay.DebugName = "nbp";
 			overlay.Tooltip = viewName;
-			overlay.Opacity = 0.2;
+			overlay.Speed = 0.2;
 			AddChild(overlay);
 			handles = new List<CardView>();
 			handles.Add(CreateHandle(HandlePosition.TopLeft));
@@ -115,7 +115,7 @@ namespace DalraVel {
 		}
 
 		public void UpdateWidths(bool relayout) {
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				(child as TimelineClipView).ApplyTrackMargins(relayout);
 			}
 			if (relayout) {
@@ -124,7 +124,7 @@ namespace DalraVel {
 		}
 
 		public void UpdateHeights(bool relayout) {
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				(child as TimelineClipView).ApplyTrackSizes(relayout);
 			}
 			if (relayout) {
@@ -133,13 +133,13 @@ namespace DalraVel {
 		}
 
 		public void ReleaseChildren() {
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				(child as TimelineClipView).ApplyTrackAlignment();
 			}
 		}
 
 		public void UpdateSpacing(bool relayout) {
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				(child as TimelineClipView).ApplyTrackFlags(relayout);
 			}
 			if (relayout) {
@@ -148,14 +148,14 @@ namespace DalraVel {
 		}
 
 		public void ResetChildren() {
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				(child as TimelineClipView).ApplyTimeRange();
 			}
 		}
 
 		public void UpdateDimensions() {
 			overlay.SetBackgroundColor2(Options.Colors.Overlay, 0.7);
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				(child as TimelineClipView).UpdateClipLayout();
 			}
 		}
@@ -172,21 +172,21 @@ namespace DalraVel {
 				Bounds content = MeasureChildren();
 				if (Options.ShowHandles) {
 					SetBounds(bounds);
-					elements.Panel.SetSize(content.Size.Width, content.Size.Height);
+					elements.BufferEntry.SetSize(content.Size.Width, content.Size.Height);
 					LayoutOverlay();
-					AlignContent(elements.Panel, bounds.Size, content.Size);
+					AlignContent(elements.BufferEntry, bounds.Size, content.Size);
 				} else {
 					SetSize(content.Size.Width, content.Size.Height);
-					elements.Panel.SetSize(content.Size.Width, content.Size.Height);
+					elements.BufferEntry.SetSize(content.Size.Width, content.Size.Height);
 					AlignContent(this, bounds.Size, content.Size);
-					elements.Panel.SetPosition(0.0, 0.0);
+					elements.BufferEntry.SetPosition(0.0, 0.0);
 					// AlignContent placed this view relative to (0,0), so the frame origin is
 					// added to move it into place.
-					Left = bounds.Origin.Left + Left;
-					Top = bounds.Origin.Top + Top;
+					Left = bounds.Location.X + Left;
+					Top = bounds.Location.Y + Top;
 				}
-				elements.SetContentWidth(content.Size.Width);
-				elements.UpdateLayout();
+				elements.SetOffset(content.Size.Width);
+				elements.FlushBuffer();
 			} else if (Options.Mode == LayoutMode.List) {
 				// The sizes are compared after truncating to thousandths, so sub-pixel rounding
 				// noise does not count as a resize. For example, 320.0004 and 320.0001 are treated
@@ -200,15 +200,15 @@ namespace DalraVel {
 				SetBounds(bounds);
 				if (force || !unchanged || Options.ForceLayout) {
 					if (!Options.LockLayout) {
-						foreach (HybridViewBase child in elements.Children) {
+						foreach (HybridViewBase child in elements.Items) {
 							(child as TimelineClipView).ArrangeOverlayAt(bounds.Size.Width);
 						}
 					}
 					if (Options.ShowHandles | force || !unchanged) {
 						LayoutOverlay();
 					}
-					elements.SetBounds(0.0, 0.0, bounds.Size.Width, bounds.Size.Height);
-					elements.SetContentWidth(bounds.Size.Width);
+					elements.SetBufferRange(0.0, 0.0, bounds.Size.Width, bounds.Size.Height);
+					elements.SetOffset(bounds.Size.Width);
 					if (!Options.LockLayout) {
 						RefreshSelection();
 					}
@@ -255,12 +255,12 @@ namespace DalraVel {
 			if (Options.Mode == LayoutMode.Single) {
 				// Single mode shows exactly one child. It is created on first use and reused after
 				// that.
-				if (elements.Children.Count == 0) {
+				if (elements.Items.Count == 0) {
 					TimelineClipView clipView = new TimelineClipView(Tooltip, node, Options, context);
 					clipView.BuildTracks();
-					elements.AddChild(clipView);
+					elements.AddItem(clipView);
 				} else {
-					(elements.Children[0] as TimelineClipView).SetClip(node);
+					(elements.Items[0] as TimelineClipView).SetClip(node);
 				}
 				ArrangeChildren(false, false);
 			} else {
@@ -279,7 +279,7 @@ namespace DalraVel {
 		/// </summary>
 		public void EnterEditMode() {
 			if (Options.Mode == LayoutMode.List) {
-				ScrollPanel panel = elements.Panel as ScrollPanel;
+				ScrollPanel panel = elements.BufferEntry as ScrollPanel;
 				if (Options.FollowSelection) {
 					panel.ClipToBounds = true;
 					panel.SetHorizontalLock(true, false);
@@ -386,7 +386,7 @@ namespace DalraVel {
 			PrependPrevious();
 		}
 
-		public void SubscribeChild(IShape shape) {
+		public void AddShape(IShape shape) {
 			(shape as TimelineClipView).Changed += OnChildChanged;
 			TimelineClipView clipView = shape as TimelineClipView;
 			eventLog.Register("nnnm");
@@ -396,7 +396,7 @@ namespace DalraVel {
 			eventLog.Register("pnnm");
 		}
 
-		public void UnsubscribeChild(IShape shape) {
+		public void RemoveShape(IShape shape) {
 			(shape as TimelineClipView).Changed -= OnChildChanged;
 			TimelineClipView clipView = shape as TimelineClipView;
 			eventLog.Unregister("nnnm");
@@ -417,15 +417,15 @@ namespace DalraVel {
 		/// child. It does nothing when the list is empty or the chain has ended.
 		/// </summary>
 		private void AppendNext() {
-			TimelineClipView last = elements.LastChild as TimelineClipView;
+			TimelineClipView last = elements.LastItem as TimelineClipView;
 			if (last != null) {
 				NodeInfo next = Nodes.GetNeighbor(last.Clip.Id, Direction.Down);
 				if (next != null) {
 					TimelineClipView clipView = new TimelineClipView(Tooltip, next, Options, context);
 					clipView.BuildTracks();
 					clipView.ArrangeOverlayAt(Options.Frame.Bounds.Size.Width);
-					elements.AddChild(clipView);
-					elements.Relayout();
+					elements.AddItem(clipView);
+					elements.FlushBuffer();
 				}
 			}
 		}
@@ -435,15 +435,15 @@ namespace DalraVel {
 		/// shift down by one.
 		/// </summary>
 		private void PrependPrevious() {
-			TimelineClipView first = elements.FirstChild as TimelineClipView;
+			TimelineClipView first = elements.FirstItem as TimelineClipView;
 			if (first != null) {
 				NodeInfo previous = Nodes.GetNeighbor(first.Clip.Id, Direction.Up);
 				if (previous != null) {
 					TimelineClipView clipView = new TimelineClipView(Tooltip, previous, Options, context);
 					clipView.BuildTracks();
 					clipView.ArrangeOverlayAt(Options.Frame.Bounds.Size.Width);
-					elements.InsertChild(0, clipView);
-					elements.Relayout();
+					elements.ReplaceItemAt(0, clipView);
+					elements.FlushBuffer();
 				}
 			}
 		}
@@ -453,17 +453,17 @@ namespace DalraVel {
 		/// handles stay on top and can be touched.
 		/// </summary>
 		private void ApplyZOrder() {
-			elements.Panel.ZOrder = 2;
-			overlay.ZOrder = 3;
+			elements.BufferEntry.ZIndex = 2;
+			overlay.ZIndex = 3;
 			foreach (CardView handle in handles) {
-				handle.ZOrder = 4;
+				handle.ZIndex = 4;
 			}
 		}
 
 		private CardView CreateHandle(HandlePosition position) {
 			CardView handle = new CardView(ContentLoaders.GetHandleImage(position), null, HandleKind.Handle, true, context);
 			handle.BuildLayers();
-			handle.Name = position.ToString();
+			handle.DebugName = position.ToString();
 			handle.Tooltip = Tooltip;
 			handle.SetTopBadge(HandleStyle.None);
 			return handle;
@@ -481,7 +481,7 @@ namespace DalraVel {
 					if (handle.Width != size || handle.Height != size) {
 						handle.ResizeTo(size);
 					}
-					switch (ContentLoaders.ParseHandlePosition(handle.Name)) {
+					switch (ContentLoaders.ParseHandlePosition(handle.DebugName)) {
 						case HandlePosition.TopLeft:
 							handle.SetPosition(0.0, 0.0);
 							break;
@@ -506,7 +506,7 @@ namespace DalraVel {
 		}
 
 		private void RefreshChildLayouts() {
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				(child as TimelineClipView).RefreshLayout();
 			}
 		}
@@ -517,17 +517,17 @@ namespace DalraVel {
 		/// </summary>
 		private Bounds MeasureChildren() {
 			Bounds total = new Bounds(double.MaxValue, 0.0, 0.0, 0.0);
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				if (total.Size.Width < child.Width) {
 					total.Size.Width = child.Width;
 				}
 				total.Size.Height += child.Height;
-				if (total.Origin.Left > child.Left) {
-					total.Origin.Left = child.Left;
+				if (total.Location.X > child.Left) {
+					total.Location.X = child.Left;
 				}
 			}
-			if (total.Origin.Left == double.MaxValue) {
-				total.Origin.Left = 0.0;
+			if (total.Location.X == double.MaxValue) {
+				total.Location.X = 0.0;
 			}
 			return total;
 		}
@@ -567,9 +567,9 @@ namespace DalraVel {
 
 		private void ApplyHandleStates() {
 			foreach (CardView handle in handles) {
-				handle.DisplayState = HandleState;
+				handle.State = HandleState;
 			}
-			overlay.DisplayState = HandleState;
+			overlay.State = HandleState;
 		}
 
 		private void LayoutOverlay() {
@@ -582,7 +582,7 @@ namespace DalraVel {
 			if (handles != null) {
 				// Handles are matched by the name CreateHandle gave them, so position.ToString()
 				// has to stay in step with that naming.
-				CardView handle = handles.Find(item => item.Name == position.ToString());
+				CardView handle = handles.Find(item => item.DebugName == position.ToString());
 				if (!Options.IsHandleEnabled(position)) {
 					handle.SetTopBadge(HandleStyle.None);
 				} else {
@@ -615,8 +615,8 @@ namespace DalraVel {
 		/// time.
 		/// </summary>
 		private void RemoveFrom(int index) {
-			while (index < elements.Children.Count) {
-				elements.RemoveChild(elements.Children[index] as TimelineClipView);
+			while (index < elements.Items.Count) {
+				elements.RemoveItem(elements.Items[index] as TimelineClipView);
 			}
 		}
 
@@ -625,14 +625,14 @@ namespace DalraVel {
 		/// </summary>
 		private void RemoveUpTo(int index) {
 			while (index >= 0) {
-				elements.RemoveChild(elements.Children[index] as TimelineClipView);
+				elements.RemoveItem(elements.Items[index] as TimelineClipView);
 				index--;
 			}
 		}
 
 		private void RemoveAllChildren() {
-			while (elements.Children.Count > 0) {
-				elements.RemoveChild(elements.Children[0] as TimelineClipView);
+			while (elements.Items.Count > 0) {
+				elements.RemoveItem(elements.Items[0] as TimelineClipView);
 			}
 		}
 
@@ -663,10 +663,10 @@ namespace DalraVel {
 						// ends up at index 0. If the anchor is not among the children at all,
 						// every child is removed and found stays false.
 						while (true) {
-							if (elements.Children.Count > 0) {
-								TimelineClipView first = elements.Children[0] as TimelineClipView;
+							if (elements.Items.Count > 0) {
+								TimelineClipView first = elements.Items[0] as TimelineClipView;
 								if (first.Clip.Id != anchor.Id) {
-									elements.RemoveChild(first);
+									elements.RemoveItem(first);
 								} else {
 									found = true;
 									break;
@@ -681,10 +681,10 @@ namespace DalraVel {
 					if (!found) {
 						TimelineClipView anchorView = new TimelineClipView(Tooltip, anchor, Options, context);
 						anchorView.BuildTracks();
-						elements.InsertChild(0, anchorView);
+						elements.ReplaceItemAt(0, anchorView);
 					}
 					NodeInfo node = anchor;
-					double available = elements.Panel.Height;
+					double available = elements.BufferEntry.Height;
 					int index = 0;
 					double filled = 0.0;
 					// Walks the children already in place and reuses them only while they follow
@@ -696,20 +696,20 @@ namespace DalraVel {
 					while (true) {
 						if (node == null || !node.HasNext) {
 							if (node != null) {
-								filled += elements.Children[index].Height;
+								filled += elements.Items[index].Height;
 							}
 							RemoveFrom(index + 1);
 							break;
 						}
-						filled += elements.Children[index].Height;
+						filled += elements.Items[index].Height;
 						if (filled >= available) {
 							RemoveFrom(index + 1);
 							break;
 						}
-						if (index == elements.Children.Count - 1) {
+						if (index == elements.Items.Count - 1) {
 							break;
 						}
-						TimelineClipView following = elements.Children[index + 1] as TimelineClipView;
+						TimelineClipView following = elements.Items[index + 1] as TimelineClipView;
 						if (node.NextId != following.Clip.Id) {
 							RemoveFrom(index + 1);
 							break;
@@ -727,11 +727,11 @@ namespace DalraVel {
 						}
 						TimelineClipView addedView = new TimelineClipView(Tooltip, node, Options, context);
 						addedView.BuildTracks();
-						elements.AddChild(addedView);
-						filled += elements.Children[elements.Children.Count - 1].Height;
+						elements.AddItem(addedView);
+						filled += elements.Items[elements.Items.Count - 1].Height;
 					}
-					elements.UpdateLayout();
-					elements.ScrollToY(0.0);
+					elements.FlushBuffer();
+					elements.ShiftBuffer(0.0);
 				} else if (Options.Arrange == ArrangeKind.End) {
 					bool found = false;
 					if (selectedNode != null) {
@@ -745,8 +745,8 @@ namespace DalraVel {
 						// Unlike Start, the children before the anchor are kept. Only the children
 						// after it are removed, because End fills upward from the anchor at the
 						// bottom.
-						for (int i = 0; i < elements.Children.Count; i++) {
-							if ((elements.Children[i] as TimelineClipView).Clip.Id == anchor.Id) {
+						for (int i = 0; i < elements.Items.Count; i++) {
+							if ((elements.Items[i] as TimelineClipView).Clip.Id == anchor.Id) {
 								found = true;
 								RemoveFrom(i + 1);
 								break;
@@ -758,21 +758,21 @@ namespace DalraVel {
 					if (!found) {
 						TimelineClipView anchorView = new TimelineClipView(Tooltip, anchor, Options, context);
 						anchorView.BuildTracks();
-						elements.AddChild(anchorView);
+						elements.AddItem(anchorView);
 					}
 					NodeInfo node = anchor;
-					double available = elements.Panel.Height;
-					int index = elements.Children.Count - 1;
+					double available = elements.BufferEntry.Height;
+					int index = elements.Items.Count - 1;
 					double filled = 0.0;
 					while (true) {
 						if (node == null || !node.HasPrevious) {
 							if (node != null) {
-								filled += elements.Children[index].Height;
+								filled += elements.Items[index].Height;
 							}
 							RemoveUpTo(index - 1);
 							break;
 						}
-						filled += elements.Children[index].Height;
+						filled += elements.Items[index].Height;
 						if (filled >= available) {
 							RemoveUpTo(index - 1);
 							break;
@@ -780,7 +780,7 @@ namespace DalraVel {
 						if (index == 0) {
 							break;
 						}
-						TimelineClipView preceding = elements.Children[index - 1] as TimelineClipView;
+						TimelineClipView preceding = elements.Items[index - 1] as TimelineClipView;
 						if (node.PreviousId != preceding.Clip.Id) {
 							RemoveUpTo(index - 1);
 							break;
@@ -795,18 +795,18 @@ namespace DalraVel {
 						}
 						TimelineClipView addedView = new TimelineClipView(Tooltip, node, Options, context);
 						addedView.BuildTracks();
-						elements.InsertChild(0, addedView);
-						filled += elements.Children[0].Height;
+						elements.ReplaceItemAt(0, addedView);
+						filled += elements.Items[0].Height;
 					}
-					elements.UpdateLayout();
+					elements.FlushBuffer();
 					// Scrolls so the anchor's bottom edge sits at the bottom of the panel. For
 					// example, if the children are 900 high and the panel is 600, the scroll is
 					// 300. When the chain is too short to fill the panel, the list stays at the
 					// top.
 					if (filled < available) {
-						elements.ScrollToY(0.0);
+						elements.ShiftBuffer(0.0);
 					} else {
-						elements.ScrollToY(filled - available);
+						elements.ShiftBuffer(filled - available);
 					}
 				} else {
 					int anchorIndex = 0;
@@ -821,8 +821,8 @@ namespace DalraVel {
 						} else {
 							return;
 						}
-						for (int i = 0; i < elements.Children.Count; i++) {
-							if ((elements.Children[i] as TimelineClipView).Clip.Id == anchor.Id) {
+						for (int i = 0; i < elements.Items.Count; i++) {
+							if ((elements.Items[i] as TimelineClipView).Clip.Id == anchor.Id) {
 								found = true;
 								anchorIndex = i;
 								break;
@@ -837,7 +837,7 @@ namespace DalraVel {
 						RemoveAllChildren();
 						TimelineClipView anchorView = new TimelineClipView(Tooltip, anchor, Options, context);
 						anchorView.BuildTracks();
-						elements.AddChild(anchorView);
+						elements.AddItem(anchorView);
 						anchorIndex = 0;
 					}
 					NodeInfo node = anchor;
@@ -845,34 +845,34 @@ namespace DalraVel {
 					// with the middle of the panel. For example, a panel 600 high with an anchor
 					// 100 high allows 300 on each side. The anchor supplies 50 of that, leaving
 					// 250 for neighbours.
-					double half = elements.Panel.Height / 2.0;
+					double half = elements.BufferEntry.Height / 2.0;
 					int index = anchorIndex;
 					double filled = 0.0;
 					while (true) {
 						if (node == null || !node.HasNext) {
 							if (node != null) {
 								if (index == anchorIndex) {
-									filled += elements.Children[index].Height / 2.0;
+									filled += elements.Items[index].Height / 2.0;
 								} else {
-									filled += elements.Children[index].Height;
+									filled += elements.Items[index].Height;
 								}
 							}
 							RemoveFrom(index + 1);
 							break;
 						}
 						if (index == anchorIndex) {
-							filled += elements.Children[index].Height / 2.0;
+							filled += elements.Items[index].Height / 2.0;
 						} else {
-							filled += elements.Children[index].Height;
+							filled += elements.Items[index].Height;
 						}
 						if (filled >= half) {
 							RemoveFrom(index + 1);
 							break;
 						}
-						if (index == elements.Children.Count - 1) {
+						if (index == elements.Items.Count - 1) {
 							break;
 						}
-						TimelineClipView following = elements.Children[index + 1] as TimelineClipView;
+						TimelineClipView following = elements.Items[index + 1] as TimelineClipView;
 						if (node.NextId != following.Clip.Id) {
 							RemoveFrom(index + 1);
 							break;
@@ -887,32 +887,32 @@ namespace DalraVel {
 						}
 						TimelineClipView addedView = new TimelineClipView(Tooltip, node, Options, context);
 						addedView.BuildTracks();
-						elements.AddChild(addedView);
-						filled += elements.Children[elements.Children.Count - 1].Height;
+						elements.AddItem(addedView);
+						filled += elements.Items[elements.Items.Count - 1].Height;
 					}
 					// The second pass runs the same reuse-and-fill logic upward from the anchor.
 					// Inserting children at index 0 moves the anchor, but this pass only reads
 					// indexes at or before the anchor, so the index it tracks stays valid.
 					node = anchor;
-					half = elements.Panel.Height / 2.0;
+					half = elements.BufferEntry.Height / 2.0;
 					index = anchorIndex;
 					filled = 0.0;
 					while (true) {
 						if (node == null || !node.HasPrevious) {
 							if (node != null) {
 								if (index == anchorIndex) {
-									filled += elements.Children[index].Height / 2.0;
+									filled += elements.Items[index].Height / 2.0;
 								} else {
-									filled += elements.Children[index].Height;
+									filled += elements.Items[index].Height;
 								}
 							}
 							RemoveUpTo(index - 1);
 							break;
 						}
 						if (index == anchorIndex) {
-							filled += elements.Children[index].Height / 2.0;
+							filled += elements.Items[index].Height / 2.0;
 						} else {
-							filled += elements.Children[index].Height;
+							filled += elements.Items[index].Height;
 						}
 						if (filled >= half) {
 							RemoveUpTo(index - 1);
@@ -921,7 +921,7 @@ namespace DalraVel {
 						if (index == 0) {
 							break;
 						}
-						TimelineClipView preceding = elements.Children[index - 1] as TimelineClipView;
+						TimelineClipView preceding = elements.Items[index - 1] as TimelineClipView;
 						if (node.PreviousId != preceding.Clip.Id) {
 							RemoveUpTo(index - 1);
 							break;
@@ -936,35 +936,35 @@ namespace DalraVel {
 						}
 						TimelineClipView addedView = new TimelineClipView(Tooltip, node, Options, context);
 						addedView.BuildTracks();
-						elements.InsertChild(0, addedView);
-						filled += elements.Children[0].Height;
+						elements.ReplaceItemAt(0, addedView);
+						filled += elements.Items[0].Height;
 					}
-					elements.UpdateLayout();
+					elements.FlushBuffer();
 					// Scrolls by the upward fill minus half the panel, which brings the anchor's
 					// centre to the middle of the view. For example, an upward fill of 380 against
 					// a half of 300 gives a scroll of 80.
 					if (filled < half) {
-						elements.ScrollToY(0.0);
+						elements.ShiftBuffer(0.0);
 					} else {
-						elements.ScrollToY(filled - half);
+						elements.ShiftBuffer(filled - half);
 					}
 				}
 			}
 		}
 
 		private void ApplySelection() {
-			foreach (HybridViewBase child in elements.Children) {
+			foreach (HybridViewBase child in elements.Items) {
 				(child as TimelineClipView).SetClip(selectedNode);
 			}
 		}
 
 		private void AttachScrollHandlers() {
 			if (!scrollHandlersAttached) {
-				elements.Scrolled += OnScrolled;
+				elements.ValueChanged += OnScrolled;
 				eventLog.Register("flm");
-				elements.ReachedEnd += OnReachedEnd;
+				elements.LowerThresholdReached += OnReachedEnd;
 				eventLog.Register("dlm");
-				elements.ReachedStart += OnReachedStart;
+				elements.UpperThresholdReached += OnReachedStart;
 				eventLog.Register("clm");
 				scrollHandlersAttached = true;
 			}
@@ -972,56 +972,56 @@ namespace DalraVel {
 
 		private void DetachScrollHandlers() {
 			if (scrollHandlersAttached) {
-				elements.Scrolled -= OnScrolled;
+				elements.ValueChanged -= OnScrolled;
 				eventLog.Unregister("flm");
-				elements.ReachedEnd -= OnReachedEnd;
+				elements.LowerThresholdReached -= OnReachedEnd;
 				eventLog.Unregister("dlm");
-				elements.ReachedStart -= OnReachedStart;
+				elements.UpperThresholdReached -= OnReachedStart;
 				eventLog.Unregister("clm");
 				scrollHandlersAttached = false;
 			}
 		}
 
 		private void AttachHandleEvents() {
-			overlay.EnableGestures(new List<CommandKind> { CommandKind.Tap, CommandKind.Drag, CommandKind.DragStart, CommandKind.DragEnd });
-			overlay.Tapped += OnOverlayTapped;
+			overlay.UpdateAll(new List<CommandKind> { CommandKind.Tap, CommandKind.Drag, CommandKind.DragStart, CommandKind.DragEnd });
+			overlay.SingleTapped += OnOverlayTapped;
 			eventLog.Register("hbp");
-			overlay.DragMoved += OnOverlayDragMoved;
+			overlay.PointerDown += OnOverlayDragMoved;
 			eventLog.Register("gbp");
-			overlay.DragFinished += OnOverlayDragFinished;
+			overlay.Dragged += OnOverlayDragFinished;
 			eventLog.Register("lbp");
-			overlay.Released += OnOverlayReleased;
+			overlay.GestureReleased += OnOverlayReleased;
 			eventLog.Register("mbp");
 			foreach (CardView handle in handles) {
-				handle.Tapped += OnHandleTapped;
+				handle.SingleTapped += OnHandleTapped;
 				eventLog.Register("cpnp");
-				handle.EnableGestures(new List<CommandKind> { CommandKind.Drag, CommandKind.DragStart, CommandKind.DragEnd });
-				handle.DragMoved += OnHandleDragMoved;
+				handle.UpdateAll(new List<CommandKind> { CommandKind.Drag, CommandKind.DragStart, CommandKind.DragEnd });
+				handle.PointerDown += OnHandleDragMoved;
 				eventLog.Register("dpnp");
-				handle.DragFinished += OnHandleDragFinished;
+				handle.Dragged += OnHandleDragFinished;
 				eventLog.Register("fpnp");
-				handle.Released += OnHandleReleased;
+				handle.GestureReleased += OnHandleReleased;
 				eventLog.Register("hpnp");
 			}
 		}
 
 		private void DetachHandleEvents() {
-			overlay.Tapped -= OnOverlayTapped;
+			overlay.SingleTapped -= OnOverlayTapped;
 			eventLog.Unregister("hbp");
-			overlay.DragMoved -= OnOverlayDragMoved;
+			overlay.PointerDown -= OnOverlayDragMoved;
 			eventLog.Unregister("gbp");
-			overlay.DragFinished -= OnOverlayDragFinished;
+			overlay.Dragged -= OnOverlayDragFinished;
 			eventLog.Unregister("lbp");
-			overlay.Released -= OnOverlayReleased;
+			overlay.GestureReleased -= OnOverlayReleased;
 			eventLog.Unregister("mbp");
 			foreach (CardView handle in handles) {
-				handle.Tapped -= OnHandleTapped;
+				handle.SingleTapped -= OnHandleTapped;
 				eventLog.Unregister("cpnp");
-				handle.DragMoved -= OnHandleDragMoved;
+				handle.PointerDown -= OnHandleDragMoved;
 				eventLog.Unregister("dpnp");
-				handle.DragFinished -= OnHandleDragFinished;
+				handle.Dragged -= OnHandleDragFinished;
 				eventLog.Unregister("fpnp");
-				handle.Released -= OnHandleReleased;
+				handle.GestureReleased -= OnHandleReleased;
 				eventLog.Unregister("hpnp");
 			}
 		}
@@ -1037,11 +1037,11 @@ namespace DalraVel {
 				return;
 			}
 			if (disposing) {
-				RemoveChild(elements.Panel);
+				RemoveChild(elements.BufferEntry);
 				elements.Dispose();
 				DetachHandleEvents();
 				DetachScrollHandlers();
-				ConsoleLogger.Write(eventLog.Report());
+				ConsoleLogger.Log(eventLog.Dump());
 				RemoveChild(overlay);
 				overlay.Dispose();
 				foreach (CardView handle in handles) {

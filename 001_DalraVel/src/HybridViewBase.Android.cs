@@ -771,6 +771,7 @@ namespace DalraVel
         public bool FlipLeft { get; set; }
         public bool FlipUpsideDown { get; set; }
         public bool KeepAspectRatio { get; set; }
+        public bool ClipToBounds { get; set; }
 
         #endregion
 

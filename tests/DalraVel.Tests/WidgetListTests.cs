@@ -91,5 +91,52 @@ namespace DalraVel.Tests
 			Assert.Equal(new[] { "/f3", "/f4", "/f5", "/f6", "/f7", "/f8" }, list.Items.Select(r => ((FileItem)((FileView)r).Item).Path));
 			Assert.Contains("-hgfn:/f9", owner.Seen);
 		}
+
+		static ChartView Clips(object context, LayoutMode mode, out NodeSource nodes)
+		{
+			nodes = new NodeSource();
+			nodes.AddRange(Enumerable.Range(1, 8).Select(i => new NodeInfo { Id = "c" + i, Number = i, Start = TimeSpan.FromSeconds(i * 10), End = TimeSpan.FromSeconds(i * 10 + 5), Text = "clip " + i, IsAnchor = true }));
+			var options = new ViewOptions { Mode = mode, Host = new DebugItem { Viewport = new Bounds(0, 0, 300, 200) } };
+			options.Frame.Bounds = new Bounds(0, 0, 300, 200);
+			var view = new ChartView("v", context) { DebugName = "v", Nodes = nodes, Options = options };
+			view.Initialize();
+			return view;
+		}
+
+		[Fact]
+		public void AClipListShowsTheSelectedClipAndFillsOnFromIt()
+		{
+			var (context, _) = Host();
+			var single = Clips(context, LayoutMode.Single, out var nodes);
+			single.SelectNode(nodes.Items["c3"]);
+			Assert.Equal(new[] { "3" }, FirstTexts(single));
+
+			var list = Clips(context, LayoutMode.List, out nodes);
+			list.RefreshAll();
+			list.SelectNode(nodes.Items["c3"]);
+			Assert.Equal(new[] { "3", "4", "5", "6", "7" }, FirstTexts(list));
+		}
+
+		static string FirstText(Android.Views.View view)
+		{
+			if (view is Android.Widget.TextView text)
+				return text.Text;
+			var group = view as ViewGroup;
+			for (int i = 0; group != null && i < group.ChildCount; i++)
+			{
+				string found = FirstText(group.GetChildAt(i));
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		/// <summary>The number shown by each clip row of the list, in order.</summary>
+		static string[] FirstTexts(ChartView view)
+		{
+			var scroll = view.Children.OfType<ScrollPanel>().Single();
+			var rows = (ViewGroup)((ViewGroup)((ViewGroup)scroll.View).GetChildAt(0)).GetChildAt(0);
+			return Enumerable.Range(0, rows.ChildCount).Select(i => FirstText(rows.GetChildAt(i))).ToArray();
+		}
 	}
 }
