@@ -19,6 +19,15 @@ namespace DalraVel
 			Root = new FrameLayout(this);
 			SetContentView(Root);
 			SessionState.Start();
+			// 001 widgets that nothing else opens: the hint overlay and the guide card.
+			var hints = new HelpPanel(this);
+			hints.Build();
+			hints.SetHelpTopic(HelpTopic.Guide);
+			Root.AddView(hints.Panel.View);
+			var guide = new OverlayPanel(this);
+			guide.Build();
+			guide.Layout(new Bounds(0, 0, 320, 160));
+			Root.AddView(guide.RootPanel.View);
 			Log.Info("DalraVel", "started");
 			Finish();
 		}

@@ -116,5 +116,16 @@ namespace DalraVel.Tests
 			hints.SetHelpTopic(HelpTopic.Guide);
 			Assert.Equal(NodeState.Hidden, hints.Panel.State);
 		}
+
+		[Fact]
+		public void TheStartOpensTheHintOverlayHiddenWithoutTextAndTheGuideCard()
+		{
+			var (code, _, activity) = StartTests.Start();
+			Assert.Equal(0, code);
+			var root = ((MainActivity)activity).Root;
+			Assert.Equal(2, root.ChildCount);
+			Assert.Equal(ViewStates.Invisible, root.GetChildAt(0).Visibility);
+			Assert.Equal((320, 160), (root.GetChildAt(1).LayoutParameters.Width, root.GetChildAt(1).LayoutParameters.Height));
+		}
 	}
 }
