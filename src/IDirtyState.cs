@@ -1,9 +1,10 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// The state of an item that a widget shows and marks as changed: how its tile looks (image, kind, colour,
-	/// chip, rank, dimmed, blank, transparent, hidden) and, for charts, its colour level (rgcp), caption
-	/// (gcmn), orientation (hpgn), direction (rdrn), frame flag (fdnm) and display state (phfm). Items and sources derive from it.
+	/// The state of an item that a widget shows and marks as changed: how its tile looks (image, tile kind,
+	/// colour index, chip, rank, dimmed, blank, transparent, hidden), its display state, its kind and mode
+	/// (what a control sets), its orientation, flags, whether it takes touches, and for charts and chips a
+	/// caption (gcmn) and whether it has no frame (fdnm). Items, sources and control options derive from it.
 	/// </summary>
 	public class IDirtyState
 	{
@@ -12,18 +13,19 @@ namespace DalraVel
 		public string ImageName = ContentLoaders.GetDefaultIcon();
 		public NodeState State = NodeState.Normal;
 		public bool ShowChip;
-		public HandleKind Kind;
+		public HandleKind HandleKind;
 		public bool IsBlank;
 		public bool IsTransparent;
 		public string Description;
 		public ItemState Rank;
 		public bool IsHidden;
 		public bool IsDirty;
-		public int rgcp;
+		public ItemKind2 Kind;
+		public FlipMode Mode;
+		public InputEvent Orientation;
+		public Flag Flags;
+		public bool IsInteractive;
 		public string gcmn;
-		public InputEvent hpgn;
-		public ItemKind2 rdrn;
 		public bool fdnm;
-		public NodeState phfm = NodeState.Normal;
 	}
 }

@@ -188,7 +188,7 @@ namespace DalraVel {
 		}
 
 		public CardView(ISurfaceOptions options, object parent) :
-			this(((IDirtyState)options).ImageName, options.Label, options.IsDisabled, options.IsSelected, ((IDirtyState)options).State, ((IDirtyState)options).ShowChip, options.Badge, ((IDirtyState)options).Kind, ((IDirtyState)options).IsBlank, ((IDirtyState)options).IsTransparent, parent) {
+			this(((IDirtyState)options).ImageName, options.Label, options.IsDisabled, options.IsSelected, ((IDirtyState)options).State, ((IDirtyState)options).ShowChip, options.Badge, ((IDirtyState)options).HandleKind, ((IDirtyState)options).IsBlank, ((IDirtyState)options).IsTransparent, parent) {
 			// Assigned after the chained constructor has run, so source is still null while that
 			// constructor runs. Anything that depends on source is therefore done in BuildLayers.
 			source = options;

@@ -64,7 +64,7 @@ namespace DalraVel
         {
             get
             {
-                return options.rgcp;
+                return options.ColorIndex;
             }
         }
         private double LabelTextSize
@@ -88,7 +88,7 @@ namespace DalraVel
                 if (options.rmb)
                 {
 
-                    if (options.Kind == FlipMode.agTxtTime)
+                    if (options.Mode == FlipMode.agTxtTime)
                     {
                         return ContentLoaders.ddbn;
                     }
@@ -281,7 +281,7 @@ namespace DalraVel
 
             if (options.mfrn)
             {
-                FormatSpec yeu = ContentLoaders.bfnp(options.Kind);
+                FormatSpec yeu = ContentLoaders.bfnp(options.Mode);
                 // qhdp means there is no icon for this format, so none is added.
                 if (yeu != FormatSpec.qhdp)
                 {
@@ -314,12 +314,12 @@ namespace DalraVel
 
             AddChild(labelFrame);
 
-            InputEvent hpgn = options.hpgn;
+            InputEvent hpgn = options.Orientation;
             // With no orientation given, it is worked out from the item direction: left-to-right
             // and right-to-left give horizontal, anything else vertical.
             if (hpgn == InputEvent.agNone)
             {
-                if (options.rdrn == ItemKind2.agLeftToRight || options.rdrn == ItemKind2.agRightToLeft)
+                if (options.Kind == ItemKind2.agLeftToRight || options.Kind == ItemKind2.agRightToLeft)
                 {
                     hpgn = InputEvent.agHorizontal;
                 }
@@ -332,7 +332,7 @@ namespace DalraVel
             {
                 // Cleared so that SetOrientation does not see the same value and return early;
                 // otherwise the layout would never run.
-                options.hpgn = InputEvent.agNone;
+                options.Orientation = InputEvent.agNone;
             }
             SetOrientation(hpgn);
 
@@ -380,7 +380,7 @@ namespace DalraVel
             Size dropDown;
             Size locate;
 
-            if (options.hpgn == InputEvent.agHorizontal)
+            if (options.Orientation == InputEvent.agHorizontal)
             {
                 double d = BarThickness;
                 double e = EdgeSize;
@@ -430,7 +430,7 @@ namespace DalraVel
             // swapped size.
             valueLabel.ApplyOrientation(InputEvent.agHorizontal);
             valueLabel.SetBounds(0, 0, locate.Width, locate.Height);
-            if (options.hpgn == InputEvent.agVertical)
+            if (options.Orientation == InputEvent.agVertical)
             {
                 valueLabel.ApplyOrientation(InputEvent.agVertical);
             }
@@ -445,14 +445,14 @@ namespace DalraVel
 
             UpdateValueText();
 
-            State = options.dhfp ? NodeState.agSelect : options.phfm;
+            State = options.dhfp ? NodeState.agSelect : options.State;
         }
         public override void SetOrientation(InputEvent orientation)
         {
             base.SetOrientation(orientation);
             // Returns when nothing changes; the base call still runs first every time.
-            if (options.hpgn == orientation || orientation == InputEvent.agNone) { return; }
-            options.hpgn = orientation;
+            if (options.Orientation == orientation || orientation == InputEvent.agNone) { return; }
+            options.Orientation = orientation;
             UpdateLayout();
         }
 
@@ -557,18 +557,18 @@ namespace DalraVel
             dragPosition.X += e.DeltaX;
             dragPosition.Y += e.DeltaY;
             // The position keeps being tracked even while the slider has no orientation.
-            if (options.hpgn == InputEvent.agNone) { return; }
+            if (options.Orientation == InputEvent.agNone) { return; }
 
             double drag = 0;
             double distance = 0;
             // Movement along the bar moves the boundary; distance across the bar controls how fine
             // the step is. Vertical drag is negated so that moving up increases the value.
-            if (options.hpgn == InputEvent.agHorizontal)
+            if (options.Orientation == InputEvent.agHorizontal)
             {
                 drag = e.DeltaX;
                 distance = Math.Abs(dragOrigin.Y - dragPosition.Y);
             }
-            else if (options.hpgn == InputEvent.agVertical)
+            else if (options.Orientation == InputEvent.agVertical)
             {
                 drag = -e.DeltaY;
                 distance = Math.Abs(dragOrigin.X - dragPosition.X);
@@ -600,13 +600,13 @@ namespace DalraVel
 
             double zoom = Value;
 
-            if (options.hpgn == InputEvent.agHorizontal)
+            if (options.Orientation == InputEvent.agHorizontal)
             {
                 // Reads the value back from the start bar's share of the usable length, the
                 // control size minus the two thumb margins.
                 zoom = MinimumValue + (MaximumValue - MinimumValue) * startBar.Width / (Width - ThumbSize * 2.0);
             }
-            else if (options.hpgn == InputEvent.agVertical)
+            else if (options.Orientation == InputEvent.agVertical)
             {
                 zoom = MinimumValue + (MaximumValue - MinimumValue) * startBar.Height / (Height - ThumbSize * 2.0);
             }
@@ -650,24 +650,24 @@ namespace DalraVel
         {
             if (options.bfrn)
             {
-                if (options.Kind == FlipMode.agTxtTime)
+                if (options.Mode == FlipMode.agTxtTime)
                 {
                     // The time format wraps past 24 hours; only hours, minutes and seconds are
                     // shown.
                     valueLabel.Text = TimeSpan.FromMilliseconds(Value).ToString("hh\\:mm\\:ss");
                 }
-                else if (options.Kind == FlipMode.agTxtTimeSpan)
+                else if (options.Mode == FlipMode.agTxtTimeSpan)
                 {
                     // The sign is added by hand because the TimeSpan custom format leaves out a
                     // minus sign.
                     string z = Value < 0 ? "-" : "";
                     valueLabel.Text = z + TimeSpan.FromMilliseconds(Value).ToString("ss\\.fff");
                 }
-                else if (options.Kind == FlipMode.agTxtPercentage)
+                else if (options.Mode == FlipMode.agTxtPercentage)
                 {
                     valueLabel.Text = Value.ToString("##0.00") + " %";
                 }
-                else if (options.Kind == FlipMode.agTxtInteger)
+                else if (options.Mode == FlipMode.agTxtInteger)
                 {
                     valueLabel.Text = Value.ToString("##0");
                 }
@@ -684,7 +684,7 @@ namespace DalraVel
         /// </summary>
         private void UpdateEdges()
         {
-            if (options.hpgn == InputEvent.agHorizontal)
+            if (options.Orientation == InputEvent.agHorizontal)
             {
                 if (startEdge != null)
                 {
@@ -719,7 +719,7 @@ namespace DalraVel
         /// </summary>
         private void MoveBoundary(double delta)
         {
-            if (options.hpgn == InputEvent.agHorizontal)
+            if (options.Orientation == InputEvent.agHorizontal)
             {
                 double ltr = Width - ThumbSize * 2;
                 double w = startBar.Width + delta;
@@ -743,7 +743,7 @@ namespace DalraVel
                 startBar.SetBounds(startBar.X, startBar.Y, w, startBar.Height);
                 endBar.SetBounds(startBar.X + w, endBar.Y, h, endBar.Height);
             }
-            else if (options.hpgn == InputEvent.agVertical)
+            else if (options.Orientation == InputEvent.agVertical)
             {
                 double ltr = Height - ThumbSize * 2;
                 double h = startBar.Height + delta;

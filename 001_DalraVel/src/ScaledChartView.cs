@@ -14,7 +14,7 @@ namespace DalraVel
 		private bool disposed = false;
 		private int colorLevel {
 			get {
-				if ( source != null ) return ((IDirtyState)source).rgcp;
+				if ( source != null ) return ((IDirtyState)source).ColorIndex;
 				return 0;
 			}
 		}
@@ -66,12 +66,12 @@ namespace DalraVel
 				
 				// A stored nonzero mode is cleared before SetMode runs, so SetMode's check that
 				// the mode is unchanged does not skip reloading the matching image.
-				InputEvent mode = ((IDirtyState)source).hpgn;
+				InputEvent mode = ((IDirtyState)source).Orientation;
 				if ( mode == 0 ) {
-					mode = ((IDirtyState)source).rdrn == 0 || ((IDirtyState)source).rdrn == (ItemKind2)3 ? (InputEvent)1 : (InputEvent)2;
+					mode = ((IDirtyState)source).Kind == 0 || ((IDirtyState)source).Kind == (ItemKind2)3 ? (InputEvent)1 : (InputEvent)2;
 				}
 				else {
-					((IDirtyState)source).hpgn = 0;
+					((IDirtyState)source).Orientation = 0;
 				}
 				// SetMode must run after the background and image are added, because it removes
 				// and re-adds the image and then reorders the children.
@@ -86,7 +86,7 @@ namespace DalraVel
 					ApplyCorners(ContentLoaders.hrf, true);		
 				}
 				
-				State = ((IDirtyState)source).phfm;
+				State = ((IDirtyState)source).State;
 				UpdateViewport();
 			}
 			else if ( change != null ) {
@@ -113,7 +113,7 @@ namespace DalraVel
 			
 			// Only a source with quality 102 swaps its image per mode. A mode of 0 or an unchanged
 			// mode keeps the current image.
-			if (source == null || source.Quality != (RenderQuality)102 || ((IDirtyState)source).hpgn == mode || mode == 0 ) return;
+			if (source == null || source.Quality != (RenderQuality)102 || ((IDirtyState)source).Orientation == mode || mode == 0 ) return;
 			
 			TempSource temp = new TempSource ();
 			temp.Quality = source.Quality;
@@ -129,7 +129,7 @@ namespace DalraVel
 			
 			AddChild(image);
 			
-			((IDirtyState)source).hpgn = mode;
+			((IDirtyState)source).Orientation = mode;
 			
 			UpdateZOrder();
 			UpdateViewport();
@@ -161,13 +161,13 @@ namespace DalraVel
 			
 			// Mode 1 scales the width by the ratio, and mode 2 scales the height. The other side
 			// stays at full screen width.
-			if ( source != null && ((IDirtyState)source).hpgn == (InputEvent)1 ) {
-				visibility = ((IDirtyState)source).phfm;
+			if ( source != null && ((IDirtyState)source).Orientation == (InputEvent)1 ) {
+				visibility = ((IDirtyState)source).State;
 				width *= aspectRatio;
 				sized = true;
 			}
-			else if ( source != null && ((IDirtyState)source).hpgn == (InputEvent)2 ) {
-				visibility = ((IDirtyState)source).phfm;
+			else if ( source != null && ((IDirtyState)source).Orientation == (InputEvent)2 ) {
+				visibility = ((IDirtyState)source).State;
 				height *= aspectRatio;
 				sized = true;
 			}

@@ -75,7 +75,7 @@ namespace DalraVel
             {
                 if (Settings != null)
                 {
-                    return Settings.rgcp;
+                    return Settings.ColorIndex;
                 }
                 else
                 {
@@ -133,14 +133,14 @@ namespace DalraVel
         {
         }
         /// <summary>
-        /// The mode is taken from the settings once, here; later changes to nbpp are not picked up.
+        /// The mode is taken from the settings once, here; later changes to Mode are not picked up.
         /// </summary>
         public SingleSlider(SliderSetting settings, object hostContext)
             : base(hostContext)
         {
             context = hostContext;
             Settings = settings;
-            mode = settings.nbpp;
+            mode = settings.Mode;
         }
         #endregion
         #region Private methods
@@ -154,7 +154,7 @@ namespace DalraVel
 
             Size container = new Size();
 
-            bool cde = Settings.hpgn == InputEvent.agHorizontal || Settings.hpgn == InputEvent.agNone;
+            bool cde = Settings.Orientation == InputEvent.agHorizontal || Settings.Orientation == InputEvent.agNone;
             Size neededSize = new Size();
 
 
@@ -247,7 +247,7 @@ namespace DalraVel
 
             labelFrame.AddChild(ActiveLabel as HybridViewBase);
 
-            State = Settings.dhfp ? NodeState.agSelect : Settings.phfm;
+            State = Settings.dhfp ? NodeState.agSelect : Settings.State;
         }
 
         #endregion
@@ -318,16 +318,16 @@ namespace DalraVel
             }
             AddChild(labelFrame);
 
-            InputEvent hpgn = Settings.hpgn;
+            InputEvent hpgn = Settings.Orientation;
             // Forced to horizontal so the first measurement is not swapped, then put back.
-            Settings.hpgn = InputEvent.agHorizontal;
+            Settings.Orientation = InputEvent.agHorizontal;
             ResizeToText();
-            Settings.hpgn = hpgn;
+            Settings.Orientation = hpgn;
             ShowMarker(Settings.cgbp && Settings.mgcp == false);
 
             if (hpgn == InputEvent.agNone)
             {
-                if (Settings.rdrn == ItemKind2.agLeftToRight || Settings.rdrn == ItemKind2.agRightToLeft)
+                if (Settings.Kind == ItemKind2.agLeftToRight || Settings.Kind == ItemKind2.agRightToLeft)
                 {
                     hpgn = InputEvent.agHorizontal;
                 }
@@ -340,10 +340,10 @@ namespace DalraVel
             {
                 // Cleared so that SetOrientation does not return early for an orientation that is
                 // already set.
-                Settings.hpgn = InputEvent.agNone;
+                Settings.Orientation = InputEvent.agNone;
             }
             SetOrientation(hpgn);
-            Settings.hpgn = hpgn;
+            Settings.Orientation = hpgn;
 
             Text = Settings.gcmn;
         }
@@ -353,7 +353,7 @@ namespace DalraVel
             base.SetOrientation(orientation);
             // A square control needs no swap, and going from none to horizontal keeps the
             // horizontal layout built above.
-            if (Settings.hpgn == orientation || orientation == InputEvent.agNone || Width == Height || Settings.hpgn == InputEvent.agNone && orientation == InputEvent.agHorizontal) { return; }
+            if (Settings.Orientation == orientation || orientation == InputEvent.agNone || Width == Height || Settings.Orientation == InputEvent.agNone && orientation == InputEvent.agHorizontal) { return; }
 
             Size cne = new Size(Width, Height);
             Size lsize = new Size(cne.Height, cne.Width);
@@ -375,7 +375,7 @@ namespace DalraVel
             {
                 marker.ApplyRotation(orientation);
             }
-            Settings.hpgn = orientation == InputEvent.agNone ? InputEvent.agHorizontal : orientation;
+            Settings.Orientation = orientation == InputEvent.agNone ? InputEvent.agHorizontal : orientation;
         }
 
         public void SetSuppressed(bool suppressed)
@@ -398,9 +398,9 @@ namespace DalraVel
                 marker.ApplySource();
                 marker.DebugName = "fcgn";
                 AddChild(marker);
-                if (Settings.hpgn == InputEvent.agVertical)
+                if (Settings.Orientation == InputEvent.agVertical)
                 {
-                    marker.ApplyRotation(Settings.hpgn);
+                    marker.ApplyRotation(Settings.Orientation);
                 }
             }
             if (show == false && marker != null)

@@ -102,7 +102,7 @@ namespace DalraVel
         public override async Task HandleInput(ArcOptions args)
         {
             await base.HandleInput(args);
-            if (args.Kind == FlipMode.ScrollPosition)
+            if (((IDirtyState)args).Mode == FlipMode.ScrollPosition)
             {
                 // Slider values are applied only once tracking ends, not during the drag.
                 if (!args.IsTracking)
@@ -111,7 +111,7 @@ namespace DalraVel
                     await browser.ScrollToPercentAsync(val);
                 }
             }
-            else if (args.Kind == FlipMode.FontScale && !args.IsTracking)
+            else if (((IDirtyState)args).Mode == FlipMode.FontScale && !args.IsTracking)
             {
                 int pct = (int)args.Value;
                 if (pct != Builder.FontScale)

@@ -11,7 +11,7 @@ namespace DalraVel.Tests
 	{
 		static RangeSlider Slider(object context, FlipMode format)
 		{
-			var slider = new RangeSlider(new ArcOptions { hpgn = InputEvent.agHorizontal, Minimum = 0, Maximum = 100, Value = 50, bfrn = true, Kind = format }, context) { DebugName = "s" };
+			var slider = new RangeSlider(new ArcOptions { Orientation = InputEvent.agHorizontal, Minimum = 0, Maximum = 100, Value = 50, bfrn = true, Mode = format }, context) { DebugName = "s" };
 			slider.InitializeParts();
 			slider.UpdateLayout();
 			return slider;
@@ -47,7 +47,7 @@ namespace DalraVel.Tests
 			Drag(track, 10, 0);
 			Assert.Equal(2, values.Count);
 
-			var chip = new SingleSlider(new SliderSetting { lbmm = "Hello", rdrn = ItemKind2.agLeftToRight }, context) { DebugName = "c" };
+			var chip = new SingleSlider(new SliderSetting { lbmm = "Hello", Kind = ItemKind2.agLeftToRight }, context) { DebugName = "c" };
 			chip.BuildParts();
 			Assert.Equal("Hello", chip.DisplayText);
 			double width = chip.Width, height = chip.Height;
