@@ -199,5 +199,35 @@ namespace DalraVel
 		{
 			return (HandlePosition)System.Enum.Parse(typeof(HandlePosition), name);
 		}
+
+		/// <summary>
+		/// The live panel's sources and effects, and the ranges of its sliders.
+		/// </summary>
+		public static bool IsConnected = true;
+		public static SourceList Sources = new SourceList();
+		public static Effect FirstEffect = new Effect { Setup = new SetupInfo() };
+		public static Effect SecondEffect = new Effect { Setup = new SetupInfo() };
+		public static double AmountMinimum = 0;
+		public static double AmountMaximum = 128;
+		public static double DefaultLevel = 1;
+
+		/// <summary>
+		/// The thickness of a toolbar pane, its background by its element, and its bounds on a screen of a size:
+		/// a pane along the top (horizontal) or the left side (vertical), a third of the screen long unless
+		/// it may take all of it (full).
+		/// </summary>
+		public static double PanelThickness = 48;
+
+		public static NamedColor GetBackground(ElementSource model)
+		{
+			return model.HasBackground ? NamedColor.Overlay : NamedColor.Transparent;
+		}
+
+		public static Bounds ComputeBounds(Size size, TimeInForce kind, bool full)
+		{
+			bool horizontal = size.Width >= size.Height;
+			double length = (horizontal ? size.Width : size.Height) / (full ? 1 : 3);
+			return horizontal ? new Bounds(0, 0, length, PanelThickness) : new Bounds(0, 0, PanelThickness, length);
+		}
 	}
 }

@@ -79,7 +79,9 @@ namespace DalraVel
 
 	public enum ChangeKind
 	{
-		None, Added, Removed, Separator
+		None, Added, Removed, Separator,
+		// 001 widgets: the effect a live control changes.
+		FirstEffect, SecondEffect
 	}
 
 	public enum ToggleState

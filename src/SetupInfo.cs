@@ -14,5 +14,6 @@ namespace DalraVel
 
 		public ParameterSet Parameters = new ParameterSet();
 		public ButtonState Mode;
+		public ButtonState State;
 	}
 }

@@ -772,6 +772,7 @@ namespace DalraVel
         public bool FlipUpsideDown { get; set; }
         public bool KeepAspectRatio { get; set; }
         public bool ClipToBounds { get; set; }
+        public string Category { get; set; }
 
         #endregion
 

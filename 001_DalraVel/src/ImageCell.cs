@@ -112,7 +112,7 @@ namespace DalraVel
 			{
 				// Separator rows are an eighth as tall as they are wide, e.g. width 200 gives
 				// height 25.
-				if (changeRecord.Kind == ChangeKind.Separator)
+				if (changeRecord.Change == ChangeKind.Separator)
 				{
 					cellHeight = cellWidth * 0.125;
 				}

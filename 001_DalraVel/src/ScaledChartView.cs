@@ -171,7 +171,7 @@ namespace DalraVel
 				height *= aspectRatio;
 				sized = true;
 			}
-			else if ( change != null && change.Kind == (ChangeKind)53 ) {
+			else if ( change != null && change.Change == (ChangeKind)53 ) {
 				visibility = change.DisplayState;
 				height *= aspectRatio;
 				sized = true;

@@ -1,14 +1,10 @@
 using System;
 using Android.App;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Android.Database;
 using Android.Content;
 using Android.Graphics;
-using Android.Locations;
-using Android.Provider;
 
 namespace DalraVel
 {
@@ -83,15 +79,15 @@ namespace DalraVel
                 // bound can only stay or shrink. Bound 300 with visible items 120 and 100 stores
                 // 220; a later total of 400 is then clamped to 220.
                 if (context.Model.Kind == TimeInForce.Fixed) {
-                    if (totalWidth >= context.Model.Bounds.Dimensions.Width) {
-                        width = context.Model.Bounds.Dimensions.Width;
+                    if (totalWidth >= context.Model.Bounds.Size.Width) {
+                        width = context.Model.Bounds.Size.Width;
                     } else {
                         width = totalWidth;
                     }
-                    context.Model.Bounds.Dimensions.Width = width;
+                    context.Model.Bounds.Size.Width = width;
                 } else {
-                    if (totalWidth >= context.Model.Bounds.Dimensions.Width) {
-                        width = context.Model.Bounds.Dimensions.Width;
+                    if (totalWidth >= context.Model.Bounds.Size.Width) {
+                        width = context.Model.Bounds.Size.Width;
                     } else {
                         width = totalWidth;
                     }
@@ -107,15 +103,15 @@ namespace DalraVel
                     }
                 }
                 if (context.Model.Kind == TimeInForce.Fixed) {
-                    if (totalHeight >= context.Model.Bounds.Dimensions.Height) {
-                        height = context.Model.Bounds.Dimensions.Height;
+                    if (totalHeight >= context.Model.Bounds.Size.Height) {
+                        height = context.Model.Bounds.Size.Height;
                     } else {
                         height = totalHeight;
                     }
-                    context.Model.Bounds.Dimensions.Height = height;
+                    context.Model.Bounds.Size.Height = height;
                 } else {
-                    if (totalHeight >= context.Model.Bounds.Dimensions.Height) {
-                        height = context.Model.Bounds.Dimensions.Height;
+                    if (totalHeight >= context.Model.Bounds.Size.Height) {
+                        height = context.Model.Bounds.Size.Height;
                     } else {
                         height = totalHeight;
                     }
@@ -137,7 +133,7 @@ namespace DalraVel
             // size.
             ApplyBounds();
             Panel.Orientation = context.Model.Orientation;
-            ScrollView.OnRotation(context.Model.Orientation);
+            ScrollView.OnMessage(context.Model.Orientation);
             Panel.ArrangeChildren(context.Model.Orientation, ScrollView.Width, ScrollView.Height);
             if (recalculate) Recalculate();
         }
@@ -209,7 +205,7 @@ namespace DalraVel
         }
         void ApplyBounds() {
             ScrollView.SetPosition(context.Model.Bounds.Location.X, context.Model.Bounds.Location.Y);
-            ScrollView.SetSize(context.Model.Bounds.Dimensions.Width, context.Model.Bounds.Dimensions.Height);
+            ScrollView.SetSize(context.Model.Bounds.Size.Width, context.Model.Bounds.Size.Height);
         }
 
         private bool disposed = false;

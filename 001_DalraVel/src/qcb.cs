@@ -33,13 +33,13 @@ namespace DalraVel
 		public static void ApplyStyle (LinearPanel panel, Effect effect, bool animate)
 		{
 			foreach (HybridViewBase cell in panel.Children) {
-				cell.OnPress (effect, animate);
+				cell.OnAttach (effect, animate);
 			}
 		}
 		public static void ResetStyle (LinearPanel panel, Effect effect, bool animate)
 		{
 			foreach (HybridViewBase cell in panel.Children) {
-				cell.OnRelease (effect, animate);
+				cell.OnDetach (effect, animate);
 			}
 		}
 		public static void RefreshAll (LinearPanel panel)
@@ -51,7 +51,7 @@ namespace DalraVel
 		public static void RebuildAll (LinearPanel panel)
 		{
 			foreach (HybridViewBase cell in panel.Children) {
-				cell.RedrawAll ();
+				cell.Refresh ();
 			}
 		}
 		public static void StartAll (LinearPanel panel)
@@ -95,7 +95,7 @@ namespace DalraVel
 		{
 			foreach (HybridViewBase cell in Panel.Children) {
 				if (cell is CardView) {
-					(cell as CardView).DisplayState = state;
+					(cell as CardView).State = state;
 				}
 			}
 			Invalidate ();
@@ -118,8 +118,8 @@ namespace DalraVel
 		{
 			foreach (HybridViewBase cell in Panel.Children) {
 				if (cell is CardView) {
-					(cell as CardView).Tapped += new EventHandler<EventArgs> (OnItemTapped);
-					eventLog.Added ("frrp");
+					(cell as CardView).SingleTapped += new EventHandler<EventArgs> (OnItemTapped);
+					eventLog.Register ("frrp");
 				} else {
 					// Every debug child must be a card; any other child stops subscription with an
 					// exception.
@@ -131,8 +131,8 @@ namespace DalraVel
 		{
 			foreach (HybridViewBase cell in Panel.Children) {
 				if (cell is CardView) {
-					(cell as CardView).Tapped -= new EventHandler<EventArgs> (OnItemTapped);
-					eventLog.Removed ("frrp");
+					(cell as CardView).SingleTapped -= new EventHandler<EventArgs> (OnItemTapped);
+					eventLog.Unregister ("frrp");
 				} else {
 					throw new Exception ("bmrp gqh.mllp-rhln!");
 				}
@@ -152,7 +152,7 @@ namespace DalraVel
 				// Handlers are removed before the children are disposed and dropped, so no tap
 				// reaches a panel being torn down.
 				UnsubscribeAll ();
-				ConsoleLogger.Write (eventLog.Report ());
+				ConsoleLogger.Log (eventLog.Dump ());
 				// Children are taken from the front one at a time until none are left, so removal
 				// never disturbs a live enumeration.
 				while (Panel.Children.Count > 0) {
@@ -160,7 +160,7 @@ namespace DalraVel
 					if (cell is CardView) {
 						(cell as CardView).Dispose ();
 					} else {
-						ConsoleLogger.WriteError ("bmrp gqh.mllp-rhln!");
+						ConsoleLogger.Error ("bmrp gqh.mllp-rhln!");
 					}
 					Panel.RemoveChildAt (0);
 				}
@@ -207,7 +207,7 @@ namespace DalraVel
 					if (view is CardView) {
 						CardView card = view as CardView;
 						if (change.StateChanged || change.TitleChanged) {
-							card.ApplyState (change.StateChanged, change.IsChecked, change.IsEnabled, change.TitleChanged, change.Title);
+							card.ApplyState (change.StateChanged, change.IsChecked, !change.IsEnabled, change.TitleChanged, change.Title);
 							change.StateChanged = false;
 							change.TitleChanged = false;
 						}
@@ -244,7 +244,7 @@ namespace DalraVel
 					}
 					// Display state is applied to every matched view on every pass, whatever the
 					// flags say.
-					view.DisplayState = change.DisplayState;
+					view.State = change.DisplayState;
 				}
 			}
 			Invalidate ();
@@ -268,41 +268,41 @@ namespace DalraVel
 		{
 			foreach (HybridViewBase cell in Panel.Children) {
 				if (cell is CardView) {
-					(cell as CardView).Tapped += new EventHandler<EventArgs> (OnButtonTapped);
-					eventLog.Added ("hfnn");
-					(cell as CardView).Held += new EventHandler<EventArgs> (OnButtonHeld);
-					eventLog.Added ("gfnn");
+					(cell as CardView).SingleTapped += new EventHandler<EventArgs> (OnButtonTapped);
+					eventLog.Register ("hfnn");
+					(cell as CardView).LongPressed += new EventHandler<EventArgs> (OnButtonHeld);
+					eventLog.Register ("gfnn");
 				} else if (!(cell is ScaledChartView)) {
 					if (cell is RangeSlider) {
 						(cell as RangeSlider).ValueChanged += new EventHandler<ModeEventArgs> (OnSliderValueChanged);
 						RangeSlider slider = cell as RangeSlider;
-						eventLog.Added ("lgbn");
+						eventLog.Register ("lgbn");
 						slider.DragStarted += new EventHandler<EventArgs> (OnSliderDragStarted);
-						eventLog.Added ("blbn");
+						eventLog.Register ("blbn");
 						slider.DragEnded += new EventHandler<EventArgs> (OnSliderDragEnded);
-						eventLog.Added ("clbn");
+						eventLog.Register ("clbn");
 						slider.Clicked += new EventHandler<EventArgs> (OnSliderClicked);
-						eventLog.Added ("mgbn");
+						eventLog.Register ("mgbn");
 						slider.Entered += new EventHandler<EventArgs> (OnSliderEntered);
-						eventLog.Added ("pgbn");
+						eventLog.Register ("pgbn");
 						slider.Left += new EventHandler<EventArgs> (OnSliderLeft);
-						eventLog.Added ("ngbn");
+						eventLog.Register ("ngbn");
 					} else if (cell is ChartSeriesGroup) {
 						(cell as ChartSeriesGroup).ValueChanged += new EventHandler<ChangedEventArgs> (OnDialValueChanged);
 						ChartSeriesGroup dial = cell as ChartSeriesGroup;
-						eventLog.Added ("rdc");
+						eventLog.Register ("rdc");
 						dial.DragStarted += new EventHandler<ChangedEventArgs> (OnDialDragStarted);
-						eventLog.Added ("gdc");
+						eventLog.Register ("gdc");
 						dial.DragEnded += new EventHandler<ChangedEventArgs> (OnDialDragEnded);
-						eventLog.Added ("ldc");
+						eventLog.Register ("ldc");
 						dial.Committed += new EventHandler<ChangedEventArgs> (OnDialCommitted);
-						eventLog.Added ("hdc");
+						eventLog.Register ("hdc");
 						dial.PressStarted += new EventHandler<ChangedEventArgs> (OnDialPressStarted);
-						eventLog.Added ("cdc");
+						eventLog.Register ("cdc");
 						dial.PressEnded += new EventHandler<ChangedEventArgs> (OnDialPressEnded);
-						eventLog.Added ("fdc");
+						eventLog.Register ("fdc");
 						dial.HoverChanged += new EventHandler<ChangedEventArgs> (OnDialHoverChanged);
-						eventLog.Added ("ddc");
+						eventLog.Register ("ddc");
 					} else {
 						// A child of a type with no handler set stops subscription with an
 						// exception; charts are skipped on purpose since they raise no events.
@@ -315,42 +315,42 @@ namespace DalraVel
 		{
 			foreach (HybridViewBase cell in Panel.Children) {
 				if (cell is CardView) {
-					(cell as CardView).Tapped -= new EventHandler<EventArgs> (OnButtonTapped);
+					(cell as CardView).SingleTapped -= new EventHandler<EventArgs> (OnButtonTapped);
 					CardView card = cell as CardView;
-					eventLog.Removed ("hfnn");
-					card.Held -= new EventHandler<EventArgs> (OnButtonHeld);
-					eventLog.Removed ("gfnn");
+					eventLog.Unregister ("hfnn");
+					card.LongPressed -= new EventHandler<EventArgs> (OnButtonHeld);
+					eventLog.Unregister ("gfnn");
 				} else if (!(cell is ScaledChartView)) {
 					if (cell is RangeSlider) {
 						(cell as RangeSlider).ValueChanged -= new EventHandler<ModeEventArgs> (OnSliderValueChanged);
 						RangeSlider slider = cell as RangeSlider;
-						eventLog.Removed ("lgbn");
+						eventLog.Unregister ("lgbn");
 						slider.DragStarted -= new EventHandler<EventArgs> (OnSliderDragStarted);
-						eventLog.Removed ("blbn");
+						eventLog.Unregister ("blbn");
 						slider.DragEnded -= new EventHandler<EventArgs> (OnSliderDragEnded);
-						eventLog.Removed ("clbn");
+						eventLog.Unregister ("clbn");
 						slider.Clicked -= new EventHandler<EventArgs> (OnSliderClicked);
-						eventLog.Removed ("mgbn");
+						eventLog.Unregister ("mgbn");
 						slider.Entered -= new EventHandler<EventArgs> (OnSliderEntered);
-						eventLog.Removed ("pgbn");
+						eventLog.Unregister ("pgbn");
 						slider.Left -= new EventHandler<EventArgs> (OnSliderLeft);
-						eventLog.Removed ("ngbn");
+						eventLog.Unregister ("ngbn");
 					} else if (cell is ChartSeriesGroup) {
 						(cell as ChartSeriesGroup).ValueChanged -= new EventHandler<ChangedEventArgs> (OnDialValueChanged);
 						ChartSeriesGroup dial = cell as ChartSeriesGroup;
-						eventLog.Removed ("rdc");
+						eventLog.Unregister ("rdc");
 						dial.DragStarted -= new EventHandler<ChangedEventArgs> (OnDialDragStarted);
-						eventLog.Removed ("gdc");
+						eventLog.Unregister ("gdc");
 						dial.DragEnded -= new EventHandler<ChangedEventArgs> (OnDialDragEnded);
-						eventLog.Removed ("ldc");
+						eventLog.Unregister ("ldc");
 						dial.Committed -= new EventHandler<ChangedEventArgs> (OnDialCommitted);
-						eventLog.Removed ("hdc");
+						eventLog.Unregister ("hdc");
 						dial.PressStarted -= new EventHandler<ChangedEventArgs> (OnDialPressStarted);
-						eventLog.Removed ("cdc");
+						eventLog.Unregister ("cdc");
 						dial.PressEnded -= new EventHandler<ChangedEventArgs> (OnDialPressEnded);
-						eventLog.Removed ("fdc");
+						eventLog.Unregister ("fdc");
 						dial.HoverChanged -= new EventHandler<ChangedEventArgs> (OnDialHoverChanged);
-						eventLog.Removed ("ddc");
+						eventLog.Unregister ("ddc");
 					} else {
 						throw new Exception ("hbnn.mllp-rhln!");
 					}
@@ -465,7 +465,7 @@ namespace DalraVel
 			foreach (ChangeRecord control in Host.Controls.Items) {
 				HybridViewBase view = null;
 				if (control.Kind == NodeKind.Button) {
-					view = new CardView (control.Title, null, control.IsEnabled, control.IsChecked, control.DisplayState, false, control.Style, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
+					view = new CardView (control.Title, null, !control.IsEnabled, control.IsChecked, control.DisplayState, false, control.Style, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
 					(view as CardView).isFlipped = control.Flipped;
 					(view as CardView).BuildLayers ();
 					view.Category = "hcnn-bnd:" + control.Title;
@@ -477,7 +477,7 @@ namespace DalraVel
 				} else if (control.Kind == NodeKind.Amount || control.Kind == NodeKind.Level || control.Kind == NodeKind.Rate || control.Kind == NodeKind.Offset) {
 					SeriesOptions options = new SeriesOptions ();
 					(options as IDirtyState).Kind = ItemKind2.Control;
-					(options as IDirtyState).DisplayState = NodeState.Dimmed;
+					(options as IDirtyState).State = NodeState.Dimmed;
 					(options as IDirtyState).Flags = Flag.None;
 					(options as IDirtyState).Mode = control.Kind == NodeKind.Amount ? FlipMode.Amount : control.Kind == NodeKind.Level ? FlipMode.Level : control.Kind == NodeKind.Rate ? FlipMode.Rate : FlipMode.Offset;
 					(options as ArcOptions).Minimum = control.Kind == NodeKind.Amount ? ContentLoaders.AmountMinimum : 0;
@@ -499,7 +499,7 @@ namespace DalraVel
 					(model as IDirtyState).Orientation = InputEvent.Radial;
 					(model as IDirtyState).Kind = ItemKind2.Control;
 					(model as IDirtyState).Flags = Flag.None;
-					(model as IDirtyState).DisplayState = control.DisplayState;
+					(model as IDirtyState).State = control.DisplayState;
 					(model as ModelData).Anchor = AnchorKind.Center;
 					(model as ModelData).HandleState = NodeState.Normal;
 					(model as ModelData).Minimum = 0.0;
@@ -538,7 +538,7 @@ namespace DalraVel
 			}
 			if (disposing) {
 				UnsubscribeAll ();
-				ConsoleLogger.Write (eventLog.Report ());
+				ConsoleLogger.Log (eventLog.Dump ());
 				while (Panel.Children.Count > 0) {
 					HybridViewBase cell = Panel.Children [0];
 					if (cell is CardView) {
@@ -550,7 +550,7 @@ namespace DalraVel
 					} else if (cell is ChartSeriesGroup) {
 						(cell as ChartSeriesGroup).Dispose ();
 					} else {
-						ConsoleLogger.WriteError ("dcrp.mllp-rhln!");
+						ConsoleLogger.Error ("dcrp.mllp-rhln!");
 					}
 					Panel.RemoveChildAt (0);
 				}
@@ -649,14 +649,14 @@ namespace DalraVel
 		{
 			foreach (HybridViewBase cell in Panel.Children) {
 				if (cell is CardView) {
-					(cell as CardView).DisplayState = state;
+					(cell as CardView).State = state;
 				}
 			}
 			Invalidate ();
 		}
 		private CardView CreateCard (SourceItem source)
 		{
-			CardView card = new CardView (source.Title, source.Counter.ToString (), source.IsEnabled, false, NodeState.Normal, false, HandleStyle.None, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
+			CardView card = new CardView (source.Title, source.Counter.ToString (), !source.IsEnabled, false, NodeState.Normal, false, HandleStyle.None, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
 			card.BuildLayers ();
 			card.Category = "dcnm";
 			card.Tooltip = source.Id;
@@ -678,16 +678,16 @@ namespace DalraVel
 			if (Panel != null && Panel.Children != null && Panel.Children.Count > 1) {
 				HybridViewBase last = Panel.Children [Panel.Children.Count - 1];
 				if (ContentLoaders.Sources.HasMore) {
-					last.DisplayState = NodeState.Dimmed;
+					last.State = NodeState.Dimmed;
 					if (Panel.Children.Count == 2) {
-						Panel.Children [0].DisplayState = NodeState.Dimmed;
+						Panel.Children [0].State = NodeState.Dimmed;
 					}
 				} else {
-					last.DisplayState = NodeState.Normal;
+					last.State = NodeState.Normal;
 					// Only the first card is restored here; other cards keep whatever state they
 					// had.
-					if (Panel.Children [0].DisplayState == NodeState.Dimmed) {
-						Panel.Children [0].DisplayState = NodeState.Normal;
+					if (Panel.Children [0].State == NodeState.Dimmed) {
+						Panel.Children [0].State = NodeState.Normal;
 					}
 				}
 				Invalidate ();
@@ -704,13 +704,13 @@ namespace DalraVel
 			// Get must return a source for this id; a card whose source is missing throws here.
 			// CreateCard only calls this for sources taken from the list.
 			if (ContentLoaders.Sources.Get (cell.Tooltip).IsMain) {
-				cell.Tapped += new EventHandler<EventArgs> (OnMainTapped);
-				eventLog.Added ("bnln");
+				cell.SingleTapped += new EventHandler<EventArgs> (OnMainTapped);
+				eventLog.Register ("bnln");
 			} else {
-				cell.Tapped += new EventHandler<EventArgs> (OnItemTapped);
-				eventLog.Added ("rcnm");
-				cell.LongTapped += new EventHandler<EventArgs> (OnItemLongTapped);
-				eventLog.Added ("ccnm");
+				cell.SingleTapped += new EventHandler<EventArgs> (OnItemTapped);
+				eventLog.Register ("rcnm");
+				cell.LongPressed += new EventHandler<EventArgs> (OnItemLongTapped);
+				eventLog.Register ("ccnm");
 			}
 		}
 		private void Unsubscribe (HybridViewBase cell)
@@ -719,13 +719,13 @@ namespace DalraVel
 			// again, so a card whose source is already gone can still be unsubscribed. This works
 			// only while mainItemId still holds the id set when the main card was built.
 			if ((cell as CardView).Tooltip == mainItemId) {
-				cell.Tapped -= new EventHandler<EventArgs> (OnMainTapped);
-				eventLog.Removed ("bnln");
+				cell.SingleTapped -= new EventHandler<EventArgs> (OnMainTapped);
+				eventLog.Unregister ("bnln");
 			} else {
-				cell.Tapped -= new EventHandler<EventArgs> (OnItemTapped);
-				eventLog.Removed ("rcnm");
-				cell.LongTapped -= new EventHandler<EventArgs> (OnItemLongTapped);
-				eventLog.Removed ("ccnm");
+				cell.SingleTapped -= new EventHandler<EventArgs> (OnItemTapped);
+				eventLog.Unregister ("rcnm");
+				cell.LongPressed -= new EventHandler<EventArgs> (OnItemLongTapped);
+				eventLog.Unregister ("ccnm");
 			}
 		}
 		private async void OnMainTapped (object sender, EventArgs e)
@@ -756,7 +756,7 @@ namespace DalraVel
 			}
 			if (disposing) {
 				UnsubscribeAll ();
-				ConsoleLogger.Write (eventLog.Report ());
+				ConsoleLogger.Log (eventLog.Dump ());
 				while (Panel.Children.Count > 0) {
 					HybridViewBase cell = Panel.Children [0];
 					Panel.RemoveChildAt (0);

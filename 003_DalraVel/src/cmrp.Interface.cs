@@ -5,6 +5,8 @@ namespace DalraVel
     /// </summary>
     public enum Flag
     {
-        Off,On
+        Off,On,
+        // 001 widgets: no flag set is the Off state.
+        None = Off
     }
 }

@@ -1,0 +1,12 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// Where a handle is anchored.
+	/// </summary>
+	public enum AnchorKind
+	{
+		Start,
+		Center,
+		Right,
+	}
+}
