@@ -772,7 +772,6 @@ namespace DalraVel
         public bool FlipUpsideDown { get; set; }
         public bool KeepAspectRatio { get; set; }
         public bool ClipToBounds { get; set; }
-        public string Category { get; set; }
 
         #endregion
 

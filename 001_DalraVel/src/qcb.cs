@@ -107,7 +107,7 @@ namespace DalraVel
 			foreach (SceneDescription entry in Host.Debug.Entries) {
 				CardView card = new CardView (((DebugItem)entry).Title, null, false, false, state, false, HandleStyle.None, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
 				card.BuildLayers ();
-				card.Category = "dbg:" + ((DebugItem)entry).Title;
+				card.DebugName = "dbg:" + ((DebugItem)entry).Title;
 				card.Tooltip = ((DebugItem)entry).Id;
 				Panel.AddChild (card);
 			}
@@ -468,12 +468,12 @@ namespace DalraVel
 					view = new CardView (control.Title, null, !control.IsEnabled, control.IsChecked, control.DisplayState, false, control.Style, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
 					(view as CardView).isFlipped = control.Flipped;
 					(view as CardView).BuildLayers ();
-					view.Category = "hcnn-bnd:" + control.Title;
+					view.DebugName = "hcnn-bnd:" + control.Title;
 					view.Tooltip = control.Id;
 				} else if (control.Kind == NodeKind.Chart) {
 					view = new ScaledChartView (control, (object)((ElementWrapper)Host).Context);
 					(view as ScaledChartView).Initialize ();
-					view.Category = "hcnn-fmrp:" + control.Change.ToString ();
+					view.DebugName = "hcnn-fmrp:" + control.Change.ToString ();
 				} else if (control.Kind == NodeKind.Amount || control.Kind == NodeKind.Level || control.Kind == NodeKind.Rate || control.Kind == NodeKind.Offset) {
 					SeriesOptions options = new SeriesOptions ();
 					(options as IDirtyState).Kind = ItemKind2.Control;
@@ -491,7 +491,7 @@ namespace DalraVel
 					control.Options = settings;
 					view = new RangeSlider (settings, (object)((ElementWrapper)Host).Context);
 					(view as RangeSlider).InitializeParts ();
-					view.Category = string.Format ("hcnn-flbn{0}", control.Kind);
+					view.DebugName = string.Format ("hcnn-flbn{0}", control.Kind);
 					view.Tooltip = control.Id;
 				} else if (control.Kind == NodeKind.Effect) {
 					ActionNode model;
@@ -508,7 +508,7 @@ namespace DalraVel
 					(model as IDirtyState).Mode = control.Change == ChangeKind.FirstEffect ? FlipMode.FirstEffect : FlipMode.SecondEffect;
 					view = new ChartSeriesGroup (model, (object)((ElementWrapper)Host).Context);
 					(view as ChartSeriesGroup).BuildSeries ();
-					view.Category = "hcnn-pcc";
+					view.DebugName = "hcnn-pcc";
 					view.Tooltip = control.Id;
 				}
 				// A record of a kind not handled above leaves view null and that null is still
@@ -658,7 +658,7 @@ namespace DalraVel
 		{
 			CardView card = new CardView (source.Title, source.Counter.ToString (), !source.IsEnabled, false, NodeState.Normal, false, HandleStyle.None, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
 			card.BuildLayers ();
-			card.Category = "dcnm";
+			card.DebugName = "dcnm";
 			card.Tooltip = source.Id;
 			Subscribe (card);
 			if (!source.IsMain) {

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Views;
+using Xunit;
+using static DalraVel.Tests.WidgetBaseTests;
+using static DalraVel.Tests.WidgetCardTests;
+
+namespace DalraVel.Tests
+{
+	public class WidgetPanelsTests
+	{
+		static ElementSource Model(InputEvent orientation)
+		{
+			return new ElementSource { Id = "e", Title = "t", Orientation = orientation, Bounds = new Bounds(0, 0, 300, 48) };
+		}
+
+		static List<HybridViewBase> Cells(PanelBase panel)
+		{
+			return ((LinearPanel)panel.ContentView).Children;
+		}
+
+		[Fact]
+		public void J1_12_Panels_LiveControlsReachTheirHostAndPanesSizeToTheirItems()
+		{
+			var (context, loop) = Host();
+			var host = new ImageWrapper(Model(InputEvent.Horizontal), context);
+			host.Controls.Items.Add(new ChangeRecord { Id = "b1", Kind = NodeKind.Button, Title = "dcdn.png", IsEnabled = false });
+			host.Controls.Items.Add(new ChangeRecord { Id = "b2", Kind = NodeKind.Button, Title = "dcdn.png" });
+			host.Controls.Items.Add(new ChangeRecord { Id = "d1", Kind = NodeKind.Effect, Change = ChangeKind.FirstEffect });
+			var live = new LivePanel();
+			live.Attach(host);
+			var cells = Cells(live);
+			Assert.Equal(new[] { typeof(CardView), typeof(CardView), typeof(ChartSeriesGroup) }, cells.Select(c => c.GetType()));
+			Assert.Same(live, host.Item);
+			Assert.Equal((0.3f, 1f), (cells[0].Children[1].View.Alpha, cells[1].Children[1].View.Alpha));
+
+			Tap(loop, cells[1], () => host.Activated != null);
+			Assert.Equal("b2", host.Activated);
+
+			var dial = (ChartSeriesGroup)cells[2];
+			long t = Environment.TickCount64;
+			Touch(dial, MotionEventActions.Down, t, t, 10, 10);
+			Touch(dial, MotionEventActions.Move, t, t + 20, 100, 10);
+			Assert.Equal((90.0, false), (host.FirstEffect.Angle, host.IsFinal));
+			Touch(dial, MotionEventActions.Up, t, t + 200, 100, 10);
+			Assert.True(host.IsFinal);
+
+			var change = host.Controls.Items[1];
+			change.IsEnabled = false;
+			change.StateChanged = true;
+			var batch = new ChangeBatch<ChangeRecord>();
+			batch.Add(change);
+			live.ApplyChanges(batch);
+			Assert.Equal((0.3f, false), (cells[1].Children[1].View.Alpha, change.StateChanged));
+
+			var element = new ElementWrapper(new ElementSource { Id = "p", Kind = TimeInForce.Fixed, Orientation = InputEvent.Horizontal, Bounds = new Bounds(0, 0, 100, 48) }, context);
+			var pane = new SessionBinder();
+			pane.Attach(element);
+			var strip = (LinearPanel)pane.SecondaryValue;
+			for (int i = 0; i < 3; i++)
+			{
+				var card = new CardView("dcdn.png", null, HandleKind.Standard, false, context) { DebugName = "c" + i };
+				card.BuildLayers();
+				strip.AddChild(card);
+			}
+			pane.RecalculateAll();
+			Assert.Equal((100.0, 48.0), (((ScrollPanel)pane.PrimaryValue).Width, ((ScrollPanel)pane.PrimaryValue).Height));
+			Assert.Equal(144.0, strip.Width);
+			strip.Children[1].State = NodeState.Hidden;
+			strip.Children[2].State = NodeState.Hidden;
+			pane.Recalculate();
+			Assert.Equal(48.0, element.Model.Bounds.Size.Width);
+		}
+
+		[Fact]
+		public void SourcesAndDebugEntriesAreListedAndTheMainSourceStays()
+		{
+			var (context, loop) = Host();
+			ContentLoaders.Sources = new SourceList();
+			ContentLoaders.Sources.Items.Add(new SourceItem { Id = "main", Title = "dcdn.png", IsMain = true });
+			ContentLoaders.Sources.Items.Add(new SourceItem { Id = "s2", Title = "dcdn.png", Counter = 4 });
+			var host = new TextWrapper(Model(InputEvent.Horizontal), context);
+			var remote = new RemotePanel();
+			remote.Attach(host);
+			var cells = Cells(remote);
+			Assert.Equal(new[] { "main", "s2" }, cells.Select(c => c.Tooltip));
+			Assert.Equal("4", ((CardView)cells[1]).LabelText);
+
+			long t = Environment.TickCount64;
+			Touch(cells[1], MotionEventActions.Down, t, t, 5, 5);
+			Run(loop, () => ContentLoaders.Sources.Items.Count == 1, 2000);
+			Touch(cells[1], MotionEventActions.Up, t, Environment.TickCount64, 5, 5);
+			Assert.Equal("main", ContentLoaders.Sources.Items.Single().Id);
+			remote.SyncWithSource();
+			Assert.Single(Cells(remote));
+
+			var lines = new LineElement(Model(InputEvent.Vertical), context);
+			lines.Debug.Entries.Add(new SceneDescription { Id = "x1", Title = "dcdn.png" });
+			var debug = new DebugPanel();
+			debug.Attach(lines);
+			Tap(loop, Cells(debug)[0], () => lines.ShownEntry != null);
+			Assert.Equal("x1", lines.ShownEntry);
+		}
+	}
+}
