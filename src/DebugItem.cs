@@ -1,13 +1,19 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// What every scene shows of itself: its id and title, the size of its page (crdp) and the viewport it is seen through.
+	/// What every scene shows of itself: its id, key and title, the size of its page (crdp), the viewport it is
+	/// seen through, where it lies (Layout) and how it is shown; an emergency entry is notified, not selected.
 	/// </summary>
-	public class DebugItem
+	public class DebugItem : IDebugEntry
 	{
 		public Size crdp = new Size();
 		public Bounds Viewport = new Bounds();
 		public string Id;
+		public string Key;
 		public string Title;
+		public SceneLayout Layout = new SceneLayout();
+		public NodeState Visibility = NodeState.Normal;
+		public bool IsPinned;
+		public bool IsEmergency { get; set; }
 	}
 }

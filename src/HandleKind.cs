@@ -1,7 +1,7 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// The kind of a tile: its size (Large, Medium, else small) and its role (a folder tile has no colours).
+	/// The kind of a tile: its size (Large, Medium, else small) and its role (a folder tile has no colours); Secondary is a transfer's tile.
 	/// </summary>
 	public enum HandleKind
 	{
@@ -17,5 +17,6 @@ namespace DalraVel
 		Tappable,
 		ClampToEdge,
 		drawingSynopsys,
+		Secondary,
 	}
 }

@@ -32,5 +32,6 @@ namespace DalraVel
 		Restart,
 		northToSouth,
 		southToNorth,
+		Alert,
 	}
 }

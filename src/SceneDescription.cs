@@ -7,7 +7,6 @@ namespace DalraVel
 	public class SceneDescription : DebugItem
 	{
 		public string ColorName = "White";
-		public SceneLayout Layout = new SceneLayout();
 		/// <summary>
 		/// What playback does at the end of the scene's page.
 		/// </summary>

@@ -13,7 +13,7 @@ namespace DalraVel
 		{
 			get
 			{
-				return DataContext as TransferSession;
+				return Owner as TransferSession;
 			}
 		}
 
@@ -21,7 +21,7 @@ namespace DalraVel
 		{
 			get
 			{
-				return Content as LinearPanel;
+				return ContentView as LinearPanel;
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace DalraVel
 		{
 			eventLog = new EventLog();
 
-			BindData(session);
+			SetOwner(session);
 
 			LoadRequests();
 
@@ -38,18 +38,18 @@ namespace DalraVel
 		public void AddRequest(TransferRequest request)
 		{
 			DebugItem item = (DebugItem)AppState.GetItem(request.Id);
-			CardView card = new CardView(item.Title, null, ItemLevel.Secondary, false, ((ItemNode)Session).Context);
+			CardView card = new CardView(item.Title, null, ItemLevel.Secondary, false, ((ElementWrapper)Session).Context);
 			card.BuildLayers();
-			card.StyleName = "qnmm";
-			card.PositionHighlight(item.Layout.Origin, Session.Scale, item.Visibility, item.IsPinned);
+			card.DebugName = "qnmm";
+			card.PositionHighlight(item.Layout.Frame, Session.Scale, item.Visibility, item.IsPinned);
 			card.Tooltip = item.Key;
 			card.rank = ItemState.Pending;
 
 			Panel.AddChild(card);
 
-			RefreshLayout();
+			Invalidate();
 
-			UpdateContentSize();
+			Invalidate();
 
 			AttachHandlers(card);
 		}
@@ -82,7 +82,7 @@ namespace DalraVel
 			}
 
 			// Layout is refreshed even when no card matched the id.
-			RefreshLayout();
+			Invalidate();
 		}
 
 		public void UpdateSelection(List<string> dldm)
@@ -95,11 +95,11 @@ namespace DalraVel
 					card = cell as CardView;
 					// Cards whose tooltip is not in the list are hidden, not removed, so an empty
 					// list hides every card.
-					card.Visibility = dldm.Contains(card.Tooltip) ? Visibility.Visible : Visibility.Hidden;
+					card.State = dldm.Contains(card.Tooltip) ? NodeState.Visible : NodeState.Hidden;
 				}
 			}
 
-			RefreshLayout();
+			Invalidate();
 		}
 
 		public void RefreshItem(string id)
@@ -110,7 +110,7 @@ namespace DalraVel
 			if (card != null && entry != null)
 			{
 				DebugItem item = (DebugItem)entry;
-				card.PositionHighlight(item.Layout.Origin, Session.Scale, item.Visibility, item.IsPinned);
+				card.PositionHighlight(item.Layout.Frame, Session.Scale, item.Visibility, item.IsPinned);
 			}
 		}
 
@@ -132,7 +132,7 @@ namespace DalraVel
 				AddRequest(request);
 			}
 
-			RefreshLayout();
+			Invalidate();
 		}
 
 		private CardView FindCard(string id)
@@ -166,22 +166,22 @@ namespace DalraVel
 
 		private void AttachHandlers(CardView card)
 		{
-			card.Tapped += OnCardTapped;
-			eventLog.Subscribed(nameof(OnCardTapped));
+			card.SingleTapped += OnCardTapped;
+			eventLog.Register(nameof(OnCardTapped));
 
-			card.CloseRequested += OnCardCloseRequested;
+			card.LongPressed += OnCardCloseRequested;
 
-			eventLog.Subscribed(nameof(OnCardCloseRequested));
+			eventLog.Register(nameof(OnCardCloseRequested));
 		}
 
 		private void DetachHandlers(CardView card)
 		{
-			card.Tapped -= OnCardTapped;
-			eventLog.Unsubscribed(nameof(OnCardTapped));
+			card.SingleTapped -= OnCardTapped;
+			eventLog.Unregister(nameof(OnCardTapped));
 
-			card.CloseRequested -= OnCardCloseRequested;
+			card.LongPressed -= OnCardCloseRequested;
 
-			eventLog.Unsubscribed(nameof(OnCardCloseRequested));
+			eventLog.Unregister(nameof(OnCardCloseRequested));
 		}
 
 		private async void OnCardTapped(object sender, EventArgs e)
@@ -219,7 +219,7 @@ namespace DalraVel
 				// subscription and its matching unsubscription.
 				DetachAll();
 
-				Logger.Write(eventLog.Summary());
+				ConsoleLogger.Log(eventLog.Dump());
 
 				// Children are removed from the front one at a time because the collection changes
 				// during removal, which a foreach would not allow.

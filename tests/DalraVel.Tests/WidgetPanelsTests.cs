@@ -102,5 +102,36 @@ namespace DalraVel.Tests
 			Tap(loop, Cells(debug)[0], () => lines.ShownEntry != null);
 			Assert.Equal("x1", lines.ShownEntry);
 		}
+
+		[Fact]
+		public void TransfersAreListedSelectedNotifiedAndClosed()
+		{
+			var (context, loop) = Host();
+			AppState.Items["r1"] = new DebugItem { Title = "dcdn.png", Key = "r1", IsEmergency = true };
+			AppState.Items["r2"] = new DebugItem { Title = "dcdn.png", Key = "r2" };
+			var session = new TransferSession(Model(InputEvent.Vertical), context);
+			session.Queue.Requests.Add(new TransferRequest { Id = "r1" });
+			session.Queue.Requests.Add(new TransferRequest { Id = "r2" });
+			var transfers = new DownloadManager();
+			transfers.Initialize(session);
+			var cells = Cells(transfers);
+			Assert.Equal(new[] { "r1", "r2" }, cells.Select(c => c.Tooltip));
+
+			Tap(loop, cells[1], () => session.Selected != null);
+			Tap(loop, cells[0], () => session.Notified.Count == 1);
+			Assert.Equal(("r2", "r1"), (session.Selected, session.Notified[0]));
+
+			int parts = cells[0].Children.Count;
+			transfers.MarkItemStatus("r1");
+			Assert.Equal(parts + 1, cells[0].Children.Count);
+			transfers.UpdateSelection(new List<string> { "r1" });
+			Assert.Equal((NodeState.Visible, NodeState.Hidden), (cells[0].State, cells[1].State));
+
+			long t = Environment.TickCount64;
+			Touch(cells[1], MotionEventActions.Down, t, t, 5, 5);
+			Run(loop, () => session.Queue.Requests.Count == 1, 2000);
+			Touch(cells[1], MotionEventActions.Up, t, Environment.TickCount64, 5, 5);
+			Assert.Equal("r1", session.Queue.Requests.Single().Id);
+		}
 	}
 }

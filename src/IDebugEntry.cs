@@ -1,0 +1,10 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// An entry of the app's state: whether it is an emergency.
+	/// </summary>
+	public interface IDebugEntry
+	{
+		bool IsEmergency { get; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A transfer waiting in the queue, by the id of its entry.
+	/// </summary>
+	public class TransferRequest
+	{
+		public string Id;
+	}
+}
