@@ -23,5 +23,6 @@ namespace DalraVel
 		public double Top { get { return Location.Y; } }
 		public double Width { get { return Size.Width; } }
 		public double Height { get { return Size.Height; } }
+		public InputEvent Orientation;
 	}
 }

@@ -21,7 +21,6 @@ namespace DalraVel
 		PinchStart,
 		Pinch,
 		PinchEnd,
-		transparent,
 		Position = Tapped,
 		Size = DoubleTapped,
 		Visibility = LongTapped,
@@ -50,5 +49,6 @@ namespace DalraVel
 		agZoomStarted = PinchStart,
 		agZoomed = Pinch,
 		agZoomEnded = PinchEnd,
+		transparent = Drag,
 	}
 }

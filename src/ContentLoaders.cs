@@ -229,5 +229,11 @@ namespace DalraVel
 			double length = (horizontal ? size.Width : size.Height) / (full ? 1 : 3);
 			return horizontal ? new Bounds(0, 0, length, PanelThickness) : new Bounds(0, 0, PanelThickness, length);
 		}
+
+		/// <summary>
+		/// The thickness of an axis pane, and the effect its display area fades with.
+		/// </summary>
+		public static double Thickness = 48;
+		public static Effect FadeEffect = new Effect { Fill = new PointSpec { Color = new Brush2(128, 128, 128) }, Weight = 1, Opacity = 0.5 };
 	}
 }

@@ -17,5 +17,9 @@ namespace DalraVel
 			DeltaY = deltaY;
 			Factor = factor;
 		}
+
+		// 001 widgets: the widget dragged and where the finger is now (screen coordinates).
+		public object Item;
+		public Point Position;
 	}
 }

@@ -1,10 +1,15 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// A toolbar pane: a scroll panel holding a strip of items, laid out from its element's model
-	/// (SessionBinder is the pane of the app).
+	/// A pane: a scroll panel (PrimaryValue) holding a strip of items (SecondaryValue), placed in a frame
+	/// (ItemValue); SessionBinder is the toolbar pane, and a presenter takes a pane as its document.
 	/// </summary>
 	public abstract class PaneView
 	{
+		public object ItemValue { get; set; }
+		public object PrimaryValue { get; set; }
+		public object SecondaryValue { get; set; }
+
+		public abstract void Refresh();
 	}
 }

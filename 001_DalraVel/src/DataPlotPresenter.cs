@@ -57,7 +57,7 @@ namespace DalraVel
         {
             get
             {
-                return Document.VectorLayer as ScrollPanel;
+                return Document.PrimaryValue as ScrollPanel;
             }
         }
 
@@ -83,7 +83,7 @@ namespace DalraVel
         {
             get
             {
-                return Document.ItemsSource;
+                return Document.SecondaryValue;
             }
         }
 
@@ -141,7 +141,7 @@ namespace DalraVel
 
             if (updatePosition)
             {
-                mainFrame.SetPosition(CurrentGeometry.Frame.Bounds.Origin.X, CurrentGeometry.Frame.Bounds.Origin.Y);
+                mainFrame.SetPosition(CurrentGeometry.Frame.Bounds.Location.X, CurrentGeometry.Frame.Bounds.Location.Y);
             }
         }
 
@@ -246,7 +246,7 @@ namespace DalraVel
 
         public void ScaleDown(Effect effect)
         {
-            displayArea.OnRelease(effect, true);
+            displayArea.OnDetach(effect, true);
             ItemTools.ResetStyle(ItemsPanel, effect, true);
         }
 
@@ -264,7 +264,7 @@ namespace DalraVel
 
         public void ScrollBack()
         {
-            displayArea.RedrawAll();
+            displayArea.Refresh();
             ItemTools.RebuildAll(ItemsPanel);
         }
 
@@ -329,7 +329,7 @@ namespace DalraVel
         {
             mainFrame = new ContainerFrame(this.wrapper.Context);
             mainFrame.DebugName = "pnfp";
-            mainFrame.SetPosition(CurrentGeometry.Frame.Bounds.Origin.X, CurrentGeometry.Frame.Bounds.Origin.Y);
+            mainFrame.SetPosition(CurrentGeometry.Frame.Bounds.Location.X, CurrentGeometry.Frame.Bounds.Location.Y);
             AssignFormatter();
             mainFrame.Label2 = CurrentGeometry.Label;
 
@@ -339,13 +339,13 @@ namespace DalraVel
             // Applies to the pane alone the same press and release pair that ScaleUp and ScaleDown
             // use, here with the default and fade effects.
             displayArea.PressTile(ContentLoaders.DefaultEffect, true, true);
-            displayArea.OnRelease(ContentLoaders.FadeEffect, true);
+            displayArea.OnDetach(ContentLoaders.FadeEffect, true);
             displayArea.SetPosition(0, 0);                      // Position
 
             mainFrame.AddChild(displayArea);
             mainFrame.AddChild(ScrollLayer);
 
-            Document.Parent = mainFrame;
+            Document.ItemValue = mainFrame;
 
             RecalculateBounds();
 
@@ -359,18 +359,18 @@ namespace DalraVel
         {
             displayArea.SingleTapped += new EventHandler<EventArgs>(OnSingleTapped);
             // The keys "qc", "cd", "bd" and "rd" must match those removed in UnwireEvents.
-            eventLog.Add("qc");
+            eventLog.Register("qc");
 
             displayArea.DoubleTapped += new EventHandler<EventArgs>(OnDoubleTapped);
-            eventLog.Add("cd");
+            eventLog.Register("cd");
 
             displayArea.LongPressed += new EventHandler<EventArgs>(OnLongPressed);
-            eventLog.Add("bd");
+            eventLog.Register("bd");
 
             displayArea.UpdateItem(CommandKind.transparent);
 
             displayArea.Dragged += new EventHandler<DragEventArgs>(OnDragged);
-            eventLog.Add("rd");
+            eventLog.Register("rd");
         }
 
         /// <summary>
@@ -381,16 +381,16 @@ namespace DalraVel
             // A new delegate still unsubscribes, because delegate equality compares target and
             // method rather than instance.
             displayArea.SingleTapped -= new EventHandler<EventArgs>(OnSingleTapped);
-            eventLog.Remove("qc");
+            eventLog.Unregister("qc");
 
             displayArea.DoubleTapped -= new EventHandler<EventArgs>(OnDoubleTapped);
-            eventLog.Remove("cd");
+            eventLog.Unregister("cd");
 
             displayArea.LongPressed -= new EventHandler<EventArgs>(OnLongPressed);
-            eventLog.Remove("bd");
+            eventLog.Unregister("bd");
 
             displayArea.Dragged -= new EventHandler<DragEventArgs>(OnDragged);
-            eventLog.Remove("rd");
+            eventLog.Unregister("rd");
         }
 
         /// <summary>
@@ -447,7 +447,7 @@ namespace DalraVel
                     this.UnwireEvents();
                     // Called after UnwireEvents, so the summary reflects all four keys being
                     // removed.
-                    ConsoleLogger.Release(this.eventLog.GetSummary());
+                    ConsoleLogger.Release(this.eventLog.Dump());
 
                     // -> Frames
                     this.mainFrame.RemoveChild(this.displayArea);
@@ -458,7 +458,7 @@ namespace DalraVel
 
                     // Cleared before Document is disposed, so the document no longer points at a
                     // frame about to be disposed.
-                    Document.Parent = null;
+                    Document.ItemValue = null;
 
                     // Always takes index 0 until the panel is empty, so removing children never
                     // disturbs an enumeration in progress.

@@ -566,7 +566,7 @@ namespace DalraVel
         private void OnDragged(object sender, DragEventArgs e) {
 
             if (Dragged != null)
-                Dragged(this, new DragEventArgs(e.DeltaX, e.DeltaY, e.Factor));
+                Dragged(this, new DragEventArgs(e.DeltaX, e.DeltaY, e.Factor) { Item = this, Position = e.Position });
             if (Moved != null)
                 Moved(this, new EventArgs());
         }
@@ -865,7 +865,7 @@ namespace DalraVel
                     lastPoint.X = x; lastPoint.Y = y;
 
                     if (Dragged != null)
-                        Dragged(this, new DragEventArgs(dx, dy, 1));
+                        Dragged(this, new DragEventArgs(dx, dy, 1) { Position = new Point(x, y) });
                     if (Scrolled != null)
                         Scrolled(this, new InputEventArgs(lastPoint.X, lastPoint.Y));
                 }

@@ -11,7 +11,6 @@ namespace DalraVel
     public class SessionBinder : PaneView,IDisposable
     {
         protected ElementWrapper context;
-        public object ItemValue { get; set; }
 
         ContainerFrame Frame {
             get {
@@ -19,8 +18,6 @@ namespace DalraVel
             }
         }
 
-        public object PrimaryValue { get; set; }
-        public object SecondaryValue { get; set; }
 
         ScrollPanel ScrollView {
             get {
@@ -156,7 +153,7 @@ namespace DalraVel
                     Frame.RemoveChild(ScrollView);
             }
         }
-        public virtual void Refresh() {
+        public override void Refresh() {
             SyncSecondary();
             foreach (HybridViewBase child in Panel.Children) {
                 if (child is CardView) {
