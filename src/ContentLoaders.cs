@@ -235,5 +235,21 @@ namespace DalraVel
 		/// </summary>
 		public static double Thickness = 48;
 		public static Effect FadeEffect = new Effect { Fill = new PointSpec { Color = new Brush2(128, 128, 128) }, Weight = 1, Opacity = 0.5 };
+
+		/// <summary>
+		/// The corner tiles: the same theme flag as the help page's (gpbp), whether a tile shows its picture
+		/// without a background (dmdm), and a tile's background: its style's colour (yellow, else the theme's).
+		/// </summary>
+		public static bool gpbp { get { return pfhm.gpbp; } }
+		public static bool dmdm;
+
+		public static Brush2 flnp(ResourceSource source)
+		{
+			return source.dgrp == DisplayStyle.Yellow ? ColorConverter.GetColor(NamedColor.Yellow) : gpbp ? qrc.mpqm : qrc.lpqm;
+		}
+		/// <summary>
+		/// Whether the corner tiles are kept off the screen.
+		/// </summary>
+		public static bool bfbp;
 	}
 }

@@ -65,7 +65,7 @@ namespace DalraVel
 				if (Model.gdbp)
 					background.SetBackgroundColor3(ContentLoaders.flnp(Model));
 				else
-					background.SetBackgroundColor2(ColorConverter.lfc(NamedColor.Gray), 0.01);
+					background.SetBackgroundColor2(ColorConverter.GetColor(NamedColor.Gray), 0.01);
 
 				if (Model.gdbp)
 					background.Speed = opacity;
@@ -162,16 +162,16 @@ namespace DalraVel
 			container.ApplyTransform(TextAlignment.Left);
 			// The container sits at hhpn with size rnbn; its children use local coordinates from
 			// 0,0 with the same size.
-			container.SetBounds(Model.rrh.hhpn.rbdm, Model.rrh.hhpn.mqcm, Model.rrh.rnbn.gcdm, Model.rrh.rnbn.cmcp);
+			container.SetBounds(Model.rrh.Location.X, Model.rrh.Location.Y, Model.rrh.Size.Width, Model.rrh.Size.Height);
 
 			// Set graphic bounds
-			background.SetBounds(0, 0, Model.rrh.rnbn.gcdm, Model.rrh.rnbn.cmcp);
+			background.SetBounds(0, 0, Model.rrh.Size.Width, Model.rrh.Size.Height);
 			if (Model.gdbp)
 				background.Speed = opacity;
 
 			// Media keeps the size it got at creation until this call.
 			if (media != null)
-				media.SetBounds(0, 0, Model.rrh.rnbn.gcdm, Model.rrh.rnbn.cmcp);
+				media.SetBounds(0, 0, Model.rrh.Size.Width, Model.rrh.Size.Height);
 
 			// Set badge
 			PositionBadge();
@@ -190,7 +190,7 @@ namespace DalraVel
 		{
 			// Unlike Relayout, only the container bounds are reapplied; children keep their bounds
 			// and z order.
-			container.ResetBounds(Model.rrh.hhpn.rbdm, Model.rrh.hhpn.mqcm, Model.rrh.rnbn.gcdm, Model.rrh.rnbn.cmcp);
+			container.ResetBounds(Model.rrh.Location.X, Model.rrh.Location.Y, Model.rrh.Size.Width, Model.rrh.Size.Height);
 		}
 
 		/// <summary>
@@ -221,7 +221,7 @@ namespace DalraVel
 					// so it lies below text lines and badge added later.
 					media = new ImageCell(slot.ngpp);
 					media.DebugName = "mdfm";
-					media.SetBounds(0, 0, Model.rrh.rnbn.gcdm, Model.rrh.rnbn.cmcp);
+					media.SetBounds(0, 0, Model.rrh.Size.Width, Model.rrh.Size.Height);
 					(container as ContainerFrame).InsertChild(1, media);
 
 					UpdateMediaFramework();
@@ -231,7 +231,7 @@ namespace DalraVel
 				media.Speed = fullOpacity ? 1 : opacity;
 
 				// load image for thumb/error
-				media.LoadImage(ContentLoaders.qffn(Model.mdfm));
+				media.LoadImage(ContentLoaders.IconPath(Model.mdfm));
 			}
 		}
 
@@ -263,33 +263,33 @@ namespace DalraVel
 		public void ApplyPlacement(Size size)
 		{
 			// Reset size
-			Model.rrh.rnbn.gcdm = ContentLoaders.bcf;
+			Model.rrh.Size.Width = ContentLoaders.bcf;
 			// The tile becomes a square of edge bcf before its corner is chosen; any other rphn
 			// keeps the previous position.
-			Model.rrh.rnbn.cmcp = ContentLoaders.bcf;
+			Model.rrh.Size.Height = ContentLoaders.bcf;
 
 			// Size down, if possible
 			if (Model.rphn == HandlePosition.TopLeft)
 			{
-				Model.rrh.hhpn.rbdm = 0;
-				Model.rrh.hhpn.mqcm = 0;
+				Model.rrh.Location.X = 0;
+				Model.rrh.Location.Y = 0;
 			}
 			else if (Model.rphn == HandlePosition.TopRight)
 			{
 				// Right and bottom corners offset by the area size minus the edge; width 800 with
 				// bcf 200 gives x 600.
-				Model.rrh.hhpn.rbdm = size.gcdm - ContentLoaders.bcf;
-				Model.rrh.hhpn.mqcm = 0;
+				Model.rrh.Location.X = size.Width - ContentLoaders.bcf;
+				Model.rrh.Location.Y = 0;
 			}
 			else if (Model.rphn == HandlePosition.BottomLeft)
 			{
-				Model.rrh.hhpn.rbdm = 0;
-				Model.rrh.hhpn.mqcm = size.cmcp - ContentLoaders.bcf;
+				Model.rrh.Location.X = 0;
+				Model.rrh.Location.Y = size.Height - ContentLoaders.bcf;
 			}
 			else if (Model.rphn == HandlePosition.BottomRight)
 			{
-				Model.rrh.hhpn.rbdm = size.gcdm - ContentLoaders.bcf;
-				Model.rrh.hhpn.mqcm = size.cmcp - ContentLoaders.bcf;
+				Model.rrh.Location.X = size.Width - ContentLoaders.bcf;
+				Model.rrh.Location.Y = size.Height - ContentLoaders.bcf;
 			}
 
 			// Apply
@@ -426,8 +426,8 @@ namespace DalraVel
 				else
 				{
 					// Tiles without gdbp get black text on gray.
-					_color0 = ColorConverter.lfc(NamedColor.Black);
-					_color1 = ColorConverter.lfc(NamedColor.Gray);
+					_color0 = ColorConverter.GetColor(NamedColor.Black);
+					_color1 = ColorConverter.GetColor(NamedColor.Gray);
 				}
 
 				foreach (var text in textLines)
@@ -574,7 +574,7 @@ namespace DalraVel
 			if (badge != null)
 			{
 				// Set position
-				var _width = Model.rrh.rnbn.gcdm;
+				var _width = Model.rrh.Size.Width;
 				var _size = _width * 0.8;
 				badge.SetBounds((_width - _size) / 2, (_width - _size) / 2, _size, _size);
 			}
@@ -587,7 +587,7 @@ namespace DalraVel
 		{
 			if (badge != null)
 			{
-				badge.SetTint(ColorConverter.lfc(NamedColor.Red));
+				badge.SetTint(ColorConverter.GetColor(NamedColor.Red));
 			}
 		}
 
@@ -607,11 +607,11 @@ namespace DalraVel
 			container.SingleTapped += OnSingleTapped;
 			// Each subscription is recorded under a key; UnregisterEvents must use the same keys,
 			// and Dispose releases the log.
-			eventLog.mpgp("hpfm");
+			eventLog.Register("hpfm");
 			container.DoubleTapped += OnDoubleTapped;
-			eventLog.mpgp("lpfm");
+			eventLog.Register("lpfm");
 			container.LongPressed += OnLongPressed;
-			eventLog.mpgp("gpfm");
+			eventLog.Register("gpfm");
 		}
 
 		/// <summary>
@@ -620,11 +620,11 @@ namespace DalraVel
 		private void UnregisterEvents()
 		{
 			container.SingleTapped -= OnSingleTapped;
-			eventLog.gpgp("hpfm");
+			eventLog.Unregister("hpfm");
 			container.DoubleTapped -= OnDoubleTapped;
-			eventLog.gpgp("lpfm");
+			eventLog.Unregister("lpfm");
 			container.LongPressed -= OnLongPressed;
-			eventLog.gpgp("gpfm");
+			eventLog.Unregister("gpfm");
 		}
 
 		/// <summary>
@@ -654,7 +654,7 @@ namespace DalraVel
 		/// <summary>
 		/// Establish object of former owner
 		/// </summary>
-		public object Parent { get; set; }
+		public override object Parent { get; set; }
 
 		/// <summary>
 		/// Typed former owner
@@ -686,7 +686,7 @@ namespace DalraVel
 				// Clear out dispose buffer
 				UnregisterEvents();
 				// Released after all three unsubscriptions are recorded.
-				ConsoleLogger.Release(eventLog.pmdp());
+				ConsoleLogger.Release(eventLog.Dump());
 
 				// Dispose direct items
 				(container as ContainerFrame).RemoveChild(background);
@@ -758,7 +758,7 @@ namespace DalraVel
 			}
 		}
 
-		public object Element
+		public override object Element
 		{
 			get
 			{

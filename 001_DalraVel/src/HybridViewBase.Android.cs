@@ -314,6 +314,7 @@ namespace DalraVel
 		}
 
 		public override void ResetBounds(double x, double y, double width, double height) {	
+			SetBounds(x, y, width, height);
 		}
 
 		#endregion

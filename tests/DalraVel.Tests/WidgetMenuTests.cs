@@ -5,6 +5,7 @@ using Android.Views;
 using Xunit;
 using static DalraVel.Tests.WidgetBaseTests;
 using static DalraVel.Tests.WidgetCardTests;
+using Size = DalraVel.Dimensions;
 
 namespace DalraVel.Tests
 {
@@ -49,6 +50,33 @@ namespace DalraVel.Tests
 			presenter.ApplyFlags();
 			Assert.Equal(parts + 1, display.Children.Count);
 			presenter.Dispose();
+		}
+
+		[Fact]
+		public void CornerTilesAttachSnapToTheirCornerShowTheirCaptionAndArePressed()
+		{
+			var (context, loop) = Host();
+			var frame = new ContainerFrame(context) { DebugName = "board" };
+			var slot = new ResourceSlot(new ResourceSource { rphn = HandlePosition.TopRight, gdbp = true, bbnm = "tile" }, context);
+			var views = TrackBinder.Attach(new List<ResourceSlot> { slot }, frame);
+			var tile = (ChartSeriesView)views.Single();
+			var shown = (HybridViewBase)tile.Element;
+			Assert.Same(shown, frame.Children.Single());
+			Assert.Same(frame, tile.Parent);
+
+			tile.ApplyPlacement(new Size(400, 300));
+			Assert.Equal((360.0, 0.0, 40.0, 40.0), (shown.X, shown.Y, shown.Width, shown.Height));
+			tile.Text = "one" + Environment.NewLine + "two";
+			Assert.Equal(new[] { "one", "two" }, shown.Children.OfType<TextLabel>().Select(l => ((ShadowedTextLabel)l.Children[0]).Text));
+
+			bool pressed = false;
+			tile.Pressed += (s, e) => pressed = true;
+			Tap(loop, shown, () => pressed);
+			Assert.True(pressed);
+
+			TrackBinder.Detach(new List<ResourceSlot> { slot }, frame, views);
+			Assert.Empty(frame.Children);
+			Assert.Empty(views);
 		}
 	}
 }

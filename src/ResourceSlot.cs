@@ -1,0 +1,22 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A resource shown as a corner tile: the Android context (ngpp), its model (lmmn) and its tile (mpfm), a
+	/// ChartSeriesView made for it.
+	/// </summary>
+	public class ResourceSlot
+	{
+		public object ngpp;
+		public ResourceSource lmmn;
+		public PlayerPanel mpfm;
+
+		public ResourceSlot(ResourceSource source, object context)
+		{
+			ngpp = context;
+			lmmn = source;
+			var view = new ChartSeriesView();
+			mpfm = view;
+			view.Initialize(this);
+		}
+	}
+}
