@@ -3,40 +3,58 @@ using System;
 namespace DalraVel
 {
 	/// <summary>
-	/// A panel of an element: once its owner is set, a scroll panel (View) around a strip of cells
-	/// (ContentView) laid along the element's orientation; Invalidate sizes the strip to its visible cells.
+	/// A panel of an element, as a pane: once its owner is set, a scroll panel around a strip of cells
+	/// (ContentView) laid along the element's orientation; Invalidate (and arranging it) sizes the strip to its
+	/// visible cells.
 	/// </summary>
-	public abstract class PanelBase : IDataItem, IDisposable
+	public abstract class PanelBase : PaneView, IDisposable
 	{
-		private ScrollPanel scroll;
-		private LinearPanel content;
-
 		public object Owner { get; private set; }
-		public HybridViewBase View { get { return scroll; } }
-		public HybridViewBase ContentView { get { return content; } }
-		public ContainerFrame Container { get; set; }
-		public ItemKind2 Kind { get; set; }
+		public HybridViewBase ContentView { get { return SecondaryValue as HybridViewBase; } }
 
 		protected void SetOwner(object owner)
 		{
 			Owner = owner;
 			var element = (ElementWrapper)owner;
-			scroll = new ScrollPanel(element.Context) { DebugName = "PanelBase.View" };
-			content = new LinearPanel(element.Context) { DebugName = "PanelBase.ContentView" };
+			var scroll = new ScrollPanel(element.Context) { DebugName = "PanelBase.View" };
+			var content = new LinearPanel(element.Context) { DebugName = "PanelBase.ContentView" };
 			content.Orientation = element.Model.Orientation;
 			scroll.SetContent(content);
-			scroll.SetBounds(element.Model.Bounds);
+			PrimaryValue = scroll;
+			SecondaryValue = content;
+			UpdateLayout();
 			element.Item = this;
 		}
 
 		public void Invalidate()
 		{
 			var orientation = ((ElementWrapper)Owner).Model.Orientation;
-			content.ArrangeChildren(orientation, scroll.Width, scroll.Height);
+			((LinearPanel)ContentView).ArrangeChildren(orientation, View.Width, View.Height);
 		}
 
 		public virtual void UpdateItems()
 		{
+		}
+
+		public override void Refresh()
+		{
+			UpdateItems();
+		}
+
+		public override void RecalculateAll()
+		{
+			Invalidate();
+		}
+
+		public override void Rebuild(Size size, bool force)
+		{
+			UpdateLayout();
+			Invalidate();
+		}
+
+		public override void UpdateLayout()
+		{
+			View.SetBounds(((ElementWrapper)Owner).Model.Bounds);
 		}
 
 		public void Dispose()
@@ -47,11 +65,11 @@ namespace DalraVel
 
 		protected virtual void Dispose(bool disposing)
 		{
-			if (disposing && scroll != null)
+			if (disposing && PrimaryValue != null)
 			{
-				scroll.SetContent(null);
-				content.Dispose();
-				scroll.Dispose();
+				((ScrollPanel)View).SetContent(null);
+				ContentView.Dispose();
+				View.Dispose();
 			}
 		}
 	}

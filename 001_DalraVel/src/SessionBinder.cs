@@ -134,11 +134,11 @@ namespace DalraVel
             Panel.ArrangeChildren(context.Model.Orientation, ScrollView.Width, ScrollView.Height);
             if (recalculate) Recalculate();
         }
-        public void RecalculateAll() {
+        public override void RecalculateAll() {
             ApplyBounds();
             Recalculate();
         }
-        public void UpdateLayout() {
+        public override void UpdateLayout() {
             // Only the position changes; the current size is kept.
             ScrollView.ResetBounds(context.Model.Bounds.Location.X, context.Model.Bounds.Location.Y, ScrollView.Width, ScrollView.Height);
         }
@@ -161,7 +161,7 @@ namespace DalraVel
                 }
             }
         }
-        public void Rebuild(Size size, bool force) {
+        public override void Rebuild(Size size, bool force) {
             ItemTools.RefreshAll(Panel);
             // Fixed kind keeps its stored bounds; other kinds get bounds recomputed from the given
             // size.

@@ -5,25 +5,25 @@ namespace DalraVel
 {
 	public static class ItemTools
 	{
-		public static List<IDataItem> CollectItems (List<ElementWrapper> elements, ContainerFrame frame)
+		public static List<PaneView> CollectItems (List<ElementWrapper> elements, ContainerFrame frame)
 		{
-			List<IDataItem> items;
-			items = new List<IDataItem> ();
+			List<PaneView> items;
+			items = new List<PaneView> ();
 			foreach (ElementWrapper element in elements) {
 				// Items are gathered first so that every item is collected before any view is
 				// added to the frame.
-				items.Add (element.Item);
+				items.Add ((PaneView)element.Item);
 			}
-			foreach (IDataItem item in items) {
+			foreach (PaneView item in items) {
 				// A view that is not a ScrollPanel is passed as null.
 				frame.AddChild (item.View as ScrollPanel);
 				item.Container = frame;
 			}
 			return items;
 		}
-		public static IDataItem FindItem (ItemKind2 kind, List<IDataItem> items)
+		public static PaneView FindItem (ItemKind2 kind, List<PaneView> items)
 		{
-			foreach (IDataItem item in items) {
+			foreach (PaneView item in items) {
 				if (item.Kind == kind) {
 					return item;
 				}
