@@ -251,5 +251,9 @@ namespace DalraVel
 		/// Whether the corner tiles are kept off the screen.
 		/// </summary>
 		public static bool bfbp;
+		/// <summary>
+		/// The height of the page panel's toolbar, above its lists.
+		/// </summary>
+		public static double HeaderHeight = 48;
 	}
 }

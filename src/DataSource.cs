@@ -7,7 +7,6 @@ namespace DalraVel
 	{
 		public string ImagePath;
 		public string Caption;
-		public RenderQuality Quality;
 		public FlipMode Flip;
 	}
 }

@@ -5,7 +5,6 @@ namespace DalraVel
 	/// </summary>
 	public class HeaderSpec : IDirtyState, ISurfaceOptions
 	{
-		public RenderQuality Quality;
 		public string Label { get; set; }
 		public bool IsDisabled { get; set; }
 		public bool IsSelected { get; set; }

@@ -3,7 +3,8 @@ namespace DalraVel
 	/// <summary>
 	/// The state of an item that a widget shows and marks as changed: how its tile looks (image, tile kind,
 	/// colour index, chip, rank, dimmed, blank, transparent, hidden), its display state, its kind and mode
-	/// (what a control sets), its orientation, flags, whether it takes touches, and for charts and chips a
+	/// (what a control sets), its orientation, flags, whether it takes touches, its key, pane, caption (and whether that changed),
+	/// whether it is suppressed, its quality, and for charts and chips a
 	/// caption (gcmn) and whether it has no frame (fdnm). Items, sources and control options derive from it.
 	/// </summary>
 	public class IDirtyState
@@ -25,6 +26,12 @@ namespace DalraVel
 		public InputEvent Orientation;
 		public Flag Flags;
 		public bool IsInteractive;
+		public string Key;
+		public ItemKind2 PaneId;
+		public string Caption;
+		public bool IsLabelDirty;
+		public bool IsSuppressed;
+		public RenderQuality Quality;
 		public string gcmn;
 		public bool fdnm;
 	}

@@ -8,5 +8,10 @@ namespace DalraVel
 		Normal,
 		Line,
 		High,
+		// 001 widgets: how a toolbar command shows its state.
+		toggle,
+		check,
+		switched,
+		option,
 	}
 }

@@ -3,7 +3,7 @@ using System;
 namespace DalraVel
 {
 	/// <summary>
-	/// A scene being shown: its renderer, its model, the frame its module draws in and the module itself; it
+	/// A scene being shown: its renderer, its model, the styles of its rows (left: current, right: pending), the frame its module draws in and the module itself; it
 	/// ends when the module completes it, and tells of the user's touches.
 	/// </summary>
 	public class RenderWrapper
@@ -13,6 +13,8 @@ namespace DalraVel
 		public ContainerFrame Frame;
 		public ModuleBase Module;
 		public bool IsComplete;
+		public Effect LeftStyle = ContentLoaders.DefaultLeftStyle;
+		public Effect RightStyle = ContentLoaders.DefaultRightStyle;
 
 		public event EventHandler<EventArgs> Completed;
 		public event EventHandler<EventArgs> Interacted;

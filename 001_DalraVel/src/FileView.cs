@@ -81,7 +81,7 @@ namespace DalraVel
 
 		public void Initialize() {
 			layout = new FileLayout();
-			this.Id = "hgfn:" + file.Path;
+			this.DebugName = "hgfn:" + file.Path;
 
 			HeaderSpec options = new HeaderSpec() { Quality = highQuality ? RenderQuality.High : RenderQuality.Normal };
 			((IDirtyState)options).IsDirty = true;

@@ -116,32 +116,34 @@ namespace DalraVel
                 FillInitial(NodeKind2.TimeSales);
             }
 
-            // A Command becomes a card and a DataSource a chart. Any other item type leaves view
+            // A CommandItem becomes a card and a DataSource a chart. Any other item type leaves view
             // null. Each view goes into the pane whose id matches the item's PaneId.
-            foreach (IDirtyState source in ((IDataSource)Settings).Toolbar.Items)
+            foreach (IDirtyState source in Settings.Toolbar.Items)
             {
                 HybridViewBase view = null;
                 // Checked state starts from the mode: only toggle commands start checked.
-                if (source is Command)
+                if (source is CommandItem)
                 {
-                    (source as Command).IsChecked = source.Mode == RenderQuality.toggle;
-                    view = new CardView(source as Command, scene.Context);
+                    (source as CommandItem).IsChecked = source.Quality == RenderQuality.toggle;
+                    view = new CardView(source as CommandItem, scene.Context);
                     (view as CardView).BuildLayers();
                     view.DebugName = "bnd";
+                    view.Label = source.Key;
                 }
                 else if (source is DataSource)
                 {
                     view = new ScaledChartView(source as DataSource, scene.Context);
                     (view as ScaledChartView).Initialize();
                     view.DebugName = "fmrp";
+                    view.Label = source.Key;
                 }
-                (ItemTools.FindItem(source.PaneId, panes).Content as LinearPanel).AddChild(view);
+                (ItemTools.FindItem(source.PaneId, panes).SecondaryValue as LinearPanel).AddChild(view);
 
             }
 
             foreach (PaneView pane in panes)
             {
-                pane.Arrange();
+                pane.RecalculateAll();
             }
 
             // The border is added after the panes and lists so it is the frame's last child, and
@@ -196,7 +198,7 @@ namespace DalraVel
         {
             foreach (PaneView pane in panes)
             {
-                ItemTools.ApplyStyle(pane.Content as LinearPanel, Styles.LeftStyle, true);
+                ItemTools.ApplyStyle(pane.SecondaryValue as LinearPanel, Styles.LeftStyle, true);
             }
             if (orders != null)
             {
@@ -223,7 +225,7 @@ namespace DalraVel
         {
             foreach (PaneView pane in panes)
             {
-                ItemTools.ResetStyle(pane.Content as LinearPanel, Styles.RightStyle, true);
+                ItemTools.ResetStyle(pane.SecondaryValue as LinearPanel, Styles.RightStyle, true);
             }
             if (orders != null)
             {
@@ -250,7 +252,7 @@ namespace DalraVel
         {
             foreach (PaneView pane in panes)
             {
-                pane.Resize(((IDataSource)Settings).Frame.Size, true);
+                pane.Rebuild(Settings.Frame.Size, true);
             }
             if (orders != null)
             {
@@ -277,7 +279,7 @@ namespace DalraVel
         {
             foreach (PaneView pane in panes)
             {
-                ItemTools.StartAll(pane.Content as LinearPanel);
+                ItemTools.StartAll(pane.SecondaryValue as LinearPanel);
             }
             if (orders != null)
             {
@@ -304,7 +306,7 @@ namespace DalraVel
         {
             foreach (PaneView pane in panes)
             {
-                ItemTools.StopAll(pane.Content as LinearPanel);
+                ItemTools.StopAll(pane.SecondaryValue as LinearPanel);
             }
             if (orders != null)
             {
@@ -331,7 +333,7 @@ namespace DalraVel
         {
             foreach (PaneView pane in panes)
             {
-                ItemTools.RebuildAll(pane.Content as LinearPanel);
+                ItemTools.RebuildAll(pane.SecondaryValue as LinearPanel);
             }
             if (orders != null)
             {
@@ -390,7 +392,7 @@ namespace DalraVel
                     }
                 }
                 if (!inserted)
-                    priceLevels.AddItem(this.CreateRow(NodeKind2.PriceLevels, level) as HybridViewBase);
+                    priceLevels.ReplaceItemAt(0, this.CreateRow(NodeKind2.PriceLevels, level) as HybridViewBase);
 
                 // Trimming runs after every insert, so the loaded window can shrink back after the
                 // row is added.
@@ -738,10 +740,10 @@ namespace DalraVel
                     if (view is CardView)
                     {
                         var card = view as CardView;
-                        var command = change as Command;
+                        var command = change as CommandItem;
                         if (change.IsDirty || change.IsLabelDirty)
                         {
-                            card.ApplyState(change.IsDirty, (change as Command).IsChecked, (change as Command).IsEnabled, change.IsLabelDirty, change.Caption);
+                            card.ApplyState(change.IsDirty, (change as CommandItem).IsChecked, !(change as CommandItem).IsEnabled, change.IsLabelDirty, change.Caption);
                             change.IsDirty = false;
                             change.IsLabelDirty = false;
                         }
@@ -750,13 +752,13 @@ namespace DalraVel
 
                         // For checkable modes, frame children that share the command's key follow
                         // its checked state.
-                        if (change.Mode == RenderQuality.check || change.Mode == RenderQuality.toggle || change.Mode == RenderQuality.switched || change.Mode == RenderQuality.option)
+                        if (change.Quality == RenderQuality.check || change.Quality == RenderQuality.toggle || change.Quality == RenderQuality.switched || change.Quality == RenderQuality.option)
                         {
                             foreach (var child in frame.Children)
                             {
                                 if (child.Label == change.Key)
                                 {
-                                    child.State = (change as Command).IsChecked ? NodeState.revealed : NodeState.hidden;
+                                    child.State = (change as CommandItem).IsChecked ? NodeState.revealed : NodeState.hidden;
                                 }
                             }
                         }
@@ -769,7 +771,7 @@ namespace DalraVel
             }
             foreach (PaneView pane in panes)
             {
-                pane.Arrange();
+                pane.RecalculateAll();
             }
         }
 
@@ -779,39 +781,39 @@ namespace DalraVel
         /// </summary>
         public void LayoutPanels()
         {
-            ((IDataSource)Settings).Measure(((IDataSource)Settings).Scale);
+            Settings.Measure(Settings.Scale);
 
-            frame.SetBounds(((IDataSource)Settings).Frame.Origin.X, ((IDataSource)Settings).Frame.Origin.Y, ((IDataSource)Settings).Frame.Size.Width, ((IDataSource)Settings).Frame.Size.Height);
-            border.SetBounds(0, 0, ((IDataSource)Settings).Frame.Size.Width, ((IDataSource)Settings).Frame.Size.Height);
+            frame.SetBounds(Settings.Frame.Location.X, Settings.Frame.Location.Y, Settings.Frame.Size.Width, Settings.Frame.Size.Height);
+            border.SetBounds(0, 0, Settings.Frame.Size.Width, Settings.Frame.Size.Height);
 
             foreach (PaneView pane in panes)
             {
-                pane.Layout();
+                pane.UpdateLayout();
             }
             if (orders != null)
             {
-                orders.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, ((IDataSource)Settings).Frame.Size.Width, ((IDataSource)Settings).Frame.Size.Height - ContentLoaders.HeaderHeight);
+                orders.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, Settings.Frame.Size.Width, Settings.Frame.Size.Height - ContentLoaders.HeaderHeight);
                 FillCollection(NodeKind2.Orders);
                 orders.Refresh();
             }
 
             if (priceLevels != null)
             {
-                priceLevels.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, ((IDataSource)Settings).Frame.Size.Width, ((IDataSource)Settings).Frame.Size.Height - ContentLoaders.HeaderHeight);
+                priceLevels.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, Settings.Frame.Size.Width, Settings.Frame.Size.Height - ContentLoaders.HeaderHeight);
                 FillCollection(NodeKind2.PriceLevels);
                 priceLevels.Refresh();
             }
 
             if (timeSales != null)
             {
-                timeSales.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, ((IDataSource)Settings).Frame.Size.Width, ((IDataSource)Settings).Frame.Size.Height - ContentLoaders.HeaderHeight);
+                timeSales.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, Settings.Frame.Size.Width, Settings.Frame.Size.Height - ContentLoaders.HeaderHeight);
                 FillCollection(NodeKind2.TimeSales);
                 timeSales.Refresh();
             }
 
             if (tape != null)
             {
-                tape.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, ((IDataSource)Settings).Frame.Size.Width, ((IDataSource)Settings).Frame.Size.Height - ContentLoaders.HeaderHeight);
+                tape.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, Settings.Frame.Size.Width, Settings.Frame.Size.Height - ContentLoaders.HeaderHeight);
                 FillCollection(NodeKind2.Tape);
                 tape.Refresh();
             }
@@ -866,44 +868,44 @@ namespace DalraVel
         /// Every handler added here is recorded in eventLog and paired with a Remove in
         /// DetachRowEvents, so attach and detach must stay symmetric.
         /// </summary>
-        public void AttachRowEvents(IShape shape)
+        public void AddShape(IShape shape)
         {
             (shape as IPaneContent).SurfaceRefreshed += OnSurfaceRefreshed;  
             var row = shape as IPaneContent;
 
-            eventLog.Add(nameof(OnSurfaceRefreshed));
+            eventLog.Register(nameof(OnSurfaceRefreshed));
 
             row.Activated += OnRowActivated;
-            eventLog.Add(nameof(OnRowActivated));
+            eventLog.Register(nameof(OnRowActivated));
 
             row.Split2 += OnRowSplit;
-            eventLog.Add(nameof(OnRowSplit));
+            eventLog.Register(nameof(OnRowSplit));
 
             row.Merged += OnRowMerged;
-            eventLog.Add(nameof(OnRowMerged));
+            eventLog.Register(nameof(OnRowMerged));
 
             row.PathChanged += OnRowPathChanged;
-            eventLog.Add(nameof(OnRowPathChanged));
+            eventLog.Register(nameof(OnRowPathChanged));
         }
 
-        public void DetachRowEvents(IShape shape)
+        public void RemoveShape(IShape shape)
         {
             (shape as IPaneContent).SurfaceRefreshed -= OnSurfaceRefreshed; 
             var row = shape as IPaneContent;
 
-            eventLog.Remove(nameof(OnSurfaceRefreshed));
+            eventLog.Unregister(nameof(OnSurfaceRefreshed));
 
             row.Activated -= OnRowActivated;
-            eventLog.Remove(nameof(OnRowActivated));
+            eventLog.Unregister(nameof(OnRowActivated));
 
             row.Split2 -= OnRowSplit;
-            eventLog.Remove(nameof(OnRowSplit));
+            eventLog.Unregister(nameof(OnRowSplit));
 
             row.Merged -= OnRowMerged;
-            eventLog.Remove(nameof(OnRowMerged));
+            eventLog.Unregister(nameof(OnRowMerged));
 
             row.PathChanged -= OnRowPathChanged;
-            eventLog.Remove(nameof(OnRowPathChanged));
+            eventLog.Unregister(nameof(OnRowPathChanged));
         }
 
         /// <summary>
@@ -914,15 +916,15 @@ namespace DalraVel
         {
             foreach (var pane in panes)
             {
-                foreach (var view in (pane.Content as LinearPanel).Children)
+                foreach (var view in (pane.SecondaryValue as LinearPanel).Children)
                 {
                     if (view is CardView)
                     {
                         (view as CardView).SingleTapped += OnCardTapped;
-                        eventLog.Add(nameof(OnCardTapped));
+                        eventLog.Register(nameof(OnCardTapped));
                     }
                     view.LongPressed += OnCardLongPressed;
-                    eventLog.Add(nameof(OnCardLongPressed));
+                    eventLog.Register(nameof(OnCardLongPressed));
                 }
             }
         }
@@ -935,15 +937,15 @@ namespace DalraVel
         {
             foreach (var pane in panes)
             {
-                foreach (var view in (pane.Content as LinearPanel).Children)
+                foreach (var view in (pane.SecondaryValue as LinearPanel).Children)
                 {
                     if (view is CardView)
                     {
                         (view as CardView).SingleTapped -= OnCardTapped;
-                        eventLog.Remove(nameof(OnCardTapped));
+                        eventLog.Unregister(nameof(OnCardTapped));
                     }
                     view.LongPressed -= OnCardLongPressed;
-                    eventLog.Remove(nameof(OnCardLongPressed));
+                    eventLog.Unregister(nameof(OnCardLongPressed));
                 }
             }
 
@@ -1082,7 +1084,7 @@ namespace DalraVel
             HybridViewBase found = null;
             foreach (PaneView pane in panes)
             {
-                foreach (HybridViewBase view in (pane.Content as LinearPanel).Children)
+                foreach (HybridViewBase view in (pane.SecondaryValue as LinearPanel).Children)
                 {
                     if (view.Label == key)
                     {
@@ -1205,7 +1207,7 @@ namespace DalraVel
 
             // The list sits below the header and fills the rest of the frame. For example, a
             // 600-high frame with a 40 header gives a list at y 40 that is 560 high.
-            collection.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, ((IDataSource)Settings).Frame.Size.Width, ((IDataSource)Settings).Frame.Size.Height - ContentLoaders.HeaderHeight);
+            collection.BufferEntry.SetBounds(0, (double)ContentLoaders.HeaderHeight, Settings.Frame.Size.Width, Settings.Frame.Size.Height - ContentLoaders.HeaderHeight);
             frame.AddChild(collection.BufferEntry);
             AttachCollectionEvents(collection);
             SetCollection(kind, collection);
@@ -1215,7 +1217,7 @@ namespace DalraVel
         {
             var level = item as PageItem;
             var context = new PageContext();
-            ((IDocumentContext)context).MaxWidth = ((IDataSource)Settings).Frame.Size.Width;
+            ((IDocumentContext)context).MaxWidth = Settings.Frame.Size.Width;
             var view = new PageView(level, context, scene.Context); 
             view.Initialize();
             return view;
@@ -1225,7 +1227,7 @@ namespace DalraVel
         {
             var file = item as FileItem;
             var context = new FileContext();
-            ((IDocumentContext)context).MaxWidth = ((IDataSource)Settings).Frame.Size.Width;
+            ((IDocumentContext)context).MaxWidth = Settings.Frame.Size.Width;
             var view = new FileView(file, context, scene.Context);
             view.Initialize();
             return view;
@@ -1275,19 +1277,19 @@ namespace DalraVel
         void AttachCollectionEvents(ElementCollection collection)
         {
             collection.LowerThresholdReached += OnLowerThreshold;
-            eventLog.Add(nameof(OnLowerThreshold));
+            eventLog.Register(nameof(OnLowerThreshold));
 
             collection.UpperThresholdReached += OnUpperThreshold;
-            eventLog.Add(nameof(OnUpperThreshold));
+            eventLog.Register(nameof(OnUpperThreshold));
         }
 
         void DetachCollectionEvents(ElementCollection collection)
         {
             collection.LowerThresholdReached -= OnLowerThreshold;
-            eventLog.Remove(nameof(OnLowerThreshold));
+            eventLog.Unregister(nameof(OnLowerThreshold));
 
             collection.UpperThresholdReached -= OnUpperThreshold;
-            eventLog.Remove(nameof(OnUpperThreshold));
+            eventLog.Unregister(nameof(OnUpperThreshold));
         }
 
         #region IDisposable Support
@@ -1320,10 +1322,10 @@ namespace DalraVel
                     {
                         // Always removing index 0 avoids indexing past the end while the list
                         // shrinks.
-                        while ((pane.Content as LinearPanel).Children.Count > 0)
+                        while ((pane.SecondaryValue as LinearPanel).Children.Count > 0)
                         {
-                            var child = (pane.Content as LinearPanel).Children[0];
-                            (pane.Content as LinearPanel).RemoveChild(child);
+                            var child = (pane.SecondaryValue as LinearPanel).Children[0];
+                            (pane.SecondaryValue as LinearPanel).RemoveChild(child);
                             if (child is CardView)
                             {
                                 (child as CardView).Dispose();
@@ -1334,8 +1336,8 @@ namespace DalraVel
                             }
                         }
 
-                        frame.RemoveChild(pane.ScrollView as ScrollPanel);
-                        pane.Parent = null;
+                        frame.RemoveChild(pane.PrimaryValue as ScrollPanel);
+                        pane.ItemValue = null;
                     }
 
                     if (orders != null)

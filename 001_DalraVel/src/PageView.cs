@@ -81,7 +81,7 @@ namespace DalraVel
 
 		public void Initialize() {
 			layout = new PageLayout();
-			this.Id = "gfh";
+			this.DebugName = "gfh";
 
 			HeaderSpec options = new HeaderSpec() { Quality = highQuality ? RenderQuality.High : RenderQuality.Normal };
 			((IDirtyState)options).IsDirty = true;

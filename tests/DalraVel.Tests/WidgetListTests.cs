@@ -13,8 +13,8 @@ namespace DalraVel.Tests
 		sealed class Rows : IChartView
 		{
 			public List<string> Seen = new List<string>();
-			public void AddShape(IShape shape) { Seen.Add("+" + ((HybridViewBase)shape).Id); }
-			public void RemoveShape(IShape shape) { Seen.Add("-" + ((HybridViewBase)shape).Id); }
+			public void AddShape(IShape shape) { Seen.Add("+" + ((HybridViewBase)shape).DebugName); }
+			public void RemoveShape(IShape shape) { Seen.Add("-" + ((HybridViewBase)shape).DebugName); }
 		}
 
 		static FileView Row(object context, string path)

@@ -133,5 +133,68 @@ namespace DalraVel.Tests
 			Touch(cells[1], MotionEventActions.Up, t, Environment.TickCount64, 5, 5);
 			Assert.Equal("r1", session.Queue.Requests.Single().Id);
 		}
+
+		static SceneRenderer PageScene(object context, out SessionBinder toolbar)
+		{
+			var scene = new SceneRenderer(context);
+			var settings = scene.Settings;
+			settings.ShowPriceLevels = true;
+			settings.ShowOrders = true;
+			settings.BaseSize = new Dimensions(300, 600);
+			settings.Frame = new Bounds(0, 0, 300, 600);
+			foreach (int value in new[] { 10, 20, 30, 40, 50, 60, 70, 80 })
+				settings.GetGroup(NodeKind2.PriceLevels).Add(new PageItem { Value = value, Kind = NodeKind2.PriceLevels, Name = "p" + value });
+			foreach (string name in new[] { "a", "b", "c" })
+				settings.GetGroup(NodeKind2.Orders).Add(new FileItem { Path = "/o/" + name, Name = name, Kind = NodeKind2.Orders });
+			settings.Toolbar.Items.Add(new CommandItem { Key = "open", ImageName = "dcdn.png", PaneId = ItemKind2.Control, Quality = RenderQuality.toggle });
+			var element = new ElementWrapper(new ElementSource { Id = "tb", Bounds = new Bounds(0, 0, 300, 48) }, context);
+			toolbar = new SessionBinder();
+			toolbar.Attach(element);
+			((PaneView)toolbar).Kind = ItemKind2.Control;
+			element.Item = toolbar;
+			scene.Panes.Add(element);
+			return scene;
+		}
+
+		[Fact]
+		public void ThePagePanelListsItsLevelsOpensItsToolbarItemsAndSelectsRows()
+		{
+			var (context, loop) = Host();
+			var scene = PageScene(context, out var toolbar);
+			var panel = new PageCachePanel();
+			panel.Initialize(scene);
+			var frame = (ContainerFrame)panel.Container;
+			var levels = frame.Children.OfType<ScrollPanel>().Single(p => p.DebugName == "PriceLevelsqfpn");
+			var card = (CardView)((LinearPanel)toolbar.SecondaryValue).Children.Single();
+			Assert.True(card.Children.Count > 0);
+			Tap(loop, card, () => scene.Opened != null);
+			Assert.Equal("open", scene.Opened);
+
+			Assert.Equal(new[] { "10", "20", "30", "40", "50", "60", "70", "80" }, Rows(levels).Select(row => Texts(row)[3]));
+			panel.InsertPriceLevel(new PageItem { Value = 5, Kind = NodeKind2.PriceLevels, Name = "p5" });
+			Assert.Equal("5", Texts(Rows(levels)[0])[3]);
+		}
+
+		static List<Android.Views.View> Rows(ScrollPanel list)
+		{
+			var rows = (ViewGroup)((ViewGroup)((ViewGroup)list.View).GetChildAt(0)).GetChildAt(0);
+			return Enumerable.Range(0, rows.ChildCount).Select(i => rows.GetChildAt(i)).ToList();
+		}
+
+		/// <summary>The texts a row shows, one per label (its main text view), in order.</summary>
+		static List<string> Texts(Android.Views.View view)
+		{
+			var texts = new List<string>();
+			var group = view as ViewGroup;
+			if (group == null)
+				return texts;
+			var views = Enumerable.Range(0, group.ChildCount).Select(i => group.GetChildAt(i)).ToList();
+			if (views.Count > 0 && views.All(v => v is Android.Widget.TextView))
+				texts.Add(((Android.Widget.TextView)views.Last()).Text);
+			else
+				foreach (var child in views)
+					texts.AddRange(Texts(child));
+			return texts;
+		}
 	}
 }

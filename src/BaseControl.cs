@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The base of the app's panel controls.
+	/// </summary>
+	public abstract class BaseControl
+	{
+	}
+}

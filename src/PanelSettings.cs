@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+
+namespace DalraVel
+{
+	/// <summary>
+	/// What the page panel shows: which lists, the one active, whether rows are renamed by path, the items of
+	/// each list, the toolbar's items, and the panel's frame, measured at a scale (its size is its frame's size
+	/// times the scale).
+	/// </summary>
+	public class PanelSettings
+	{
+		public class ToolbarSpec
+		{
+			public List<IDirtyState> Items = new List<IDirtyState>();
+		}
+
+		public NodeKind2 ActiveKind = NodeKind2.PriceLevels;
+		public bool ShowOrders;
+		public bool ShowPriceLevels;
+		public bool ShowTape;
+		public bool ShowTimeSales;
+		public bool UsePathNames;
+		public Dictionary<NodeKind2, ItemGroup> Groups = new Dictionary<NodeKind2, ItemGroup>();
+		public ToolbarSpec Toolbar = new ToolbarSpec();
+		public Bounds Frame = new Bounds();
+		public Size BaseSize = new Size();
+		public double Scale = 1;
+
+		public ItemGroup GetGroup(NodeKind2 kind)
+		{
+			ItemGroup group;
+			if (!Groups.TryGetValue(kind, out group))
+				Groups[kind] = group = new ItemGroup();
+			return group;
+		}
+
+		public void Measure(double scale)
+		{
+			Frame.Size = new Size(BaseSize.Width * scale, BaseSize.Height * scale);
+		}
+
+		public static NodeKind2 ParseKind(string name)
+		{
+			return (NodeKind2)Enum.Parse(typeof(NodeKind2), name);
+		}
+	}
+}
