@@ -4,12 +4,12 @@ using System.Collections.Generic;
 namespace DalraVel
 {
 	/// <summary>
-	/// The changes of one update, pushed to a screen as one unit. A control that a screen lacks comes as
-	/// null and is left out.
+	/// The changes of one update, pushed to a screen as one unit (published together). A control that a
+	/// screen lacks comes as null and is left out.
 	/// </summary>
 	public class ChangeBatch<T> : IEnumerable<T>
 	{
-		private readonly List<T> items = new List<T>();
+		public List<T> Items = new List<T>();
 
 		public ChangeBatch()
 		{
@@ -27,14 +27,14 @@ namespace DalraVel
 
 		public int Count
 		{
-			get { return items.Count; }
+			get { return Items.Count; }
 		}
 
 		public void Add(T item)
 		{
 			if (item != null)
 			{
-				items.Add(item);
+				Items.Add(item);
 			}
 		}
 
@@ -58,12 +58,12 @@ namespace DalraVel
 
 		public IEnumerator<T> GetEnumerator()
 		{
-			return items.GetEnumerator();
+			return Items.GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return items.GetEnumerator();
+			return Items.GetEnumerator();
 		}
 	}
 }

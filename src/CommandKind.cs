@@ -3,7 +3,8 @@ namespace DalraVel
 	/// <summary>
 	/// The gestures a widget subscribes to. The refresh kinds that the node base walks at dispose
 	/// (Position to Layout) are the same nine values in the same order, and the other names of a gesture
-	/// (Tap, DoubleTap, LongPress, DragStart, DragMove, DragEnd) equal the kind that raises its event.
+	/// (Tap, DoubleTap, LongPress, DragStart, DragMove, DragEnd, and Touch, Activate, LeftClick, RightClick,
+	/// Scroll, Move) equal the kind that raises its event.
 	/// </summary>
 	public enum CommandKind
 	{
@@ -16,23 +17,10 @@ namespace DalraVel
 		Drag,
 		WheelDrag,
 		Dragout,
-		Move,
 		Press,
-		Touch,
-		Scroll,
-		Activate,
-		LeftClick,
-		RightClick,
 		PinchStart,
 		Pinch,
 		PinchEnd,
-		transparent,
-		agStarted,
-		agDragged,
-		agContinued,
-		agZoomStarted,
-		agZoomed,
-		agZoomEnded,
 		Position = Tapped,
 		Size = DoubleTapped,
 		Visibility = LongTapped,
@@ -48,7 +36,21 @@ namespace DalraVel
 		DragStart = WheelDrag,
 		DragMove = Drag,
 		DragEnd = Up,
+		// 001 widgets:
+		Touch = Down,
+		Activate = Tapped,
+		LeftClick = Up,
+		RightClick = LongTapped,
+		Scroll = TapDrag,
+		Move = Drag,
+		agStarted = WheelDrag,
+		agDragged = Drag,
+		agContinued = Up,
+		agZoomStarted = PinchStart,
+		agZoomed = Pinch,
+		agZoomEnded = PinchEnd,
+		transparent = Drag,
 		// 002: the commands of a main-menu entry (ListItem3.Command), kinds of their own.
-		Action, Dispatch, Group, Session, Node,
+		Action = PinchEnd + 1, Dispatch, Group, Session, Node,
 	}
 }

@@ -3,11 +3,10 @@ namespace DalraVel
 	/// <summary>
 	/// An image source: its picture, caption, drawing quality and flip.
 	/// </summary>
-	public class DataSource
+	public class DataSource : IDirtyState
 	{
 		public string ImagePath;
 		public string Caption;
-		public RenderQuality Quality;
 		public FlipMode Flip;
 	}
 }

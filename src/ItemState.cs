@@ -1,9 +1,28 @@
 namespace DalraVel
 {
-	// ItemState: the drawn state of a screen control (002); 001's cards read it as their rank state too.
+	/// <summary>
+	/// The rank or state of an item (001), and the drawn state of a screen control (002); a rank other than
+	/// None shows its icon (ContentLoaders.RankIconPath).
+	/// </summary>
 	public enum ItemState
 	{
-		Normal, Pressed, Active, First, Last, FirstInnerScreen, InnerScreen, Single, Multi, codriverMark,
-		copilotMark, hide, beg, remove
+		None,
+		Normal,
+		Active,
+		Inactive,
+		Pending,
+		Pressed,
+		First,
+		Last,
+		Key,
+		Single,
+		Multi,
+		InnerScreen,
+		FirstInnerScreen,
+		beg,
+		codriverMark,
+		copilotMark,
+		hide,
+		remove,
 	}
 }

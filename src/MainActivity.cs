@@ -27,6 +27,15 @@ namespace DalraVel
 			Session = new RuntimeSession(new ServiceLocator()) { Value = SessionState.CurrentView, Options = ElementModel.CreateOptions() };
 			Screens.Open(Session);
 			Menu = new ActionDispatcher(Session);
+			// 001 widgets that nothing else opens: the hint overlay and the guide card.
+			var hints = new HelpPanel(this);
+			hints.Build();
+			hints.SetHelpTopic(HelpTopic.Guide);
+			Root.AddView(hints.Panel.View);
+			var guide = new OverlayPanel(this);
+			guide.Build();
+			guide.Layout(new Bounds(0, 0, 320, 160));
+			Root.AddView(guide.RootPanel.View);
 			Log.Info("DalraVel", "started");
 			Finish();
 		}

@@ -12,5 +12,12 @@ namespace DalraVel
 		Text,
 		Html,
 		absolute,
+		// 001 widgets:
+		Preset,
+		Duration,
+		DurationTotal,
+		Percent,
+		PercentTotal,
+		Loading,
 	}
 }

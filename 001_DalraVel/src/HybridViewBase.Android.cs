@@ -19,6 +19,13 @@ namespace DalraVel
         public event EventHandler<InputEventArgs> TouchDown, Scrolled;
         public event EventHandler<DragEventArgs> Dragged;
         public event EventHandler<PointerEventArgs> PointerDown;
+        // Two-finger gestures: none is recognised here (one pointer), so these are never raised.
+        public event EventHandler<InputEventArgs> PinchStarted, Pinched;
+        public event EventHandler<EventArgs> PinchEnded;
+        // The same gestures under the names of a pointer: touched (down), activated (tap), left click (up),
+        // right click (long press) and moved (drag).
+        public event EventHandler<EventArgs> Touched, Activated, LeftClicked, Moved;
+        public event EventHandler<InputEventArgs> RightClicked;
 
 		private EventLog eventLog;
 
@@ -307,6 +314,7 @@ namespace DalraVel
 		}
 
 		public override void ResetBounds(double x, double y, double width, double height) {	
+			SetBounds(x, y, width, height);
 		}
 
 		#endregion
@@ -516,6 +524,8 @@ namespace DalraVel
 
             if (SingleTapped != null)
                 SingleTapped(this, new EventArgs());
+            if (Activated != null)
+                Activated(this, new EventArgs());
         }
 
         private void OnDoubleTapped(object sender, EventArgs e) {
@@ -528,12 +538,16 @@ namespace DalraVel
 
             if (LongPressed != null)
                 LongPressed(this, new EventArgs());
+            if (RightClicked != null)
+                RightClicked(this, new InputEventArgs(0, 0));
         }
 
         private void OnTouchDown(object sender, InputEventArgs e) {
 
             if (TouchDown != null)
                 TouchDown(this, new InputEventArgs(e.X, e.Y));
+            if (Touched != null)
+                Touched(this, new EventArgs());
         }
 
         private void OnScrolled(object sender, InputEventArgs e) {
@@ -546,12 +560,16 @@ namespace DalraVel
 
             if (GestureEnded != null)
                 GestureEnded(this, new EventArgs());
+            if (LeftClicked != null)
+                LeftClicked(this, new EventArgs());
         }
 
         private void OnDragged(object sender, DragEventArgs e) {
 
             if (Dragged != null)
-                Dragged(this, new DragEventArgs(e.DeltaX, e.DeltaY, e.Factor));
+                Dragged(this, new DragEventArgs(e.DeltaX, e.DeltaY, e.Factor) { Item = this, Position = e.Position });
+            if (Moved != null)
+                Moved(this, new EventArgs());
         }
 
         private void OnPointerDown(object sender, PointerEventArgs e) {
@@ -697,6 +715,53 @@ namespace DalraVel
         }
 
         /// <summary>
+        /// Lays the widget out again after its sizes changed; a widget with parts overrides it.
+        /// </summary>
+        public virtual void OnResize() {
+        }
+
+        /// <summary>
+        /// Turns the widget to a horizontal or vertical placement; a widget with an orientation overrides it.
+        /// </summary>
+        public virtual void SetOrientation(InputEvent orientation) {
+        }
+
+        /// <summary>
+        /// Styles the widget's fill and its border from an effect; a widget with a background overrides them.
+        /// </summary>
+        public virtual void ApplyFill(Effect effect, bool animate) {
+        }
+
+        public virtual void ApplyCorners(Effect effect, bool animate) {
+        }
+
+        /// <summary>
+        /// Sizes the widget to what it shows; a widget whose size follows its content overrides it.
+        /// </summary>
+        public virtual void UpdateViewport() {
+        }
+
+        /// <summary>
+        /// The widget's text; a widget that shows it overrides it.
+        /// </summary>
+        public virtual string Text { get; set; }
+
+        /// <summary>
+        /// Called when the look of the app (its design) changes; a widget that follows it overrides it.
+        /// </summary>
+        public virtual void OnDesignModeChanged() {
+        }
+
+        /// <summary>
+        /// Shows only the given rectangle of the widget, in its own coordinates.
+        /// </summary>
+        public void SetClip(double x, double y, double width, double height) {
+            if (this.nativeView == null)
+                return;
+            this.nativeView.ClipBounds = new Android.Graphics.Rect((int)x, (int)y, (int)(x + width), (int)(y + height));
+        }
+
+        /// <summary>
         /// Margins kept free inside the widget, and the flips of its picture; FlipLocked keeps the
         /// flips as they are.
         /// </summary>
@@ -706,6 +771,8 @@ namespace DalraVel
         public bool FlipRight { get; set; }
         public bool FlipLeft { get; set; }
         public bool FlipUpsideDown { get; set; }
+        public bool KeepAspectRatio { get; set; }
+        public bool ClipToBounds { get; set; }
 
         #endregion
 
@@ -799,7 +866,7 @@ namespace DalraVel
                     lastPoint.X = x; lastPoint.Y = y;
 
                     if (Dragged != null)
-                        Dragged(this, new DragEventArgs(dx, dy, 1));
+                        Dragged(this, new DragEventArgs(dx, dy, 1) { Position = new Point(x, y) });
                     if (Scrolled != null)
                         Scrolled(this, new InputEventArgs(lastPoint.X, lastPoint.Y));
                 }

@@ -1,21 +1,16 @@
 using System;
 using Android.App;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using Android.Database;
 using Android.Content;
 using Android.Graphics;
-using Android.Locations;
-using Android.Provider;
 
 namespace DalraVel
 {
     public class SessionBinder : PaneView,IDisposable
     {
         protected ElementWrapper context;
-        public object ItemValue { get; set; }
 
         ContainerFrame Frame {
             get {
@@ -23,8 +18,6 @@ namespace DalraVel
             }
         }
 
-        public object PrimaryValue { get; set; }
-        public object SecondaryValue { get; set; }
 
         ScrollPanel ScrollView {
             get {
@@ -83,15 +76,15 @@ namespace DalraVel
                 // bound can only stay or shrink. Bound 300 with visible items 120 and 100 stores
                 // 220; a later total of 400 is then clamped to 220.
                 if (context.Model.Kind == TimeInForce.Fixed) {
-                    if (totalWidth >= context.Model.Bounds.Dimensions.Width) {
-                        width = context.Model.Bounds.Dimensions.Width;
+                    if (totalWidth >= context.Model.Bounds.Size.Width) {
+                        width = context.Model.Bounds.Size.Width;
                     } else {
                         width = totalWidth;
                     }
-                    context.Model.Bounds.Dimensions.Width = width;
+                    context.Model.Bounds.Size.Width = width;
                 } else {
-                    if (totalWidth >= context.Model.Bounds.Dimensions.Width) {
-                        width = context.Model.Bounds.Dimensions.Width;
+                    if (totalWidth >= context.Model.Bounds.Size.Width) {
+                        width = context.Model.Bounds.Size.Width;
                     } else {
                         width = totalWidth;
                     }
@@ -107,15 +100,15 @@ namespace DalraVel
                     }
                 }
                 if (context.Model.Kind == TimeInForce.Fixed) {
-                    if (totalHeight >= context.Model.Bounds.Dimensions.Height) {
-                        height = context.Model.Bounds.Dimensions.Height;
+                    if (totalHeight >= context.Model.Bounds.Size.Height) {
+                        height = context.Model.Bounds.Size.Height;
                     } else {
                         height = totalHeight;
                     }
-                    context.Model.Bounds.Dimensions.Height = height;
+                    context.Model.Bounds.Size.Height = height;
                 } else {
-                    if (totalHeight >= context.Model.Bounds.Dimensions.Height) {
-                        height = context.Model.Bounds.Dimensions.Height;
+                    if (totalHeight >= context.Model.Bounds.Size.Height) {
+                        height = context.Model.Bounds.Size.Height;
                     } else {
                         height = totalHeight;
                     }
@@ -137,15 +130,15 @@ namespace DalraVel
             // size.
             ApplyBounds();
             Panel.Orientation = context.Model.Orientation;
-            ScrollView.OnRotation(context.Model.Orientation);
+            ScrollView.OnMessage(context.Model.Orientation);
             Panel.ArrangeChildren(context.Model.Orientation, ScrollView.Width, ScrollView.Height);
             if (recalculate) Recalculate();
         }
-        public void RecalculateAll() {
+        public override void RecalculateAll() {
             ApplyBounds();
             Recalculate();
         }
-        public void UpdateLayout() {
+        public override void UpdateLayout() {
             // Only the position changes; the current size is kept.
             ScrollView.ResetBounds(context.Model.Bounds.Location.X, context.Model.Bounds.Location.Y, ScrollView.Width, ScrollView.Height);
         }
@@ -160,7 +153,7 @@ namespace DalraVel
                     Frame.RemoveChild(ScrollView);
             }
         }
-        public virtual void Refresh() {
+        public override void Refresh() {
             SyncSecondary();
             foreach (HybridViewBase child in Panel.Children) {
                 if (child is CardView) {
@@ -168,7 +161,7 @@ namespace DalraVel
                 }
             }
         }
-        public void Rebuild(Size size, bool force) {
+        public override void Rebuild(Size size, bool force) {
             ItemTools.RefreshAll(Panel);
             // Fixed kind keeps its stored bounds; other kinds get bounds recomputed from the given
             // size.
@@ -209,7 +202,7 @@ namespace DalraVel
         }
         void ApplyBounds() {
             ScrollView.SetPosition(context.Model.Bounds.Location.X, context.Model.Bounds.Location.Y);
-            ScrollView.SetSize(context.Model.Bounds.Dimensions.Width, context.Model.Bounds.Dimensions.Height);
+            ScrollView.SetSize(context.Model.Bounds.Size.Width, context.Model.Bounds.Size.Height);
         }
 
         private bool disposed = false;

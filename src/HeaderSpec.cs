@@ -1,0 +1,13 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// What a row's icon tile shows: a plain, unselected tile with no label, drawn at a quality.
+	/// </summary>
+	public class HeaderSpec : IDirtyState, ISurfaceOptions
+	{
+		public string Label { get; set; }
+		public bool IsDisabled { get; set; }
+		public bool IsSelected { get; set; }
+		public HandleStyle Badge { get; set; }
+	}
+}
