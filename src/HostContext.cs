@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace DalraVel
 {
-	// HostContext: a screen's state (002: its controls, permissions and the flags its rules read); 001's test-host role joins later.
+	// HostContext: one class for a screen's state (002: its controls, permissions and the flags its rules read) and 001's test host (the end block).
 	public class HostContext
 	{
 		public string Key { get; set; }
@@ -192,5 +192,9 @@ namespace DalraVel
 		{
 			return ldpp.Items.OfType<T>().FirstOrDefault(item => match(item) && (key == null || item.Key == key));
 		}
+
+		// TestCaseBase: the test host: the activity the in-app tests build their widgets with, and the root frame they add them to.
+		public Android.App.Activity Activity;
+		public ContainerFrame Root;
 	}
 }

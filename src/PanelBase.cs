@@ -7,7 +7,7 @@ namespace DalraVel
 	/// (ContentView) laid along the element's orientation; Invalidate (and arranging it) sizes the strip to its
 	/// visible cells.
 	/// </summary>
-	public abstract class PanelBase : PaneView, IDisposable
+	public class PanelBase : PaneView, IDisposable
 	{
 		public object Owner { get; private set; }
 		public HybridViewBase ContentView { get { return SecondaryValue as HybridViewBase; } }

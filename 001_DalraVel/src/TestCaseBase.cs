@@ -97,8 +97,8 @@ namespace DalraVel
         /// </summary>
         protected ImageCell CreateChart(string imageName)
         {
-            ImageCell cell = new ImageCell(this.Host.rngn);
-            cell.nrfp = "bnrp" + imageName;
+            ImageCell cell = new ImageCell(this.Host.Activity);
+            cell.DebugName = "bnrp" + imageName;
             // Width is used for both sides of the cell, so every chart cell is a square placed at
             // the origin.
             cell.SetBounds(0, 0, this.Width, this.Width);
@@ -111,9 +111,9 @@ namespace DalraVel
         /// </summary>
         protected void OnFinished(object sender, EventArgs e)
         {
-            // If the sender is not a HybridViewBase, the "as" cast gives null and reading nrfp
+            // If the sender is not a HybridViewBase, the "as" cast gives null and reading DebugName
             // then throws.
-            ConsoleLogger.gbdm(string.Format(" --- dgpp : {0} --- ", (sender as HybridViewBase).nrfp));
+            ConsoleLogger.gbdm(string.Format(" --- dgpp : {0} --- ", (sender as HybridViewBase).DebugName));
         }
     }   
 }

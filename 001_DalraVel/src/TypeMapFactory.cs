@@ -30,6 +30,7 @@ namespace DalraVel
 			typeMap.Add(typeof(IPlaybackController), typeof(PlaybackController));
 			typeMap.Add(typeof(IOrderListener), typeof(SessionController));
 			typeMap.Add(typeof(ISyncService), typeof(SyncService));
+			typeMap.Add(typeof(ExportOperation), typeof(ExportOperation));
 		}
 
 		public T Create<T>() {

@@ -7,7 +7,7 @@ namespace DalraVel
 	/// Auto-scroll controller: a browser fills the viewport, and each tick while a page has
 	/// finished loading scrolls down one screen, less the overlap.
 	/// </summary>
-	public class PlaybackController : ModuleBase, IPlaybackHandler, IFillListener, IBarListener, IStateListener, IDisposable
+	public class PlaybackController : ModuleBase, IPlaybackHandler, IFillListener, IBarListener, IStateListener, IDisposable, IPlaybackController
 	{
 		#region Fields
 		private bool handlersAttached;

@@ -9,7 +9,7 @@ namespace DalraVel
 	/// Every member does nothing or returns a fixed value (Owner null, RetryCount 0); Members is
 	/// the only state, and no method here reads or changes it.
 	/// </summary>
-	public class SessionController : IGroupManager, IRecoverable, IDisposable
+	public class SessionController : IGroupManager, IRecoverable, IDisposable, IOrderListener
 	{
 		bool disposed;
 

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The app's sound service (TypeMapFactory's ISoundService). It adds no member.
+	/// </summary>
+	public class SoundService : ISoundService
+	{
+	}
+}
