@@ -15,6 +15,11 @@ namespace DalraVel
 			Changes = new ClipChanges(this);
 		}
 
+		// GridTest: a wrapper made for a scene on the test host draws in the host's root frame.
+		public ClipWrapper(ClipBuilder model, HostContext host) : this(null, model, host.Root)
+		{
+		}
+
 		public Task LoadAsync(ContentSource item, bool restart)
 		{
 			return ((PlaybackController)Module).LoadMedia(item, 0);

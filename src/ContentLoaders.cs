@@ -446,5 +446,11 @@ namespace DalraVel
 		/// The height of the page panel's toolbar, above its lists.
 		/// </summary>
 		public static double HeaderHeight = 48;
+
+		// GridTest: the source of a corner tile of an area of the given size (the tile places itself in its corner).
+		public static ResourceSource CreateHandleSource(Size size, HandlePosition corner, bool background, ElementStyle style, DisplayStyle display, string label, Theme theme)
+		{
+			return new ResourceSource { rrh = new Bounds(0, 0, size.Width, size.Height), rphn = corner, gdbp = background, frgm = style, dgrp = display, bbnm = label };
+		}
 	}
 }

@@ -8,5 +8,11 @@ namespace DalraVel
 		kUC_CatalogPages,
 		kUC_CatalogDocs,
 		kUC_CatalogTexts,
+		// ConnectionTest, GridTest: the kinds of scene they build.
+		HTTP,
+		FTP,
+		PLUGIN,
+		iktp,
+		Overlay,
 	}
 }

@@ -6,7 +6,7 @@ namespace DalraVel
 	/// A scene being shown: its renderer, its model, the styles of its rows (left: current, right: pending), the frame its module draws in and the module itself; it
 	/// ends when the module completes it, and tells of the user's touches.
 	/// </summary>
-	public class RenderWrapper
+	public class RenderWrapper : IDisposable
 	{
 		public SceneRenderer Renderer;
 		public SceneDescription Model;
@@ -37,6 +37,14 @@ namespace DalraVel
 		{
 			if (Interacted != null)
 				Interacted(this, EventArgs.Empty);
+		}
+
+		// GridTest, SummaryTest: a wrapper that is let go stops the module that plays in it.
+		public void Dispose()
+		{
+			if (Module != null)
+				Module.Dispose();
+			Module = null;
 		}
 	}
 }

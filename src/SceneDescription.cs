@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace DalraVel
 {
 	/// <summary>
@@ -33,6 +35,32 @@ namespace DalraVel
 		{
 			var frame = Layout.Frame;
 			return frame.Location.X >= 0 && frame.Location.Y >= 0 && frame.Location.X + frame.Size.Width <= area.Width && frame.Location.Y + frame.Size.Height <= area.Height;
+		}
+
+		// GridTest: the scene's origin, where Reset puts its viewport; its frame and viewport size; the handle
+		// sources of its corners, and its theme.
+		public Point Origin = new Point();
+		public List<ResourceSource> Handles = new List<ResourceSource>();
+		public Theme Theme = ContentLoaders.qrc;
+
+		public void SetOrigin(Point origin)
+		{
+			Origin = origin;
+		}
+
+		public void SetFrame(Point location, Size size)
+		{
+			Layout.Frame = new Bounds(location.X, location.Y, size.Width, size.Height);
+		}
+
+		public void SetViewport(Size size)
+		{
+			Viewport.Size = size;
+		}
+
+		public void Reset()
+		{
+			Viewport.Location = Origin.Clone();
 		}
 	}
 }

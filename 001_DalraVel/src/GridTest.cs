@@ -144,14 +144,14 @@ namespace DalraVel
             
             var target = scene;
             
-            // All four handle sources read Geometry.Frame.Size and Theme, so they must be created
+            // All four handle sources read Layout.Frame.Size and Theme, so they must be created
             // after the calls above.
             target.Handles = new System.Collections.Generic.List<ResourceSource>()
             {
-                ContentLoaders.CreateHandleSource(scene.Geometry.Frame.Size, HandlePosition.TopLeft, true, ElementStyle.None, DisplayStyle.None, null, scene.Theme),
-                ContentLoaders.CreateHandleSource(scene.Geometry.Frame.Size, HandlePosition.TopRight, true, ElementStyle.None, DisplayStyle.None, null, scene.Theme),
-                ContentLoaders.CreateHandleSource(scene.Geometry.Frame.Size, HandlePosition.BottomLeft, true, ElementStyle.None, DisplayStyle.None, null, scene.Theme),
-                ContentLoaders.CreateHandleSource(scene.Geometry.Frame.Size, HandlePosition.BottomRight, true, ElementStyle.None, DisplayStyle.None, null, scene.Theme),
+                ContentLoaders.CreateHandleSource(scene.Layout.Frame.Size, HandlePosition.TopLeft, true, ElementStyle.None, DisplayStyle.None, null, scene.Theme),
+                ContentLoaders.CreateHandleSource(scene.Layout.Frame.Size, HandlePosition.TopRight, true, ElementStyle.None, DisplayStyle.None, null, scene.Theme),
+                ContentLoaders.CreateHandleSource(scene.Layout.Frame.Size, HandlePosition.BottomLeft, true, ElementStyle.None, DisplayStyle.None, null, scene.Theme),
+                ContentLoaders.CreateHandleSource(scene.Layout.Frame.Size, HandlePosition.BottomRight, true, ElementStyle.None, DisplayStyle.None, null, scene.Theme),
             };
         }
     }

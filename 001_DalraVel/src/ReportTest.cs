@@ -61,7 +61,7 @@ namespace DalraVel
 
 					var tmp6 = settings.Items;
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -76,7 +76,7 @@ namespace DalraVel
 				for (int j = 0; j < Version; j++)
 				{
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -90,7 +90,7 @@ namespace DalraVel
 				for (int j = 0; j < Version; j++)
 				{
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -104,7 +104,7 @@ namespace DalraVel
 				for (int j = 0; j < Version; j++)
 				{
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}

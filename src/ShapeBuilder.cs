@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A scene drawn as shapes.
+	/// </summary>
+	public class ShapeBuilder : SceneDescription
+	{
+	}
+}

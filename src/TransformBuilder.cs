@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A scene drawn through a transform.
+	/// </summary>
+	public class TransformBuilder : SceneDescription
+	{
+	}
+}

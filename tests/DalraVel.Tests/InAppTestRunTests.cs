@@ -1,0 +1,61 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace DalraVel.Tests
+{
+	/// <summary>
+	/// Each in-app test run with TestRunner.DefaultOptions' values for its group (and its own switch, which
+	/// DefaultOptions does not set), as RunAll runs it: what each flag switches on is what the test logs.
+	/// </summary>
+	public class InAppTestRunTests
+	{
+		public static HostContext Host()
+		{
+			var activity = new Android.App.Activity();
+			return new HostContext { Activity = activity, Root = new ContainerFrame(activity) };
+		}
+
+		/// <summary>The keys of the batches in the log, in order, each followed by its summary line.</summary>
+		public static string[] Batches(string log)
+		{
+			var lines = log.Split(System.Environment.NewLine).Where(line => line.Length > 0).ToArray();
+			for (int i = 0; i < lines.Length; i++)
+			{
+				if (Regex.IsMatch(lines[i], @"x\d+: \d+ ms$"))
+					Assert.Equal("E/DalraVel: " + "".PadLeft(21) + "hgln nbgp qdg.", lines[i + 1]);
+			}
+			return lines.Select(line => Regex.Match(line, @"^E/DalraVel: (\S*) x1: \d+ ms$")).Where(m => m.Success).Select(m => m.Groups[1].Value).ToArray();
+		}
+
+		[Fact]
+		public void J1_15_ReportTest_LogsTheDataBatchesItsFlagsSwitchOn()
+		{
+			var options = new BenchmarkOptions { ghpp = 1, cfmm = false, DataFeatures = new PrintOptions { BmrEnabled = true, MqbpEnabled = true, MfpmEnabled = true, LmmmDataEnabled = true } };
+			string off = ScreenApp.Log(() => new ReportTest(options, Host()).Prepare());
+			options.DataChecksEnabled = true;
+			string all = ScreenApp.Log(() => new ReportTest(options, Host()).Prepare());
+			options.DataFeatures.MqbpEnabled = false;
+			string some = ScreenApp.Log(() => new ReportTest(options, Host()).Prepare());
+
+			Assert.Equal("", off);
+			Assert.Equal(new[] { "ndqm.bmr", "ndqm.mqbp", "ndqm.mfpm", "ndqm.lmmm" }, Batches(all));
+			Assert.Equal(new[] { "ndqm.bmr", "ndqm.mfpm", "ndqm.lmmm" }, Batches(some));
+		}
+
+		[Fact]
+		public void J1_15_GridTest_LogsABatchForEachBuilderItsFlagsSwitchOn()
+		{
+			var options = new BenchmarkOptions { ghpp = 1, hrmm = false, Builders = new ColumnOptions { Shapes = true, Clips = true, Effects = true, Scenes = true, Gradients = true, Transforms = true } };
+			string off = ScreenApp.Log(() => new GridTest(options, Host()).Prepare());
+			options.RunBuilderTests = true;
+			string all = ScreenApp.Log(() => new GridTest(options, Host()).Prepare());
+			options.Builders.Effects = false;
+			string some = ScreenApp.Log(() => new GridTest(options, Host()).Prepare());
+
+			Assert.Equal("", off);
+			Assert.Equal(new[] { "pbfm.gcgp", "pbfm.gbcp", "pbfm.phnn", "pbfm.qcgn", "pbfm.bdlm", "pbfm.mrfm" }, Batches(all));
+			Assert.Equal(new[] { "pbfm.gcgp", "pbfm.gbcp", "pbfm.qcgn", "pbfm.bdlm", "pbfm.mrfm" }, Batches(some));
+		}
+	}
+}
