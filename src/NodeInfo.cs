@@ -17,8 +17,8 @@ namespace DalraVel
 		public TimeSpan End;
 		public string Text;
 		public string Label;
-		public string ParentId;
-		public string GroupId;
+		public int ParentId;
+		public int GroupId;
 		public int Layer;
 		public bool IsActive;
 		public bool IsAnchor;

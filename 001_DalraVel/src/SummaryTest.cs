@@ -1,7 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using DalraVel.Controller;
-using DalraVel.Model;
 
 namespace DalraVel
 {
@@ -56,7 +54,7 @@ namespace DalraVel
 					num++;
 					flag = (num < this.Version);
 				}
-				this.Context.Finish();
+				this.Context.Complete();
 				this.FlushMessages();
 			}
 		}
@@ -75,7 +73,7 @@ namespace DalraVel
 					num++;
 					flag = (num < this.Version);
 				}
-				this.Context.Finish();
+				this.Context.Complete();
 				this.FlushMessages();
 			}
 		}
@@ -91,7 +89,7 @@ namespace DalraVel
 				while (flag)
 				{
 					// A new Guid per view keeps identifiers distinct across iterations.
-					ChartView chartView = new ChartView(Guid.NewGuid().ToString() + ":" + LayoutMode.Grid.ToString(), Host.UiContext);
+					ChartView chartView = new ChartView(Guid.NewGuid().ToString() + ":" + LayoutMode.Grid.ToString(), Host.Activity);
 					chartView.Initialize();
 					chartView.Dispose();
 					// The node spans 100 to 110 ms, so it is 10 ms long, with -1 for parent and
@@ -105,13 +103,13 @@ namespace DalraVel
 						GroupId = -1,
 						Layer = 0,
 						Label = ""
-					}, new ViewOptions(), Host.UiContext);
+					}, new ViewOptions(), Host.Activity);
 					clipView.BuildTracks();
 					clipView.Dispose();
 					num++;
 					flag = (num < this.Version);
 				}
-				this.Context.Finish();
+				this.Context.Complete();
 				this.FlushMessages();
 			}
 		}
@@ -139,7 +137,7 @@ namespace DalraVel
 					num++;
 					flag = (num < this.Version);
 				}
-				this.Context.Finish();
+				this.Context.Complete();
 				this.FlushMessages();
 			}
 		}
@@ -159,7 +157,7 @@ namespace DalraVel
 					num++;
 					flag = (num < this.Version);
 				}
-				this.Context.Finish();
+				this.Context.Complete();
 				this.FlushMessages();
 			}
 		}
@@ -203,7 +201,7 @@ namespace DalraVel
 					num++;
 					flag = (num < this.Version);
 				}
-				this.Context.Finish();
+				this.Context.Complete();
 				this.FlushMessages();
 			}
 		}
