@@ -28,5 +28,12 @@ namespace DalraVel
 					return new Brush2(0, 0, 0);
 			}
 		}
+
+		// ConnectionTest: a colour's components as text, in ColorPalette.ToRgbString's form.
+		public static string cccp(NamedColor color)
+		{
+			var brush = GetColor(color);
+			return string.Format("mbfn({0},{1},{2})", brush.r, brush.g, brush.b);
+		}
 	}
 }

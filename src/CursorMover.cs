@@ -7,7 +7,7 @@ namespace DalraVel
 	/// Places a cursor's window of at most size characters: from position on (Beginning) or up to position (End),
 	/// within the text.
 	/// </summary>
-	public static class CursorMover
+	public class CursorMover
 	{
 		public static Task pdhn(TextSource source, TextCursor cursor, long position, long size, ArrangeKind arrange)
 		{

@@ -8,7 +8,7 @@ namespace DalraVel
 	/// </summary>
 	public class EffectBuilder : SceneDescription
 	{
-		public EffectBuilder(EffectKind kind)
+		public EffectBuilder(EffectKind kind) : base(kind)
 		{
 			if (kind == EffectKind.PLUGIN)
 			{

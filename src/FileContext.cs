@@ -5,7 +5,5 @@ namespace DalraVel
 	/// </summary>
 	public class FileContext : IDocumentContext
 	{
-		public double MinimumWidth { get; set; }
-		public double MaxWidth { get; set; }
 	}
 }

@@ -34,5 +34,7 @@ namespace DalraVel
 		public RenderQuality Quality;
 		public string gcmn;
 		public bool fdnm;
+		// ConnectionTest: the kind a scene gave the item when it took it (SceneDescription's lqg, lrl, gbl, bdl).
+		public TimeInForce rdrn;
 	}
 }

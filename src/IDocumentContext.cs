@@ -3,9 +3,9 @@ namespace DalraVel
 	/// <summary>
 	/// What the rows of a list share: the least width of a row and the widest row seen.
 	/// </summary>
-	public interface IDocumentContext
+	public class IDocumentContext
 	{
-		double MinimumWidth { get; }
-		double MaxWidth { get; set; }
+		public double MinimumWidth { get; set; }
+		public double MaxWidth { get; set; }
 	}
 }

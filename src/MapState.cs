@@ -29,5 +29,19 @@ namespace DalraVel
 		{
 			Position = new Point(Position.X + ContentLoaders.MarkerSize / 4, Position.Y);
 		}
+
+		// ConnectionTest: a count (lnmp) that bfrp sets back to zero and gcd raises, and a list of points (fphn).
+		public static int lnmp;
+		public static System.Collections.Generic.List<Point> fphn = new System.Collections.Generic.List<Point>();
+
+		public static void bfrp()
+		{
+			lnmp = 0;
+		}
+
+		public static void gcd()
+		{
+			lnmp++;
+		}
 	}
 }

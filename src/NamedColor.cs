@@ -28,5 +28,7 @@ namespace DalraVel
 		accent = Accent,
 		// 001 widgets: the ground of a text chip.
 		agRectan,
+		// ConnectionTest:
+		gbc,
 	}
 }

@@ -10,5 +10,7 @@ namespace DalraVel
 		LANDSCAPE,
 		INVERTED_PORTRAIT,
 		INVERTED_LANDSCAPE,
+		// ConnectionTest:
+		cgn,
 	}
 }

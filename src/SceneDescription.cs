@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace DalraVel
 {
@@ -61,6 +62,41 @@ namespace DalraVel
 		public void Reset()
 		{
 			Viewport.Location = Origin.Clone();
+		}
+
+		// ConnectionTest: a scene is made of a kind of source; its board image (mmrp); the items it takes, each
+		// marked with a kind by the call that adds it (ldpp.gqqn), and the kinds among them (grrn, after nfhp).
+		public class SceneItems
+		{
+			public List<IDirtyState> gqqn = new List<IDirtyState>();
+		}
+
+		public string mmrp = "Camera.png";
+		public SceneItems ldpp = new SceneItems();
+		public List<TimeInForce> grrn = new List<TimeInForce>();
+
+		public SceneDescription()
+		{
+		}
+
+		public SceneDescription(EffectKind kind)
+		{
+		}
+
+		public void lqg(HeaderSpec item) { Add(item, TimeInForce.frn); }
+		public void lrl(TempSource item) { Add(item, TimeInForce.grn); }
+		public void gbl(StopOrderSpec item) { Add(item, TimeInForce.hrn); }
+		public void bdl(DependencyItem item) { Add(item, TimeInForce.irn); }
+
+		private void Add(IDirtyState item, TimeInForce kind)
+		{
+			item.rdrn = kind;
+			ldpp.gqqn.Add(item);
+		}
+
+		public void nfhp()
+		{
+			grrn = ldpp.gqqn.Select(item => item.rdrn).Distinct().ToList();
 		}
 	}
 }

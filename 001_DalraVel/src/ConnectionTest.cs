@@ -114,7 +114,7 @@ namespace DalraVel
 					new ScheduleModel();
 
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -209,7 +209,7 @@ namespace DalraVel
 					new ItemInfo();
 					new TransferRequest();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -226,7 +226,7 @@ namespace DalraVel
 					new ResourceSource();
 
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -260,7 +260,7 @@ namespace DalraVel
 					new PriceEditArgs(0.11);
 
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -276,7 +276,7 @@ namespace DalraVel
 					new ScheduleModel();
 					new TimelineSettings();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -291,7 +291,7 @@ namespace DalraVel
 				{
 					new Geometry();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -310,7 +310,7 @@ namespace DalraVel
 					ConsoleLogger.gbdm("qdqm.gbdm");
 					lqpm.bncn(null);
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -325,7 +325,7 @@ namespace DalraVel
 				for (int j = 0; j < Version; j++)
 				{
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -355,7 +355,7 @@ namespace DalraVel
 
                     new hbgm();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -374,7 +374,7 @@ namespace DalraVel
 					new FileContext();
 					new IDocumentContext();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -391,7 +391,7 @@ namespace DalraVel
 					new ItemModel();
 
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -408,10 +408,10 @@ namespace DalraVel
 					new Brush();
 					new ImageSource();
 					new ElementSource();
-					new TextSource();
+					new TextSource2();
 					new PathSource();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -427,7 +427,7 @@ namespace DalraVel
 					new OYO();
 					new XZT();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -442,7 +442,7 @@ namespace DalraVel
 				{
 					new qnhp();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -457,7 +457,7 @@ namespace DalraVel
 				{
 					new nnhp();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -475,7 +475,7 @@ namespace DalraVel
 					new ViewOptions2();
 					new ChartOptions();
 					new GridOptions();
-					new LayoutOptions();
+					new LayoutOptions2();
 					new PrintOptions();
 					new FilterOptions();
 					new ExportOptions();
@@ -485,7 +485,7 @@ namespace DalraVel
 					// log.
 					new ResultLog("", 1);
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -500,7 +500,7 @@ namespace DalraVel
 					new CursorMover();
 					new TextCursor();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -529,7 +529,7 @@ namespace DalraVel
 					new HeaderSpec();
 					new GroupModel();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -544,7 +544,7 @@ namespace DalraVel
 				{
 					new FontSource();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -590,7 +590,7 @@ namespace DalraVel
 					new SVT();
 					new TransformBuilder();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -605,7 +605,7 @@ namespace DalraVel
 				{
 					new EventLog();
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}
@@ -621,7 +621,7 @@ namespace DalraVel
 					// The value is discarded; the area passes if reading it does not throw.
 					var tmp = ContentLoaders.bcf;
 				}
-				Context.cnnn();
+				Context.Complete();
 				FlushMessages();
 			}
 		}

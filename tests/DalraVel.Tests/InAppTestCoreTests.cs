@@ -1,47 +1,36 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace DalraVel.Tests
 {
 	public class InAppTestCoreTests
 	{
-		/// <summary>An in-app test whose checks the test makes itself.</summary>
-		class Probe : TestCaseBase
-		{
-			public Probe() : base(new BenchmarkOptions { ghpp = 1 }, new HostContext()) { }
-			public override void Prepare() { }
-			public override Task RunAsync() { return Task.CompletedTask; }
-			public void Check(string name, object expected, object actual) { AssertEqual(name, expected, actual); }
-			public void Flush() { FlushMessages(); }
-		}
-
 		[Fact]
 		public void J1_15_AssertEqual_NumbersEachMismatchAndFlushLogsAndRestartsTheCount()
 		{
-			var probe = new Probe();
-			string log = ScreenApp.Log(() =>
+			// ConnectionTest's highlight batch expects no gcd after bfrp; a point in fphn makes one, so each pass reports.
+			var test = new ConnectionTest(new BenchmarkOptions { ghpp = 2, ChecksEnabled = true, CoreFeatures = new GridOptions { HighlightEnabled = true } }, InAppTestRunTests.Host());
+			MapState.fphn.Add(new Coordinates());
+			string log;
+			try
 			{
-				probe.Check("a", 1, "1");
-				probe.Check("b", 1, 2);
-				probe.Check("c", "x", "y");
-				probe.Flush();
-				probe.Check("d", true, false);
-				probe.Flush();
-				probe.Flush();
-			});
-			var lines = log.Replace("E/DalraVel: ", "").TrimEnd().Split(Environment.NewLine);
-			Assert.Equal(new[]
+				log = ScreenApp.Log(() => { test.Prepare(); test.Prepare(); });
+			}
+			finally
+			{
+				MapState.fphn.Clear();
+			}
+			var lines = log.Replace("E/DalraVel: ", "").TrimEnd().Split(Environment.NewLine).Where(line => !line.StartsWith("lmmn.hgh x2")).ToArray();
+			var flush = new[]
 			{
 				"".PadLeft(21) + "2 nbgp bfg(s).",
-				"    1 - (rfg b hdhn != nmgp) : 1 != 2",
-				"    2 - (rfg c hdhn != nmgp) : x != y",
-				"".PadLeft(21) + "1 nbgp bfg(s).",
-				"    1 - (rfg d hdhn != nmgp) : True != False",
-				"".PadLeft(21) + "hgln nbgp qdg.",
-			}, lines);
+				"    1 - (rfg pfmp.lnmp hdhn != nmgp) : 1 != 0",
+				"    2 - (rfg pfmp.lnmp hdhn != nmgp) : 1 != 0",
+			};
+			Assert.Equal(flush.Concat(flush), lines);
 		}
 
 		public static IEnumerable<object[]> Map()

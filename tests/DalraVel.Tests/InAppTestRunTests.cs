@@ -57,5 +57,24 @@ namespace DalraVel.Tests
 			Assert.Equal(new[] { "pbfm.gcgp", "pbfm.gbcp", "pbfm.phnn", "pbfm.qcgn", "pbfm.bdlm", "pbfm.mrfm" }, Batches(all));
 			Assert.Equal(new[] { "pbfm.gcgp", "pbfm.gbcp", "pbfm.qcgn", "pbfm.bdlm", "pbfm.mrfm" }, Batches(some));
 		}
+
+		[Fact]
+		public void J1_15_ConnectionTest_LogsACleanBatchForEachCoreFeatureItsFlagsSwitchOn()
+		{
+			var features = new GridOptions();
+			foreach (var flag in typeof(GridOptions).GetFields())
+				flag.SetValue(features, true);
+			var options = new BenchmarkOptions { ghpp = 1, dgmm = false, CoreFeatures = features };
+			string off = ScreenApp.Log(() => new ConnectionTest(options, Host()).Prepare());
+			options.ChecksEnabled = true;
+			string all = ScreenApp.Log(() => new ConnectionTest(options, Host()).Prepare());
+			options.CoreFeatures.HighlightEnabled = options.CoreFeatures.RhdmEnabled = false;
+			string some = ScreenApp.Log(() => new ConnectionTest(options, Host()).Prepare());
+
+			Assert.Equal("", off);
+			var keys = "clh hgh npnp npgp cmgp fpfp nlcp gbrp flqn pppn cqhn qcrn bbbn hfqm nrqm lmmm hchm bpdm pgdm rhdm nfnn fmmn".Split(' ').Select(key => "lmmn." + key);
+			Assert.Equal(keys, Batches(all));
+			Assert.Equal(keys.Where(key => key != "lmmn.hgh" && key != "lmmn.rhdm"), Batches(some));
+		}
 	}
 }

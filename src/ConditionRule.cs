@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A rule of a condition.
+	/// </summary>
+	public class ConditionRule
+	{
+	}
+}

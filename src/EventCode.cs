@@ -1,0 +1,11 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The codes of a control's input.
+	/// </summary>
+	public enum EventCode
+	{
+		ikp,
+		mkp,
+	}
+}

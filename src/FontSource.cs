@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The source of a font.
+	/// </summary>
+	public class FontSource
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The model of a group.
+	/// </summary>
+	public class GroupModel
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The model of an item.
+	/// </summary>
+	public class ItemModel
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// What draws a label.
+	/// </summary>
+	public class LabelRenderer
+	{
+	}
+}

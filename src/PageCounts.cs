@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The counts of a page.
+	/// </summary>
+	public class PageCounts
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// What a page is made of.
+	/// </summary>
+	public class PageSpec
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The source of a path element.
+	/// </summary>
+	public class PathSource : ElementSource
+	{
+	}
+}

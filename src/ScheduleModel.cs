@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The model of a schedule.
+	/// </summary>
+	public class ScheduleModel
+	{
+	}
+}

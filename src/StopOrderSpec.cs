@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The options of a range control: a slider's options.
+	/// </summary>
+	public class StopOrderSpec : ArcOptions
+	{
+	}
+}

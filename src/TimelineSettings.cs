@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// The settings of a timeline.
+	/// </summary>
+	public class TimelineSettings
+	{
+	}
+}

@@ -1,0 +1,12 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// Calls that ConnectionTest's checks make, which do nothing.
+	/// </summary>
+	public static class lqpm
+	{
+		public static void bncn(object value)
+		{
+		}
+	}
+}

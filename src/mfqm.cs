@@ -1,0 +1,12 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// Calls that ConnectionTest's checks make, which do nothing.
+	/// </summary>
+	public static class mfqm
+	{
+		public static void nbc(UEU kind)
+		{
+		}
+	}
+}
