@@ -24,5 +24,7 @@ namespace DalraVel
 		public double Width { get { return Size.Width; } }
 		public double Height { get { return Size.Height; } }
 		public InputEvent Orientation;
+		// ChartOrderManager: the width to height of the area it was taken from.
+		public double Aspect;
 	}
 }

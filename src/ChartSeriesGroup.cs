@@ -92,5 +92,11 @@ namespace DalraVel
 			if (handler != null)
 				handler(this, new ChangedEventArgs { Kind = Data.Mode, Mode = Data.Mode, Value = Value });
 		}
+
+		// ChartOrderManager: the root value of an effect is its opacity.
+		public void SetRootValue(double opacity)
+		{
+			Speed = opacity;
+		}
 	}
 }

@@ -10,8 +10,12 @@ namespace DalraVel
 		public bool IsEnabled = true;
 		public string Text;
 		public string Label { get { return Text; } }
-		public bool IsDisabled { get { return !IsEnabled; } }
+		public bool IsDisabled { get { return !IsEnabled; } set { IsEnabled = !value; } }
 		public bool IsSelected { get { return IsChecked; } }
 		public HandleStyle Badge { get; set; }
+		// ChartOrderManager: the bottom badge, and whether either badge changed since the tile last showed it.
+		public HandleStyle BottomBadge;
+		public bool TopBadgeChanged;
+		public bool BottomBadgeChanged;
 	}
 }

@@ -325,7 +325,7 @@ namespace DalraVel
 		/// <summary>
 		/// What the screen shows its menus and overlays on (a ChartContext).
 		/// </summary>
-		public static object Context = new ChartContext();
+		public static ChartContext Context = new ChartContext();
 
 		/// <summary>
 		/// A colour by its name (a NamedColor) or as #RRGGBB; an unknown name is black.
@@ -446,5 +446,61 @@ namespace DalraVel
 		/// The height of the page panel's toolbar, above its lists.
 		/// </summary>
 		public static double HeaderHeight = 48;
+
+		// ChartOrderManager: the menu's settings: whether nobody signed in (a guest's menu), compact badges, the cell
+		// of its tiles (a small tile's side) and the range of the cell size, the rate and offset, the border style
+		// and whether it is on, the info strip, the player's area and mark, the rules of the select menus, the scenes
+		// of the switch menus, whether the keyboard is open, and the menu level shown last.
+		public static bool IsGuest = true;
+		public static bool IsCompact;
+		public static int CellSize { get { return (int)SmallTileSize; } set { SmallTileSize = value; } }
+		public static double SizeMinimum = 32;
+		public static double SizeMaximum = 96;
+		public static double Rate = 1;
+		public static double Offset;
+		public static string BorderStyle = "";
+		public static bool BorderActive;
+		public static string MenuLevel;
+		public static System.Collections.Generic.Dictionary<string, SceneDescription> Scenes = new System.Collections.Generic.Dictionary<string, SceneDescription>();
+
+		public static class Info
+		{
+			public static bool IsOn;
+		}
+
+		public static class Player
+		{
+			public static OrderKind AreaKind, MarkKind;
+			public static bool IsRecording;
+		}
+
+		public static class Rules
+		{
+			public static System.Collections.Generic.List<ConditionRule> Conditions = new System.Collections.Generic.List<ConditionRule>();
+		}
+
+		public static class Keyboard
+		{
+			public static bool IsOpen;
+		}
+
+		public static OrderKind ToKind(string name)
+		{
+			OrderKind kind;
+			return System.Enum.TryParse(name, out kind) ? kind : OrderKind.None;
+		}
+
+		/// <summary>
+		/// The scene of a menu level, made on first use.
+		/// </summary>
+		public static SceneDescription GetScene(string key)
+		{
+			SceneDescription scene;
+			if (!Scenes.TryGetValue(key, out scene))
+			{
+				Scenes[key] = scene = new SceneDescription();
+			}
+			return scene;
+		}
 	}
 }

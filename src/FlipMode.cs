@@ -19,5 +19,12 @@ namespace DalraVel
 		agTxtTimeSpan,
 		agTxtPercentage,
 		agTxtInteger,
+		// ChartOrderManager: what the menu's sliders and dials set (the cell size, the rate, the two effects, a range's low and high level).
+		Scale,
+		Step,
+		Primary,
+		Secondary,
+		RangeLow,
+		RangeHigh,
 	}
 }

@@ -34,5 +34,7 @@ namespace DalraVel
 		public RenderQuality Quality;
 		public string gcmn;
 		public bool fdnm;
+		// ChartOrderManager: the name of the data's type.
+		public string TypeName { get { return GetType().Name; } }
 	}
 }

@@ -36,6 +36,12 @@ namespace DalraVel
 			guide.Build();
 			guide.Layout(new Bounds(0, 0, 320, 160));
 			Root.AddView(guide.RootPanel.View);
+			// 001: the chart's main view (the screen format's 640 by 480), and the menu (ChartOrderManager) on it through its ChartHost.
+			var chart = new ContainerFrame(this) { DebugName = "chart" };
+			chart.SetSize(640, 480);
+			ContentLoaders.Context.MainView = chart;
+			Root.AddView(chart.View);
+			new ChartHost(this, chart);
 			Log.Info("DalraVel", "started");
 			Finish();
 		}

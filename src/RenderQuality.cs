@@ -13,5 +13,12 @@ namespace DalraVel
 		check,
 		switched,
 		option,
+		// ChartOrderManager: the role of a menu entry's data (switches, a caption, a live entry).
+		Switch,
+		SwitchFirst,
+		SwitchBoth,
+		SwitchEither,
+		Caption,
+		Live,
 	}
 }

@@ -34,5 +34,9 @@ namespace DalraVel
 			var frame = Layout.Frame;
 			return frame.Location.X >= 0 && frame.Location.Y >= 0 && frame.Location.X + frame.Size.Width <= area.Width && frame.Location.Y + frame.Size.Height <= area.Height;
 		}
+
+		// ChartOrderManager: which of its switches a switch menu enables.
+		public bool IsPrimary;
+		public bool IsReversed;
 	}
 }

@@ -15,5 +15,7 @@ namespace DalraVel
 		public ParameterSet Parameters = new ParameterSet();
 		public ButtonState Mode;
 		public ButtonState State;
+		// ChartOrderManager: how the effect runs (an inverted dial reverses it).
+		public Easing Easing;
 	}
 }

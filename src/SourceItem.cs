@@ -12,5 +12,7 @@ namespace DalraVel
 		public int Counter;
 		public bool IsEnabled = true;
 		public bool IsMain;
+		// ChartOrderManager: a source whose count the menu's link list does not show.
+		public bool IsHidden;
 	}
 }

@@ -4,7 +4,7 @@ using DirtyQueue = DalraVel.ChangeQueue<DalraVel.IDirtyState>;
 
 namespace DalraVel
 {
-	public class ChartOrderManager : ItemBase, IDisposable
+	public class ChartOrderManager : PresenterBase, IDisposable
 	{
 		EventLog eventLog;
 		ChartHost host;
@@ -20,11 +20,11 @@ namespace DalraVel
 		}
 
 		public object PrimaryItemsHost {
-			get { return PrimaryPane.ItemsHost; }
+			get { return PrimaryPane.SecondaryValue; }
 		}
 
 		public object SecondaryItemsHost {
-			get { return SecondaryPane.ItemsHost; }
+			get { return SecondaryPane.SecondaryValue; }
 		}
 
 		public object RootItemView {
@@ -32,11 +32,11 @@ namespace DalraVel
 		}
 
 		public PaneView PrimaryPane {
-			get { return host.PrimaryPresenter.View; }
+			get { return host.PrimaryPresenter.Item as PaneView; }
 		}
 
 		public PaneView SecondaryPane {
-			get { return host.SecondaryPresenter.View; }
+			get { return host.SecondaryPresenter.Item as PaneView; }
 		}
 
 		SessionContext Session {
@@ -55,7 +55,7 @@ namespace DalraVel
 
 		ScrollPanel PrimaryScroll {
 			get { 
-				return PrimaryPane.ScrollHost as ScrollPanel;
+				return PrimaryPane.PrimaryValue as ScrollPanel;
 			}
 		}
 
@@ -73,7 +73,7 @@ namespace DalraVel
 
 		ScrollPanel SecondaryScroll {
 			get { 
-				return SecondaryPane.ScrollHost as ScrollPanel;
+				return SecondaryPane.PrimaryValue as ScrollPanel;
 			}
 		}
 
@@ -83,11 +83,11 @@ namespace DalraVel
 		CardView rootCard;
 
 		/// <summary>
-		/// Despite the name, both maps are keyed by view Id, not by ItemState.Key. That way a
+		/// Despite the name, both maps are keyed by view Id, not by MenuNode.Key. That way a
 		/// tapped view resolves straight to its item.
 		/// </summary>
-		Dictionary<string, ItemState> itemsByKey;
-		Dictionary<string, ItemState> trailByKey;
+		Dictionary<string, MenuNode> itemsByKey;
+		Dictionary<string, MenuNode> trailByKey;
 
 		/// <summary>
 		/// The current level is read back from the registered items: the Parent of whichever item
@@ -95,11 +95,11 @@ namespace DalraVel
 		/// panel is empty, the level is null, so building an empty child list drops the current
 		/// level.
 		/// </summary>
-		ItemState CurrentItem {
+		MenuNode CurrentItem {
 			get {
-				ItemState resu = null;
+				MenuNode resu = null;
 				if (itemsByKey != null) {
-					foreach (ItemState item in itemsByKey.Values) {
+					foreach (MenuNode item in itemsByKey.Values) {
 						resu = item.Parent;
 						break;
 					}
@@ -141,7 +141,7 @@ namespace DalraVel
 			return resu;
 		}
 
-		public Dictionary<string, ItemState> ItemsByKey {
+		public Dictionary<string, MenuNode> ItemsByKey {
 			get {
 				return itemsByKey; 
 			}
@@ -151,7 +151,7 @@ namespace DalraVel
 			get {
 				return CurrentItem != null
 				&& CurrentItem.Mode == ItemMode.Widget
-				&& CurrentItem.Data.Role == RenderQuality.Switch;
+				&& CurrentItem.Data.Quality == RenderQuality.Switch;
 			}
 		}
 
@@ -184,8 +184,8 @@ namespace DalraVel
 		/// </summary>
 		public void Attach(ChartHost chartHost)
 		{
-			itemsByKey = new Dictionary<string, ItemState>();
-			trailByKey = new Dictionary<string, ItemState>();
+			itemsByKey = new Dictionary<string, MenuNode>();
+			trailByKey = new Dictionary<string, MenuNode>();
 			eventLog = new EventLog();
 			host = chartHost;
 			CreateFrames();
@@ -204,7 +204,7 @@ namespace DalraVel
 		public bool TryReloadSelected()
 		{
 			bool resu = false;
-			ItemState parent = null;
+			MenuNode parent = null;
 			if (Session.SelectedItem != null) {
 				parent = Session.FindParent(Session.SelectedItem, null);
 			}
@@ -249,11 +249,11 @@ namespace DalraVel
 		/// notify step run, because all three read CurrentItem, which comes from itemsByKey. A null
 		/// or empty list clears the pane, and the level then reads as null.
 		/// </summary>
-		public void BuildItems(List<ItemState> items, bool notify)
+		public void BuildItems(List<MenuNode> items, bool notify)
 		{
 			ClearPrimaryItems();
 			if (items != null && items.Count > 0) {
-				foreach (ItemState item in items) {
+				foreach (MenuNode item in items) {
 					HybridViewBase view = null;
 					if (item.Mode == ItemMode.Action) {
 						if (item.Kind == OrderKind.SizeRange || item.Kind == OrderKind.LevelRange
@@ -261,22 +261,22 @@ namespace DalraVel
 							// Each build replaces item.Data with a fresh spec, so earlier edits
 							// are lost. The defaults per kind are: SizeRange uses Scale with
 							// SizeMinimum..SizeMaximum at 64; LevelRange uses Level with 0..2 at
-							// ContentLoaders.Level; OffsetRange uses 0..1 at 0; RateRange uses
+							// ContentLoaders.DefaultLevel; OffsetRange uses 0..1 at 0; RateRange uses
 							// Step with 0..1 at 1. UpdateLayout then overwrites Value through
 							// ApplyVariantRule.
 							StopOrderSpec rangeSpec = new StopOrderSpec() {
 								State = NodeState.Visible,
 								Validity = TimeInForce.Session,
 								Trigger = Trigger.None,
-								Code = item.Kind == OrderKind.SizeRange ? EventCode.Scale
-									: item.Kind == OrderKind.LevelRange ? EventCode.Level
-									: item.Kind == OrderKind.OffsetRange ? EventCode.Offset
-									: EventCode.Step,
+								Mode = item.Kind == OrderKind.SizeRange ? FlipMode.Scale
+									: item.Kind == OrderKind.LevelRange ? FlipMode.Level
+									: item.Kind == OrderKind.OffsetRange ? FlipMode.Offset
+									: FlipMode.Step,
 								Minimum = item.Kind == OrderKind.SizeRange ? ContentLoaders.SizeMinimum : 0d,
 								Maximum = item.Kind == OrderKind.SizeRange ? ContentLoaders.SizeMaximum
 									: item.Kind == OrderKind.LevelRange ? 2 : 1,
 								Value = item.Kind == OrderKind.SizeRange ? 64d
-									: item.Kind == OrderKind.LevelRange ? ContentLoaders.Level
+									: item.Kind == OrderKind.LevelRange ? ContentLoaders.DefaultLevel
 									: item.Kind == OrderKind.OffsetRange ? 0 : 1,
 								IsEdited = false, IsTracking = false
 							};
@@ -290,8 +290,8 @@ namespace DalraVel
 								Orientation = InputEvent.Vertical, Validity = TimeInForce.Session,
 								Trigger = Trigger.None, State = NodeState.Visible,
 								Anchor = AnchorKind.Center, HandleState = NodeState.Visible,
-								Start = 0d, End = 1d, IsEdited = false,
-								Code = item.Kind == OrderKind.PrimarySeries ? EventCode.Primary : EventCode.Secondary
+								Minimum = 0d, Maximum = 1d, IsEdited = false,
+								Mode = item.Kind == OrderKind.PrimarySeries ? FlipMode.Primary : FlipMode.Secondary
 							};
 							item.Data = seriesSpec;
 							view = new ChartSeriesGroup(seriesSpec, host.Context);
@@ -312,28 +312,28 @@ namespace DalraVel
 						// modes, which clear it.
 						view = CreateButton(item.GetTitle());
 					} else if (item.Mode == ItemMode.Widget) {
-						if (item.SourceType == ItemSource.Button) {
+						if (item.SourceType == ItemSourceKind.Button) {
 							view = CreateButton(item.GetTitle());
-						} else if (item.SourceType == ItemSource.Range) {
-							PriceSpec priceSpec = item.Data as PriceSpec;
+						} else if (item.SourceType == ItemSourceKind.Range) {
+							ArcOptions priceSpec = item.Data as ArcOptions;
 							// Low and high range specs are clamped to level indices. For example,
 							// if LevelCount is 8, the slider runs from 0 to 7.
-							if ((priceSpec as IDirtyState).Code == EventCode.RangeLow
-							|| (priceSpec as IDirtyState).Code == EventCode.RangeHigh) {
+							if ((priceSpec as IDirtyState).Mode == FlipMode.RangeLow
+							|| (priceSpec as IDirtyState).Mode == FlipMode.RangeHigh) {
 								priceSpec.Minimum = 0d;
 								priceSpec.Maximum = ScaleConstants.LevelCount - 1;
 							}
 							view = new RangeSlider(item.Data as StopOrderSpec, host.Context);
 							(view as RangeSlider).InitializeParts();
-							view.DebugName = "hgpp-dlbn" + item.Data.Code;
-						} else if (item.SourceType == ItemSource.Series) {
+							view.DebugName = "hgpp-dlbn" + item.Data.Mode;
+						} else if (item.SourceType == ItemSourceKind.Series) {
 							view = new ChartSeriesGroup(item.Data as LimitOrderSpec, host.Context);
 							(view as ChartSeriesGroup).BuildSeries();
-							view.DebugName = "hgpp-ncc" + item.Data.Code;
-						} else if (item.SourceType == ItemSource.Slider) {
+							view.DebugName = "hgpp-ncc" + item.Data.Mode;
+						} else if (item.SourceType == ItemSourceKind.Slider) {
 							view = new SingleSlider(item.Data as LabelSpec, host.Context);
 							(view as SingleSlider).BuildParts();
-							view.DebugName = "nflm-pddm" + item.Data.Code;
+							view.DebugName = "nflm-pddm" + item.Data.Mode;
 						}
 						if (view != null) {
 							IDirtyState data = item.Data;
@@ -347,7 +347,7 @@ namespace DalraVel
 						// itemsByKey by view Id, and that throws for any view that was never
 						// registered.
 						if (itemsByKey.Count != PrimaryPanel.Children.Count) {
-							ConsoleLogger.Warn("rhln:nqqp");
+							ConsoleLogger.Warning("rhln:nqqp");
 						}
 						SubscribeItem(view);
 						// A new view starts with the current session orientation.
@@ -366,11 +366,11 @@ namespace DalraVel
 			}
 		}
 
-		public ItemState FindItemByKind(RenderQuality role)
+		public MenuNode FindItemByKind(RenderQuality role)
 		{
-			ItemState resu = null;
-			foreach (ItemState item in itemsByKey.Values) {
-				if (item.Data != null && item.Data.Role == role) {
+			MenuNode resu = null;
+			foreach (MenuNode item in itemsByKey.Values) {
+				if (item.Data != null && item.Data.Quality == role) {
 					resu = item;
 					break;
 				}
@@ -378,13 +378,13 @@ namespace DalraVel
 			return resu;
 		}
 
-		public ItemState FindItemByKind(RenderQuality role, EventCode code)
+		public MenuNode FindItemByKind(RenderQuality role, FlipMode code)
 		{
-			ItemState resu = null;
-			foreach (ItemState item in itemsByKey.Values) {
+			MenuNode resu = null;
+			foreach (MenuNode item in itemsByKey.Values) {
 				if (item.Data != null
-					&& item.Data.Role == role
-					&& item.Data.Code == code) {
+					&& item.Data.Quality == role
+					&& item.Data.Mode == code) {
 					resu = item;
 					break;
 				}
@@ -392,10 +392,10 @@ namespace DalraVel
 			return resu;
 		}
 
-		ItemState FindItemOfKind(OrderKind kind)
+		MenuNode FindItemOfKind(OrderKind kind)
 		{
-			ItemState resu = null;
-			foreach (ItemState item in itemsByKey.Values) {
+			MenuNode resu = null;
+			foreach (MenuNode item in itemsByKey.Values) {
 				if (item.Mode == ItemMode.Action && item.Kind == kind) {
 					resu = item;
 					break;
@@ -407,13 +407,13 @@ namespace DalraVel
 		/// <summary>
 		/// Returns "" when no caption matches. The matching view is expected to be a SingleSlider.
 		/// </summary>
-		public string GetLabelText(EventCode code, string key)
+		public string GetLabelText(FlipMode code, string key)
 		{
 			string resu = "";
 			foreach (HybridViewBase view in PrimaryPanel.Children) {
-				ItemState item = itemsByKey[view.Id];
-				if (item.Data != null && item.Data.Role == RenderQuality.Caption
-					&& item.Data.Code == code
+				MenuNode item = itemsByKey[view.Id];
+				if (item.Data != null && item.Data.Quality == RenderQuality.Caption
+					&& item.Data.Mode == code
 					&& item.Key == key) {
 					resu = (view as SingleSlider).DisplayText;
 					break;
@@ -430,14 +430,14 @@ namespace DalraVel
 		{
 			bool syncAll = (changes == null);
 			bool relayout = false;
-			ItemState current = CurrentItem;
-			if (current != null && current.Data != null && current.Data is Command) {
-				Command rootCommand = (current.Data as Command);
-				if (rootCommand.CheckChanged || rootCommand.TitleChanged) {
-					rootCard.ApplyState(rootCommand.CheckChanged, rootCommand.IsChecked,
-						rootCommand.IsDisabled, rootCommand.TitleChanged, rootCommand.Title);
-					rootCommand.CheckChanged = false;
-					rootCommand.TitleChanged = false;
+			MenuNode current = CurrentItem;
+			if (current != null && current.Data != null && current.Data is CommandItem) {
+				CommandItem rootCommand = (current.Data as CommandItem);
+				if (rootCommand.IsDirty || rootCommand.IsLabelDirty) {
+					rootCard.ApplyState(rootCommand.IsDirty, rootCommand.IsChecked,
+						rootCommand.IsDisabled, rootCommand.IsLabelDirty, rootCommand.Caption);
+					rootCommand.IsDirty = false;
+					rootCommand.IsLabelDirty = false;
 				}
 				rootCard.LabelText = rootCommand.Text;
 				if (rootCommand.IsSelected) {
@@ -453,16 +453,16 @@ namespace DalraVel
 				}
 			}
 			if (PrimaryPanel.Children.Count != itemsByKey.Count) {
-				ConsoleLogger.Warn("rhln:cchn-1");
+				ConsoleLogger.Warning("rhln:cchn-1");
 			}
 			foreach (HybridViewBase view in PrimaryPanel.Children) {
 				if (!itemsByKey.ContainsKey(view.Id)) {
-					ConsoleLogger.Warn("rhln:cchn-2");
+					ConsoleLogger.Warning("rhln:cchn-2");
 				}
-				ItemState item = itemsByKey[view.Id];
+				MenuNode item = itemsByKey[view.Id];
 				NodeState state = view.State;
 				if (item.Data != null) {
-					if (syncAll || changes.Items.Contains(item.Data)) {
+					if (syncAll || changes.Pending.Contains(item.Data)) {
 						state = item.Data.State;
 					}
 				} else {
@@ -475,20 +475,20 @@ namespace DalraVel
 					relayout = true;
 				}
 				if (item.Data != null) {
-					if (syncAll || changes.Items.Contains(item.Data)) {
-						if (item.Data.Role == RenderQuality.Live) {
+					if (syncAll || changes.Pending.Contains(item.Data)) {
+						if (item.Data.Quality == RenderQuality.Live) {
 							host.SyncItem(item);
 						}
 						if (view is CardView) {
 							CardView card = view as CardView;
-							Command command = item.Data as Command;
-							if (syncAll || command.CheckChanged || command.TitleChanged) {
-								card.ApplyState(command.CheckChanged, command.IsChecked,
-									command.IsDisabled, command.TitleChanged, command.Title);
+							CommandItem command = item.Data as CommandItem;
+							if (syncAll || command.IsDirty || command.IsLabelDirty) {
+								card.ApplyState(command.IsDirty, command.IsChecked,
+									command.IsDisabled, command.IsLabelDirty, command.Caption);
 								// The change flags are cleared once applied, so the next partial
 								// sync skips this card unless the model sets them again.
-								command.CheckChanged = false;
-								command.TitleChanged = false;
+								command.IsDirty = false;
+								command.IsLabelDirty = false;
 							}
 							card.LabelText = command.Text;
 							if (command.IsSelected) {
@@ -497,7 +497,7 @@ namespace DalraVel
 								card.Deselect();
 							}
 							if (syncAll || command.TopBadgeChanged) {
-								card.SetTopBadge(command.TopBadge);
+								card.SetTopBadge(command.Badge);
 								command.TopBadgeChanged = false;
 							}
 							if (syncAll || command.BottomBadgeChanged) {
@@ -514,7 +514,7 @@ namespace DalraVel
 							}
 							relayout = true;
 						} else if (view is RangeSlider) {
-							PriceSpec priceSpec = item.Data as PriceSpec;
+							ArcOptions priceSpec = item.Data as ArcOptions;
 							RangeSlider range = view as RangeSlider;
 							if (range.MaximumValue != priceSpec.Maximum) {
 								range.MaximumValue = priceSpec.Maximum;
@@ -552,11 +552,11 @@ namespace DalraVel
 			rootCard.Deselect();
 		}
 
-		public void SetItemAction(HandleStyle style, ItemState target)
+		public void SetItemAction(HandleStyle style, MenuNode target)
 		{
 			foreach (HybridViewBase view in PrimaryPanel.Children) {
 				if (view is CardView) {
-					ItemState item = itemsByKey[view.Id];
+					MenuNode item = itemsByKey[view.Id];
 					if (target == item) {
 						(view as CardView).SetTopBadge(style);
 					}
@@ -564,11 +564,11 @@ namespace DalraVel
 			}
 		}
 
-		public void SetItemChecked(bool isChecked, ItemState target)
+		public void SetItemChecked(bool isChecked, MenuNode target)
 		{
 			foreach (HybridViewBase view in PrimaryPanel.Children) {
 				if (view is CardView) {
-					ItemState item = itemsByKey[view.Id];
+					MenuNode item = itemsByKey[view.Id];
 					if (target == item) {
 						(view as CardView).ApplyState(true, 
 							isChecked, false, false, null);
@@ -577,28 +577,28 @@ namespace DalraVel
 			}
 		}
 
-		public void SetItemVisibility(bool visible, ItemState target)
+		public void SetItemVisibility(bool visible, MenuNode target)
 		{
 			foreach (HybridViewBase view in PrimaryPanel.Children) {
-				ItemState item = itemsByKey[view.Id];
+				MenuNode item = itemsByKey[view.Id];
 				if (target == item) {
 					view.State = visible ? NodeState.Visible : NodeState.Hidden;
 				}
 			}
 		}
 
-		public void UpdatePriceLevel(Effect effect, ItemState target)
+		public void UpdatePriceLevel(Effect effect, MenuNode target)
 		{
 			if (target != null && target.Data is LimitOrderSpec) {
 				foreach (HybridViewBase view in PrimaryPanel.Children) {
-					ItemState item = itemsByKey[view.Id];
+					MenuNode item = itemsByKey[view.Id];
 					if (target == item) {
 						Effect copy = effect.Clone();
 						copy.Setup.Easing = Easing.Normal;
 						(view as ChartSeriesGroup).ApplySetup(copy.Setup);
-						(view as ChartSeriesGroup).SetHandleValue(copy.HandleValue);
-						(view as ChartSeriesGroup).SetFrameValue(copy.FrameValue);
-						(view as ChartSeriesGroup).SetRootValue(copy.RootValue);
+						(view as ChartSeriesGroup).SetHandleValue(copy.Angle);
+						(view as ChartSeriesGroup).SetFrameValue(copy.Value);
+						(view as ChartSeriesGroup).SetRootValue(copy.Opacity);
 					}
 				}
 			}
@@ -606,16 +606,16 @@ namespace DalraVel
 
 		public void ApplyStartMargins()
 		{
-			rootCard.PressTile(ContentLoaders.PrimaryEffect, true, true);
-			ItemTools.ApplyStyle(PrimaryPanel, ContentLoaders.PrimaryEffect, true);
-			ItemTools.ApplyStyle(SecondaryPanel, ContentLoaders.PrimaryEffect, true);
+			rootCard.PressTile(ContentLoaders.FirstEffect, true, true);
+			ItemTools.ApplyStyle(PrimaryPanel, ContentLoaders.FirstEffect, true);
+			ItemTools.ApplyStyle(SecondaryPanel, ContentLoaders.FirstEffect, true);
 		}
 
 		public void ApplyEndMargins()
 		{
-			rootCard.OnRelease(ContentLoaders.SecondaryEffect, true);
-			ItemTools.ResetStyle(PrimaryPanel, ContentLoaders.SecondaryEffect, true);
-			ItemTools.ResetStyle(SecondaryPanel, ContentLoaders.SecondaryEffect, true);
+			rootCard.OnDetach(ContentLoaders.SecondEffect, true);
+			ItemTools.ResetStyle(PrimaryPanel, ContentLoaders.SecondEffect, true);
+			ItemTools.ResetStyle(SecondaryPanel, ContentLoaders.SecondEffect, true);
 		}
 
 		public void Refresh(bool refreshItems)
@@ -653,7 +653,7 @@ namespace DalraVel
 		public void ApplyRangeA()
 		{
 			if (IsOfKind(OrderKind.AreaSelect)) {
-				foreach (ItemState item in itemsByKey.Values) {
+				foreach (MenuNode item in itemsByKey.Values) {
 					ConditionRule rule = ContentLoaders.Rules.Conditions.Find(
 						delegate (ConditionRule candidate) {
 							return candidate.ParentKind == OrderKind.AreaSelect
@@ -666,15 +666,15 @@ namespace DalraVel
 
 		public void ResetDisplay()
 		{
-			rootCard.RedrawAll();
+			rootCard.Refresh();
 			foreach (HybridViewBase view in PrimaryPanel.Children) {
 				if (view is CardView) {
-					(view as CardView).RedrawAll();
+					(view as CardView).Refresh();
 				}
 			}
 			foreach (HybridViewBase view in SecondaryPanel.Children) {
 				if (view is CardView) {
-					(view as CardView).RedrawAll();
+					(view as CardView).Refresh();
 				}
 			}
 		}
@@ -685,7 +685,7 @@ namespace DalraVel
 		public void ApplyRangeB()
 		{
 			if (IsOfKind(OrderKind.MarkSelect)) {
-				foreach (ItemState item in itemsByKey.Values) {
+				foreach (MenuNode item in itemsByKey.Values) {
 					ConditionRule rule = ContentLoaders.Rules.Conditions.Find(
 						delegate (ConditionRule candidate) {
 							return candidate.ParentKind == OrderKind.MarkSelect
@@ -703,7 +703,7 @@ namespace DalraVel
 		public void ApplyBorders()
 		{
 			if (IsOfKind(OrderKind.BorderMenu)) {
-				foreach (ItemState item in itemsByKey.Values) {
+				foreach (MenuNode item in itemsByKey.Values) {
 					if (item.Kind == ContentLoaders.ToKind(ContentLoaders.BorderStyle)) {
 						if (ContentLoaders.BorderActive) {
 							SetItemAction(HandleStyle.Playing, item);
@@ -720,7 +720,7 @@ namespace DalraVel
 		public void ApplyInfoStrip()
 		{
 			if (IsOfKind(OrderKind.InfoMenu)) {
-				ItemState toggle = FindItemOfKind(OrderKind.InfoToggle);
+				MenuNode toggle = FindItemOfKind(OrderKind.InfoToggle);
 				if (toggle != null) {
 					SetItemChecked(ContentLoaders.Info.IsOn, toggle);
 				}
@@ -737,7 +737,7 @@ namespace DalraVel
 		int Depth {
 			get {
 				int resu = 0;
-				ItemState current = CurrentItem;
+				MenuNode current = CurrentItem;
 				if (current != null) {
 					resu = current.Level;
 				}
@@ -777,10 +777,10 @@ namespace DalraVel
 				rootCard.SetTopBadge(HandleStyle.Depth9);
 			}
 			rootCard.ApplyState(false, false, false, true, GetRootTitle());
-			ItemState current = CurrentItem;
+			MenuNode current = CurrentItem;
 			if (current != null && current.Data != null 
-				&& current.Data is Command) {
-				rootCard.LabelText = (current.Data as Command).Text;
+				&& current.Data is CommandItem) {
+				rootCard.LabelText = (current.Data as CommandItem).Text;
 			} else {
 				rootCard.LabelText = "";
 			}
@@ -793,9 +793,9 @@ namespace DalraVel
 			ApplyVariantRule(OrderKind.RateMenu, ContentLoaders.Rate, OrderKind.RateRange);
 			ApplyVariantRule(OrderKind.OffsetMenu, ContentLoaders.Offset, OrderKind.OffsetRange);
 			ApplyVariantRule(OrderKind.SizeMenu, ContentLoaders.CellSize, OrderKind.SizeRange);
-			ApplyVariantRule(OrderKind.LevelMenu, ContentLoaders.Level, OrderKind.LevelRange);
-			ApplySeriesRule(OrderKind.PrimarySeriesMenu, ContentLoaders.PrimaryEffect, OrderKind.PrimarySeries);
-			ApplySeriesRule(OrderKind.SecondarySeriesMenu, ContentLoaders.SecondaryEffect, OrderKind.SecondarySeries);
+			ApplyVariantRule(OrderKind.LevelMenu, ContentLoaders.DefaultLevel, OrderKind.LevelRange);
+			ApplySeriesRule(OrderKind.PrimarySeriesMenu, ContentLoaders.FirstEffect, OrderKind.PrimarySeries);
+			ApplySeriesRule(OrderKind.SecondarySeriesMenu, ContentLoaders.SecondEffect, OrderKind.SecondarySeries);
 			host.UpdateControls();
 			ApplyInfoStrip();
 			ApplyRangeA();
@@ -817,8 +817,8 @@ namespace DalraVel
 			}
 			if (reposition) {
 				primaryFrame.SetPosition(
-					Session.Layout.Bounds.Origin.X,
-					Session.Layout.Bounds.Origin.Y);
+					Session.Layout.Bounds.Location.X,
+					Session.Layout.Bounds.Location.Y);
 				PositionSecondaryFrame();
 			}
 		}
@@ -831,12 +831,12 @@ namespace DalraVel
 			int gap = ContentLoaders.CellSize / 30;
 			if (Session.Layout.IsFlipped) {
 				secondaryFrame.SetPosition(
-					Session.Layout.Bounds.Origin.X,
-					Session.Layout.Bounds.Origin.Y - gap - ContentLoaders.CellSize);
+					Session.Layout.Bounds.Location.X,
+					Session.Layout.Bounds.Location.Y - gap - ContentLoaders.CellSize);
 			} else {
 				secondaryFrame.SetPosition(
-					Session.Layout.Bounds.Origin.X,
-					Session.Layout.Bounds.Origin.Y + gap + ContentLoaders.CellSize);
+					Session.Layout.Bounds.Location.X,
+					Session.Layout.Bounds.Location.Y + gap + ContentLoaders.CellSize);
 			}
 		}
 
@@ -882,8 +882,8 @@ namespace DalraVel
 			if (target != null) {
 				source = FirstSourceItem;
 				if (source != null) {
-					double bottom = (source.Origin.Y + source.Extent.Height);
-					double top = target.Origin.Y;
+					double bottom = (source.Location.Y + source.Size.Height);
+					double top = target.Location.Y;
 					double overlap = bottom - top;
 					if (overlap > 0) {
 						Session.ScrollOffset = overlap;
@@ -891,24 +891,24 @@ namespace DalraVel
 				}
 			}
 			if (Session.ScrollOffset == 0) {
-				(PrimaryView as HybridViewBase).Y = Session.Layout.Bounds.Origin.Y;
+				(PrimaryView as HybridViewBase).Y = Session.Layout.Bounds.Location.Y;
 			} else {
 				(PrimaryView as HybridViewBase).Y
-					= Session.Layout.Bounds.Origin.Y - Session.ScrollOffset;
+					= Session.Layout.Bounds.Location.Y - Session.ScrollOffset;
 			}
 		}
 
 		/// <summary>
 		/// Panel children and Session.Links.Children are kept index-aligned. The removal pass
 		/// deletes the same index from both. The insert pass puts each missing link at its position
-		/// in ContentLoaders.Links.Items, so the panel follows that order.
+		/// in ContentLoaders.Sources.Items, so the panel follows that order.
 		/// </summary>
 		public void SyncLinks()
 		{
 			int index = 0;
 			for (index = 0; index < PrimaryPanel.Children.Count; index++) {
 				CardView card = PrimaryPanel.Children[index] as CardView;
-				if (ContentLoaders.Links.Find(card.Tooltip) == null) {
+				if (ContentLoaders.Sources.Get(card.Tooltip) == null) {
 					UnsubscribeItem(card);
 					UnregisterItem(card.Id);
 					PrimaryPanel.RemoveChild(card);
@@ -917,17 +917,17 @@ namespace DalraVel
 					index--;
 				}
 			}
-			for (index = 0; index < ContentLoaders.Links.Items.Count; index++) {
-				ItemInfo link = ContentLoaders.Links.Items[index];
+			for (index = 0; index < ContentLoaders.Sources.Items.Count; index++) {
+				SourceItem link = ContentLoaders.Sources.Items[index];
 				HybridViewBase view = PrimaryPanel.Children.Find(
 					delegate (HybridViewBase candidate) {
-						return candidate.Label == link.Key;
+						return candidate.Tooltip == link.Id;
 					});
 				if (view == null) {
 					view = CreateLinkCard(link);
-					ItemState item = new ItemState() {
+					MenuNode item = new MenuNode() {
 						Mode = ItemMode.Entry,
-						SourceType = ItemSource.Button,
+						SourceType = ItemSourceKind.Button,
 						Link = link,
 						Parent = this.CurrentItem
 					};
@@ -954,7 +954,7 @@ namespace DalraVel
 				&& PrimaryPanel.Children != null
 				&& PrimaryPanel.Children.Count > 1) {
 				HybridViewBase view = PrimaryPanel.Children[PrimaryPanel.Children.Count - 1];
-				if (ContentLoaders.Links.IsFull) {
+				if (ContentLoaders.Sources.HasMore) {
 					view.State = NodeState.Hidden;
 					if (PrimaryPanel.Children.Count == 2) {
 						PrimaryPanel.Children[0].State = NodeState.Hidden;
@@ -989,25 +989,25 @@ namespace DalraVel
 			if (Session.PrimaryLayout.Orientation == InputEvent.Horizontal) {
 				primaryLength = System.Math.Min(primaryLength,
 					Session.Layout.Available.Width - ContentLoaders.CellSize);
-				Session.PrimaryLayout.Bounds.Extent.Width = primaryLength;
-				paneWidth = Session.PrimaryLayout.Bounds.Extent.Width;
+				Session.PrimaryLayout.Bounds.Size.Width = primaryLength;
+				paneWidth = Session.PrimaryLayout.Bounds.Size.Width;
 				// The primary scroll starts one cell in, leaving room for the root card placed at
 				// 0,0 in CreateFrames.
 				PrimaryScroll.SetBounds(ContentLoaders.CellSize, 0, paneWidth, ContentLoaders.CellSize);
-				PrimaryPane.Measure();
+				PrimaryPane.RecalculateAll();
 				paneWidth = PrimaryScroll.Width;
-				Session.PrimaryLayout.Bounds.Extent.Width = paneWidth;
+				Session.PrimaryLayout.Bounds.Size.Width = paneWidth;
 				width = ContentLoaders.CellSize + paneWidth;
 				height = ContentLoaders.CellSize;
 			} else {
 				primaryLength = System.Math.Min(primaryLength,
 					Session.Layout.Available.Height - ContentLoaders.CellSize);
-				Session.PrimaryLayout.Bounds.Extent.Height = primaryLength;
-				paneHeight = Session.PrimaryLayout.Bounds.Extent.Height;
+				Session.PrimaryLayout.Bounds.Size.Height = primaryLength;
+				paneHeight = Session.PrimaryLayout.Bounds.Size.Height;
 				PrimaryScroll.SetBounds(0, ContentLoaders.CellSize, ContentLoaders.CellSize, paneHeight);
-				PrimaryPane.Measure();
+				PrimaryPane.RecalculateAll();
 				paneHeight = PrimaryScroll.Height;
-				Session.PrimaryLayout.Bounds.Extent.Height = paneHeight;
+				Session.PrimaryLayout.Bounds.Size.Height = paneHeight;
 				width = ContentLoaders.CellSize;
 				height = ContentLoaders.CellSize + paneHeight;
 			}
@@ -1021,23 +1021,23 @@ namespace DalraVel
 			if (Session.SecondaryLayout.Orientation == InputEvent.Horizontal) {
 				trailLength = System.Math.Min(trailLength,
 					Session.Layout.Available.Width - ContentLoaders.CellSize);
-				Session.SecondaryLayout.Bounds.Extent.Width = trailLength;
-				paneWidth = Session.SecondaryLayout.Bounds.Extent.Width;
+				Session.SecondaryLayout.Bounds.Size.Width = trailLength;
+				paneWidth = Session.SecondaryLayout.Bounds.Size.Width;
 				SecondaryScroll.SetBounds(0, 0, paneWidth, ContentLoaders.CellSize);
-				SecondaryPane.Measure();
+				SecondaryPane.RecalculateAll();
 				paneWidth = SecondaryScroll.Width;
-				Session.SecondaryLayout.Bounds.Extent.Width = paneWidth;
+				Session.SecondaryLayout.Bounds.Size.Width = paneWidth;
 				trailWidth = ContentLoaders.CellSize + paneWidth;
 				trailHeight = ContentLoaders.CellSize;
 			} else {
 				trailLength = System.Math.Min(trailLength,
 					Session.Layout.Available.Height - ContentLoaders.CellSize);
-				Session.SecondaryLayout.Bounds.Extent.Height = trailLength;
-				paneHeight = Session.SecondaryLayout.Bounds.Extent.Height;
+				Session.SecondaryLayout.Bounds.Size.Height = trailLength;
+				paneHeight = Session.SecondaryLayout.Bounds.Size.Height;
 				SecondaryScroll.SetBounds(0, 0, ContentLoaders.CellSize, paneHeight);
-				SecondaryPane.Measure();
+				SecondaryPane.RecalculateAll();
 				paneHeight = SecondaryScroll.Height;
-				Session.SecondaryLayout.Bounds.Extent.Height = paneHeight;
+				Session.SecondaryLayout.Bounds.Size.Height = paneHeight;
 				trailWidth = ContentLoaders.CellSize;
 				trailHeight = ContentLoaders.CellSize + paneHeight;
 			}
@@ -1099,20 +1099,20 @@ namespace DalraVel
 			if (IsSwitchGroup) {
 				SceneDescription scene = ContentLoaders.GetScene(CurrentItem.Key);
 				foreach (HybridViewBase view in PrimaryPanel.Children) {
-					ItemState item = itemsByKey[view.Id];
-					if (item.Data.Role == RenderQuality.SwitchFirst) {
+					MenuNode item = itemsByKey[view.Id];
+					if (item.Data.Quality == RenderQuality.SwitchFirst) {
 						bool firstOn = !scene.IsPrimary;
-						(item.Data as Command).IsDisabled = !firstOn;
+						(item.Data as CommandItem).IsDisabled = !firstOn;
 						(view as CardView).ApplyState(true, false, !firstOn, false, null);
-					} else if (item.Data.Role == RenderQuality.SwitchBoth) {
+					} else if (item.Data.Quality == RenderQuality.SwitchBoth) {
 						bool bothOn = ((scene.IsPrimary && scene.IsReversed)
 							|| (!scene.IsPrimary && !scene.IsReversed));
-						(item.Data as Command).IsDisabled = !bothOn;
+						(item.Data as CommandItem).IsDisabled = !bothOn;
 						(view as CardView).ApplyState(true, false, !bothOn, false, null);
-					} else if (item.Data.Role == RenderQuality.SwitchEither) {
+					} else if (item.Data.Quality == RenderQuality.SwitchEither) {
 						bool eitherOn = ((scene.IsPrimary && !scene.IsReversed)
 							|| (!scene.IsPrimary && scene.IsReversed));
-						(item.Data as Command).IsDisabled = !eitherOn;
+						(item.Data as CommandItem).IsDisabled = !eitherOn;
 						(view as CardView).ApplyState(true, false, !eitherOn, false, null);
 					}
 				}
@@ -1123,14 +1123,14 @@ namespace DalraVel
 		{
 			if (IsOfKind(OrderKind.InfoMenu)) {
 				foreach (HybridViewBase view in PrimaryPanel.Children) {
-					ItemState item = itemsByKey[view.Id];
+					MenuNode item = itemsByKey[view.Id];
 					if (item.Kind == OrderKind.PositiveItem) {
-						item.State = ContentLoaders.Chart.Options.IsPositive
+						item.State = ContentLoaders.Context.Options.IsPositive
 							? NodeState.Visible : NodeState.Hidden;
 						(view as CardView).State = item.State;
 					}
 					if (item.Kind == OrderKind.NegativeItem) {
-						item.State = ContentLoaders.Chart.Options.IsPositive
+						item.State = ContentLoaders.Context.Options.IsPositive
 							? NodeState.Hidden : NodeState.Visible;
 						(view as CardView).State = item.State;
 					}
@@ -1145,14 +1145,14 @@ namespace DalraVel
 		public void ApplyStatusFlags()
 		{
 			if (IsOfKind(OrderKind.StatusMenu)) {
-				NodeState itemState = ContentLoaders.Chart.Alerts.Count > 0
+				NodeState itemState = ContentLoaders.Context.Alerts.Count > 0
 					? NodeState.Visible : NodeState.Hidden;
 				bool recording = ContentLoaders.Player.IsRecording;
 				NodeState hintState = (ContentLoaders.IsGuest && ContentLoaders.Player.IsRecording
-					&& ContentLoaders.Chart.Alerts.Count == 0)
+					&& ContentLoaders.Context.Alerts.Count == 0)
 					? NodeState.Visible : NodeState.Hidden;
 				foreach (HybridViewBase view in PrimaryPanel.Children) {
-					ItemState item = itemsByKey[view.Id];
+					MenuNode item = itemsByKey[view.Id];
 					if (item.Kind == OrderKind.StatusItem) {
 						item.State = itemState;
 						(view as CardView).State = item.State;
@@ -1170,7 +1170,7 @@ namespace DalraVel
 			if (IsOfKind(OrderKind.LinkList)) {
 				foreach (HybridViewBase view in PrimaryPanel.Children) {
 					CardView card = view as CardView;
-					ItemState item = itemsByKey[view.Id];
+					MenuNode item = itemsByKey[view.Id];
 					if (card.Tooltip == key) {
 						card.LabelText = "" + count;
 					}
@@ -1187,14 +1187,14 @@ namespace DalraVel
 		/// </summary>
 		void CreateFrames()
 		{
-			Size frameSize = (ContentLoaders.Chart as ChartContext)
-				.Layout.Bounds.Extent;
+			Size frameSize = (ContentLoaders.Context as ChartContext)
+				.MainView.Bounds.Size;
 			Session.Layout.Bounds.Aspect = frameSize.Aspect;
 			Session.Layout.Available = frameSize.Clone();
 			primaryFrame = new ContainerFrame(host.Context);
 			primaryFrame.DebugName = "cpbn";
-			primaryFrame.SetPosition(Session.Layout.Bounds.Origin.X,
-				Session.Layout.Bounds.Origin.Y);
+			primaryFrame.SetPosition(Session.Layout.Bounds.Location.X,
+				Session.Layout.Bounds.Location.Y);
 			secondaryFrame = new ContainerFrame(host.Context);
 			secondaryFrame.DebugName = "bpbn";
 			PositionSecondaryFrame();
@@ -1203,14 +1203,14 @@ namespace DalraVel
 				false, host.Context);
 			rootCard.BuildLayers();
 			rootCard.DebugName = "glnp";
-			rootCard.PressTile(ContentLoaders.PrimaryEffect, true, true);
-			rootCard.OnRelease(ContentLoaders.SecondaryEffect, true);
+			rootCard.PressTile(ContentLoaders.FirstEffect, true, true);
+			rootCard.OnDetach(ContentLoaders.SecondEffect, true);
 			rootCard.SetPosition(0, 0);
 			primaryFrame.AddChild(rootCard);
 			primaryFrame.AddChild(PrimaryScroll);
 			secondaryFrame.AddChild(SecondaryScroll);
-			PrimaryPane.Owner = primaryFrame;
-			SecondaryPane.Owner = secondaryFrame;
+			PrimaryPane.ItemValue = primaryFrame;
+			SecondaryPane.ItemValue = secondaryFrame;
 			SubscribeRoot();
 		}
 
@@ -1227,16 +1227,16 @@ namespace DalraVel
 			return resu;
 		}
 
-		CardView CreateLinkCard(ItemInfo link)
+		CardView CreateLinkCard(SourceItem link)
 		{
 			CardView resu = new CardView(
-				link.Title, "" + link.Count,
-				link.IsDisabled, false, NodeState.Visible, false,
+				link.Title, "" + link.Counter,
+				!link.IsEnabled, false, NodeState.Visible, false,
 				HandleStyle.None, HandleKind.Item, false,
 				false, host.Context);
 			resu.BuildLayers();
 			resu.DebugName = "dcnm";
-			resu.Tooltip = link.Key;
+			resu.Tooltip = link.Id;
 			return resu;
 		}
 
@@ -1256,19 +1256,19 @@ namespace DalraVel
 				title = CurrentItem.GetTitle();
 			}
 			if (string.IsNullOrEmpty(title)) {
-				title = ContentLoaders.GetText("" + OrderKind.plgp);
+				title = ContentLoaders.IconPath("" + OrderKind.plgp);
 			}
 			return title;
 		}
 
-		string GetTitle(ItemState item)
+		string GetTitle(MenuNode item)
 		{
 			string title = "";
 			if (item != null) {
 				title = item.GetTitle();
 			}
 			if (string.IsNullOrEmpty(title)) {
-				title = ContentLoaders.GetText("" + OrderKind.plgp);
+				title = ContentLoaders.IconPath("" + OrderKind.plgp);
 			}
 			return title;
 		}
@@ -1282,15 +1282,15 @@ namespace DalraVel
 		{
 			double resu = 0;
 			if (itemsByKey != null) {
-				foreach (ItemState item in itemsByKey.Values) {
-					if (item.SourceType == ItemSource.Button) {
+				foreach (MenuNode item in itemsByKey.Values) {
+					if (item.SourceType == ItemSourceKind.Button) {
 						resu = resu + ContentLoaders.CellSize;
 					} else
-					if (item.SourceType == ItemSource.Range) {
+					if (item.SourceType == ItemSourceKind.Range) {
 						resu = resu + (ContentLoaders.CellSize * 2 + 100);
-					} else if (item.SourceType == ItemSource.Series) {
+					} else if (item.SourceType == ItemSourceKind.Series) {
 						resu = resu + (ContentLoaders.CellSize * 2 * 4);
-					} else if (item.SourceType == ItemSource.Slider) {
+					} else if (item.SourceType == ItemSourceKind.Slider) {
 						resu = resu + (ContentLoaders.CellSize * 2);
 					}
 				}
@@ -1315,11 +1315,11 @@ namespace DalraVel
 		/// A duplicate Id overwrites the old entry and logs a warning. Removing an Id that is
 		/// missing also only logs.
 		/// </summary>
-		void RegisterItem(string id, ItemState item)
+		void RegisterItem(string id, MenuNode item)
 		{
 			if (itemsByKey.ContainsKey(id)) {
 				itemsByKey[id] = item;
-				ConsoleLogger.Warn("rhln:dbl");
+				ConsoleLogger.Warning("rhln:dbl");
 			} else {
 				itemsByKey.Add(id, item);
 			}
@@ -1330,15 +1330,15 @@ namespace DalraVel
 			if (itemsByKey.ContainsKey(id)) {
 				itemsByKey.Remove(id);
 			} else {
-				ConsoleLogger.Warn("rhln:lpfn");
+				ConsoleLogger.Warning("rhln:lpfn");
 			}
 		}
 
-		void RegisterTrailItem(string id, ItemState item)
+		void RegisterTrailItem(string id, MenuNode item)
 		{
 			if (trailByKey.ContainsKey(id)) {
 				trailByKey[id] = item;
-				ConsoleLogger.Warn("rhln:cbl");
+				ConsoleLogger.Warning("rhln:cbl");
 			} else {
 				trailByKey.Add(id, item);
 			}
@@ -1349,7 +1349,7 @@ namespace DalraVel
 			if (trailByKey.ContainsKey(id)) {
 				trailByKey.Remove(id);
 			} else {
-				ConsoleLogger.Warn("rhln:gpfn");
+				ConsoleLogger.Warning("rhln:gpfn");
 			}
 		}
 
@@ -1361,9 +1361,9 @@ namespace DalraVel
 		{
 			if (IsOfKind(OrderKind.LinkMenu)) {
 				foreach (HybridViewBase view in PrimaryPanel.Children) {
-					ItemState item = itemsByKey[view.Id];
+					MenuNode item = itemsByKey[view.Id];
 					if (item.Kind == OrderKind.LinkList) {
-						item.State = (ContentLoaders.Links.Items.Count > 2
+						item.State = (ContentLoaders.Sources.Items.Count > 2
 							|| host.Queue.Length > 0)
 							? NodeState.Visible : NodeState.Hidden;
 						(view as CardView).State = item.State;
@@ -1375,10 +1375,10 @@ namespace DalraVel
 		void ApplyLinkTexts()
 		{
 			if (IsOfKind(OrderKind.LinkList)) {
-				if (ContentLoaders.Links != null && ContentLoaders.Links.Items != null) {
-					foreach (ItemInfo link in ContentLoaders.Links.Items) {
+				if (ContentLoaders.Sources != null && ContentLoaders.Sources.Items != null) {
+					foreach (SourceItem link in ContentLoaders.Sources.Items) {
 						if (!link.IsHidden) {
-							SetItemText(link.Key, link.Count);
+							SetItemText(link.Id, link.Counter);
 						}
 					}
 				}
@@ -1393,11 +1393,11 @@ namespace DalraVel
 			}
 		}
 
-		void SetRangeValue(double value, ItemState target)
+		void SetRangeValue(double value, MenuNode target)
 		{
 			if (target != null && target.Data is StopOrderSpec) {
 				foreach (HybridViewBase view in PrimaryPanel.Children) {
-					ItemState item = itemsByKey[view.Id];
+					MenuNode item = itemsByKey[view.Id];
 					if (target == item) {
 						(target.Data as StopOrderSpec).Value = value;
 						(view as RangeSlider).UpdateLayout();
@@ -1406,10 +1406,10 @@ namespace DalraVel
 			}
 		}
 
-		void NotifySelection(ItemState item)
+		void NotifySelection(MenuNode item)
 		{
-			if (ContentLoaders.Chart != null) {
-				ContentLoaders.Chart.Select(item);
+			if (ContentLoaders.Context != null) {
+				ContentLoaders.Context.Select(item);
 			}
 		}
 
@@ -1421,8 +1421,8 @@ namespace DalraVel
 		void BuildTrail()
 		{
 			ClearTrail();
-			ItemState ancestor = CurrentItem;
-			List<ItemState> ancestors = new List<ItemState>();
+			MenuNode ancestor = CurrentItem;
+			List<MenuNode> ancestors = new List<MenuNode>();
 			int index = 1;
 			while (ancestor != null && ancestor.Parent != null) {
 				ancestors.Add(ancestor.Parent);
@@ -1433,8 +1433,8 @@ namespace DalraVel
 				};
 				trailCard.BuildLayers();
 				trailCard.DebugName = "lggn" + ancestor.Level;
-				trailCard.PressTile(ContentLoaders.PrimaryEffect, true, true);
-				trailCard.OnRelease(ContentLoaders.SecondaryEffect, true);
+				trailCard.PressTile(ContentLoaders.FirstEffect, true, true);
+				trailCard.OnDetach(ContentLoaders.SecondEffect, true);
 				SecondaryPanel.InsertChildAt(0, trailCard);
 				SubscribeTrailItem(trailCard);
 				RegisterTrailItem(trailCard.Id, ancestor);
@@ -1456,28 +1456,28 @@ namespace DalraVel
 		void ToggleSecondary()
 		{
 			Session.ShowSecondary = !Session.ShowSecondary;
-			UpdateSecondaryVisibility(ContentLoaders.Chart.Options.SecondaryEnabled);
+			UpdateSecondaryVisibility(ContentLoaders.Context.Options.SecondaryEnabled);
 		}
 
 		void SubscribeRoot()
 		{
 			rootCard.SingleTapped += OnRootTapped;
-			eventLog.Add("qc");
+			eventLog.Register("qc");
 			rootCard.DoubleTapped += OnRootDoubleTapped;
-			eventLog.Add("cd");
+			eventLog.Register("cd");
 			rootCard.UpdateItem(CommandKind.Drag);
 			rootCard.Dragged += OnRootDragged;
-			eventLog.Add("rd");
+			eventLog.Register("rd");
 		}
 
 		void UnsubscribeRoot()
 		{
 			rootCard.SingleTapped -= OnRootTapped;
-			eventLog.Remove("qc");
+			eventLog.Unregister("qc");
 			rootCard.DoubleTapped -= OnRootDoubleTapped;
-			eventLog.Remove("cd");
+			eventLog.Unregister("cd");
 			rootCard.Dragged -= OnRootDragged;
-			eventLog.Remove("rd");
+			eventLog.Unregister("rd");
 		}
 
 		/// <summary>
@@ -1488,30 +1488,30 @@ namespace DalraVel
 		{
 			if (view is CardView) {
 				view.SingleTapped += OnItemTapped;
-				eventLog.Add("lnf");
+				eventLog.Register("lnf");
 			} else if (view is RangeSlider) {
 				(view as RangeSlider).ValueChanged += OnRangeValueChanged;
 				RangeSlider range = view as RangeSlider;
-				eventLog.Add("lgbn");
+				eventLog.Register("lgbn");
 				range.DragStarted += OnRangeDragStarted;
-				eventLog.Add("blbn");
+				eventLog.Register("blbn");
 				range.DragEnded += OnRangeDragEnded;
-				eventLog.Add("clbn");
+				eventLog.Register("clbn");
 			} else if (view is ChartSeriesGroup) {
 				(view as ChartSeriesGroup).ValueChanged += OnSeriesValueChanged;
 				ChartSeriesGroup series = view as ChartSeriesGroup;
-				eventLog.Add("rdc");
+				eventLog.Register("rdc");
 				series.DragStarted += OnSeriesDragStarted;
-				eventLog.Add("gdc");
+				eventLog.Register("gdc");
 				series.DragEnded += OnSeriesDragEnded;
-				eventLog.Add("ldc");
+				eventLog.Register("ldc");
 				series.Committed += OnSeriesCommitted;
-				eventLog.Add("hdc");
+				eventLog.Register("hdc");
 			} else if (view is SingleSlider) {
 				SingleSlider slider = view as SingleSlider;
 				slider.UpdateItem(CommandKind.Tap);
 				slider.SingleTapped += OnSliderTapped;
-				eventLog.Add("mflm");
+				eventLog.Register("mflm");
 			}
 		}
 
@@ -1519,29 +1519,29 @@ namespace DalraVel
 		{ 
 			if (view is CardView) {
 				view.SingleTapped -= OnItemTapped;
-				eventLog.Remove("lnf");
+				eventLog.Unregister("lnf");
 			} else if (view is RangeSlider) {
 				(view as RangeSlider).ValueChanged -= OnRangeValueChanged;
 				RangeSlider range = view as RangeSlider;
-				eventLog.Remove("lgbn");
+				eventLog.Unregister("lgbn");
 				range.DragStarted -= OnRangeDragStarted;
-				eventLog.Remove("blbn");
+				eventLog.Unregister("blbn");
 				range.DragEnded -= OnRangeDragEnded;
-				eventLog.Remove("clbn");
+				eventLog.Unregister("clbn");
 			} else if (view is ChartSeriesGroup) {
 				(view as ChartSeriesGroup).ValueChanged -= OnSeriesValueChanged;
 				ChartSeriesGroup series = view as ChartSeriesGroup;
-				eventLog.Remove("rdc");
+				eventLog.Unregister("rdc");
 				series.DragStarted -= OnSeriesDragStarted;
-				eventLog.Remove("gdc");
+				eventLog.Unregister("gdc");
 				series.DragEnded -= OnSeriesDragEnded;
-				eventLog.Remove("ldc");
+				eventLog.Unregister("ldc");
 				series.Committed -= OnSeriesCommitted;
-				eventLog.Remove("hdc");
+				eventLog.Unregister("hdc");
 			} else if (view is SingleSlider) {
 				SingleSlider slider = view as SingleSlider;
 				slider.SingleTapped -= OnSliderTapped;
-				eventLog.Remove("mflm");
+				eventLog.Unregister("mflm");
 			}
 		}
 
@@ -1549,7 +1549,7 @@ namespace DalraVel
 		{
 			if (view is CardView) {
 				view.SingleTapped += OnTrailItemTapped;
-				eventLog.Add("gnf");
+				eventLog.Register("gnf");
 			}
 		}
 
@@ -1557,7 +1557,7 @@ namespace DalraVel
 		{
 			if (view is CardView) {
 				view.SingleTapped -= OnTrailItemTapped;
-				eventLog.Remove("gnf");
+				eventLog.Unregister("gnf");
 			}
 		}
 
@@ -1572,7 +1572,7 @@ namespace DalraVel
 					&& (CurrentItem.Kind == OrderKind.LinkMenu || CurrentItem.Kind == OrderKind.ConfirmMenu)) {
 					await host.CloseAsync();
 				} else {
-					ItemState parent = CurrentItem.Parent;
+					MenuNode parent = CurrentItem.Parent;
 					if (parent != null) {
 						BuildItems(parent.Children, true);
 					} else {
@@ -1591,7 +1591,7 @@ namespace DalraVel
 
 		void OnRootDragged(Object sender, DragEventArgs args)
 		{
-			host.MoveItem(args.Source, args.Target);
+			host.MoveItem(args.Item, args.Position);
 		}
 
 		/// <summary>
@@ -1601,11 +1601,11 @@ namespace DalraVel
 		async void OnItemTapped(Object sender, EventArgs args)
 		{
 			string id = (sender as HybridViewBase).Id;
-			ItemState item = itemsByKey[id];
+			MenuNode item = itemsByKey[id];
 			bool disabled = false;
 			if (item.Data != null
-				&& item.Data is Command) {
-				disabled = (item.Data as Command).IsDisabled;
+				&& item.Data is CommandItem) {
+				disabled = (item.Data as CommandItem).IsDisabled;
 			}
 			if (!disabled) {
 				if (item.Children.Count > 0) {
@@ -1619,7 +1619,7 @@ namespace DalraVel
 		void OnTrailItemTapped(Object sender, EventArgs args)
 		{
 			string id = (sender as HybridViewBase).Id;
-			ItemState item = trailByKey[id];
+			MenuNode item = trailByKey[id];
 			if (item.Children.Count > 0) {
 				BuildItems(item.Children, true);
 			}
@@ -1633,15 +1633,15 @@ namespace DalraVel
 		{
 			PrimaryScroll.DisableTouch();
 			string id = (sender as HybridViewBase).Id;
-			ItemState item = itemsByKey[id];
+			MenuNode item = itemsByKey[id];
 			(item.Data as StopOrderSpec).IsDragging = true;
 			host.BeginEdit(item);
 		}
 
-		void OnRangeValueChanged(Object sender, PriceEditArgs args)
+		void OnRangeValueChanged(Object sender, ModeEventArgs args)
 		{
 			string id = (sender as HybridViewBase).Id;
-			ItemState item = itemsByKey[id];
+			MenuNode item = itemsByKey[id];
 			RangeSlider range = sender as RangeSlider;
 			host.UpdateValue(item, range.Value, false);
 		}
@@ -1650,30 +1650,30 @@ namespace DalraVel
 		{
 			PrimaryScroll.EnableTouch();
 			string id = (sender as HybridViewBase).Id;
-			ItemState item = itemsByKey[id];
+			MenuNode item = itemsByKey[id];
 			RangeSlider range = sender as RangeSlider;
 			host.UpdateValue(item, range.Value, true);
 		}
 
-		void OnSeriesDragStarted(Object sender, InputEvent2 args)
+		void OnSeriesDragStarted(Object sender, ChangedEventArgs args)
 		{
 			PrimaryScroll.DisableTouch();
 		}
 
-		void OnSeriesValueChanged(Object sender, InputEvent2 args)
+		void OnSeriesValueChanged(Object sender, ChangedEventArgs args)
 		{
 			Effect effect = Utilities.BuildEffect(sender as ChartSeriesGroup);
 			string id = (sender as HybridViewBase).Id;
-			ItemState item = itemsByKey[id];
+			MenuNode item = itemsByKey[id];
 			host.UpdateEffect(item, effect, args, false);
 		}
 
-		void OnSeriesDragEnded(Object sender, InputEvent2 args)
+		void OnSeriesDragEnded(Object sender, ChangedEventArgs args)
 		{
 			PrimaryScroll.EnableTouch();
 			Effect effect = Utilities.BuildEffect(sender as ChartSeriesGroup);
 			string id = (sender as HybridViewBase).Id;
-			ItemState item = itemsByKey[id];
+			MenuNode item = itemsByKey[id];
 			host.UpdateEffect(item, effect, args, true);
 		}
 
@@ -1681,16 +1681,16 @@ namespace DalraVel
 		/// The commit stores the easing in the global effect that matches the event code. Other
 		/// codes are ignored.
 		/// </summary>
-		void OnSeriesCommitted(Object sender, InputEvent2 args)
+		void OnSeriesCommitted(Object sender, ChangedEventArgs args)
 		{
 			Easing easing = (sender as ChartSeriesGroup).IsInverted
 				? Easing.Reversed : Easing.Normal;
-			switch (args.Code) {
-			case EventCode.Primary:
-				ContentLoaders.PrimaryEffect.Setup.Easing = easing;
+			switch (args.Mode) {
+			case FlipMode.Primary:
+				ContentLoaders.FirstEffect.Setup.Easing = easing;
 				break;
-			case EventCode.Secondary:
-				ContentLoaders.SecondaryEffect.Setup.Easing = easing;
+			case FlipMode.Secondary:
+				ContentLoaders.SecondEffect.Setup.Easing = easing;
 				break;
 			}
 		}
@@ -1729,14 +1729,14 @@ namespace DalraVel
 			if (disposing) {
 				UnsubscribeRoot();
 				ClearPrimaryItems();
-				ConsoleLogger.Release(eventLog.Report());
+				ConsoleLogger.Release(eventLog.Dump());
 				primaryFrame.RemoveChild(rootCard);
 				primaryFrame.RemoveChild(PrimaryScroll);
 				secondaryFrame.RemoveChild(SecondaryScroll);
 				rootCard.Dispose();
-				PrimaryPane.Owner = null;
+				PrimaryPane.ItemValue = null;
 				((IDisposable)PrimaryPane).Dispose();
-				SecondaryPane.Owner = null;
+				SecondaryPane.ItemValue = null;
 				((IDisposable)SecondaryPane).Dispose();
 				primaryFrame.Dispose();
 				secondaryFrame.Dispose();
