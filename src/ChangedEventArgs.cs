@@ -10,5 +10,17 @@ namespace DalraVel
 		public FlipMode Kind;
 		public FlipMode Mode;
 		public double Value;
+
+		public ChangedEventArgs()
+		{
+		}
+
+		// ConnectionTest (as InputEvent2): its two codes and a value.
+		public ChangedEventArgs(FlipMode first, FlipMode second, int value)
+		{
+			Kind = first;
+			Mode = second;
+			Value = value;
+		}
 	}
 }

@@ -1,11 +1,2 @@
-namespace DalraVel
-{
-	/// <summary>
-	/// The codes of a control's input.
-	/// </summary>
-	public enum EventCode
-	{
-		ikp,
-		mkp,
-	}
-}
+// EventCode is FlipMode (what a control sets; ChartOrderManager's and ConnectionTest's codes): one enum under two names, joined here for the whole build.
+global using EventCode = DalraVel.FlipMode;

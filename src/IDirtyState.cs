@@ -36,5 +36,7 @@ namespace DalraVel
 		public bool fdnm;
 		// ConnectionTest: the kind a scene gave the item when it took it (SceneDescription's lqg, lrl, gbl, bdl).
 		public TimeInForce rdrn;
+		// ChartOrderManager: the name of the data's type.
+		public string TypeName { get { return GetType().Name; } }
 	}
 }

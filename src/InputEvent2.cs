@@ -1,12 +1,2 @@
-namespace DalraVel
-{
-	/// <summary>
-	/// An input of a control: its two codes and a value.
-	/// </summary>
-	public class InputEvent2
-	{
-		public InputEvent2(EventCode first, EventCode second, int value)
-		{
-		}
-	}
-}
+// InputEvent2 is ChangedEventArgs (its two codes and a value): one class under two names, joined here for the whole build.
+global using InputEvent2 = DalraVel.ChangedEventArgs;

@@ -1,9 +1,2 @@
-namespace DalraVel
-{
-	/// <summary>
-	/// What is known of an item.
-	/// </summary>
-	public class ItemInfo
-	{
-	}
-}
+// ItemInfo is SourceItem (a link is a source as the remote panel shows it): one class under two names, joined here for the whole build.
+global using ItemInfo = DalraVel.SourceItem;

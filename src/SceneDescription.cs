@@ -98,5 +98,9 @@ namespace DalraVel
 		{
 			grrn = ldpp.gqqn.Select(item => item.rdrn).Distinct().ToList();
 		}
+
+		// ChartOrderManager: which of its switches a switch menu enables.
+		public bool IsPrimary;
+		public bool IsReversed;
 	}
 }
