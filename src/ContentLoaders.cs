@@ -142,6 +142,9 @@ namespace DalraVel
 		public static class hfqm
 		{
 			public static bool prgn, ddg, cqfm, rdg;
+			// ScreenBase: a scene screen shows its heads-up display briefly on each refresh (ldmn, on), and is not moved
+			// clear of an anchor (bqgn).
+			public static bool ldmn = true, bqgn;
 		}
 
 		public static class mpbn
@@ -446,5 +449,13 @@ namespace DalraVel
 		/// The height of the page panel's toolbar, above its lists.
 		/// </summary>
 		public static double HeaderHeight = 48;
+
+		// ScreenBase: a double tap on a scene's board is not handed on (mpcm); the board's other picture (dmh).
+		public static bool mpcm;
+
+		public static string dmh()
+		{
+			return GetDefaultIcon();
+		}
 	}
 }

@@ -8,5 +8,7 @@ namespace DalraVel
 		kUC_CatalogPages,
 		kUC_CatalogDocs,
 		kUC_CatalogTexts,
+		// ScreenBase: a scene shown under the others (its left panel goes first).
+		Underlay,
 	}
 }

@@ -34,5 +34,7 @@ namespace DalraVel
 		public RenderQuality Quality;
 		public string gcmn;
 		public bool fdnm;
+		// ScreenBase: the code of a state that a screen enters or leaves.
+		public EventCode Code;
 	}
 }

@@ -36,6 +36,11 @@ namespace DalraVel
 			guide.Build();
 			guide.Layout(new Bounds(0, 0, 320, 160));
 			Root.AddView(guide.RootPanel.View);
+			// 001: the scene screen (SessionController is ScreenBase's screen) on a scene with its heads-up display.
+			var scene = new SceneDescription();
+			ScreenBase screen = new SessionController();
+			screen.Initialize(new RenderWrapper(new SceneRenderer(this), scene, null) { bcpn = new RenderWrapper.Part<Hud> { mpfm = new Hud(scene, this) } });
+			Root.AddView(((HybridViewBase)screen.Group).View);
 			Log.Info("DalraVel", "started");
 			Finish();
 		}

@@ -6,5 +6,19 @@ namespace DalraVel
 	public class PointSpec
 	{
 		public Brush2 Color = new Brush2();
+
+		// ScreenBase: a scene's colour, which its easing runs, a copy (nmc) keeps and the auto-advance steps (fnhn:
+		// its red, green and blue parts move round by one).
+		public Easing Easing;
+
+		public PointSpec nmc()
+		{
+			return new PointSpec { Color = new Brush2(Color.r, Color.g, Color.b), Easing = Easing };
+		}
+
+		public void fnhn()
+		{
+			Color = new Brush2(Color.b, Color.r, Color.g);
+		}
 	}
 }

@@ -34,5 +34,35 @@ namespace DalraVel
 			var frame = Layout.Frame;
 			return frame.Location.X >= 0 && frame.Location.Y >= 0 && frame.Location.X + frame.Size.Width <= area.Width && frame.Location.Y + frame.Size.Height <= area.Height;
 		}
+
+		// ScreenBase: the scene as a screen shows it: its kind (frgm), its colour (gph, stepped by the auto-advance at
+		// the rate fph; pnh is the colour kept when an input stops it) and the opacity it is drawn with (cnh), its
+		// board's picture (mmrp); whether it has a backdrop (fncp), is dragged (lrpn), shows its board node and takes no
+		// input on its panels (plbp), has stopped (qrbp), shows a result for its left (mlgp) or right (dppn) panel,
+		// hides its shared corner tiles (chfp) and shows its restart button (mbmp); the state its controller and tiles
+		// follow (hrrn); its countdown: on (prg), its length in seconds (gbg) and the share of it reached (hrg); how far
+		// it is moved up (fnqn), and the replay's own place (llbp, fpfp); its carousel's axis and transitions (dbhp,
+		// mccp, dbhm); and nlbp, mncm as the screen sets them.
+		public EffectKind frgm;
+		public PointSpec gph = new PointSpec();
+		public PointSpec pnh;
+		public double fph;
+		public double cnh = 1;
+		public string mmrp = ContentLoaders.GetDefaultIcon();
+		public bool fncp, lrpn, nlbp, llbp, mlgp, dppn, plbp, qrbp, chfp, mbmp, prg;
+		public NodeState hrrn = NodeState.Visible;
+		public double gbg, hrg, fnqn;
+		public SceneDescription fpfp;
+		public int mncm;
+		public LineStyle dbhp;
+		public TransitionStyle mccp, dbhm;
+
+		/// <summary>
+		/// The zone a drag of the scene works on: any zone but None (Default) marks it dragged.
+		/// </summary>
+		public void hnpp(ViewState zone)
+		{
+			lrpn = zone != ViewState.None;
+		}
 	}
 }

@@ -37,5 +37,8 @@ namespace DalraVel
 		public void SelectFile(int index) { SelectedFile = index; }
 		public void RenamePath(string path, string name) { Renamed = new KeyValuePair<string, string>(path, name); }
 		public void RenameValue(decimal value, string name) { Renamed = new KeyValuePair<string, string>(value.ToString(System.Globalization.CultureInfo.InvariantCulture), name); }
+
+		// ScreenBase: a scene screen hands on its scene once it is built: the scene is opened (its key) and drawn.
+		public void fnqp(SceneDescription scene) { Opened = scene.Key; Refresh(); }
 	}
 }

@@ -13,6 +13,8 @@ namespace DalraVel
 		public Brush2 DarkColor = new Brush2(0, 0, 0);
 		public Brush2 mpqm = new Brush2(32, 32, 32);
 		public Brush2 lpqm = new Brush2(240, 240, 240);
+		// ScreenBase: the border of a scene's backdrop.
+		public Brush2 pmqm = new Brush2(128, 128, 128);
 
 		public Theme(DisplayFormat format, bool dark)
 		{

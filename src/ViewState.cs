@@ -15,5 +15,7 @@ namespace DalraVel
 		TopRight,
 		BottomLeft,
 		BottomRight,
+		// ScreenBase: no zone.
+		Default = None,
 	}
 }

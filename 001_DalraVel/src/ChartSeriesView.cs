@@ -56,7 +56,7 @@ namespace DalraVel
 			RegisterEvents();
 		}
 
-		public void ToggleAttachment(bool attach)
+		public override void ToggleAttachment(bool attach)
 		{
 			// Only a tile with gdbp set is ever detached; one without stays attached with a gray
 			// background at 0.01 opacity, whatever attach says.
@@ -82,7 +82,7 @@ namespace DalraVel
 			}
 		}
 
-		public void UpdateVisibility()
+		public override void UpdateVisibility()
 		{
 			if (Model.dhfp)
 				container.State = NodeState.Hidden;
@@ -94,7 +94,7 @@ namespace DalraVel
 		/// Does the layer render for mouse actions?
 		/// </summary>
 		/// <param name="detached"></param>
-		public void SetAttached(bool detached)
+		public override void SetAttached(bool detached)
 		{
 			// True removes the container from ParentFrame, false adds it back; either is a no-op
 			// when already in that state.
@@ -154,7 +154,7 @@ namespace DalraVel
 		/// <summary>
 		/// Set up layer/graphic bounds
 		/// </summary>
-		public void Relayout()
+		public override void Relayout()
 		{
 			// Set layer bounds
 			container.SetPadding(0, 0, 0, 0);
@@ -186,7 +186,7 @@ namespace DalraVel
 		/// <summary>
 		/// Move the retangle without changing the existing shape
 		/// </summary>
-		public void ApplyBounds()
+		public override void ApplyBounds()
 		{
 			// Unlike Relayout, only the container bounds are reapplied; children keep their bounds
 			// and z order.
@@ -777,7 +777,7 @@ namespace DalraVel
 			}
 		}
 
-		public ResourceSource Model
+		public override ResourceSource Model
 		{
 			get
 			{

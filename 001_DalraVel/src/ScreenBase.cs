@@ -40,7 +40,7 @@ namespace DalraVel
 
 		protected List<PlayerPanel> playerPanels;
 
-		protected Controller controller;
+		protected ScreenController controller;
 
 		protected HybridViewBase boardNode;
 
@@ -94,7 +94,7 @@ namespace DalraVel
 		{
 			get
 			{
-				return context.lmmn;
+				return context.Model;
 			}
 		}
 
@@ -126,7 +126,7 @@ namespace DalraVel
 		{
 			get
 			{
-				return context.lmmn.cqcp;
+				return context.Model.Title;
 			}
 		}
 
@@ -134,7 +134,7 @@ namespace DalraVel
 		{
 			get
 			{
-				return context.lmmn.frgm;
+				return context.Model.frgm;
 			}
 		}
 
@@ -214,13 +214,13 @@ namespace DalraVel
 			restartSubscribed = false;
 			restartUnsubscribed = false;
 			context = wrapper;
-			sceneGroup = new ContainerFrame(context.npqm.rngn);
+			sceneGroup = new ContainerFrame(context.Renderer.Context);
 			sceneGroup.DebugName = session.frgm.ToString() + "-fmfm";
-			sceneGroup.SetBackgroundColor3(session.gph.lfc);
+			sceneGroup.SetBackgroundColor3(session.gph.Color);
 			sceneGroup.Speed = 1.0;
-			sceneGroup.State = session.phfm;
-			sceneGroup.Label = session.cqcp;
-			boardLayer = new ImageCell(context.npqm.rngn);
+			sceneGroup.State = session.Visibility;
+			sceneGroup.Label = session.Title;
+			boardLayer = new ImageCell(context.Renderer.Context);
 			boardLayer.DebugName = "mdfm";
 			boardLayer.Speed = 0.3;
 			SetBoardMode(false);
@@ -229,24 +229,24 @@ namespace DalraVel
 			if (context.bcpn != null)
 			{
 				boardNode = (context.bcpn.mpfm.mpfm as HybridViewBase);
-				boardNode.Label = session.cqcp;
+				boardNode.Label = session.Title;
 				sceneGroup.AddChild(boardNode);
 			}
 			// No reorder is needed here because ApplyZOrder runs once all layers are added.
 			UpdateControllers(false);
 			if (session.fncp)
 			{
-				backdrop = new BorderedFrame(context.npqm.rngn);
+				backdrop = new BorderedFrame(context.Renderer.Context);
 				backdrop.DebugName = "dmfm";
 				backdrop.Enabled = false;
-				backdrop.bhcn(NamedColor.Transparent);
+				backdrop.SetFillColor(NamedColor.Transparent);
 				sceneGroup.AddChild(backdrop);
 			}
 			ApplyZOrder();
 			StartBackdrop();
 			advanceTimer = new TimerNotifier();
 			advanceTimer.Label = "pdm:" + session.frgm;
-			context.npqm.fnqp(session);
+			context.Renderer.fnqp(session);
 			RefreshVisuals();
 			LayoutVisuals();
 			SubscribeEvents();
@@ -254,29 +254,29 @@ namespace DalraVel
 
 		private void CreateRestartButton()
 		{
-			restartButton = new CardView(session.mmrp, null, false, false, NodeState.Visible, false, HandleStyle.None, HandleKind.Button, false, false, context.npqm.rngn);
+			restartButton = new CardView(session.mmrp, null, false, false, NodeState.Visible, false, HandleStyle.None, HandleKind.Button, false, false, context.Renderer.Context);
 			restartButton.BuildLayers();
 			restartButton.DebugName = "rb";
 			restartButton.State = NodeState.Hidden;
-			restartButton.OnPress(new Effect
+			restartButton.OnAttach(new Effect
 			{
-				ddlp = new PointSpec
+				Fill = new PointSpec
 				{
-					lfc = ColorConverter.lfc(NamedColor.Accent),
-					rdlp = Easing.Linear
+					Color = ColorConverter.GetColor(NamedColor.Accent),
+					Easing = Easing.Linear
 				},
-				hbln = 1.0,
-				nrhm = 0.15
+				Opacity = 1.0,
+				Weight = 0.15
 			}, true);
-			restartButton.OnRelease(new Effect
+			restartButton.OnDetach(new Effect
 			{
-				ddlp = new PointSpec
+				Fill = new PointSpec
 				{
-					lfc = ColorConverter.lfc(NamedColor.Neutral),
-					rdlp = Easing.Linear
+					Color = ColorConverter.GetColor(NamedColor.Neutral),
+					Easing = Easing.Linear
 				},
-				hbln = 1.0,
-				nrhm = 0.15
+				Opacity = 1.0,
+				Weight = 0.15
 			}, true);
 			sceneGroup.AddChild(restartButton);
 			restartButton.SetTopBadge(HandleStyle.Restart);
@@ -307,7 +307,7 @@ namespace DalraVel
 			{
 				foreach (PlayerPanel panel in playerPanels)
 				{
-					(panel.mpfm as HybridViewBase).ZIndex = ViewState2.qgnp;
+					(panel.Element as HybridViewBase).ZIndex = ViewState2.qgnp;
 				}
 			}
 			if (backdrop != null)
@@ -346,43 +346,43 @@ namespace DalraVel
 		/// </summary>
 		protected void RefreshVisuals()
 		{
-			sceneGroup.SetBounds(session.cqhn.rrh);
+			sceneGroup.SetBounds(session.Layout.Frame);
 			context.bcpn.mpfm.gmfn();
 			if (playerPanels != null)
 			{
 				foreach (PlayerPanel panel in playerPanels)
 				{
-					panel.gmfn();
+					panel.Relayout();
 				}
 			}
 			LayoutBoardLayer();
 			LayoutRestartButton();
-			if (!context.lmmn.lrpn)
+			if (!context.Model.lrpn)
 			{
 				if (backdrop != null)
 				{
-					backdrop.SetBounds(0.0, 0.0, session.cqhn.rrh.rnbn.gcdm, session.cqhn.rrh.rnbn.cmcp);
+					backdrop.SetBounds(0.0, 0.0, session.Layout.Frame.Size.Width, session.Layout.Frame.Size.Height);
 					backdrop.SetStrokeWidth((session.nlbp ? 0 : 0));
 				}
 				if (controller != null)
 				{
 					controller.rlfn();
 				}
-				if (!ContentLoaders.bfbp && context.lmmn.llbp)
+				if (!ContentLoaders.bfbp && context.Model.llbp)
 				{
 					context.nrpp.lnfp.gnqp(true, true, true);
 				}
 				bool leftReady = context.bmgp != null && context.bmgp.mpfm != null;
 				if (leftReady)
 				{
-					context.bmgp.mpfm.gmfn();
+					context.bmgp.mpfm.LayoutPanels();
 				}
 				bool rightReady = context.mppn != null && context.mppn.mpfm != null;
 				if (rightReady)
 				{
-					context.mppn.mpfm.gmfn();
+					context.mppn.mpfm.LayoutPanels();
 				}
-				bool showResult = ((context.lmmn.mlgp && leftReady) || (context.lmmn.dppn && rightReady));
+				bool showResult = ((context.Model.mlgp && leftReady) || (context.Model.dppn && rightReady));
 				ApplyResult(showResult);
 				ClearHighlights();
 			}
@@ -405,29 +405,29 @@ namespace DalraVel
 
 		protected void LayoutVisuals()
 		{
-			sceneGroup.ResetBounds(session.cqhn.rrh);
+			sceneGroup.ResetBounds(session.Layout.Frame);
 			context.bcpn.mpfm.lfg();
 			if (playerPanels != null)
 			{
 				foreach (PlayerPanel panel in playerPanels)
 				{
-					panel.lfg();
+					panel.ApplyBounds();
 				}
 			}
 			if (boardLayer != null)
 			{
 				// The board is centred. With a width of 400 and a cell of 100, x is 150.
-				boardLayer.ResetBounds((session.cqhn.rrh.rnbn.gcdm - ContentLoaders.bcf) / 2.0, (session.cqhn.rrh.rnbn.cmcp - ContentLoaders.bcf) / 2.0, (double)ContentLoaders.bcf, (double)ContentLoaders.bcf);
+				boardLayer.ResetBounds((session.Layout.Frame.Size.Width - ContentLoaders.bcf) / 2.0, (session.Layout.Frame.Size.Height - ContentLoaders.bcf) / 2.0, (double)ContentLoaders.bcf, (double)ContentLoaders.bcf);
 			}
 			if (restartButton != null)
 			{
 				restartButton.ResetBounds((double)ContentLoaders.bcf, 0.0, (double)ContentLoaders.bcf, (double)ContentLoaders.bcf);
 			}
-			if (!context.lmmn.lrpn)
+			if (!context.Model.lrpn)
 			{
 				if (backdrop != null)
 				{
-					backdrop.ResetBounds(0.0, 0.0, session.cqhn.rrh.rnbn.gcdm, session.cqhn.rrh.rnbn.cmcp);
+					backdrop.ResetBounds(0.0, 0.0, session.Layout.Frame.Size.Width, session.Layout.Frame.Size.Height);
 				}
 			}
 		}
@@ -457,11 +457,11 @@ namespace DalraVel
 			}
 			if (context.bmgp != null && context.bmgp.mpfm != null)
 			{
-				context.bmgp.mpfm.clrn(false);
+				context.bmgp.mpfm.SetVisible(false);
 			}
 			if (context.mppn != null && context.mppn.mpfm != null)
 			{
-				context.mppn.mpfm.clrn(false);
+				context.mppn.mpfm.SetVisible(false);
 			}
 		}
 
@@ -475,34 +475,34 @@ namespace DalraVel
 			}
 			if (context.bmgp != null && context.bmgp.mpfm != null)
 			{
-				context.bmgp.mpfm.clrn(true);
+				context.bmgp.mpfm.SetVisible(true);
 			}
 			if (context.mppn != null && context.mppn.mpfm != null)
 			{
-				context.mppn.mpfm.clrn(true);
+				context.mppn.mpfm.SetVisible(true);
 			}
 		}
 
 		public void SyncVisibility()
 		{
-			sceneGroup.State = context.lmmn.phfm;
+			sceneGroup.State = context.Model.Visibility;
 		}
 
-		public void ApplyCommands(List<Command> commands)
+		public void ApplyCommands(List<CommandItem> commands)
 		{
-			foreach (Command item in commands)
+			foreach (CommandItem item in commands)
 			{
 				ApplyCommandAsync(item);
 			}
 		}
 
-		public abstract Task ApplyCommandAsync(Command command);
+		public abstract Task ApplyCommandAsync(CommandItem command);
 
-		public abstract void ApplyCommand(Command command);
+		public abstract void ApplyCommand(CommandItem command);
 
 		public virtual async Task OnStateEnterAsync(PriceSpec spec)
 		{
-			if (spec.nbpp == EventCode.Progress && session.prg)
+			if (spec.Code == EventCode.Progress && session.prg)
 			{
 				StartProgress(false);
 			}
@@ -514,7 +514,7 @@ namespace DalraVel
 		public virtual async Task OnStateExitAsync(PriceSpec spec)
 		{
 			// Unlike entering, exiting does not restart the progress when gmhn is set.
-			if (spec.nbpp == EventCode.Progress && !spec.gmhn && session.prg)
+			if (spec.Code == EventCode.Progress && !spec.gmhn && session.prg)
 			{
 				StartProgress(false);
 			}
@@ -525,7 +525,7 @@ namespace DalraVel
 
 		public virtual void OnInputReleased(InputEvent2 e)
 		{
-			if (e.nlr == EventCode.Animate)
+			if (e.Code == EventCode.Animate)
 			{
 				AdvanceFrame();
 			}
@@ -533,7 +533,7 @@ namespace DalraVel
 
 		public virtual void OnInputReceived(LimitOrderSpec order, InputEvent2 e)
 		{
-			switch (e.nlr)
+			switch (e.Code)
 			{
 			// Any animate input stops the stepping. Except for undo and redo, the current value is
 			// snapshotted into pnh, which AdvanceFrame restores when the rate is zero.
@@ -566,7 +566,7 @@ namespace DalraVel
 
 		public virtual void RefreshStatus()
 		{
-			context.lmmn.fpfp.mncm = viewState.pmfm;
+			context.Model.fpfp.mncm = viewState.pmfm;
 			sceneGroup.ZIndex = viewState.rmfm;
 			if (replay != null)
 			{
@@ -597,7 +597,7 @@ namespace DalraVel
 				if (restartButton == null)
 				{
 					CreateRestartButton();
-					restartButton.RedrawAll();
+					restartButton.Refresh();
 					restartButton.LayoutDescription();
 					LayoutRestartButton();
 					UpdateRestartButton();
@@ -617,7 +617,7 @@ namespace DalraVel
 			{
 				if (controllerNode == null && context.nrpp != null && context.nrpp.lbpp != null)
 				{
-					controller = (context.nrpp.lbpp as Controller);
+					controller = (context.nrpp.lbpp as ScreenController);
 					controllerNode = (controller.mpfm as HybridViewBase);
 					sceneGroup.AddChild(controllerNode);
 					ApplyControllerZIndex();
@@ -640,8 +640,8 @@ namespace DalraVel
 			{
 				foreach (PlayerPanel panel in playerPanels)
 				{
-					sceneGroup.RemoveChild(panel.mpfm as HybridViewBase);
-					panel.fmgn = null;
+					sceneGroup.RemoveChild(panel.Element as HybridViewBase);
+					panel.Parent = null;
 				}
 				playerPanels = null;
 			}
@@ -659,17 +659,17 @@ namespace DalraVel
 				controller.hchn(queue);
 				return;
 			}
-			context.cbrn.mpfm.cchn(queue);
+			context.cbrn.mpfm.SyncFromSnapshot(queue);
 		}
 
 		public void ShowFocusOverlay()
 		{
 			if (busyIndicator == null)
 			{
-				focusFrame = new BorderedFrame(context.npqm.rngn);
+				focusFrame = new BorderedFrame(context.Renderer.Context);
 				focusFrame.DebugName = "rfn";
 				sceneGroup.AddChild(focusFrame);
-				busyIndicator = new BusyIndicator(context.npqm.rngn);
+				busyIndicator = new BusyIndicator(context.Renderer.Context);
 				busyIndicator.DebugName = "bfn";
 				LayoutFocusOverlay();
 				StyleFocusOverlay();
@@ -779,12 +779,12 @@ namespace DalraVel
 
 		public void AttachLeftPanel()
 		{
-			leftPanelNode = (context.bmgp.mpfm.mpfm as HybridViewBase);
+			leftPanelNode = (context.bmgp.mpfm.Container as HybridViewBase);
 			if (sceneGroup.Children.IndexOf(leftPanelNode) < 0)
 			{
 				// Underlay panels are inserted as the first child, and the others are appended.
 				// The IndexOf check prevents adding a panel twice.
-				if (context.lmmn.frgm == EffectKind.Underlay)
+				if (context.Model.frgm == EffectKind.Underlay)
 				{
 					sceneGroup.InsertChild(0, leftPanelNode);
 				}
@@ -806,7 +806,7 @@ namespace DalraVel
 		{
 			if (context.mppn != null)
 			{
-				rightPanelNode = (context.mppn.mpfm.mpfm as HybridViewBase);
+				rightPanelNode = (context.mppn.mpfm.Container as HybridViewBase);
 				if (sceneGroup.Children.IndexOf(rightPanelNode) < 0)
 				{
 					sceneGroup.AddChild(rightPanelNode);
@@ -842,7 +842,7 @@ namespace DalraVel
 			{
 				foreach (PlayerPanel panel in playerPanels)
 				{
-					(panel.mpfm as HybridViewBase).Enabled = !session.plbp;
+					(panel.Element as HybridViewBase).Enabled = !session.plbp;
 				}
 			}
 		}
@@ -884,7 +884,7 @@ namespace DalraVel
 			{
 				foreach (PlayerPanel panel in playerPanels)
 				{
-					panel.clrn(state == NodeState.Visible);
+					panel.ToggleAttachment(state == NodeState.Visible);
 				}
 			}
 			RefreshPanels();
@@ -892,7 +892,7 @@ namespace DalraVel
 
 		public void SyncViewport()
 		{
-			sceneGroup.SetBackgroundColor2(session.gph.lfc, session.cnh);
+			sceneGroup.SetBackgroundColor2(session.gph.Color, session.cnh);
 		}
 
 		/// <summary>
@@ -941,7 +941,7 @@ namespace DalraVel
 				{
 					foreach (PlayerPanel panel in playerPanels)
 					{
-						panel.rlrn(true);
+						panel.SetAttached(true);
 					}
 				}
 			}
@@ -972,7 +972,7 @@ namespace DalraVel
 			}
 			if (backdrop != null)
 			{
-				backdrop.fnrn(ContentLoaders.qrc.pmqm, 1.0);
+				backdrop.SetStrokeColor(ContentLoaders.qrc.pmqm, 1.0);
 			}
 		}
 
@@ -982,15 +982,15 @@ namespace DalraVel
 			{
 				controller.lmb(force);
 			}
-			if (force || session.phfm == NodeState.Visible)
+			if (force || session.Visibility == NodeState.Visible)
 			{
 				if (context.bmgp != null && context.bmgp.mpfm != null)
 				{
-					context.bmgp.mpfm.lmb();
+					context.bmgp.mpfm.ApplyLeftLayout();
 				}
 				if (context.mppn != null && context.mppn.mpfm != null)
 				{
-					context.mppn.mpfm.lmb();
+					context.mppn.mpfm.ApplyLeftLayout();
 				}
 				StyleFocusOverlay();
 				StyleProgressBar();
@@ -1003,15 +1003,15 @@ namespace DalraVel
 			{
 				controller.nlb(force);
 			}
-			if (force || session.phfm == NodeState.Visible)
+			if (force || session.Visibility == NodeState.Visible)
 			{
 				if (context.bmgp != null && context.bmgp.mpfm != null)
 				{
-					context.bmgp.mpfm.nlb();
+					context.bmgp.mpfm.ApplyTopLayout();
 				}
 				if (context.mppn != null && context.mppn.mpfm != null)
 				{
-					context.mppn.mpfm.nlb();
+					context.mppn.mpfm.ApplyTopLayout();
 				}
 				StyleFocusOverlay();
 				StyleProgressBar();
@@ -1030,11 +1030,11 @@ namespace DalraVel
 				}
 				if (context.bmgp != null && context.bmgp.mpfm != null)
 				{
-					context.bmgp.mpfm.rmb();
+					context.bmgp.mpfm.ApplyWidths();
 				}
 				if (context.mppn != null && context.mppn.mpfm != null)
 				{
-					context.mppn.mpfm.rmb();
+					context.mppn.mpfm.ApplyWidths();
 				}
 				if (busyIndicator != null)
 				{
@@ -1058,15 +1058,15 @@ namespace DalraVel
 			}
 			if (context.bmgp != null && context.bmgp.mpfm != null)
 			{
-				context.bmgp.mpfm.fbb();
+				context.bmgp.mpfm.ResetColors();
 			}
 			if (context.mppn != null && context.mppn.mpfm != null)
 			{
-				context.mppn.mpfm.fbb();
+				context.mppn.mpfm.ResetColors();
 			}
 			if (restartButton != null)
 			{
-				restartButton.RedrawAll();
+				restartButton.Refresh();
 			}
 		}
 
@@ -1078,11 +1078,11 @@ namespace DalraVel
 			}
 			if (context.bmgp != null && context.bmgp.mpfm != null)
 			{
-				context.bmgp.mpfm.lqqp();
+				context.bmgp.mpfm.ResetFonts();
 			}
 			if (context.mppn != null && context.mppn.mpfm != null)
 			{
-				context.mppn.mpfm.lqqp();
+				context.mppn.mpfm.ResetFonts();
 			}
 			if (restartButton != null)
 			{
@@ -1098,11 +1098,11 @@ namespace DalraVel
 			}
 			if (context.bmgp != null && context.bmgp.mpfm != null)
 			{
-				context.bmgp.mpfm.fcqp();
+				context.bmgp.mpfm.ClearCells();
 			}
 			if (context.mppn != null && context.mppn.mpfm != null)
 			{
-				context.mppn.mpfm.fcqp();
+				context.mppn.mpfm.ClearCells();
 			}
 		}
 
@@ -1130,19 +1130,19 @@ namespace DalraVel
 					target = browser.GetCurrentDocument();
 					if (target != null)
 					{
-						target.hhpn.rbdm += sceneGroup.X + browser.X;
-						target.hhpn.mqcm += sceneGroup.Y + browser.Y;
+						target.Location.X += sceneGroup.X + browser.X;
+						target.Location.Y += sceneGroup.Y + browser.Y;
 					}
 				}
 				if (target == null)
 				{
 					if (context.mppn != null && context.mppn.mpfm != null)
 					{
-						target = context.mppn.mpfm.rpmp;
+						target = context.mppn.mpfm.FirstValue;
 					}
 					else if (context.bmgp != null && context.bmgp.mpfm != null)
 					{
-						target = context.bmgp.mpfm.rpmp;
+						target = context.bmgp.mpfm.FirstValue;
 					}
 				}
 				if (target == null && controller != null)
@@ -1159,8 +1159,8 @@ namespace DalraVel
 				{
 					// A target at 500 that is 120 tall ends at 620. Against an anchor top of 580
 					// that gives an overlap of 40, which the scene or the replay is moved up by.
-					double bottom = target.hhpn.mqcm + target.rnbn.cmcp;
-					double anchorTop = anchor.hhpn.mqcm;
+					double bottom = target.Location.Y + target.Size.Height;
+					double anchorTop = anchor.Location.Y;
 					double overlap = bottom - anchorTop;
 					if (overlap > 0.0)
 					{
@@ -1170,23 +1170,23 @@ namespace DalraVel
 			}
 			if (session.fnqn == 0.0)
 			{
-				sceneGroup.Y = session.cqhn.rrh.hhpn.mqcm;
+				sceneGroup.Y = session.Layout.Frame.Location.Y;
 				if (session.llbp)
 				{
-					(replay.SeriesObject as HybridViewBase).Y = session.fpfp.cqhn.rrh.hhpn.mqcm;
+					(replay.SeriesObject as HybridViewBase).Y = session.fpfp.Layout.Frame.Location.Y;
 				}
 			}
 			else if (offsetReplay)
 			{
-				sceneGroup.Y = session.cqhn.rrh.hhpn.mqcm;
-				(replay.SeriesObject as HybridViewBase).Y = session.fpfp.cqhn.rrh.hhpn.mqcm - session.fnqn;
+				sceneGroup.Y = session.Layout.Frame.Location.Y;
+				(replay.SeriesObject as HybridViewBase).Y = session.fpfp.Layout.Frame.Location.Y - session.fnqn;
 			}
 			else
 			{
-				sceneGroup.Y = session.cqhn.rrh.hhpn.mqcm - session.fnqn;
+				sceneGroup.Y = session.Layout.Frame.Location.Y - session.fnqn;
 				if (session.llbp)
 				{
-					(replay.SeriesObject as HybridViewBase).Y = session.fpfp.cqhn.rrh.hhpn.mqcm;
+					(replay.SeriesObject as HybridViewBase).Y = session.fpfp.Layout.Frame.Location.Y;
 				}
 			}
 		}
@@ -1195,8 +1195,8 @@ namespace DalraVel
 		{
 			if (infoDisplay != null)
 			{
-				infoDisplay.Axis = context.lmmn.dbhp;
-				infoDisplay.Transition = ((context.lmmn.dbhp == LineStyle.Horizontal) ? context.lmmn.mccp : context.lmmn.dbhm);
+				infoDisplay.Axis = context.Model.dbhp;
+				infoDisplay.Transition = ((context.Model.dbhp == LineStyle.Horizontal) ? context.Model.mccp : context.Model.dbhm);
 			}
 		}
 
@@ -1206,10 +1206,10 @@ namespace DalraVel
 			{
 				foreach (PlayerPanel panel in playerPanels)
 				{
-					if (panel.lmmn.rphn == HandlePosition.Shared)
+					if (panel.Model.rphn == HandlePosition.Shared)
 					{
-						panel.lmmn.dhfp = session.chfp;
-						panel.grb();
+						panel.Model.dhfp = session.chfp;
+						panel.UpdateVisibility();
 					}
 				}
 			}
@@ -1225,8 +1225,8 @@ namespace DalraVel
 			{
 				int size = ContentLoaders.bcf;
 				double innerSize = (double)size * 0.8;
-				focusFrame.SetBounds((session.cqhn.rrh.rnbn.gcdm - size) / 2.0, (session.cqhn.rrh.rnbn.cmcp - size) / 2.0, size, size);
-				busyIndicator.SetBounds((session.cqhn.rrh.rnbn.gcdm - innerSize) / 2.0, (session.cqhn.rrh.rnbn.cmcp - innerSize) / 2.0, innerSize, innerSize);
+				focusFrame.SetBounds((session.Layout.Frame.Size.Width - size) / 2.0, (session.Layout.Frame.Size.Height - size) / 2.0, size, size);
+				busyIndicator.SetBounds((session.Layout.Frame.Size.Width - innerSize) / 2.0, (session.Layout.Frame.Size.Height - innerSize) / 2.0, innerSize, innerSize);
 			}
 		}
 
@@ -1238,12 +1238,12 @@ namespace DalraVel
 		{
 			if (busyIndicator != null)
 			{
-				focusFrame.bhcn(context.gdlp.ddlp.lfc, context.gdlp.hbln);
-				focusFrame.fnrn(context.hdlp.ddlp.lfc, context.hdlp.hbln);
-				busyIndicator.SetTint(context.hdlp.ddlp.lfc);
-				focusFrame.Speed = context.gdlp.hbln;
-				focusFrame.SetCornerRadius(ContentLoaders.nhln(context.gdlp.nrhm) * ContentLoaders.dff, ContentLoaders.nhln(context.gdlp.nrhm) * ContentLoaders.dff);
-				focusFrame.SetStrokeWidth(ContentLoaders.nhln(context.hdlp.nrhm) * ContentLoaders.rrf);
+				focusFrame.SetFillColor(context.gdlp.Fill.Color, context.gdlp.Opacity);
+				focusFrame.SetStrokeColor(context.hdlp.Fill.Color, context.hdlp.Opacity);
+				busyIndicator.SetTint(context.hdlp.Fill.Color);
+				focusFrame.Speed = context.gdlp.Opacity;
+				focusFrame.SetCornerRadius(ContentLoaders.Scale(context.gdlp.Weight) * ContentLoaders.CornerUnit, ContentLoaders.Scale(context.gdlp.Weight) * ContentLoaders.CornerUnit);
+				focusFrame.SetStrokeWidth(ContentLoaders.Scale(context.hdlp.Weight) * ContentLoaders.StrokeUnit);
 			}
 		}
 
@@ -1251,7 +1251,7 @@ namespace DalraVel
 		{
 			if (boardLayer != null)
 			{
-				boardLayer.SetBounds((session.cqhn.rrh.rnbn.gcdm - ContentLoaders.bcf) / 2.0, (session.cqhn.rrh.rnbn.cmcp - ContentLoaders.bcf) / 2.0, (double)ContentLoaders.bcf, (double)ContentLoaders.bcf);
+				boardLayer.SetBounds((session.Layout.Frame.Size.Width - ContentLoaders.bcf) / 2.0, (session.Layout.Frame.Size.Height - ContentLoaders.bcf) / 2.0, (double)ContentLoaders.bcf, (double)ContentLoaders.bcf);
 			}
 		}
 
@@ -1268,11 +1268,11 @@ namespace DalraVel
 		{
 			if (progressBar != null)
 			{
-				progressBar.bhcn(context.gdlp.ddlp.lfc, context.gdlp.hbln);
-				progressBar.fnrn(context.hdlp.ddlp.lfc, context.hdlp.hbln);
-				progressBar.Speed = context.gdlp.hbln;
-				progressBar.SetCornerRadius(ContentLoaders.nhln(context.gdlp.nrhm) * ContentLoaders.dff, ContentLoaders.nhln(context.gdlp.nrhm) * ContentLoaders.dff);
-				progressBar.SetStrokeWidth(ContentLoaders.nhln(context.hdlp.nrhm) * ContentLoaders.rrf);
+				progressBar.SetFillColor(context.gdlp.Fill.Color, context.gdlp.Opacity);
+				progressBar.SetStrokeColor(context.hdlp.Fill.Color, context.hdlp.Opacity);
+				progressBar.Speed = context.gdlp.Opacity;
+				progressBar.SetCornerRadius(ContentLoaders.Scale(context.gdlp.Weight) * ContentLoaders.CornerUnit, ContentLoaders.Scale(context.gdlp.Weight) * ContentLoaders.CornerUnit);
+				progressBar.SetStrokeWidth(ContentLoaders.Scale(context.hdlp.Weight) * ContentLoaders.StrokeUnit);
 			}
 		}
 
@@ -1288,9 +1288,9 @@ namespace DalraVel
 			{
 				double barHeight = HalfCellSize;
 				double barWidth = barHeight / 2.0;
-				double trackHeight = session.crdp.cmcp;
-				double lastStart = session.crdp.fggm + trackHeight - barHeight;
-				double barTop = session.crdp.fggm + trackHeight * progressTimer.Progress;
+				double trackHeight = session.crdp.Height;
+				double lastStart = session.crdp.Top + trackHeight - barHeight;
+				double barTop = session.crdp.Top + trackHeight * progressTimer.Progress;
 				double reach = barTop;
 				double overflow = barTop - lastStart;
 				// reach is the absolute top coordinate, not the distance into the track, so this
@@ -1309,7 +1309,7 @@ namespace DalraVel
 					}
 					barHeight -= (int)overflow;
 				}
-				progressBar.SetBounds(session.crdp.prqn, barTop, barWidth, barHeight);
+				progressBar.SetBounds(session.crdp.Left, barTop, barWidth, barHeight);
 			}
 		}
 
@@ -1334,23 +1334,23 @@ namespace DalraVel
 						CommandKind.DragEnd
 					});
 					boardNode.SingleTapped += OnBoardTapped;
-					subscriptionLog.mpgp("hql");
+					subscriptionLog.Register("hql");
 					boardNode.DoubleTapped += OnBoardDoubleTapped;
-					subscriptionLog.mpgp("pql");
+					subscriptionLog.Register("pql");
 					boardNode.LongPressed += OnBoardLongPressed;
-					subscriptionLog.mpgp("gql");
+					subscriptionLog.Register("gql");
 					boardNode.Dragged += OnBoardDragged;
-					subscriptionLog.mpgp("mql");
+					subscriptionLog.Register("mql");
 					boardNode.PointerDown += OnBoardPointerDown;
-					subscriptionLog.mpgp("lql");
+					subscriptionLog.Register("lql");
 					boardNode.GestureReleased += OnBoardReleased;
-					subscriptionLog.mpgp("nql");
+					subscriptionLog.Register("nql");
 				}
 				SubscribeRestart();
 				if (advanceTimer != null)
 				{
 					advanceTimer.Ticked += OnAdvanceTick;
-					subscriptionLog.mpgp("ndm");
+					subscriptionLog.Register("ndm");
 				}
 				eventsSubscribed = true;
 				eventsUnsubscribed = false;
@@ -1362,7 +1362,7 @@ namespace DalraVel
 			if (restartButton != null && !restartSubscribed)
 			{
 				restartButton.SingleTapped += OnRestartTapped;
-				subscriptionLog.mpgp("bb");
+				subscriptionLog.Register("bb");
 				restartSubscribed = true;
 				restartUnsubscribed = false;
 			}
@@ -1373,7 +1373,7 @@ namespace DalraVel
 			if (restartButton != null && restartSubscribed && !restartUnsubscribed)
 			{
 				restartButton.SingleTapped -= OnRestartTapped;
-				subscriptionLog.gpgp("bb");
+				subscriptionLog.Unregister("bb");
 				restartUnsubscribed = true;
 				restartSubscribed = false;
 			}
@@ -1388,23 +1388,23 @@ namespace DalraVel
 				if (boardNode != null)
 				{
 					boardNode.SingleTapped -= OnBoardTapped;
-					subscriptionLog.gpgp("hql");
+					subscriptionLog.Unregister("hql");
 					boardNode.DoubleTapped -= OnBoardDoubleTapped;
-					subscriptionLog.gpgp("pql");
+					subscriptionLog.Unregister("pql");
 					boardNode.LongPressed -= OnBoardLongPressed;
-					subscriptionLog.gpgp("gql");
+					subscriptionLog.Unregister("gql");
 					boardNode.Dragged -= OnBoardDragged;
-					subscriptionLog.gpgp("mql");
+					subscriptionLog.Unregister("mql");
 					boardNode.PointerDown -= OnBoardPointerDown;
-					subscriptionLog.gpgp("lql");
+					subscriptionLog.Unregister("lql");
 					boardNode.GestureReleased -= OnBoardReleased;
-					subscriptionLog.gpgp("nql");
+					subscriptionLog.Unregister("nql");
 				}
 				UnsubscribeRestart();
 				if (advanceTimer != null)
 				{
 					advanceTimer.Ticked -= OnAdvanceTick;
-					subscriptionLog.gpgp("ndm");
+					subscriptionLog.Unregister("ndm");
 				}
 				eventsUnsubscribed = true;
 				eventsSubscribed = false;
@@ -1416,7 +1416,7 @@ namespace DalraVel
 			if (progressTicker != null && !progressTickerSubscribed)
 			{
 				progressTicker.Ticked += OnProgressTick;
-				subscriptionLog.mpgp("fp");
+				subscriptionLog.Register("fp");
 				progressTickerSubscribed = true;
 				progressTickerUnsubscribed = false;
 			}
@@ -1427,7 +1427,7 @@ namespace DalraVel
 			if (progressTicker != null && progressTickerSubscribed && !progressTickerUnsubscribed)
 			{
 				progressTicker.Ticked -= OnProgressTick;
-				subscriptionLog.gpgp("fp");
+				subscriptionLog.Unregister("fp");
 				progressTickerUnsubscribed = true;
 				progressTickerSubscribed = false;
 			}
@@ -1438,7 +1438,7 @@ namespace DalraVel
 			if (hudTimer != null && !hudTimerSubscribed)
 			{
 				hudTimer.Ticked += OnHudTimerTick;
-				subscriptionLog.mpgp("qcm");
+				subscriptionLog.Register("qcm");
 				hudTimerSubscribed = true;
 				hudTimerUnsubscribed = false;
 			}
@@ -1449,7 +1449,7 @@ namespace DalraVel
 			if (hudTimer != null && hudTimerSubscribed && !hudTimerUnsubscribed)
 			{
 				hudTimer.Ticked -= OnHudTimerTick;
-				subscriptionLog.gpgp("qcm");
+				subscriptionLog.Unregister("qcm");
 				hudTimerUnsubscribed = true;
 				hudTimerSubscribed = false;
 			}
@@ -1483,7 +1483,7 @@ namespace DalraVel
 			}
 			else if (progressBar == null)
 			{
-				progressBar = new BorderedFrame(context.npqm.rngn);
+				progressBar = new BorderedFrame(context.Renderer.Context);
 				progressBar.DebugName = "gp";
 				sceneGroup.AddChild(progressBar);
 				StyleProgressBar();
@@ -1564,12 +1564,12 @@ namespace DalraVel
 		{
 			session.lrpn = true;
 			PauseInput();
-			hitZone = Utilities.GetHitZone(e, new Point(sceneGroup.X, sceneGroup.Y), session.cqhn.rrh.rnbn, ContentLoaders.bcf);
+			hitZone = Utilities.GetHitZone(e, new Point(sceneGroup.X, sceneGroup.Y), session.Layout.Frame.Size, ContentLoaders.bcf);
 		}
 
 		private void OnBoardDragged(object sender, DragEventArgs e)
 		{
-			context.hfhn(e.hqlp, e.dqlp, e.lqlp, hitZone);
+			context.hfhn(e.DeltaX, e.DeltaY, e.Factor, hitZone);
 		}
 
 		/// <summary>
@@ -1591,7 +1591,7 @@ namespace DalraVel
 		/// <summary>
 		/// Handlers are unhooked before the timers are disposed. controllerNode and boardNode come
 		/// from context, so they are only removed, never disposed, here. Panels are let go by
-		/// clearing fmgn. The finalizer path only sets the flag.
+		/// clearing Parent. The finalizer path only sets the flag.
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
 		{
@@ -1602,7 +1602,7 @@ namespace DalraVel
 					UnsubscribeEvents();
 					UnsubscribeHudTimer();
 					UnsubscribeProgress();
-					ConsoleLogger.Release(subscriptionLog.pmdp());
+					ConsoleLogger.Release(subscriptionLog.Dump());
 					if (advanceTimer != null)
 					{
 						advanceTimer.Stop();
@@ -1638,8 +1638,8 @@ namespace DalraVel
 					{
 						foreach (PlayerPanel panel in playerPanels)
 						{
-							sceneGroup.RemoveChild(panel.mpfm as HybridViewBase);
-							panel.fmgn = null;
+							sceneGroup.RemoveChild(panel.Element as HybridViewBase);
+							panel.Parent = null;
 						}
 					}
 					if (controllerNode != null)

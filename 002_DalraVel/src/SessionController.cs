@@ -9,7 +9,7 @@ namespace DalraVel
 	/// Every member does nothing or returns a fixed value (Owner null, RetryCount 0); Members is
 	/// the only state, and no method here reads or changes it.
 	/// </summary>
-	public class SessionController : IGroupManager, IRecoverable, IDisposable
+	public class SessionController : ScreenBase, IGroupManager, IRecoverable, IDisposable
 	{
 		bool disposed;
 
@@ -193,13 +193,14 @@ namespace DalraVel
 			GC.SuppressFinalize (this);
 		}
 
-		protected virtual void Dispose (bool disposing)
+		protected override void Dispose (bool disposing)
 		{
 			// A repeated Dispose returns here, so calling it more than once has no further effect.
 			if(disposed) {
 				return;
 			}
 			this.disposed = true;
+			base.Dispose (disposing);
 		}
 
 		/// <summary>
@@ -208,6 +209,83 @@ namespace DalraVel
 		~SessionController ()
 		{
 			this.Dispose (false);
+		}
+
+		// ScreenBase: SessionController is the scene screen (ScreenBase tests `this is SessionController`); like its other
+		// members, what a screen adds does nothing, and its awaits are already complete.
+		protected override void ResetBoard ()
+		{
+		}
+
+		public override async Task ApplyCommandAsync (CommandItem command)
+		{
+			await Task.FromResult(true);
+		}
+
+		public override void ApplyCommand (CommandItem command)
+		{
+		}
+
+		public override void OnPointerDown (InputEvent2 e)
+		{
+		}
+
+		public override void OnPointerUp (InputEvent2 e)
+		{
+		}
+
+		public override void OnPointerMove (InputEvent2 e)
+		{
+		}
+
+		public override void OnPointerEnter (InputEvent2 e)
+		{
+		}
+
+		public override void OnPointerLeave (InputEvent2 e)
+		{
+		}
+
+		protected override async Task WaitForBoardAsync ()
+		{
+			await Task.FromResult(true);
+		}
+
+		public override void ClearHighlights ()
+		{
+		}
+
+		public override void SaveCheckpoint ()
+		{
+		}
+
+		public override void RefreshLayers ()
+		{
+		}
+
+		public override void LayoutLayers ()
+		{
+		}
+
+		public override void PauseInput ()
+		{
+		}
+
+		public override void ResumeInput ()
+		{
+		}
+
+		public override void UpdateInfo ()
+		{
+		}
+
+		public override async Task SettleAsync ()
+		{
+			await Task.FromResult(true);
+		}
+
+		public override void RebuildScene ()
+		{
 		}
 	}
 }

@@ -17,7 +17,7 @@ namespace DalraVel.Tests
 		static (GradientBuilder scene, ContainerFrame frame, ShadowedTextLabel label) Page(object context)
 		{
 			var scene = new GradientBuilder();
-			scene.crdp = new Dimensions(100, 34);
+			scene.crdp = new Bounds(0, 0, 100, 34);
 			return (scene, new ContainerFrame(context) { DebugName = "f" }, new ShadowedTextLabel(context) { DebugName = "l" });
 		}
 
