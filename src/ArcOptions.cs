@@ -17,5 +17,7 @@ namespace DalraVel
 		public bool mfrn;
 		public bool bfrn;
 		public bool dhfp;
+		// ScreenBase (as the state a screen enters or leaves, Mode its code): gmhn keeps the countdown going when it is left.
+		public bool gmhn;
 	}
 }

@@ -10,6 +10,8 @@ namespace DalraVel
 		public FlipMode Kind;
 		public FlipMode Mode;
 		public double Value;
+		// ScreenBase (as InputEvent2): the code an input comes with (Undo or Redo); its own code is Mode.
+		public FlipMode chbn;
 
 		public ChangedEventArgs()
 		{

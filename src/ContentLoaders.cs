@@ -142,6 +142,9 @@ namespace DalraVel
 		public static class hfqm
 		{
 			public static bool prgn, ddg, cqfm, rdg;
+			// ScreenBase: a scene screen shows its heads-up display briefly on each refresh (ldmn, on), and is not moved
+			// clear of an anchor (bqgn).
+			public static bool ldmn = true, bqgn;
 		}
 
 		public static class mpbn
@@ -507,6 +510,14 @@ namespace DalraVel
 				Scenes[key] = scene = new SceneDescription();
 			}
 			return scene;
+		}
+
+		// ScreenBase: a double tap on a scene's board is not handed on (mpcm); the board's other picture (dmh).
+		public static bool mpcm;
+
+		public static string dmh()
+		{
+			return GetDefaultIcon();
 		}
 	}
 }

@@ -14,5 +14,7 @@ namespace DalraVel
 		PLUGIN,
 		iktp,
 		Overlay,
+		// ScreenBase: a scene shown under the others (its left panel goes first).
+		Underlay,
 	}
 }

@@ -1,2 +1,2 @@
-// EventCode is FlipMode (what a control sets; ChartOrderManager's and ConnectionTest's codes): one enum under two names, joined here for the whole build.
+// EventCode is FlipMode (what a control sets; ChartOrderManager's, ConnectionTest's and ScreenBase's codes): one enum under two names, joined here for the whole build.
 global using EventCode = DalraVel.FlipMode;

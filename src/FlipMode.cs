@@ -29,5 +29,18 @@ namespace DalraVel
 		// ConnectionTest: the codes of an input it builds (as EventCode).
 		ikp,
 		mkp,
+		// ScreenBase (as EventCode): the codes of a state it enters or leaves and of an input it takes (progress,
+		// animate, and the undo and redo that an animate input comes with); SearchTest's and hlfm's gestures and quarters.
+		Progress,
+		Animate,
+		Undo,
+		Redo,
+		Tap,
+		Hold,
+		Drag,
+		Q0,
+		Q1,
+		Q3,
+		Q4,
 	}
 }

@@ -42,6 +42,11 @@ namespace DalraVel
 			ContentLoaders.Context.MainView = chart;
 			Root.AddView(chart.View);
 			new ChartHost(this, chart);
+			// 001: the scene screen (SessionController is ScreenBase's screen) on a scene with its heads-up display.
+			var scene = new SceneDescription();
+			ScreenBase screen = new SessionController();
+			screen.Initialize(new RenderWrapper(new SceneRenderer(this), scene, null) { bcpn = new RenderWrapper.Part<Hud> { mpfm = new Hud(scene, this) } });
+			Root.AddView(((HybridViewBase)screen.Group).View);
 			Log.Info("DalraVel", "started");
 			Finish();
 		}

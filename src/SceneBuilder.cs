@@ -24,7 +24,7 @@ namespace DalraVel
 
 		public void SetSize(Size size)
 		{
-			crdp = size;
+			crdp.Size = size;
 		}
 
 		public void Close()
