@@ -16,7 +16,7 @@ namespace DalraVel
 		}
 
 		// GridTest: a wrapper made for a scene on the test host draws in the host's root frame.
-		public ClipWrapper(ClipBuilder model, HostContext host) : this(null, model, host.Root)
+		public ClipWrapper(SceneDescription model, HostContext host) : this(null, (ClipBuilder)model, host.Root)
 		{
 		}
 

@@ -452,5 +452,8 @@ namespace DalraVel
 		{
 			return new ResourceSource { rrh = new Bounds(0, 0, size.Width, size.Height), rphn = corner, gdbp = background, frgm = style, dgrp = display, bbnm = label };
 		}
+
+		// SearchTest: whether the renderers cache their resources.
+		public static bool CacheEnabled = true;
 	}
 }

@@ -5,7 +5,8 @@ namespace DalraVel
 	/// </summary>
 	public class DataSource : IDirtyState
 	{
-		public string ImagePath;
+		// Its picture is the item state's image (a source that gives none shows the default icon).
+		public string ImagePath { get { return ImageName; } set { ImageName = value; } }
 		public string Caption;
 		public FlipMode Flip;
 	}

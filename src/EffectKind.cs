@@ -14,5 +14,7 @@ namespace DalraVel
 		PLUGIN,
 		iktp,
 		Overlay,
+		// RenderBenchmark: a scene drawn with a shadow.
+		Shadow,
 	}
 }

@@ -15,5 +15,15 @@ namespace DalraVel
 			Model = model;
 			Context = context;
 		}
+
+		// RenderBenchmark: an element made in the test host (the third argument is not read), and let go.
+		public ElementWrapper(ElementSource model, object context, bool flag) : this(model, context)
+		{
+		}
+
+		public void Dispose()
+		{
+			Item = null;
+		}
 	}
 }

@@ -7,5 +7,9 @@ namespace DalraVel
 	{
 		ikp,
 		mkp,
+		// SearchTest: the gestures that set a control off.
+		Tap,
+		Hold,
+		Drag,
 	}
 }

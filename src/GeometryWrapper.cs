@@ -4,7 +4,7 @@ namespace DalraVel
 	/// An axis pane being shown: its geometry, the Android context, the host whose element (a pane) holds its
 	/// items, and the item selected by a drag and where.
 	/// </summary>
-	public class GeometryWrapper
+	public class GeometryWrapper : System.IDisposable
 	{
 		public class PaneHost
 		{
@@ -28,6 +28,20 @@ namespace DalraVel
 		{
 			SelectedItem = item;
 			SelectedPosition = position;
+		}
+
+		// RenderBenchmark: a pane made in the test host, or with nothing; let go, it lets its pane go.
+		public GeometryWrapper(Geometry model, object context) : this(model, null, context)
+		{
+		}
+
+		public GeometryWrapper()
+		{
+		}
+
+		public void Dispose()
+		{
+			Host.Element = null;
 		}
 	}
 }

@@ -196,5 +196,18 @@ namespace DalraVel
 		// TestCaseBase: the test host: the activity the in-app tests build their widgets with, and the root frame they add them to.
 		public Android.App.Activity Activity;
 		public ContainerFrame Root;
+
+		// RenderBenchmark, SearchTest: the device and resource cache a renderer is given, and a render of the test
+		// host: its root frame, made in its activity where it has none, is laid out over the bounds.
+		public object GraphicsDevice;
+		public ResourceCache ResourceCache;
+
+		public System.Threading.Tasks.Task RenderAsync(Bounds bounds, RenderMode mode, RenderTarget target, StateBlock state)
+		{
+			if (Root == null)
+				Root = new ContainerFrame(Activity);
+			Root.SetBounds(bounds.Location.X, bounds.Location.Y, bounds.Size.Width, bounds.Size.Height);
+			return System.Threading.Tasks.Task.CompletedTask;
+		}
 	}
 }

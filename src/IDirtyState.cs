@@ -36,5 +36,10 @@ namespace DalraVel
 		public bool fdnm;
 		// ConnectionTest: the kind a scene gave the item when it took it (SceneDescription's lqg, lrl, gbl, bdl).
 		public TimeInForce rdrn;
+		// SearchTest: how long a control's options hold, what sets them off, and the codes of its first and second input.
+		public TimeInForce Lifetime;
+		public Trigger Activation;
+		public EventCode PrimaryEvent;
+		public EventCode SecondaryEvent;
 	}
 }

@@ -1,9 +1,10 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// The options of a series control.
+	/// The options of a series control: a dial's model, with the state of its label.
 	/// </summary>
-	public class LimitOrderSpec
+	public class LimitOrderSpec : ActionNode
 	{
+		public NodeState LabelState;
 	}
 }

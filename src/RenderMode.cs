@@ -12,5 +12,8 @@ namespace DalraVel
 		INVERTED_LANDSCAPE,
 		// ConnectionTest:
 		cgn,
+		// RenderBenchmark, SearchTest: how a renderer draws: all of it, or off the screen.
+		Full,
+		Offscreen,
 	}
 }

@@ -13,5 +13,8 @@ namespace DalraVel
 		check,
 		switched,
 		option,
+		// SearchTest:
+		Medium,
+		Highest,
 	}
 }

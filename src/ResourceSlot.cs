@@ -18,5 +18,15 @@ namespace DalraVel
 			mpfm = view;
 			view.Initialize(this);
 		}
+
+		// RenderBenchmark: a slot made with a type map (not read); disposing it disposes its tile.
+		public ResourceSlot(ResourceSource source, StateBlock map, object context) : this(source, context)
+		{
+		}
+
+		public void Dispose()
+		{
+			((System.IDisposable)mpfm).Dispose();
+		}
 	}
 }

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace DalraVel
 {
 	/// <summary>
-	/// A scene built as a figure: it starts at a point (MoveTo), takes rectangles, and is closed; SetSize
-	/// sets the size of its page.
+	/// A scene built as a figure: it starts at a point (MoveTo), takes rectangles, and is closed.
 	/// </summary>
 	public class SceneBuilder : SceneDescription
 	{
@@ -20,11 +19,6 @@ namespace DalraVel
 		public void AddRectangle(Point location, Size size)
 		{
 			Rectangles.Add(new Bounds(location.X, location.Y, size.Width, size.Height));
-		}
-
-		public void SetSize(Size size)
-		{
-			crdp = size;
 		}
 
 		public void Close()

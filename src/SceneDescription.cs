@@ -98,5 +98,24 @@ namespace DalraVel
 		{
 			grrn = ldpp.gqqn.Select(item => item.rdrn).Distinct().ToList();
 		}
+
+		// RenderBenchmark (SummaryTest): a scene's page size, its content (four lists of items) and whether it is built.
+		public List<List<IDocumentItem>> Content = new List<List<IDocumentItem>>();
+		public bool IsBuilt;
+
+		public void SetSize(Size size)
+		{
+			crdp = size;
+		}
+
+		public void SetContent(List<IDocumentItem> first, List<IDocumentItem> second, List<IDocumentItem> third, List<IDocumentItem> fourth)
+		{
+			Content = new List<List<IDocumentItem>> { first, second, third, fourth };
+		}
+
+		public void Build()
+		{
+			IsBuilt = true;
+		}
 	}
 }

@@ -37,5 +37,16 @@ namespace DalraVel
 		public void SelectFile(int index) { SelectedFile = index; }
 		public void RenamePath(string path, string name) { Renamed = new KeyValuePair<string, string>(path, name); }
 		public void RenameValue(decimal value, string name) { Renamed = new KeyValuePair<string, string>(value.ToString(System.Globalization.CultureInfo.InvariantCulture), name); }
+
+		// RenderBenchmark: a renderer made for a scene's wrapper in the test host; disposing it lets the wrapper go.
+		public SceneRenderer(RenderWrapper styles, object context) : this(context)
+		{
+			Styles = styles;
+		}
+
+		public void Dispose()
+		{
+			Styles.Dispose();
+		}
 	}
 }

@@ -5,5 +5,7 @@ namespace DalraVel
 	/// </summary>
 	public class StopOrderSpec : ArcOptions
 	{
+		// SearchTest: the step of its value.
+		public double Step;
 	}
 }

@@ -73,8 +73,8 @@ namespace DalraVel
         /// </summary>
         private static SceneDescription Arrange(SceneDescription scene)
         {
-            scene.SetLocation(new Point { X = 100d, Y = 100d });
-            scene.SetExtent(new Point { X = 300d, Y = 300d }, new Size { Width = 600d, Height = 600d });
+            scene.SetOrigin(new Point { X = 100d, Y = 100d });
+            scene.SetFrame(new Point { X = 300d, Y = 300d }, new Size { Width = 600d, Height = 600d });
             scene.SetSize(new Size { Width = 600d, Height = 600d });
             return scene;
         }
@@ -84,7 +84,7 @@ namespace DalraVel
             if (Options.Switches.ContentRenderer)
             {
                 // Each group replaces Context with a fresh log before its loop. FlushMessages must
-                // follow SetTestTime so that this group's result is written before the next group
+                // follow Complete so that this group's result is written before the next group
                 // overwrites Context.
                 Context = new ResultLog("nfpp.nfpp", Version);
 
@@ -104,7 +104,7 @@ namespace DalraVel
                 }
                 // The time is stamped after the loop, so it covers all Version iterations together
                 // rather than one pass.
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -122,7 +122,7 @@ namespace DalraVel
                     new ResourceSlot(new ResourceSource(), stateBlock, null).Dispose();
                     new ScopedCounter().Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -145,7 +145,7 @@ namespace DalraVel
                     holder.Attach(presenter);
                     holder.Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -168,7 +168,7 @@ namespace DalraVel
                     new GeometryWrapper(new Geometry(), hostContext).Dispose();
                     new GeometryWrapper().Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -184,7 +184,7 @@ namespace DalraVel
                 for (int testCounter = 0; testCounter < Version; testCounter++)
                 {
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -205,7 +205,7 @@ namespace DalraVel
                     scene.SetContent(new List<IDocumentItem>(), new List<IDocumentItem>(), new List<IDocumentItem>(), new List<IDocumentItem>());
                     new SceneRenderer(new SceneWrapper(scene, hostContext), hostContext).Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -222,7 +222,7 @@ namespace DalraVel
                     // only.
                     new SurfaceTarget(null, 64).ToString();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -238,7 +238,7 @@ namespace DalraVel
                     // As with the target group, the state blocks made here are left undisposed.
                     new DefaultStateBlock().ToString();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -271,7 +271,7 @@ namespace DalraVel
                         wrappers.Remove(wrappers[0]);
                     }
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -289,11 +289,11 @@ namespace DalraVel
                     new ResourceCache().Dispose();
                     new ImageWrapper(new ImageSource(), hostContext).Dispose();
                     new ColorHolder().Dispose();
-                    new TextWrapper(new TextSource(), hostContext).Dispose();
+                    new TextWrapper(new TextSource2(), hostContext).Dispose();
                     new StrokeHolder().Dispose();
                     new PathWrapper(new PathSource(), hostContext).Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -313,7 +313,7 @@ namespace DalraVel
                     texture.Unload();
                     texture.Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -334,7 +334,7 @@ namespace DalraVel
                     scene.Build();
                     new ShapeRenderer(new SceneWrapper(scene, hostContext), scene).Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -353,7 +353,7 @@ namespace DalraVel
 
                     new FontWrapper(new FontSource(), hostContext).Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }
@@ -411,7 +411,7 @@ namespace DalraVel
                     transformWrapper.Dispose();
                     new TransformWrapper(Arrange(new TransformBuilder()), hostContext).Dispose();
                 }
-                Context.SetTestTime();
+                Context.Complete();
                 FlushMessages();
             }
         }

@@ -57,12 +57,12 @@ namespace DalraVel
                     // ApplyState calls.
                     CardView control = new CardView("lghm.png", (string)null, true, true, NodeState.Normal, false, HandleStyle.None, HandleKind.Standard, false, false, Host.Activity);
                     control.BuildLayers();
-                    control.Name = "bnd-lghm";
+                    control.DebugName = "bnd-lghm";
                     // The first two bounds arguments grow by one per iteration, so no two controls
                     // share a position. For example, n = 3 gives Width + 3.
                     control.SetBounds(Width + n, Width + n, Width, Width);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     // Dispose comes after RemoveChild so the root frame never holds a disposed
                     // child.
                     control.Dispose();
@@ -78,10 +78,10 @@ namespace DalraVel
                 {
                     CardView control = new CardView("gghm.png", (string)null, true, false, NodeState.Normal, false, HandleStyle.None, HandleKind.Standard, false, false, Host.Activity);
                     control.BuildLayers();
-                    control.Name = "bnd-gghm";
+                    control.DebugName = "bnd-gghm";
                     control.SetBounds(Width + n, Width + n, Width, Width);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -93,14 +93,14 @@ namespace DalraVel
                 {
                     CardView control = new CardView("hghm.png", (string)null, false, true, NodeState.Normal, false, HandleStyle.None, HandleKind.Standard, false, false, Host.Activity);
                     control.BuildLayers();
-                    control.Name = "bnd-lghm";
+                    control.DebugName = "bnd-lghm";
                     control.SetBounds(Width + n, Width + n, Width, Width);
                     // The two calls differ only in the fourth flag, so the state is applied and
                     // then changed once before attaching.
                     control.ApplyState(true, true, false, false, "rfhm.png");
                     control.ApplyState(true, true, false, true, "rfhm.png");
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -114,10 +114,10 @@ namespace DalraVel
                     // a second string.
                     CardView control = new CardView("gghm.png", "lmmm-dgl", HandleKind.Standard, false, Host.Activity);
                     control.BuildLayers();
-                    control.Name = "bnd-gghm";
+                    control.DebugName = "bnd-gghm";
                     control.SetBounds(Width + n, Width + n, Width, Width);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -129,11 +129,11 @@ namespace DalraVel
                 {
                     CardView control = new CardView("hghm.png", "lmmm-phl", HandleKind.Standard, false, Host.Activity);
                     control.BuildLayers();
-                    control.Name = "bnd-hghm";
+                    control.DebugName = "bnd-hghm";
                     // Uses Width * 2 for the first bounds argument, so this batch sits apart from
                     // the other CardView batches.
                     control.SetBounds(Width * 2 + n, Width + n, Width, Width);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
                     // Unlike the next batch, these calls run while the control is attached to the
                     // root frame.
                     control.PositionHighlight(new Bounds { Location = new Point { X = 0, Y = 0 }, Size = new Size { Width = 30, Height = 30 } }, new Bounds { Location = new Point { X = 0, Y = 0 }, Size = new Size { Width = 30, Height = 30 } }, NodeState.Normal, true);
@@ -151,7 +151,7 @@ namespace DalraVel
                     control.Deselect();
                     control.Select();
                     control.SetTopBadge(HandleStyle.Pill);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -172,7 +172,7 @@ namespace DalraVel
                     // batch.
                     CardView control = new CardView(spec, Host.Activity);
                     control.BuildLayers();
-                    control.Name = "bnd";
+                    control.DebugName = "bnd";
                     control.SetChipVisible(true);
                     control.SetTopBadge(HandleStyle.Pill);
                     control.Select();
@@ -180,8 +180,8 @@ namespace DalraVel
                     // Called before AddChild, so it runs on a detached control.
                     control.PositionHighlight(new Bounds { Location = new Point { X = 0, Y = 0 }, Size = new Size { Width = 20, Height = 40 } }, new Bounds { Location = new Point { X = 0, Y = 0 }, Size = new Size { Width = 30, Height = 60 } }, NodeState.Normal, true);
 
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -207,10 +207,10 @@ namespace DalraVel
 
                     ChartSeriesGroup control = new ChartSeriesGroup(spec, Host.Activity);
                     control.BuildSeries();
-                    control.Name = "dqqm";
-                    control.MoveTo(Width + n, Width + n);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    control.DebugName = "dqqm";
+                    control.SetPosition(Width + n, Width + n);
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -248,9 +248,9 @@ namespace DalraVel
                 for (int n = 0; n < Version; n++)
                 {
                     SlideCarousel control = new SlideCarousel(Host.Activity);
-                    control.Name = "hqfp";
+                    control.DebugName = "hqfp";
                     control.SetBounds(Width + n, Width + n, Width, Width);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
                     control.ClearPanels();
                     // Runs exactly once, so only Slot.Main is filled, and only with image index 0.
                     for (int i = 0; i < 1; i++)
@@ -264,7 +264,7 @@ namespace DalraVel
                     control.ResizeAll(Width + n, Width + n, Width, Width);
                     control.ClearPanels();
                     control.ResizeAll(Width + n, Width + n, Width, Width);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -284,16 +284,16 @@ namespace DalraVel
                 {
                     ScaledChartView control = new ScaledChartView(new ConditionRule(OrderKind.Bid, OrderKind.Deal, HandleStyle.None), Host.Activity);
                     control.Initialize();
-                    control.Name = "fmrp-dgl";
+                    control.DebugName = "fmrp-dgl";
                     control.SetBounds(Width + n, Width + n, Width, Width);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
                     // Mode alternates four times while attached and ends on Vertical.
-                    control.SetMode(InputEvent.Horizontal);
-                    control.SetMode(InputEvent.Vertical);
-                    control.SetMode(InputEvent.Horizontal);
-                    control.SetMode(InputEvent.Vertical);
+                    control.SetOrientation(InputEvent.Horizontal);
+                    control.SetOrientation(InputEvent.Vertical);
+                    control.SetOrientation(InputEvent.Horizontal);
+                    control.SetOrientation(InputEvent.Vertical);
 
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -315,14 +315,14 @@ namespace DalraVel
 
                     ScaledChartView control = new ScaledChartView(spec, Host.Activity);
                     control.Initialize();
-                    control.Name = "fmrp-phl";
+                    control.DebugName = "fmrp-phl";
                     control.SetBounds(Width + n, Width + n, Width, Width);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    control.SetMode(InputEvent.Horizontal);
-                    control.SetMode(InputEvent.Vertical);
-                    control.SetMode(InputEvent.Horizontal);
-                    control.SetMode(InputEvent.Vertical);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    control.SetOrientation(InputEvent.Horizontal);
+                    control.SetOrientation(InputEvent.Vertical);
+                    control.SetOrientation(InputEvent.Horizontal);
+                    control.SetOrientation(InputEvent.Vertical);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -366,19 +366,19 @@ namespace DalraVel
 
                     RangeSlider control = new RangeSlider(spec, Host.Activity);
                     control.InitializeParts();
-                    control.Name = "grbn";
+                    control.DebugName = "grbn";
                     control.SetBounds(Width, Width, Width * 2, Width);
                     control.SetBackgroundColor4(NamedColor.White);
-                    control.StartPaint = ColorConverter.ToColor(NamedColor.Blue);
-                    control.EndPaint = ColorConverter.ToColor(NamedColor.Gray);
+                    control.StartPaint = ColorConverter.GetColor(NamedColor.Blue);
+                    control.EndPaint = ColorConverter.GetColor(NamedColor.Gray);
                     // Even n gives horizontal and odd n vertical. With Version = 5 that is three
                     // horizontal and two vertical.
                     if (n % 2 == 0)
                         control.SetOrientation(InputEvent.Horizontal);
                     else
                         control.SetOrientation(InputEvent.Vertical);
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -403,11 +403,11 @@ namespace DalraVel
 
                     SingleSlider control = new SingleSlider(spec, Host.Activity);
                     control.BuildParts();
-                    control.Name = "nflm";
+                    control.DebugName = "nflm";
                     control.DisplayText = "mbmm";
                     control.SetBounds(Width + n, Width + n, Width, Width);
 
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).AddChild(control);
 
                     // Orientation changes after AddChild, so both layouts are applied to an
                     // attached slider.
@@ -420,7 +420,7 @@ namespace DalraVel
                     control.RefreshMarker();
                     control.ShowMarker(false);
 
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }
@@ -438,8 +438,8 @@ namespace DalraVel
                 {
                     // The panel's Host, not the panel itself, is what goes into the root frame.
                     HelpPanel2 control = new HelpPanel2(Host.Activity, new Size(300, 300));
-                    (Host.Root.Element as ContainerFrame).AddChild(control.Host);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control.Host);
+                    (Host.Root as ContainerFrame).AddChild(control.Host);
+                    (Host.Root as ContainerFrame).RemoveChild(control.Host);
                     control.Dispose();
                     control = null;
                 }
@@ -477,9 +477,9 @@ namespace DalraVel
                 for (int n = 0; n < Version; n++)
                 {
                     TextLabel control = new TextLabel(Host.Activity);
-                    control.Name = "hqpm";
-                    (Host.Root.Element as ContainerFrame).AddChild(control);
-                    (Host.Root.Element as ContainerFrame).RemoveChild(control);
+                    control.DebugName = "hqpm";
+                    (Host.Root as ContainerFrame).AddChild(control);
+                    (Host.Root as ContainerFrame).RemoveChild(control);
                     control.Dispose();
                     control = null;
                 }

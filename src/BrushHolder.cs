@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A holder of a brush resource.
+	/// </summary>
+	public class BrushHolder : ResourceHolder
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A holder of a color resource.
+	/// </summary>
+	public class ColorHolder : ResourceHolder
+	{
+	}
+}

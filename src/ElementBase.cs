@@ -1,0 +1,12 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A bare element, with nothing in it.
+	/// </summary>
+	public class ElementBase : System.IDisposable
+	{
+		public void Dispose()
+		{
+		}
+	}
+}

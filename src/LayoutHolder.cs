@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A holder of a layout resource.
+	/// </summary>
+	public class LayoutHolder : ResourceHolder
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A holder of a mask resource.
+	/// </summary>
+	public class MaskHolder : ResourceHolder
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A holder of a opacity resource.
+	/// </summary>
+	public class OpacityHolder : ResourceHolder
+	{
+	}
+}

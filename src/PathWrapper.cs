@@ -1,0 +1,12 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A path element.
+	/// </summary>
+	public class PathWrapper : ElementWrapper
+	{
+		public PathWrapper(ElementSource model, object context) : base(model, context)
+		{
+		}
+	}
+}

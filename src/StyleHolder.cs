@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A holder of a style resource.
+	/// </summary>
+	public class StyleHolder : ResourceHolder
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// A holder of a theme resource.
+	/// </summary>
+	public class ThemeHolder : ResourceHolder
+	{
+	}
+}
