@@ -519,5 +519,8 @@ namespace DalraVel
 		{
 			return GetDefaultIcon();
 		}
+
+		// SearchTest: whether the renderers cache their resources.
+		public static bool CacheEnabled = true;
 	}
 }

@@ -16,5 +16,7 @@ namespace DalraVel
 		Overlay,
 		// ScreenBase: a scene shown under the others (its left panel goes first).
 		Underlay,
+		// RenderBenchmark: a scene drawn with a shadow.
+		Shadow,
 	}
 }

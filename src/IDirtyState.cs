@@ -38,5 +38,11 @@ namespace DalraVel
 		public TimeInForce rdrn;
 		// ChartOrderManager: the name of the data's type.
 		public string TypeName { get { return GetType().Name; } }
+		// SearchTest, ChartOrderManager (its specs' Validity, Trigger): how long a control's options hold, what sets them off;
+		// SearchTest: the codes of its first and second input.
+		public TimeInForce Lifetime;
+		public Trigger Activation;
+		public EventCode PrimaryEvent;
+		public EventCode SecondaryEvent;
 	}
 }

@@ -20,5 +20,8 @@ namespace DalraVel
 		SwitchEither,
 		Caption,
 		Live,
+		// SearchTest:
+		Medium,
+		Highest,
 	}
 }

@@ -132,5 +132,24 @@ namespace DalraVel
 		{
 			lrpn = zone != ViewState.None;
 		}
+
+		// RenderBenchmark (SummaryTest): the size of its page's frame (crdp), its content (four lists of items) and whether it is built.
+		public List<List<IDocumentItem>> Content = new List<List<IDocumentItem>>();
+		public bool IsBuilt;
+
+		public void SetSize(Size size)
+		{
+			crdp.Size = size;
+		}
+
+		public void SetContent(List<IDocumentItem> first, List<IDocumentItem> second, List<IDocumentItem> third, List<IDocumentItem> fourth)
+		{
+			Content = new List<List<IDocumentItem>> { first, second, third, fourth };
+		}
+
+		public void Build()
+		{
+			IsBuilt = true;
+		}
 	}
 }

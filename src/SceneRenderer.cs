@@ -40,5 +40,16 @@ namespace DalraVel
 
 		// ScreenBase: a scene screen hands on its scene once it is built: the scene is opened (its key) and drawn.
 		public void fnqp(SceneDescription scene) { Opened = scene.Key; Refresh(); }
+
+		// RenderBenchmark: a renderer made for a scene's wrapper in the test host; disposing it lets the wrapper go.
+		public SceneRenderer(RenderWrapper styles, object context) : this(context)
+		{
+			Styles = styles;
+		}
+
+		public void Dispose()
+		{
+			Styles.Dispose();
+		}
 	}
 }

@@ -1,10 +1,12 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// What sets a slider's or a dial's order off; None: nothing but the finger.
+	/// What sets a control's options (a slider's or a dial's order) off: nothing but the finger, its release, or a touch.
 	/// </summary>
 	public enum Trigger
 	{
 		None,
+		Release,
+		Touch,
 	}
 }

@@ -266,8 +266,8 @@ namespace DalraVel
 							// ApplyVariantRule.
 							StopOrderSpec rangeSpec = new StopOrderSpec() {
 								State = NodeState.Visible,
-								Validity = TimeInForce.Session,
-								Trigger = Trigger.None,
+								Lifetime = TimeInForce.Session,
+								Activation = Trigger.None,
 								Mode = item.Kind == OrderKind.SizeRange ? FlipMode.Scale
 									: item.Kind == OrderKind.LevelRange ? FlipMode.Level
 									: item.Kind == OrderKind.OffsetRange ? FlipMode.Offset
@@ -287,8 +287,8 @@ namespace DalraVel
 						} else 
 						if (item.Kind == OrderKind.PrimarySeries || item.Kind == OrderKind.SecondarySeries) {
 							LimitOrderSpec seriesSpec = new LimitOrderSpec() {
-								Orientation = InputEvent.Vertical, Validity = TimeInForce.Session,
-								Trigger = Trigger.None, State = NodeState.Visible,
+								Orientation = InputEvent.Vertical, Lifetime = TimeInForce.Session,
+								Activation = Trigger.None, State = NodeState.Visible,
 								Anchor = AnchorKind.Center, HandleState = NodeState.Visible,
 								Minimum = 0d, Maximum = 1d, IsEdited = false,
 								Mode = item.Kind == OrderKind.PrimarySeries ? FlipMode.Primary : FlipMode.Secondary
