@@ -446,5 +446,54 @@ namespace DalraVel
 		/// The height of the page panel's toolbar, above its lists.
 		/// </summary>
 		public static double HeaderHeight = 48;
+
+		// ScheduleView: the style of a timeline's row, and the loader of a page's children.
+
+		/// <summary>
+		/// The style of a timeline's track: the pending effect for the timeline being edited, else the default
+		/// one; a timeline of another media kind than the one shown is drawn at half the opacity.
+		/// </summary>
+		public static Effect GetRowStyle(ScheduleModel model, TimelineModel timeline, string displayMode)
+		{
+			Effect style = (timeline == model.ActiveTimeline ? DefaultPendingEffect : DefaultEffect).Clone();
+			if (!(timeline is PageModel) && timeline.Kind != ViewUtils.GetMediaKind(displayMode))
+				style.Opacity /= 2;
+			return style;
+		}
+
+		public static class Loader
+		{
+			/// <summary>
+			/// Lists a page's folder (the store's root joined with the page's Data) into its children at the
+			/// level, by name: a folder becomes a page of the Loading kind (when folders are listed), loaded in
+			/// turn while the level is under maxLevel; a file a timeline of its media kind, when the filter, if
+			/// any, takes its path. Each child's path is its page's and the page's key. The page is loaded then.
+			/// </summary>
+			public static async System.Threading.Tasks.Task LoadChildrenAsync(StorageBase request, PageModel page, System.Collections.Generic.List<TimelineModel> children, int level, int maxLevel, System.Predicate<string> filter, bool folders, System.Threading.CancellationToken token)
+			{
+				string data = page.Id.Data as string ?? "";
+				var folder = new System.IO.DirectoryInfo(System.IO.Path.Combine(request.RootPath, data));
+				System.IO.FileSystemInfo[] entries = await System.Threading.Tasks.Task.Run(() => folder.GetFileSystemInfos(), token);
+				System.Array.Sort(entries, (a, b) => string.CompareOrdinal(a.Name, b.Name));
+				foreach (System.IO.FileSystemInfo entry in entries)
+				{
+					TimelineModel child;
+					if (entry is System.IO.DirectoryInfo && folders)
+						child = new PageModel { Id = new ResponseEntry(page.Id.Kind, false, System.IO.Path.Combine(data, entry.Name), page.Id.Time), Kind = MediaKind.Loading };
+					else if (entry is System.IO.FileInfo && (filter == null || filter(entry.FullName)))
+						child = new TimelineModel { Kind = ViewUtils.GetMediaKind(entry.Extension) };
+					else
+						continue;
+					child.Key = entry.FullName;
+					child.Level = level;
+					child.Parent = page;
+					child.Path = new System.Collections.Generic.List<string>(page.Path) { page.Key };
+					children.Add(child);
+					if (child is PageModel && level < maxLevel)
+						await LoadChildrenAsync(request, (PageModel)child, child.Children, level + 1, maxLevel, filter, folders, token);
+				}
+				page.IsLoaded = true;
+			}
+		}
 	}
 }

@@ -36,6 +36,14 @@ namespace DalraVel
 			guide.Build();
 			guide.Layout(new Bounds(0, 0, 320, 160));
 			Root.AddView(guide.RootPanel.View);
+			// 001's schedule, which nothing else opens: an outline from a page of the documents collection,
+			// its children loaded when it is expanded.
+			var schedule = new ScenePresenter(this);
+			schedule.Model.Frame = new Bounds(0, 0, 320, 480);
+			schedule.Model.Timelines.Add(new PageModel { Key = "schedule", Id = new ResponseEntry(ResourceKind.one_collection, true, null, 0), Kind = MediaKind.Loading });
+			var scheduleView = new ScheduleView();
+			scheduleView.Initialize(schedule);
+			Root.AddView(((ContainerFrame)scheduleView.Surface).View);
 			Log.Info("DalraVel", "started");
 			Finish();
 		}

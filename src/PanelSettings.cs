@@ -44,5 +44,10 @@ namespace DalraVel
 		{
 			return (NodeKind2)Enum.Parse(typeof(NodeKind2), name);
 		}
+
+		// ScheduleView: the extension of the media that a schedule shows (ViewUtils.GetMediaKind gives the kind of
+		// store its pages are listed from), and what cancels the loads of their children.
+		public string DisplayMode = "";
+		public System.Threading.CancellationToken Token;
 	}
 }

@@ -38,5 +38,16 @@ namespace DalraVel
 			if (Interacted != null)
 				Interacted(this, EventArgs.Empty);
 		}
+
+		// ScheduleView: its renderer's settings, and whether a module is playing the scene (rows then leave the user's touches be).
+		public PanelSettings Settings
+		{
+			get { return Renderer.Settings; }
+		}
+
+		public bool IsBusy()
+		{
+			return Module != null && Module.Session.IsRunning;
+		}
 	}
 }

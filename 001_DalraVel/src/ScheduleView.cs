@@ -8,7 +8,7 @@ namespace DalraVel {
     /// near the viewport exist; they are added, trimmed and rebuilt as the user scrolls or expands
     /// pages. Initialize must run first, since most members use its fields without null checks.
     /// </summary>
-    public class ScheduleView : ViewBase, IUpdatable, System.IDisposable, IChartView {
+    public class ScheduleView : BaseControl, IUpdatable, System.IDisposable, IChartView {
 
         private EventLog eventLog;
         private ContainerFrame surface;
@@ -28,7 +28,7 @@ namespace DalraVel {
 
         private RenderWrapper Renderer {
             get {
-                return presenter.Renderer;
+                return presenter.Styles;
             }
         }
 
@@ -42,7 +42,7 @@ namespace DalraVel {
             get {
                 Bounds result = null;
                 foreach (HybridViewBase cell in rows.Items) {
-                    result = (cell as TimelineControl).Tooltip;
+                    result = (cell as TimelineControl).SelectedItem;
                     if (result != null) {
                         break;
                     }
@@ -87,17 +87,17 @@ namespace DalraVel {
 
             presenter = scenePresenter;
 
-            surface = new ContainerFrame(presenter.Host.Context);
+            surface = new ContainerFrame(presenter.Context);
             surface.DebugName = "ScheduleView-surface";
-            surface.SetBackgroundColor2(ColorConverter.FromNamedColor(NamedColor.Black), 0.8);
-            surface.SetBounds(Model.Frame.Origin.X, Model.Frame.Origin.Y,
+            surface.SetBackgroundColor2(ColorConverter.GetColor(NamedColor.Black), 0.8);
+            surface.SetBounds(Model.Frame.Location.X, Model.Frame.Location.Y,
                 Model.Frame.Size.Width, Model.Frame.Size.Height);
-            surface.ResetBounds(Model.Frame.Origin.X,
-                Model.Frame.Origin.Y,
+            surface.ResetBounds(Model.Frame.Location.X,
+                Model.Frame.Location.Y,
                 Model.Frame.Size.Width, Model.Frame.Size.Height);
 
             // Bounds are relative to the surface, so the frame covers the whole view from 0,0.
-            focusFrame = new BorderedFrame(presenter.Host.Context);
+            focusFrame = new BorderedFrame(presenter.Context);
             focusFrame.DebugName = "focusFrame";
             focusFrame.SetBounds(0, 0, Model.Frame.Size.Width, Model.Frame.Size.Height);
             focusFrame.SetStrokeColor(NamedColor.Blue);
@@ -107,23 +107,24 @@ namespace DalraVel {
 
             // Panes are collected before the items, so each item can be placed into the pane named
             // by its PaneKey.
-            panes = ItemTools.CollectItems(presenter.PaneDefinitions, surface);
+            panes = ItemTools.CollectItems(presenter.Panes, surface);
 
 
 
             foreach (IDirtyState item in Model.Content.Items) {
                 HybridViewBase cell = null;
-                if (item is Command) {
-                    cell = new CardView(item as Command, presenter.Host.Context);
+                if (item is CommandItem) {
+                    cell = new CardView(item as CommandItem, presenter.Context);
                     (cell as CardView).BuildLayers();
                     cell.DebugName = "card";
                 }
                 else if (item is DataSource) {
-                    cell = new ScaledChartView(item as DataSource, presenter.Host.Context);
+                    cell = new ScaledChartView(item as DataSource, presenter.Context);
                     (cell as ScaledChartView).Initialize();
-                    cell.DebugName = "chart:" + item.Id;
+                    cell.DebugName = "chart:" + item.Key;
                 }
-                (ItemTools.FindItem(item.PaneKey, panes).Content as LinearPanel).AddChild(cell);
+                cell.Label = item.Key;
+                (ItemTools.FindItem(item.PaneId, panes).SecondaryValue as LinearPanel).AddChild(cell);
             }
 
             // Panes are refreshed once, after all cells are added.
@@ -133,7 +134,7 @@ namespace DalraVel {
 
             #region draw Appliance
 
-            rows = new ElementCollection(presenter.Host.Context, this);
+            rows = new ElementCollection(presenter.Context, this);
             rows.autoRescale = true;
             rows.BufferEntry.DebugName = "rows";
             // When editing, rows fill the frame. Otherwise the buffer starts one RowHeight down
@@ -177,10 +178,10 @@ namespace DalraVel {
         /// Items whose key has no cell are skipped.
         /// </summary>
         public void ApplyItemChanges(ChangeQueue<IDirtyState> changes) {
-            foreach (IDirtyState item in changes.Changes) {
+            foreach (IDirtyState item in changes.Pending) {
                 HybridViewBase cell = FindCell(item.Key);
                 if (cell != null) {
-                    if (cell.Tag == item.Key) {
+                    if (cell.Label == item.Key) {
                         // Only an item that is Visible and not hidden shows; every other state
                         // hides the cell.
                         if (item.State == NodeState.Visible && !item.IsHidden) {
@@ -191,14 +192,14 @@ namespace DalraVel {
                         }
                         if (cell is CardView) {
                             var card = cell as CardView;
-                            var command = item as Command;
-                            if (item.IsStateDirty || item.IsLabelDirty) {
-                                card.ApplyState(item.IsStateDirty, (item as Command).IsEnabled, (item as Command).IsChecked, item.IsStateDirty, item.StatusText);
+                            var command = item as CommandItem;
+                            if (item.IsDirty || item.IsLabelDirty) {
+                                card.ApplyState(item.IsDirty, (item as CommandItem).IsChecked, !(item as CommandItem).IsEnabled, item.IsDirty, item.Caption);
                                 // Clearing both flags keeps the next batch from reapplying the
                                 // same state. Label text is copied on every pass.
-                                item.IsStateDirty = false; item.IsLabelDirty = false;
+                                item.IsDirty = false; item.IsLabelDirty = false;
                             }
-                            card.LabelText = command.LabelText;
+                            card.LabelText = command.Text;
                         }
                         if (item is DependencyItem) {
                             (cell as ShadowedTextLabel).Text = (item as DependencyItem).Text;
@@ -247,11 +248,11 @@ namespace DalraVel {
         public void Relayout() {
             Model.UpdateFrame(Model.Orientation);
 
-            surface.SetBounds(Model.Frame.Origin.X, Model.Frame.Origin.Y, Model.Frame.Size.Width, Model.Frame.Size.Height);
+            surface.SetBounds(Model.Frame.Location.X, Model.Frame.Location.Y, Model.Frame.Size.Width, Model.Frame.Size.Height);
             focusFrame.SetBounds(0, 0, Model.Frame.Size.Width, Model.Frame.Size.Height);
 
             foreach (PaneView pane in panes) {
-                pane.Relayout();
+                pane.UpdateLayout();
             }
 
             if (Model.IsEditing) {
@@ -315,10 +316,10 @@ namespace DalraVel {
 
             // After a removal the next row moves into slot i, so i and count both step back to
             // avoid skipping it. An empty Path marks a top-level timeline, which is kept.
-            // IsPathVisible removes entries from timeline.Path.
+            // IsPathVisible walks a copy of timeline.Path.
             for (int i = 0; i < count; i++) {
                 TimelineModel timeline = (rows.Items[i] as TimelineControl).Source;
-                if (timeline != null && (timeline.Path.Count == 0 || (timeline.Path.Count > 0 && this.IsPathVisible(timeline.Key, timeline.Path, presenter.Model.Timelines[0] as PageModel)))) {
+                if (timeline != null && (timeline.Path.Count == 0 || (timeline.Path.Count > 0 && this.IsPathVisible(timeline.Key, new List<string>(timeline.Path), presenter.Model.Timelines[0] as PageModel)))) {
 
                 } else {
                     RemoveRowAt(i);
@@ -404,7 +405,7 @@ namespace DalraVel {
                     }
                     else {
                         TimelineControl row = new TimelineControl(timeline, ContentLoaders.GetRowStyle(Model, timeline, Renderer.Settings.DisplayMode),
-                            presenter.Host.Context);
+                            presenter.Context);
                         row.Initialize();
 
                         WireRow(row);
@@ -434,7 +435,7 @@ namespace DalraVel {
         /// </summary>
         public void ApplyLeftLayout() {
             foreach (PaneView pane in panes) {
-                ItemTools.ApplyStyle(pane.Content as LinearPanel, Renderer.LeftStyle, true);
+                ItemTools.ApplyStyle(pane.SecondaryValue as LinearPanel, Renderer.LeftStyle, true);
             }
             if (rows != null) {
                 rows.ApplyLeftStyle(Renderer.LeftStyle);
@@ -443,7 +444,7 @@ namespace DalraVel {
 
         public void ApplyRightLayout() {
             foreach (PaneView pane in panes) {
-                ItemTools.ResetStyle(pane.Content as LinearPanel, Renderer.RightStyle, true);
+                ItemTools.ResetStyle(pane.SecondaryValue as LinearPanel, Renderer.RightStyle, true);
             }
             if (rows != null) {
                 rows.ApplyRightStyle(Renderer.RightStyle);
@@ -452,7 +453,7 @@ namespace DalraVel {
 
         public void ApplyBounds() {
             foreach (PaneView pane in panes) {
-                pane.Resize(Model.Frame.Size, true);
+                pane.Rebuild(Model.Frame.Size, true);
             }
             if (rows != null) {
                 rows.ResetItems();
@@ -465,17 +466,17 @@ namespace DalraVel {
 
         public void ApplyStyles() {
             foreach (PaneView pane in panes) {
-                ItemTools.StartAll(pane.Content as LinearPanel);
+                ItemTools.StartAll(pane.SecondaryValue as LinearPanel);
             }
 
             foreach (HybridViewBase cell in rows.Items) {
-                (cell as TimelineControl).RedrawAll();
+                (cell as TimelineControl).Refresh();
             }
         }
 
         public void ApplyCellStyles() {
             foreach (PaneView pane in panes) {
-                ItemTools.StopAll(pane.Content as LinearPanel);
+                ItemTools.StopAll(pane.SecondaryValue as LinearPanel);
             }
         }
 
@@ -485,7 +486,7 @@ namespace DalraVel {
 
         public void ApplyFilter() {
             foreach (PaneView pane in panes) {
-                ItemTools.RebuildAll(pane.Content as LinearPanel);
+                ItemTools.RebuildAll(pane.SecondaryValue as LinearPanel);
             }
             if (rows != null) {
                 rows.StartItems();
@@ -524,7 +525,7 @@ namespace DalraVel {
 
             // Only cards get a tap handler.
             foreach (PaneView pane in panes) {
-                foreach (HybridViewBase cell in (pane.Content as LinearPanel).Children) {
+                foreach (HybridViewBase cell in (pane.SecondaryValue as LinearPanel).Children) {
                     if (cell is CardView) {
                         (cell as CardView).SingleTapped += this.OnCardTapped;
                         eventLog.Register("OnCardTapped");
@@ -548,7 +549,7 @@ namespace DalraVel {
             eventLog.Unregister("OnSurfaceDoubleTapped");
 
             foreach (PaneView pane in panes) {
-                foreach (HybridViewBase cell in (pane.Content as LinearPanel).Children) {
+                foreach (HybridViewBase cell in (pane.SecondaryValue as LinearPanel).Children) {
                     if (cell is CardView) {
                         (cell as CardView).SingleTapped -= this.OnCardTapped;
                         eventLog.Unregister("OnCardTapped");
@@ -619,7 +620,7 @@ namespace DalraVel {
                 TimelineControl row = sender as TimelineControl;
                 PageModel page = presenter.FindPage(row.Caption);
                 if (page.IsExpanded && !page.IsLoaded) {
-                    MediaKind kind = ContentLoaders.GetMediaKind(Renderer.Settings.DisplayMode);
+                    MediaKind kind = ViewUtils.GetMediaKind(Renderer.Settings.DisplayMode);
                     var request = ViewUtils.CreateHandler(page.Id, kind);
 
                     await ContentLoaders.Loader.LoadChildrenAsync(request, page, page.Children, page.Level + 1, page.Level + 1,
@@ -677,7 +678,7 @@ namespace DalraVel {
         #region Layer
 
         private async void OnCardTapped(object sender, System.EventArgs e) {
-            await presenter.OpenItemAsync((sender as HybridViewBase).Tag);
+            await presenter.OpenAsync((sender as HybridViewBase).Label);
         }
 
         #endregion Layer
@@ -732,7 +733,7 @@ namespace DalraVel {
 
         private async void OnRowTooltipRequested(object sender, TooltipEventArgs e) {
             if (Model.IsEditing) {
-                bool done = await presenter.ToggleEnlargementAsync((sender as TimelineControl).Source, e.Anchor);
+                bool done = await presenter.ToggleEnlargementAsync((sender as TimelineControl).Source, e.Text);
                 if (done) {
                     (sender as TimelineControl).HideDetails();
                 }
@@ -842,7 +843,7 @@ namespace DalraVel {
                 return;
             }
 
-            TimelineControl row = new TimelineControl(timeline, ContentLoaders.GetRowStyle(Model, timeline, Renderer.Settings.DisplayMode), presenter.Host.Context);
+            TimelineControl row = new TimelineControl(timeline, ContentLoaders.GetRowStyle(Model, timeline, Renderer.Settings.DisplayMode), presenter.Context);
             row.Initialize();
             WireRow(row);
 
@@ -951,7 +952,7 @@ namespace DalraVel {
         /// <summary>
         /// Adds one row next to the first or last row and returns true, or returns false when there
         /// is no such timeline. With no rows, the anchor's path is resolved from the root page and
-        /// that page's neighbour is added; anchor.Path is shortened by this.
+        /// that page's neighbour is added; a copy of anchor.Path is walked.
         /// </summary>
         private bool TryAddRow(Direction direction, TimelineModel anchor) {
             bool result = false;
@@ -962,13 +963,13 @@ namespace DalraVel {
                     lastTimeline = (rows.Items[rows.Items.Count - 1] as TimelineControl).Source;
                 }
                 else {
-                    lastTimeline = ResolvePage(anchor.Path, presenter.Model.Timelines[0] as PageModel);
+                    lastTimeline = ResolvePage(new List<string>(anchor.Path), presenter.Model.Timelines[0] as PageModel);
                 }
 
                 if (lastTimeline != null) {
                     TimelineModel next = lastTimeline.GetNext(false);
                     if (next != null) {
-                        TimelineControl row = new TimelineControl(next, ContentLoaders.GetRowStyle(Model, next, Renderer.Settings.DisplayMode), presenter.Host.Context);
+                        TimelineControl row = new TimelineControl(next, ContentLoaders.GetRowStyle(Model, next, Renderer.Settings.DisplayMode), presenter.Context);
                         row.Initialize();
                         row.SetScrollOffset(rows.Offset);
 
@@ -986,13 +987,13 @@ namespace DalraVel {
                     firstTimeline = (rows.Items[0] as TimelineControl).Source;
                 }
                 else {
-                    firstTimeline = ResolvePage(anchor.Path, presenter.Model.Timelines[0] as PageModel);
+                    firstTimeline = ResolvePage(new List<string>(anchor.Path), presenter.Model.Timelines[0] as PageModel);
                 }
 
                 if (firstTimeline != null) {
                     TimelineModel previous = firstTimeline.GetPrevious(false);
                     if (previous != null) {
-                        TimelineControl row = new TimelineControl(previous, ContentLoaders.GetRowStyle(Model, previous, Renderer.Settings.DisplayMode), presenter.Host.Context);
+                        TimelineControl row = new TimelineControl(previous, ContentLoaders.GetRowStyle(Model, previous, Renderer.Settings.DisplayMode), presenter.Context);
                         row.Initialize();
                         row.SetScrollOffset(rows.Offset);
 
@@ -1016,11 +1017,11 @@ namespace DalraVel {
 
         #region longpress
 
-        public void HandleSortChanged(IShape shape) {
+        public void AddShape(IShape shape) {
             
         }
 
-        public void HandleFilterChanged(IShape shape) {
+        public void RemoveShape(IShape shape) {
 
         }
 
@@ -1098,7 +1099,7 @@ namespace DalraVel {
                 TimelineModel selected = presenter.SelectTimeline(row.Caption);
                 Model.Timelines[0].ClearSelection();
                 (Model.Timelines[0] as PageModel).UpdateSelection();
-                presenter.RefreshSelection();
+                presenter.Refresh();
 
                 row.UpdatePageCaption();
 
@@ -1118,8 +1119,8 @@ namespace DalraVel {
         private HybridViewBase FindCell(string key) {
             HybridViewBase result = null;
             foreach (PaneView pane in panes) {
-                foreach (HybridViewBase cell in (pane.Content as LinearPanel).Children) {
-                    if (cell.Tag == key) {
+                foreach (HybridViewBase cell in (pane.SecondaryValue as LinearPanel).Children) {
+                    if (cell.Label == key) {
                         result = cell;
                         break;
                     }
@@ -1154,9 +1155,9 @@ namespace DalraVel {
                     // Each cell leaves its panel before it is disposed, so a panel never holds a
                     // disposed cell.
                     foreach (PaneView pane in panes) {
-                        while ((pane.Content as LinearPanel).Children.Count > 0) {
-                            var cell = (pane.Content as LinearPanel).Children[0];
-                            (pane.Content as LinearPanel).RemoveChild(cell);
+                        while ((pane.SecondaryValue as LinearPanel).Children.Count > 0) {
+                            var cell = (pane.SecondaryValue as LinearPanel).Children[0];
+                            (pane.SecondaryValue as LinearPanel).RemoveChild(cell);
                             if (cell is CardView) {
                                 (cell as CardView).Dispose();
                             }
@@ -1165,8 +1166,8 @@ namespace DalraVel {
                             }
                         }
 
-                        surface.RemoveChild(pane.ScrollHost as ScrollPanel);
-                        pane.Parent = null;
+                        surface.RemoveChild(pane.PrimaryValue as ScrollPanel);
+                        pane.ItemValue = null;
                     }
 
                     surface.RemoveChild(rows.BufferEntry);
@@ -1177,7 +1178,7 @@ namespace DalraVel {
 
                     // The snapshot is taken after all handlers and rows are unwired, so it
                     // reflects the final registrations.
-                    ConsoleLogger.Release(eventLog.Snapshot());
+                    ConsoleLogger.Release(eventLog.Dump());
 
                     // rows and surface are disposed last because the steps above still use them.
                     rows.Dispose();
