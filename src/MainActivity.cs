@@ -47,6 +47,14 @@ namespace DalraVel
 			ScreenBase screen = new SessionController();
 			screen.Initialize(new RenderWrapper(new SceneRenderer(this), scene, null) { bcpn = new RenderWrapper.Part<Hud> { mpfm = new Hud(scene, this) } });
 			Root.AddView(((HybridViewBase)screen.Group).View);
+			// 001's schedule, which nothing else opens: an outline from a page of the documents collection,
+			// its children loaded when it is expanded.
+			var schedule = new ScenePresenter(this);
+			schedule.Model.Frame = new Bounds(0, 0, 320, 480);
+			schedule.Model.Timelines.Add(new PageModel { Key = "schedule", Id = new ResponseEntry(ResourceKind.one_collection, true, null, 0), Kind = MediaKind.Loading });
+			var scheduleView = new ScheduleView();
+			scheduleView.Initialize(schedule);
+			Root.AddView(((ContainerFrame)scheduleView.Surface).View);
 			Log.Info("DalraVel", "started");
 			Finish();
 		}
