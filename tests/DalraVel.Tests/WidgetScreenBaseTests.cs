@@ -79,7 +79,7 @@ namespace DalraVel.Tests
 			Run(loop, () => scene.hrg > 0.25, 2000);
 			var bar = Child(group, "gp");
 			Assert.Equal((10.0, 10.0, 20.0), (bar.X, bar.Width, bar.Height));
-			Assert.Equal(100 + 200 * scene.hrg, bar.Y, 3);
+			Assert.Equal(100 + 200 * scene.hrg, bar.Y, 1e-4); // the view keeps its place as a float
 			// Keeps the highest share reached until the share falls back (the countdown starts over).
 			double reached = scene.hrg;
 			Run(loop, () => scene.hrg < reached || (reached = scene.hrg) < 0, 2000);
