@@ -24,5 +24,8 @@ namespace DalraVel
 		public double Width { get { return Size.Width; } }
 		public double Height { get { return Size.Height; } }
 		public InputEvent Orientation;
+		// ExportTest: the input that acts on the bounds, and the rectangle they are limited to.
+		public InputEvent Trigger;
+		public Bounds Limit;
 	}
 }

@@ -452,5 +452,96 @@ namespace DalraVel
 		{
 			return new ResourceSource { rrh = new Bounds(0, 0, size.Width, size.Height), rphn = corner, gdbp = background, frgm = style, dgrp = display, bbnm = label };
 		}
+
+		// ExportTest: the margin a region is inset by in its canvas; a sample text of some lines; the source of a tile
+		// of an edge, centred in an area (ChartSeriesView.ApplyPlacement moves it to its corner); the sample chart, the
+		// size of the display format SD_640_480, with a tile in each corner; a scene of a kind; the default entry of
+		// the scene catalogue; the style of a page's row; an element along the top or left of an area (as ComputeBounds
+		// places a pane), of a thickness; a geometry's content, its display area's picture; and bounds.
+		public static double Margin = 10;
+
+		public static string TextSample(int lines)
+		{
+			return string.Join(System.Environment.NewLine, System.Linq.Enumerable.Range(1, lines));
+		}
+
+		public static ResourceSource CreateResource(Size size, HandlePosition position, bool background, ElementStyle style, DisplayStyle display, string label, int edge)
+		{
+			ResourceSource source = CreateHandleSource(size, position, background, style, display, label, qrc);
+			source.rrh = new Bounds((size.Width - edge) / 2, (size.Height - edge) / 2, edge, edge);
+			return source;
+		}
+
+		public static Geometry SampleChart = new Geometry
+		{
+			Model = new ItemModel { Region = new Bounds(0, 0, 640, 480) },
+			Resources =
+			{
+				CreateHandleSource(new Size(640, 480), HandlePosition.TopLeft, true, ElementStyle.None, DisplayStyle.Default, null, qrc),
+				CreateHandleSource(new Size(640, 480), HandlePosition.TopRight, true, ElementStyle.None, DisplayStyle.Default, null, qrc),
+				CreateHandleSource(new Size(640, 480), HandlePosition.BottomLeft, true, ElementStyle.None, DisplayStyle.Default, null, qrc),
+				CreateHandleSource(new Size(640, 480), HandlePosition.BottomRight, true, ElementStyle.None, DisplayStyle.Default, null, qrc),
+			},
+		};
+
+		public static SceneDescription CreateScene(EffectKind kind)
+		{
+			return new SceneDescription(kind);
+		}
+
+		public static class Catalog
+		{
+			public static class Default
+			{
+				public static string Uid = System.Guid.Empty.ToString();
+				public static int Number;
+			}
+		}
+
+		public static Effect CreatePage(ScheduleModel schedule, PageModel page, EffectKind kind)
+		{
+			return DefaultEffect.Clone();
+		}
+
+		public static ElementSource CreateElement(Size size, TimeInForce kind, bool full, double thickness)
+		{
+			Bounds bounds = ComputeBounds(size, kind, full);
+			if (size.Width >= size.Height)
+				bounds.Size.Height = thickness;
+			else
+				bounds.Size.Width = thickness;
+			return new ElementSource { Kind = kind, Bounds = bounds };
+		}
+
+		public static string CreateContent(Size size, int value)
+		{
+			return GetDefaultIcon();
+		}
+
+		public static Bounds CreateBounds(double x, double y, double width, double height)
+		{
+			return new Bounds(x, y, width, height);
+		}
+
+		// ChartTest: the sources of a line, an image, a text and a path filling an area.
+		public static Brush CreateLine(Size size)
+		{
+			return new Brush { Bounds = new Bounds(0, 0, size.Width, size.Height) };
+		}
+
+		public static ImageSource CreateImage(Size size)
+		{
+			return new ImageSource { Bounds = new Bounds(0, 0, size.Width, size.Height) };
+		}
+
+		public static TextSource2 CreateText(Size size)
+		{
+			return new TextSource2 { Bounds = new Bounds(0, 0, size.Width, size.Height) };
+		}
+
+		public static PathSource CreatePath(Size size)
+		{
+			return new PathSource { Bounds = new Bounds(0, 0, size.Width, size.Height) };
+		}
 	}
 }

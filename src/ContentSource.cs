@@ -12,5 +12,8 @@ namespace DalraVel
 		public string DocumentName;
 		public double StartPosition;
 		public bool HasError;
+
+		// ExportTest: the code of the source.
+		public string Code;
 	}
 }

@@ -14,5 +14,12 @@ namespace DalraVel
 		PLUGIN,
 		iktp,
 		Overlay,
+		// ExportTest: the kinds of scene a point picker and a geometry are made of, a page's row and an export.
+		Runner0,
+		Runner1,
+		Runner2,
+		Runner3,
+		Q1,
+		Q14,
 	}
 }

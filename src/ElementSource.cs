@@ -13,5 +13,8 @@ namespace DalraVel
 		public Bounds Bounds = new Bounds();
 		public bool HasBackground;
 		public int Layer;
+
+		// ExportTest: whether the element takes touches.
+		public bool IsInteractive;
 	}
 }

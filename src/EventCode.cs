@@ -7,5 +7,10 @@ namespace DalraVel
 	{
 		ikp,
 		mkp,
+		// ExportTest: the start and end events of a temporary source.
+		Q0,
+		Q1,
+		Q3,
+		Q4,
 	}
 }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
 namespace DalraVel
 {
 	/// <summary>
@@ -5,5 +8,15 @@ namespace DalraVel
 	/// </summary>
 	public class ExportOperation
 	{
+		// ExportTest: exports a schedule's timelines of a kind; the operation keeps the kind and a copy of the list.
+		public EffectKind Kind;
+		public List<TimelineModel> Timelines = new List<TimelineModel>();
+
+		public Task ExportAsync(EffectKind kind, List<TimelineModel> timelines)
+		{
+			Kind = kind;
+			Timelines = new List<TimelineModel>(timelines);
+			return Task.CompletedTask;
+		}
 	}
 }

@@ -5,5 +5,8 @@ namespace DalraVel
 	/// </summary>
 	public class FontSource
 	{
+		// ExportTest: where the font is shown, and its text size.
+		public Bounds Region = new Bounds();
+		public double TextSize;
 	}
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace DalraVel
 {
 	/// <summary>
@@ -36,5 +38,13 @@ namespace DalraVel
 		{
 			Axis.Bounds.Size = DefaultLength.Clone();
 		}
+
+		// ExportTest: a geometry's uid, its model (the region and viewport), its media (a picture), the layer it
+		// is drawn on, and the corner resources of a sample chart.
+		public string Uid;
+		public ItemModel Model = new ItemModel();
+		public string Media;
+		public int LayerId;
+		public List<ResourceSource> Resources = new List<ResourceSource>();
 	}
 }

@@ -4,7 +4,7 @@ namespace DalraVel
 	/// An axis pane being shown: its geometry, the Android context, the host whose element (a pane) holds its
 	/// items, and the item selected by a drag and where.
 	/// </summary>
-	public class GeometryWrapper
+	public class GeometryWrapper : System.IDisposable
 	{
 		public class PaneHost
 		{
@@ -28,6 +28,20 @@ namespace DalraVel
 		{
 			SelectedItem = item;
 			SelectedPosition = position;
+		}
+
+		// ExportTest: a geometry shown on the test host: an element in a frame at its model's region, let go with it.
+		public ElementWrapper Element;
+
+		public GeometryWrapper(Geometry model, HostContext host) : this(model, null, host.Activity)
+		{
+			Element = new ElementWrapper(new ElementSource { Bounds = model.Model.Region }, host, true);
+		}
+
+		public void Dispose()
+		{
+			if (Element != null)
+				Element.Dispose();
 		}
 	}
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace DalraVel
 {
 	/// <summary>
@@ -5,5 +7,7 @@ namespace DalraVel
 	/// </summary>
 	public class GroupModel
 	{
+		// ExportTest: the group's items: its headers and sources.
+		public List<IDirtyState> Items = new List<IDirtyState>();
 	}
 }

@@ -9,5 +9,10 @@ namespace DalraVel
 		public bool IsDisabled { get; set; }
 		public bool IsSelected { get; set; }
 		public HandleStyle Badge { get; set; }
+
+		// ExportTest: whether a page's header shows its title and border, and whether it is visible (its tile not hidden).
+		public bool ShowTitle;
+		public bool ShowBorder;
+		public bool IsVisible { get { return !IsHidden; } set { IsHidden = !value; } }
 	}
 }

@@ -17,5 +17,8 @@ namespace DalraVel
 			item.Index = Items.Count;
 			Items.Add(item);
 		}
+
+		// ExportTest: the kind of list the group is.
+		public NodeKind2 Kind;
 	}
 }

@@ -5,5 +5,8 @@ namespace DalraVel
 	/// </summary>
 	public class ItemModel
 	{
+		// ExportTest: the region of a geometry's model and the size of the viewport it is seen through.
+		public Bounds Region = new Bounds();
+		public Size ViewportSize = new Size();
 	}
 }

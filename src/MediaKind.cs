@@ -19,5 +19,8 @@ namespace DalraVel
 		Percent,
 		PercentTotal,
 		Loading,
+		// ExportTest: the kinds of a page of a schedule.
+		TwoDirPlus,
+		N,
 	}
 }

@@ -30,5 +30,7 @@ namespace DalraVel
 		agRectan,
 		// ConnectionTest:
 		gbc,
+		// ExportTest: the colour of a schedule's start and end points.
+		Ten,
 	}
 }

@@ -15,5 +15,9 @@ namespace DalraVel
 		public bool IsHighlighted { get; set; }
 		public bool IsMarked { get; set; }
 		public int Quantity { get; set; }
+
+		// ExportTest: a price level's amount and code.
+		public decimal Amount;
+		public string Code;
 	}
 }

@@ -5,5 +5,8 @@ namespace DalraVel
 	/// </summary>
 	public class PageModel : TimelineModel
 	{
+		// ExportTest: a page's title and header.
+		public string Title;
+		public HeaderSpec Header;
 	}
 }

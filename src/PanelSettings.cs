@@ -21,7 +21,7 @@ namespace DalraVel
 		public bool ShowTape;
 		public bool ShowTimeSales;
 		public bool UsePathNames;
-		public Dictionary<NodeKind2, ItemGroup> Groups = new Dictionary<NodeKind2, ItemGroup>();
+		public GroupMap Groups = new GroupMap();
 		public ToolbarSpec Toolbar = new ToolbarSpec();
 		public Bounds Frame = new Bounds();
 		public Size BaseSize = new Size();
@@ -44,5 +44,22 @@ namespace DalraVel
 		{
 			return (NodeKind2)Enum.Parse(typeof(NodeKind2), name);
 		}
+
+		// ExportTest: the groups are keyed by their kind (a group added on its own goes under its kind); the
+		// panel's group of headers and sources, its canvas and the region inset in it, and the elements and
+		// resources placed there.
+		public class GroupMap : Dictionary<NodeKind2, ItemGroup>
+		{
+			public void Add(ItemGroup group)
+			{
+				this[group.Kind] = group;
+			}
+		}
+
+		public GroupModel Group = new GroupModel();
+		public Size CanvasSize = new Size();
+		public Bounds Region = new Bounds();
+		public List<ElementSource> Elements = new List<ElementSource>();
+		public List<ResourceSource> Resources = new List<ResourceSource>();
 	}
 }

@@ -13,5 +13,23 @@ namespace DalraVel
 		check,
 		switched,
 		option,
+		// ExportTest: the qualities of a schedule's and a panel's headers and sources.
+		Q0,
+		Q1,
+		Q2,
+		Q3,
+		Q4,
+		Q5,
+		Q6,
+		Q7,
+		Q8,
+		Q9,
+		Q10,
+		Q11,
+		Q12,
+		Q13,
+		Q14,
+		Q15,
+		Q20,
 	}
 }

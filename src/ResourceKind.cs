@@ -12,5 +12,7 @@ namespace DalraVel
 		one_product_doc,
 		one_product_text,
 		csv,
+		// FilterTest: the storage choice of its image series.
+		Image,
 	}
 }

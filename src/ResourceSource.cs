@@ -14,5 +14,8 @@ namespace DalraVel
 		public string bbnm;
 		public ElementStyle frgm;
 		public DisplayStyle dgrp;
+
+		// ExportTest: a tile's caption is its label.
+		public string Caption { get { return bbnm; } set { bbnm = value; } }
 	}
 }

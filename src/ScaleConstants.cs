@@ -10,5 +10,10 @@ namespace DalraVel
 		public static void gmdp(int value)
 		{
 		}
+
+		// FilterTest: the default font (the first entry of ViewUtils.GetFontList).
+		public static readonly FontEntry Default = ViewUtils.GetFontList()[0];
+		// ExportTest: a schedule's scale when nothing scales it.
+		public static double Normal = 1;
 	}
 }

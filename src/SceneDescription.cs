@@ -98,5 +98,9 @@ namespace DalraVel
 		{
 			grrn = ldpp.gqqn.Select(item => item.rdrn).Distinct().ToList();
 		}
+
+		// ExportTest: the catalogue entry the scene comes from (its uid) and the layer it is drawn on.
+		public string SourceUid;
+		public int LayerId;
 	}
 }

@@ -5,5 +5,8 @@ namespace DalraVel
 	/// </summary>
 	public class TempSource : DataSource
 	{
+		// ExportTest: the events that start and end the source.
+		public EventCode StartEvent;
+		public EventCode EndEvent;
 	}
 }

@@ -16,5 +16,11 @@ namespace DalraVel
 		Centre = Center,
 		// 001 widgets: inside the bar it labels.
 		agInside,
+		// ExportTest: the places a corner tile's lines are stepped through.
+		M00,
+		M01,
+		M02,
+		M10,
+		M11,
 	}
 }

@@ -5,5 +5,7 @@ namespace DalraVel
 	/// </summary>
 	public class TimelineModel
 	{
+		// ExportTest: the media kind of the timeline.
+		public MediaKind Kind;
 	}
 }

@@ -123,5 +123,12 @@ namespace DalraVel
 			base.Dispose (disposing);
 		}
 		#endregion
+
+		// FilterTest: the frame's scale on both axes.
+		public new double Scale
+		{
+			get { return nativeView.ScaleX; }
+			set { nativeView.ScaleX = nativeView.ScaleY = (float)value; }
+		}
 	}
 }

@@ -792,5 +792,20 @@ namespace DalraVel
 				return slot.lmmn.dgrp;
 			}
 		}
+
+		// ExportTest: a tile shown or hidden through its model, and highlighted (its lock badge) or not.
+		public void SetVisible(bool visible)
+		{
+			Model.dhfp = !visible;
+			UpdateVisibility();
+		}
+
+		public void SetHighlighted(bool highlighted)
+		{
+			if (highlighted)
+				ShowHighlight();
+			else
+				HideHighlight();
+		}
 	}
 }

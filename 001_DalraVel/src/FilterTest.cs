@@ -60,22 +60,20 @@ namespace DalraVel
 				Context = new ResultLog ("gnpm.nhqm", Version);
 				for (int i = 0; i < Version; i++)
 				{
-					ViewHost newHost = new ViewHost (Host.NativeContext);
-					newHost.Name = "nhqm";
+					ViewHost newHost = new ViewHost (Host.Activity);
+					newHost.DebugName = "nhqm";
 					// The first two arguments shift by the loop index, so no two iterations use
 					// the same bounds.
 					newHost.SetBounds (Width + i, Width * 2 + i, Width * 4,  Width * 4);
 					// The handler is attached before the element enters the container and removed
 					// before it leaves. No reference from the element to this test survives the
-					// iteration. The casts below require Host.Page to implement IInteractive and
-					// its Container to be a ContainerFrame; otherwise the cast throws or AddChild
-					// is called on null.
+					// iteration. Host.Root must be set; otherwise AddChild is called on null.
 					newHost.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newHost.EnableGestures (new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newHost);
+					newHost.UpdateAll (new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newHost);
 					newHost.Finished -= OnFinished;
-					newHost.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newHost);
+					newHost.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newHost);
 					newHost.Dispose ();
 					newHost = null;
 				}
@@ -95,8 +93,8 @@ namespace DalraVel
 				Context = new ResultLog ("gnpm.fhqm", Version);
 				for (var j = 0; j < Version; j++)
 				{
-					BorderedFrame2 newRect = new BorderedFrame2 (Host.NativeContext);
-					newRect.Name = "rch" + j.ToString ();				
+					BorderedFrame2 newRect = new BorderedFrame2 (Host.Activity);
+					newRect.DebugName = "rch" + j.ToString ();				
 					newRect.SetBounds (Width + j, Width + j, Width, Width);
 					newRect.SetStrokeColor (NamedColor.Black);
 					newRect.SetStrokeWidth (3);
@@ -114,12 +112,12 @@ namespace DalraVel
 					newRect.RemoveChild ();
 					tmpBmp.Dispose ();
 					tmpBmp = null;
-					newRect.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newRect.EnableGesture(CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newRect);
-					newRect.Finished -= OnFinished;
-					newRect.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newRect);
+					newRect.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newRect.UpdateItem(CommandKind.Tap);
+					Host.Root.AddChild (newRect);
+					newRect.SingleTapped -= OnFinished;
+					newRect.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newRect);
 					newRect.Dispose();
 					newRect = null;
 				}
@@ -137,9 +135,9 @@ namespace DalraVel
 				Context = new ResultLog ("gnpm.chqm", Version);
 				for (var j = 0; j < Version; j++)
 				{
-        			ContainerFrame newFFD = new ContainerFrame (Host.NativeContext);				
-					 newFFD.Name = "ffd" + j.ToString ();
-		  			 newFFD.Label = newFFD.Name;
+        			ContainerFrame newFFD = new ContainerFrame (Host.Activity);				
+					 newFFD.DebugName = "ffd" + j.ToString ();
+		  			 newFFD.Label = newFFD.DebugName;
 					 newFFD.SetBounds (Width * 2 + j, Width + j, Width, Width);
 					// Remainder 0 and 1 each pick their own setter. Remainders 2 and 3 both fall
 					// to the two-argument setter with 0.5, so it runs in half of the iterations.
@@ -149,12 +147,12 @@ namespace DalraVel
 						newFFD.SetBackgroundColor3 (new Brush2 (100, 100, 100));
 					else
 						newFFD.SetBackgroundColor2 (new Brush2 (100, 100, 100), 0.5);
-					newFFD.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newFFD.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-		      		(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newFFD);
-					newFFD.Finished -= OnFinished;
-					newFFD.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newFFD);
+					newFFD.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newFFD.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+		      		Host.Root.AddChild (newFFD);
+					newFFD.SingleTapped -= OnFinished;
+					newFFD.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newFFD);
 					newFFD.Dispose();
 					newFFD = null;
 				}
@@ -172,16 +170,16 @@ namespace DalraVel
 				Context = new ResultLog ("gnpm.bcqm", Version);
 				for (var j = 0; j < Version; j++)
 				{  			
-					ImageCell newImg = new ImageCell (Host.NativeContext);
- 					newImg.Name = "rnrp";
+					ImageCell newImg = new ImageCell (Host.Activity);
+ 					newImg.DebugName = "rnrp";
 					newImg.LoadImage ("lghm.png");
 					newImg.SetBounds (Width * 3 + j, Width + j, Width, Width);
-					newImg.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newImg.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newImg);
-					newImg.Finished -= OnFinished;
-					newImg.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newImg);
+					newImg.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newImg.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newImg);
+					newImg.SingleTapped -= OnFinished;
+					newImg.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newImg);
 					newImg.Dispose();
 					newImg = null;
 				}
@@ -191,20 +189,20 @@ namespace DalraVel
 				Context = new ResultLog ("bcqm-qqrp (gghm)", Version);
 				for (var j = 0; j < Version; j++)
 				{  
-					ImageCell newImg = new ImageCell (Host.NativeContext, "gghm.png");					
+					ImageCell newImg = new ImageCell (Host.Activity, "gghm.png");					
 					newImg.ApplySource ();
-					newImg.Name = "rnrp-gghm";
+					newImg.DebugName = "rnrp-gghm";
 					newImg.SetBounds (Width * 7 + j, Width * 4 + j, Width, Width);
 					// Both rotation states are applied in turn, leaving the element in the None
 					// state before it is attached.
 					newImg.ApplyRotation (InputEvent.Pressed);
 					newImg.ApplyRotation (InputEvent.None);
-					newImg.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newImg.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newImg);
-					newImg.Finished -= OnFinished;
-					newImg.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newImg);
+					newImg.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newImg.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newImg);
+					newImg.SingleTapped -= OnFinished;
+					newImg.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newImg);
 					newImg.Dispose();
 					newImg = null;
 				}
@@ -218,9 +216,9 @@ namespace DalraVel
 					// Console markers bracket each step, so a stall in one step shows which marker
 					// was the last one written.
 					ConsoleLogger.Log ("bcqm-lmmm - cll");
-					ImageCell newImg = new ImageCell (Host.NativeContext);
+					ImageCell newImg = new ImageCell (Host.Activity);
 					ConsoleLogger.Log ("bcqm-lmmm - rll");
-					newImg.Name = "bcqm-lmmm";
+					newImg.DebugName = "bcqm-lmmm";
 					ConsoleLogger.Log ("bcqm-lmmm - bll");
 					// This series sizes the element here and positions it only after the media has
 					// loaded, instead of calling SetBounds up front.
@@ -231,8 +229,8 @@ namespace DalraVel
 					// 1, j = 14 gives 15, j = 15 gives 1 again. With the "000" format, 1 becomes
 					// "001".
 					var index = (j + 15) % 15 + 1;
-					((FileItem)source).Path = ViewUtils.CurrentFontFamily + string.Format ("lmmm\\lmmm{0}.jpg", index.ToString ("000"));
-					source.StorageOptions = new ResponseEntry (ResourceKind.Image, true, null, 0);
+					((FileItem)source).FileName = ViewUtils.CurrentFontFamily + string.Format ("lmmm\\lmmm{0}.jpg", index.ToString ("000"));
+					source.Storage = new ResponseEntry (ResourceKind.Image, true, null, 0);
 					// The load is awaited inside the loop, so iterations never overlap. Each image
 					// is fully loaded before it is positioned, attached and disposed.
 					await newImg.LoadMediaAsync (source);
@@ -241,15 +239,15 @@ namespace DalraVel
 					// With Width = 10 and j = 3 the element is placed at (30, 50).
 					newImg.SetPosition (Width * j, Width * (j + 2));
 					ConsoleLogger.Log ("bcqm-lmmm - pgl");
-					newImg.Finished += new EventHandler <System.EventArgs>(OnFinished);
+					newImg.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
 					ConsoleLogger.Log ("bcqm-lmmm - ngl");
-					newImg.EnableGestures(new List <CommandKind>{CommandKind.Tap});
+					newImg.UpdateAll(new List <CommandKind>{CommandKind.Tap});
 					ConsoleLogger.Log ("bcqm-lmmm - mgl");
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newImg);
+					Host.Root.AddChild (newImg);
 					ConsoleLogger.Log ("bcqm-lmmm - lgl");
-					newImg.Finished -= OnFinished;
-					newImg.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newImg);
+					newImg.SingleTapped -= OnFinished;
+					newImg.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newImg);
 					newImg.Dispose();
 					newImg = null;
 				}				
@@ -269,8 +267,8 @@ namespace DalraVel
 				{
 					// This element is only created, named and disposed. It is never placed or
 					// attached, so the series covers construction and disposal alone.
-					LinearPanel2 newPanel = new LinearPanel2 (Host.NativeContext);
-					newPanel.Name = "fgpn";
+					LinearPanel2 newPanel = new LinearPanel2 (Host.Activity);
+					newPanel.DebugName = "fgpn";
 					newPanel.Dispose ();
 				}
 				Context.Complete();
@@ -286,22 +284,22 @@ namespace DalraVel
 			if (Options.Enabled.BusyIndicator == true) {
 				Context = new ResultLog ("gnpm.hbqm", Version);
 				for (var j = 0; j < Version; j++) {
-					BusyIndicator newIndicator = new BusyIndicator (Host.NativeContext);
-					newIndicator.Name = "qhhn"; 
+					BusyIndicator newIndicator = new BusyIndicator (Host.Activity);
+					newIndicator.DebugName = "qhhn"; 
 					newIndicator.SetBounds (Width * 5 + j, Width + j, Width, Width);
-					newIndicator.SetTint (ColorConverter.ToBrush (NamedColor.Black));
+					newIndicator.SetTint (ColorConverter.GetColor (NamedColor.Black));
 					// Visibility is toggled once before attaching and again while attached. Both
 					// times it ends hidden.
 					newIndicator.IsVisible = true;
 					newIndicator.IsVisible = false;
-					newIndicator.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newIndicator.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newIndicator);
-					newIndicator.Finished -= OnFinished;
-					newIndicator.DisableGesture (CommandKind.Tap);			
+					newIndicator.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newIndicator.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newIndicator);
+					newIndicator.SingleTapped -= OnFinished;
+					newIndicator.RefreshItem (CommandKind.Tap);			
 					newIndicator.IsVisible = true;
 					newIndicator.IsVisible = false;
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newIndicator);
+					Host.Root.RemoveChild (newIndicator);
 					newIndicator.Dispose ();
 					newIndicator = null;
 				}
@@ -318,30 +316,30 @@ namespace DalraVel
 			if (Options.Enabled.BorderedFrame == true) {
 				Context = new ResultLog ("gnpm.fbqm", Version);
 				for (var j = 0; j < Version; j++) {
-					BorderedFrame newCaro = new BorderedFrame (Host.NativeContext);
-					newCaro.Name = "cdhn";
+					BorderedFrame newCaro = new BorderedFrame (Host.Activity);
+					newCaro.DebugName = "cdhn";
 					newCaro.SetBounds ( Width + j,  Width * 2 +j, Width,  Width);
 					// One iteration in three takes the blue, rounded, thicker-stroke
 					// configuration; the rest use the brush with square corners.
 					if (j % 3 == 0) {
-						newCaro.SetFrameColor (NamedColor.Blue);
+						newCaro.SetFillColor (NamedColor.Blue);
 						newCaro.SetCornerRadius (40, 40);
         				newCaro.SetStrokeWidth (3);
 					} else {
-						newCaro.SetFrameColor (new Brush2 (100, 100, 100));
+						newCaro.SetFillColor (new Brush2 (100, 100, 100));
 						newCaro.SetCornerRadius (0, 0);
         				newCaro.SetStrokeWidth (2);
 					}
-					newCaro.SetAccentColor (NamedColor.White);
+					newCaro.SetStrokeColor (NamedColor.White);
 					// The scale is set after all other styling, so it applies on top of the chosen
 					// configuration.
 					newCaro.Scale = 0.8;
-					newCaro.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newCaro.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newCaro);
-					newCaro.Finished -= OnFinished;
-					newCaro.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newCaro);
+					newCaro.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newCaro.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newCaro);
+					newCaro.SingleTapped -= OnFinished;
+					newCaro.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newCaro);
 					newCaro.Dispose ();
 					newCaro = null;
 				}				
@@ -358,20 +356,20 @@ namespace DalraVel
 			if (Options.Enabled.ContentHost == true) {
 				Context = new ResultLog ("gnpm.cbqm", Version);
 				for (var j = 0; j < Version; j++) {
-					ContentHost newMath = new ContentHost (Host.NativeContext);
-					newMath.Name = "cbqm";
+					ContentHost newMath = new ContentHost (Host.Activity);
+					newMath.DebugName = "cbqm";
 					newMath.SetBounds (Width + j, Width * 2 + j, Width,  Width);
-					newMath.SetTextColor (ColorConverter.ToBrush (NamedColor.Blue));
+					newMath.SetTextColor (ColorConverter.GetColor (NamedColor.Blue));
 					newMath.SetGravity (TextAlignment.Center);
 					// The long text is what this series measures. Shortening it changes what the
 					// timings represent.
 					newMath.Text = "lbfn Sed ut perspiciatis unde omnis iste natus error sit voluptatem accusantium doloremque laudantium, totam rem aperiam, eaque ipsa quae ab illo inventore veritatis et quasi architecto beatae vitae dicta sunt explicabo. Nemo enim ipsam voluptatem quia voluptas sit aspernatur aut odit aut fugit, sed quia consequuntur magni dolores eos qui ratione voluptatem sequi nesciunt. Neque porro quisquam est, qui dolorem ipsum quia dolor sit amet, consectetur, adipisci velit, sed quia non numquam eius modi tempora incidunt ut labore et dolore magnam aliquam quaerat voluptatem. Ut enim ad minima veniam, quis nostrum exercitationem ullam corporis suscipit laboriosam, nisi ut aliquid ex ea commodi consequatur? Quis autem vel eum iure reprehenderit qui in ea voluptate velit esse quam nihil molestiae consequatur, vel illum qui dolorem eum fugiat quo voluptas nulla pariatur?";
-					newMath.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newMath.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newMath);
-					newMath.Finished -= OnFinished;
-					newMath.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newMath);
+					newMath.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newMath.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newMath);
+					newMath.SingleTapped -= OnFinished;
+					newMath.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newMath);
 					newMath.Dispose ();
 					newMath = null;
 				}	
@@ -388,20 +386,20 @@ namespace DalraVel
 			if (Options.Enabled.ScrollPanel == true) {
 				Context = new ResultLog ("gnpm.qqpm", Version);
 				for (var j = 0; j < Version; j++) {
-					ScrollPanel newHTML = new ScrollPanel (Host.NativeContext);
-					newHTML.Name = "dhdn";
+					ScrollPanel newHTML = new ScrollPanel (Host.Activity);
+					newHTML.DebugName = "dhdn";
 					newHTML.SetBounds (Width + j, Width * 2 + j, Width * 3, Width);
 					if (j % 3 == 0) {
 						newHTML.SetBackground (NamedColor.Yellow);
 					} else {
 						newHTML.SetBackground (new Brush2 (100, 100, 100));
 					}
-					newHTML.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newHTML.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newHTML);
-					newHTML.Finished -= OnFinished;
-					newHTML.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newHTML);
+					newHTML.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newHTML.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newHTML);
+					newHTML.SingleTapped -= OnFinished;
+					newHTML.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newHTML);
 					newHTML.Dispose ();
 					newHTML = null;
 				}		
@@ -418,20 +416,20 @@ namespace DalraVel
 			if (Options.Enabled.LinearPanel == true) {
 				Context = new ResultLog ("gnpm.cqpm", Version);
 				for (var j = 0; j < Version; j++) {
-					LinearPanel newPivotMenu = new LinearPanel (Host.NativeContext);
-					newPivotMenu.Name = "lmpm";
+					LinearPanel newPivotMenu = new LinearPanel (Host.Activity);
+					newPivotMenu.DebugName = "lmpm";
 					newPivotMenu.SetBounds (Width + j, Width * 2 + j, Width, Width);
 					if (j % 3 == 0) {
 						newPivotMenu.SetBackground (NamedColor.Blue);
 					} else {
 						newPivotMenu.SetBackground (new Brush2 (100, 100, 100));
 					}
-					newPivotMenu.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newPivotMenu.EnableGestures(new List <CommandKind>{ CommandKind.Tap } );
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newPivotMenu);
-					newPivotMenu.Finished -= OnFinished;
-					newPivotMenu.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newPivotMenu);
+					newPivotMenu.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newPivotMenu.UpdateAll(new List <CommandKind>{ CommandKind.Tap } );
+					Host.Root.AddChild (newPivotMenu);
+					newPivotMenu.SingleTapped -= OnFinished;
+					newPivotMenu.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newPivotMenu);
 					newPivotMenu.Dispose ();
 					newPivotMenu = null;
 				}	
@@ -448,8 +446,8 @@ namespace DalraVel
 			if (Options.Enabled.ShadowedTextLabel == true) {
 				Context = new ResultLog ("gnpm.hppm", Version);
 				for (var j = 0; j < Version; j++) {
-					ShadowedTextLabel newEditText = new ShadowedTextLabel (Host.NativeContext);
-					newEditText.Name = "fbmm";
+					ShadowedTextLabel newEditText = new ShadowedTextLabel (Host.Activity);
+					newEditText.DebugName = "fbmm";
 					newEditText.SetBounds (Width + j, Width * 2 + j, Width, Width);
 					newEditText.Text = "mbmm";
 					// Even and odd iterations alternate two full styling configurations. The two
@@ -458,29 +456,29 @@ namespace DalraVel
 						newEditText.SetTextColor (new Brush2 (100, 100, 100));
 						newEditText.SetGravity (TextAlignment.Right);
 						newEditText.ApplyOrientation (InputEvent.Pressed);
-						newEditText.SetLabelStyle (LabelStyle.Normal);
+						newEditText.ApplyConstraint (LabelStyle.Normal);
 						newEditText.SetFontStyle (Alignment2.Center);
 						newEditText.SetFontAsset (ScaleConstants.Default);
 						newEditText.SetTextSize (7.7);
 						newEditText.MeasureText ("mbmm", 20, double.MaxValue);
-						newEditText.MeasureText ("mbmm", ((IInteractive)Host.Page).Container as ContainerFrame, 20, double.MaxValue);
+						newEditText.MeasureText ("mbmm", Host.Root, 20, double.MaxValue);
 					} else {
 						newEditText.SetTextColor (new Brush2 (100, 100, 100), 0.5);
 						newEditText.SetGravity (TextAlignment.Left);
 						newEditText.ApplyOrientation (InputEvent.Released);
-						newEditText.SetLabelStyle (LabelStyle.Disabled);
+						newEditText.ApplyConstraint (LabelStyle.Disabled);
 						newEditText.SetFontStyle (Alignment2.Leading);
 						newEditText.SetFontAsset (ScaleConstants.Default);
 						newEditText.SetTextSize (15.15);
 						newEditText.MeasureText ("mbmm", double.MaxValue, 20);
-						newEditText.MeasureText ("mbmm", ((IInteractive)Host.Page).Container as ContainerFrame,  double.MaxValue, 20);
+						newEditText.MeasureText ("mbmm", Host.Root,  double.MaxValue, 20);
 					}
-					newEditText.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newEditText.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newEditText);
-					newEditText.Finished -= OnFinished;
-					newEditText.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newEditText);
+					newEditText.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newEditText.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newEditText);
+					newEditText.SingleTapped -= OnFinished;
+					newEditText.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newEditText);
 					newEditText.Dispose ();
 					newEditText = null;
 				}	
@@ -497,8 +495,8 @@ namespace DalraVel
 			if (Options.Enabled.TextInputField == true) {
 				Context = new ResultLog ("gnpm.fppm", Version);
 				for (var j = 0; j < Version; j++) {
-					TextInputField newMultiLineEditText = new TextInputField (Host.NativeContext);
-					newMultiLineEditText.Name = "nqlm";
+					TextInputField newMultiLineEditText = new TextInputField (Host.Activity);
+					newMultiLineEditText.DebugName = "nqlm";
 					// Multiline is set before the text and alignment, so they are applied to a
 					// single-line field.
 					newMultiLineEditText.Multiline = false;
@@ -515,15 +513,15 @@ namespace DalraVel
 					newMultiLineEditText.SetTextSize2 (12.12);
 					// The same text is measured under three limit pairs: one unbounded in the
 					// first limit, one unbounded in the second, and one bounded in both.
-					newMultiLineEditText.MeasureText ("mbmm", ((IInteractive)Host.Page).Container as ContainerFrame, double.MaxValue, 20);
-					newMultiLineEditText.MeasureText ("mbmm", ((IInteractive)Host.Page).Container as ContainerFrame, 20, double.MaxValue);
-					newMultiLineEditText.MeasureText ("mbmm", ((IInteractive)Host.Page).Container as ContainerFrame, 20, 20);
-					newMultiLineEditText.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newMultiLineEditText.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newMultiLineEditText);
-					newMultiLineEditText.Finished -= OnFinished;
-					newMultiLineEditText.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newMultiLineEditText);
+					newMultiLineEditText.MeasureText ("mbmm", Host.Root, double.MaxValue, 20);
+					newMultiLineEditText.MeasureText ("mbmm", Host.Root, 20, double.MaxValue);
+					newMultiLineEditText.MeasureText ("mbmm", Host.Root, 20, 20);
+					newMultiLineEditText.SingleTapped += new EventHandler <System.EventArgs>(OnFinished);
+					newMultiLineEditText.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newMultiLineEditText);
+					newMultiLineEditText.SingleTapped -= OnFinished;
+					newMultiLineEditText.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newMultiLineEditText);
 					newMultiLineEditText.Dispose ();
 					newMultiLineEditText = null;
 				}	
@@ -558,15 +556,15 @@ namespace DalraVel
 			if (Options.Enabled.VideoPlayer == true) {
 				Context = new ResultLog ("gnpm.lnpm", Version);
 				for (var j = 0; j < Version; j++) {
-					VideoPlayer newPlayer = new VideoPlayer (Host.NativeContext);
-					newPlayer.Name = "lnpm";
+					VideoPlayer newPlayer = new VideoPlayer (Host.Activity);
+					newPlayer.DebugName = "lnpm";
 					newPlayer.SetBounds (Width + j, Width * 2 + j, Width * 4, Width * 4);
 					newPlayer.Finished += new EventHandler <System.EventArgs>(OnFinished);
-					newPlayer.EnableGestures(new List <CommandKind>{CommandKind.Tap});
-					(((IInteractive)Host.Page).Container as ContainerFrame).AddChild (newPlayer);
+					newPlayer.UpdateAll(new List <CommandKind>{CommandKind.Tap});
+					Host.Root.AddChild (newPlayer);
 					newPlayer.Finished -= OnFinished;
-					newPlayer.DisableGesture (CommandKind.Tap);
-					(((IInteractive)Host.Page).Container as ContainerFrame).RemoveChild (newPlayer);
+					newPlayer.RefreshItem (CommandKind.Tap);
+					Host.Root.RemoveChild (newPlayer);
 					newPlayer.Dispose ();
 					newPlayer = null;
 				}
@@ -585,8 +583,8 @@ namespace DalraVel
 				for (var j = 0; j < Version; j++) {
 					// Only construction, naming and disposal are timed here. The view is never
 					// sized or attached.
-					BrowserView newBrowser = new BrowserView (Host.NativeContext);
-					newBrowser.Name = "grfm";
+					BrowserView newBrowser = new BrowserView (Host.Activity);
+					newBrowser.DebugName = "grfm";
 					newBrowser.Dispose ();
 				}
 				Context.Complete();

@@ -17,7 +17,7 @@ namespace DalraVel
 
     /// <summary>
     /// Groups run in this fixed order. Each one replaces Context with a new ResultLog and flushes
-    /// after Finish. An exception rethrown by the export in TestTimelinesAsync stops every group
+    /// after Complete. An exception rethrown by the export in TestTimelinesAsync stops every group
     /// after it.
     /// </summary>
     public override async Task RunAsync()
@@ -49,36 +49,35 @@ namespace DalraVel
         for (var i = 0; i < Version; i++)
         {
           var resource = ContentLoaders.CreateResource(new Size { Width = 500, Height = 500 }, HandlePosition.Star, false, ElementStyle.StarIcon, DisplayStyle.Yellow, ContentLoaders.TextSample(2), 1);
-          var slot = new ResourceSlot(resource, Writer, Host.AndroidContext);
-          var panel = slot.Panel;
-          // RootPanel.View and panel.Frame must both be ContainerFrame. Otherwise `as` yields
-          // null: Container is set to null, and SetSize on the next line throws
-          // NullReferenceException.
-          panel.Container = (Host.RootPanel.View as ContainerFrame);
-          (panel.Frame as ContainerFrame).SetSize(100, 100);
-          panel.SetActive(true);
-          panel.SetActive(false);
-          panel.SetActive(true);
-          panel.SetActive(false);
+          var slot = new ResourceSlot(resource, Writer, Host.Activity);
+          var panel = slot.mpfm as ChartSeriesView;
+          // panel.Element must be a ContainerFrame. Otherwise `as` yields null, and SetSize on
+          // the next line throws NullReferenceException.
+          panel.Parent = Host.Root;
+          (panel.Element as ContainerFrame).SetSize(100, 100);
+          panel.ToggleAttachment(true);
+          panel.ToggleAttachment(false);
+          panel.ToggleAttachment(true);
+          panel.ToggleAttachment(false);
           // Caption is changed on the resource after the slot is built, so the panel sees a change
           // to content it already holds.
           resource.Caption = ContentLoaders.TextSample(1);
-          panel.SetActive(false);
-          panel.Label = "bgl";
+          panel.ToggleAttachment(false);
+          panel.Text = "bgl";
           slot.Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
 
         Context = new ResultLog("rpfm.npnp-2", Version);
         for (var i = 0; i < Version; i++)
         {
-          var slot = new ResourceSlot(ContentLoaders.CreateResource(new Size { Width = 500, Height = 500 }, HandlePosition.Star, false, ElementStyle.StarIcon, DisplayStyle.Yellow, ContentLoaders.TextSample(2), 1), Writer, Host.AndroidContext);
-          slot.Panel.Container = (Host.RootPanel.View as ContainerFrame);
+          var slot = new ResourceSlot(ContentLoaders.CreateResource(new Size { Width = 500, Height = 500 }, HandlePosition.Star, false, ElementStyle.StarIcon, DisplayStyle.Yellow, ContentLoaders.TextSample(2), 1), Writer, Host.Activity);
+          slot.mpfm.Parent = Host.Root;
           slot.Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
 
@@ -88,57 +87,57 @@ namespace DalraVel
           // i % 4 cycles through the first four entries. SampleChart.Resources must hold at least
           // four, or indexing throws ArgumentOutOfRangeException once i reaches the count.
           var resource = ContentLoaders.SampleChart.Resources[i % 4];
-          var slot = new ResourceSlot(resource, Writer, Host.AndroidContext);
-          var panel = slot.Panel;
-          panel.Container = (Host.RootPanel.View as ContainerFrame);
-          (panel.Frame as ContainerFrame).SetSize(100, 100);
-          panel.SetActive(true);
-          panel.SetActive(false);
+          var slot = new ResourceSlot(resource, Writer, Host.Activity);
+          var panel = slot.mpfm as ChartSeriesView;
+          panel.Parent = Host.Root;
+          (panel.Element as ContainerFrame).SetSize(100, 100);
+          panel.ToggleAttachment(true);
+          panel.ToggleAttachment(false);
           resource.Caption = ContentLoaders.TextSample(1);
-          panel.SetActive(false);
-          panel.Label = "rgl";
-          // Alignment is stepped through five values, and the last assignment, M11, is the one
+          panel.ToggleAttachment(false);
+          panel.Text = "rgl";
+          // Arrangement is stepped through five values, and the last assignment, M11, is the one
           // left in place.
-          panel.Alignment = TextAlignment.M01;
-          panel.Alignment = TextAlignment.M02;
-          panel.Alignment = TextAlignment.M00;
-          panel.Alignment = TextAlignment.M10;
-          panel.Alignment = TextAlignment.M11;
+          panel.Arrangement = TextAlignment.M01;
+          panel.Arrangement = TextAlignment.M02;
+          panel.Arrangement = TextAlignment.M00;
+          panel.Arrangement = TextAlignment.M10;
+          panel.Arrangement = TextAlignment.M11;
           panel.SetVisible(true);
           panel.SetVisible(false);
           panel.SetVisible(true);
           panel.SetHighlighted(true);
           panel.SetHighlighted(false);
           panel.Relayout();
-          panel.Refresh();
+          panel.RefreshTrack();
           panel.SetOpacity(0.5);
           slot.Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
 
         Context = new ResultLog("rpfm.dlnp", Version);
         for (var i = 0; i < Version; i++)
         {
-          var slot = new ResourceSlot(ContentLoaders.SampleChart.Resources[i % 4], Writer, Host.AndroidContext);
+          var slot = new ResourceSlot(ContentLoaders.SampleChart.Resources[i % 4], Writer, Host.Activity);
           var slots = new List<ResourceSlot>();
           slots.Add(slot);
 
           // Attach receives a one-element list of slots, so the returned panels usually number
           // one.
-          var panels = TrackBinder.Attach(slots, Host.RootPanel.View as ContainerFrame);
+          var panels = TrackBinder.Attach(slots, Host.Root);
           // Panels are taken from the front and removed before Dispose. The loop ends only when
           // the list is empty.
           while (panels.Count() > 0)
           {
-            var panel = panels[0];
+            var panel = panels[0] as ChartSeriesView;
             panels.RemoveAt(0);
             panel.Dispose();
             panel = null;
           }
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -154,16 +153,16 @@ namespace DalraVel
           // The map is added to the root container before the handler is attached. It is removed
           // before the handler is detached and before Dispose. This keeps OnFinished from staying
           // subscribed to a disposed view.
-          var view = new LocationView(Host.AndroidContext, ContentLoaders.SampleChart.Model.Region.Size);
-          (Host.RootPanel.View as ContainerFrame).AddChild(view.Map);
-          view.Map.LayerId = 11011;
+          var view = new LocationView(Host.Activity, ContentLoaders.SampleChart.Model.Region.Size);
+          Host.Root.AddChild(view.Map);
+          view.Map.ZIndex = 11011;
           view.Finished += OnFinished;
-          (Host.RootPanel.View as ContainerFrame).RemoveChild(view.Map);
+          Host.Root.RemoveChild(view.Map);
           view.Finished -= OnFinished;
           view.Dispose();
           view = null;
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -182,20 +181,20 @@ namespace DalraVel
           scene.SourceUid = ContentLoaders.Catalog.Default.Uid;
           scene.LayerId = ContentLoaders.Catalog.Default.Number;
 
-          var picker = new PointPicker(Host.AndroidContext, ContentLoaders.SampleChart.Model.Region.Size.Clone(), scene);
-          (Host.RootPanel.View as ContainerFrame).AddChild(picker.Map);
-          picker.Map.LayerId = 11008;
+          var picker = new PointPicker(Host.Activity, ContentLoaders.SampleChart.Model.Region.Size.Clone(), scene);
+          Host.Root.AddChild(picker.Map);
+          picker.Map.ZIndex = 11008;
           // Each handler is subscribed and then unsubscribed right away. Every += here has a
           // matching -= before Dispose.
           picker.Accepted += OnFinished;
           picker.Rejected += OnFinished;
           picker.Accepted -= OnFinished;
           picker.Rejected -= OnFinished;
-          (Host.RootPanel.View as ContainerFrame).RemoveChild(picker.Map);
+          Host.Root.RemoveChild(picker.Map);
           picker.Dispose();
           picker = null;
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -208,14 +207,14 @@ namespace DalraVel
         Context = new ResultLog("rpfm.cmgp-rhgp", Version);
         // One pointSpec instance is shared as both StartPoint and EndPoint of every schedule in
         // the loop. A change through any of them shows in all of them.
-        var pointSpec = new PointSpec { Color = ColorConverter.FromNamed(NamedColor.Ten), Easing = Easing.UsePrint, Anchor = AnchorKind.Start };
+        var pointSpec = new PointSpec { Color = ColorConverter.GetColor(NamedColor.Ten), Easing = Easing.UsePrint, Anchor = AnchorKind.Start };
         for (var i = 0; i < Version; i++)
           {
           var page = new PageModel
             {
             Title = "qcmn",
             Header = new HeaderSpec { ShowTitle = false, ShowBorder = false, IsVisible = false, IsDirty = true, Quality = RenderQuality.Q4 },
-            MediaKind = (i % 2 == 0 ? MediaKind.TwoDirPlus : MediaKind.N)
+            Kind = (i % 2 == 0 ? MediaKind.TwoDirPlus : MediaKind.N)
             };
           var schedule = new ScheduleModel
             {
@@ -232,17 +231,17 @@ namespace DalraVel
 
           // The timeline is initialized and scrolled before it is added to the container and
           // before any handler is attached.
-          var timeline = new TimelineControl(page, ContentLoaders.CreatePage(schedule, page, EffectKind.Q14), Host.AndroidContext);
+          var timeline = new TimelineControl(page, ContentLoaders.CreatePage(schedule, page, EffectKind.Q14), Host.Activity);
           timeline.Initialize();
           timeline.SetScrollOffset(500);
-          (Host.RootPanel.View as ContainerFrame).AddChild(timeline);
+          Host.Root.AddChild(timeline);
           timeline.HeaderChanged += OnFinished;
           timeline.PageChanged += OnFinished;
           timeline.LeftPanelChanged += OnFinished;
           timeline.RightPanelChanged += OnFinished;
           timeline.ScrollChanged += OnFinished;
           timeline.ItemsChanged += OnFinished;
-          (Host.RootPanel.View as ContainerFrame).RemoveChild(timeline);
+          Host.Root.RemoveChild(timeline);
           // The -= lines mirror the six subscriptions above, one for one, so no handler stays on
           // after Dispose.
           timeline.HeaderChanged -= OnFinished;
@@ -254,7 +253,7 @@ namespace DalraVel
           timeline.Dispose();
           timeline = null;
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
 
@@ -290,7 +289,7 @@ namespace DalraVel
         // The region is inset by Margin on every side. If Margin were 10, the origin would be (10,
         // 10) and the size 480 x 280 inside the 500 x 300 canvas.
         exportSchedule.Region = new Bounds {
-          Origin = new Point { X = ContentLoaders.Margin,Y =ContentLoaders.Margin },
+          Location = new Point { X = ContentLoaders.Margin,Y =ContentLoaders.Margin },
           Size = new Size { Width = canvasSize.Width - 2 * ContentLoaders.Margin, Height = canvasSize.Height - 2 * ContentLoaders.Margin }
         };
 
@@ -302,15 +301,15 @@ namespace DalraVel
                 ContentLoaders.CreateResource(exportSchedule.Region.Size, HandlePosition.Star, true,ElementStyle.Arrows, DisplayStyle.Default, null, elementSize)
             };
         exportSchedule.Rate = 11.11;
-        exportSchedule.StartPoint = new PointSpec { Color = ColorConverter.FromNamed(NamedColor.Ten), Easing = Easing.UsePrint, Anchor = AnchorKind.Start };
-        exportSchedule.EndPoint = new PointSpec { Color = ColorConverter.FromNamed(NamedColor.Ten), Easing = Easing.UsePrint, Anchor = AnchorKind.Start };
+        exportSchedule.StartPoint = new PointSpec { Color = ColorConverter.GetColor(NamedColor.Ten), Easing = Easing.UsePrint, Anchor = AnchorKind.Start };
+        exportSchedule.EndPoint = new PointSpec { Color = ColorConverter.GetColor(NamedColor.Ten), Easing = Easing.UsePrint, Anchor = AnchorKind.Start };
         // Timelines is a new list, and that same list is handed to ExportAsync below. No timeline
         // is added before the call.
         exportSchedule.Timelines = new List<TimelineModel>();
 
         try
         {
-          await Writer.Resolve<ExportOperation>().ExportAsync(EffectKind.Q1, exportSchedule.Timelines);
+          await Writer.Create<ExportOperation>().ExportAsync(EffectKind.Q1, exportSchedule.Timelines);
         }
         catch (Exception ex)
         {
@@ -330,7 +329,7 @@ namespace DalraVel
         for (var i = 0; i < Version; i++)
         {
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -353,23 +352,23 @@ namespace DalraVel
               Region = new Bounds
               {
                 Trigger = InputEvent.P1,
-                Origin = new Point { X = 0, Y = 0},
+                Location = new Point { X = 0, Y = 0},
                 Size = new Size { Width = ContentLoaders.Margin * 5, Height = ContentLoaders.Margin },
                 Limit = new Size { Width = 800, Height = 800 }.Extent,
               },
               ViewportSize = new Size { Width = 800, Height = 800 },
             },
-            Media = ContentLoaders.LoadMedia(EffectKind.Runner1.ToString()),
+            Media = ContentLoaders.IconPath(EffectKind.Runner1.ToString()),
             LayerId = 1000,
             Content = ContentLoaders.CreateContent(new Size { Width = 300, Height = 64 }, 2000)
           }, Host);
-          (Host.RootPanel.View as ContainerFrame).AddChild(wrapper.Element.Frame as ContainerFrame);
-          (Host.RootPanel.View as ContainerFrame).RemoveChild(wrapper.Element.Frame as ContainerFrame);
+          Host.Root.AddChild(wrapper.Element.Frame as ContainerFrame);
+          Host.Root.RemoveChild(wrapper.Element.Frame as ContainerFrame);
           // The frame is removed from the root container before the wrapper is disposed.
           wrapper.Dispose();
           wrapper = null;
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -382,16 +381,16 @@ namespace DalraVel
         Context = new ResultLog("rpfm.pbfp", Version);
         for (var i = 0; i < Version; i++)
         {
-          var splash = new SplashScreen(Host.AndroidContext, ContentLoaders.SampleChart.Model.Region.Size);
-          (Host.RootPanel.View as ContainerFrame).AddChild(splash.Stage);
-          splash.Stage.LayerId = 11010;
+          var splash = new SplashScreen(Host.Activity, ContentLoaders.SampleChart.Model.Region.Size);
+          Host.Root.AddChild(splash.Stage);
+          splash.Stage.ZIndex = 11010;
           splash.Finished += OnFinished;
-          (Host.RootPanel.View as ContainerFrame).RemoveChild(splash.Stage);
+          Host.Root.RemoveChild(splash.Stage);
           splash.Finished -= OnFinished;
           splash.Dispose();
           splash = null;
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -448,7 +447,7 @@ namespace DalraVel
         // origin of (10, 10) and a size of 280 x 280.
         settings.Region = new Bounds
         {
-          Origin = new Point { X = ContentLoaders.Margin, Y = ContentLoaders.Margin },
+          Location = new Point { X = ContentLoaders.Margin, Y = ContentLoaders.Margin },
           Size = new Size { Width = canvasSize.Width - 2 * ContentLoaders.Margin, Height = canvasSize.Height - 2 * ContentLoaders.Margin }
         };
 
@@ -468,7 +467,7 @@ namespace DalraVel
         for (var i = 0; i < Version; i++)
         {
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -485,11 +484,11 @@ namespace DalraVel
           // Frame must be a BorderedFrame2. If it is not, `as` yields null and that null is passed
           // to AddChild and RemoveChild.
           var wrapper = new FontWrapper(fontSource, Host);
-          (Host.RootPanel.View as ContainerFrame).AddChild(wrapper.Element.Frame as BorderedFrame2);
-          (Host.RootPanel.View as ContainerFrame).RemoveChild(wrapper.Element.Frame as BorderedFrame2);
+          Host.Root.AddChild(wrapper.Element.Frame as BorderedFrame2);
+          Host.Root.RemoveChild(wrapper.Element.Frame as BorderedFrame2);
           wrapper.Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -537,7 +536,7 @@ namespace DalraVel
           // root panel, so this measures construction and disposal only.
           var wrapper = new ElementWrapper(ContentLoaders.CreateElement(new Size { Width = 500, Height = 500 }, TimeInForce.N, false, 100), Host, true); wrapper.Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -553,7 +552,7 @@ namespace DalraVel
           // statement.
           new LineElement(ContentLoaders.CreateLine(new Size { Width = 300, Height = 300 }), Host).Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -567,7 +566,7 @@ namespace DalraVel
         {
           new ImageWrapper(ContentLoaders.CreateImage(new Size { Width = 300, Height = 300 }), Host).Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -581,7 +580,7 @@ namespace DalraVel
         {
           new TextWrapper(ContentLoaders.CreateText(new Size { Width = 300, Height = 300 }), Host).Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }
@@ -595,7 +594,7 @@ namespace DalraVel
         {
           new PathWrapper(ContentLoaders.CreatePath(new Size { Width = 300, Height = 300 }), Host).Dispose();
         }
-        Context.Finish();
+        Context.Complete();
 
         FlushMessages();
       }

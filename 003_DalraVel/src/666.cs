@@ -1011,6 +1011,8 @@ namespace DalraVel
 		}
 		public Dimensions Clone() { return new Dimensions { Width = this.Width, Height = this.Height }; }
 		public string DisplayText { get { return string.Format("UUS{0}/TUS{1}", this.Width, this.Height); } }
+		// ExportTest: the rectangle the size spans from the origin.
+		public Bounds Extent { get { return new Bounds(0, 0, this.Width, this.Height); } }
 	}
 	[DataContract(Name = "OSU")]
 	public class ConfigInfo

@@ -138,6 +138,9 @@ namespace Android.Views
                 default: return wanted;
             }
         }
+
+        public float ScaleX { get; set; } = 1f;
+        public float ScaleY { get; set; } = 1f;
     }
 
     public class ViewGroup : View, IViewParent

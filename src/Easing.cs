@@ -1,0 +1,13 @@
+namespace DalraVel
+{
+	/// <summary>
+	/// How a change runs: evenly (Linear), forward or reversed, or as printed.
+	/// </summary>
+	public enum Easing
+	{
+		Linear,
+		Normal,
+		Reversed,
+		UsePrint,
+	}
+}
