@@ -26,5 +26,8 @@ namespace DalraVel
 		public InputEvent Orientation;
 		// ChartOrderManager: the width to height of the area it was taken from.
 		public double Aspect;
+		// ExportTest: the input that acts on the bounds, and the rectangle they are limited to.
+		public InputEvent Trigger;
+		public Bounds Limit;
 	}
 }

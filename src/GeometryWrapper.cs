@@ -30,11 +30,16 @@ namespace DalraVel
 			SelectedPosition = position;
 		}
 
-		// RenderBenchmark: a pane made in the test host, or with nothing; let go, it lets its pane go.
-		public GeometryWrapper(Geometry model, object context) : this(model, null, context)
+		// ExportTest, RenderBenchmark: a geometry shown on the test host: an element in a frame at its model's region,
+		// let go with it.
+		public ElementWrapper Element;
+
+		public GeometryWrapper(Geometry model, HostContext host) : this(model, null, host.Activity)
 		{
+			Element = new ElementWrapper(new ElementSource { Bounds = model.Model.Region }, host, true);
 		}
 
+		// RenderBenchmark: a pane made with nothing.
 		public GeometryWrapper()
 		{
 		}
@@ -42,6 +47,8 @@ namespace DalraVel
 		public void Dispose()
 		{
 			Host.Element = null;
+			if (Element != null)
+				Element.Dispose();
 		}
 	}
 }

@@ -10,6 +10,9 @@ namespace DalraVel
 		public bool IsExpanded;
 		public bool IsLoaded;
 
+		// ExportTest: a page's header.
+		public HeaderSpec Header;
+
 		/// <summary>
 		/// Takes each page's mark from its children, from the bottom up: a page with children is selected
 		/// when all of them are; one without keeps its own.

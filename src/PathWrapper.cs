@@ -1,11 +1,11 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// A path element.
+	/// An element that shows a path.
 	/// </summary>
 	public class PathWrapper : ElementWrapper
 	{
-		public PathWrapper(ElementSource model, object context) : base(model, context)
+		public PathWrapper(PathSource model, object context) : base(model, context)
 		{
 		}
 	}

@@ -12,7 +12,7 @@ namespace DalraVel
 		one_product_doc,
 		one_product_text,
 		csv,
-		// SearchTest: an image.
+		// SearchTest: an image; FilterTest: the storage choice of its image series.
 		Image,
 	}
 }

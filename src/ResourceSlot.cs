@@ -4,7 +4,7 @@ namespace DalraVel
 	/// A resource shown as a corner tile: the Android context (ngpp), its model (lmmn) and its tile (mpfm), a
 	/// ChartSeriesView made for it.
 	/// </summary>
-	public class ResourceSlot
+	public class ResourceSlot : System.IDisposable
 	{
 		public object ngpp;
 		public ResourceSource lmmn;
@@ -19,7 +19,7 @@ namespace DalraVel
 			view.Initialize(this);
 		}
 
-		// RenderBenchmark: a slot made with a type map (not read); disposing it disposes its tile.
+		// RenderBenchmark, ExportTest: a slot made with a type map (not read); disposing it disposes its tile.
 		public ResourceSlot(ResourceSource source, StateBlock map, object context) : this(source, context)
 		{
 		}

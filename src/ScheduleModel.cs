@@ -24,6 +24,23 @@ namespace DalraVel
 		public double RulerMin;
 		public double RulerMax = 100;
 
+		// ExportTest: the schedule it is part of, its canvas and the region inset in it, its scale, whether it is
+		// locked, its rate and the ratios it is split at, its start and end points, its group of headers and
+		// sources, the elements and resources placed in its region.
+		public ScheduleModel Parent;
+		public Size CanvasSize = new Size();
+		public Bounds Region = new Bounds();
+		public double Scale = ScaleConstants.Normal;
+		public bool IsLocked;
+		public double Rate;
+		public double HorizontalRatio;
+		public double VerticalRatio;
+		public PointSpec StartPoint;
+		public PointSpec EndPoint;
+		public GroupModel Group = new GroupModel();
+		public List<ElementSource> Elements = new List<ElementSource>();
+		public List<ResourceSource> Resources = new List<ResourceSource>();
+
 		/// <summary>
 		/// Turns the frame to the orientation: wider than high when horizontal, higher than wide when vertical.
 		/// </summary>
