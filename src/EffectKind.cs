@@ -18,5 +18,12 @@ namespace DalraVel
 		Underlay,
 		// RenderBenchmark: a scene drawn with a shadow.
 		Shadow,
+		// ExportTest: the kinds of scene a point picker and a geometry are made of, a page's row and an export.
+		Runner0,
+		Runner1,
+		Runner2,
+		Runner3,
+		Q1,
+		Q14,
 	}
 }

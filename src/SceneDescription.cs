@@ -151,5 +151,9 @@ namespace DalraVel
 		{
 			IsBuilt = true;
 		}
+
+		// ExportTest: the catalogue entry the scene comes from (its uid) and the layer it is drawn on.
+		public string SourceUid;
+		public int LayerId;
 	}
 }
