@@ -17,6 +17,10 @@ namespace DalraVel
 		public RuntimeSession Session { get; private set; }
 		public ActionDispatcher Menu { get; private set; }
 
+		// 001: the in-app tests' host (this activity, and a root frame on the content view as the page) and the splash shown on it.
+		public HostContext Host { get; private set; }
+		public SplashScreen Splash { get; private set; }
+
 		protected override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
@@ -55,8 +59,23 @@ namespace DalraVel
 			var scheduleView = new ScheduleView();
 			scheduleView.Initialize(schedule);
 			Root.AddView(((ContainerFrame)scheduleView.Surface).View);
+			// 001: the splash (the screen format too) on the test host's page; when it has finished, the in-app test launcher runs on that host,
+			// and the launcher's Finished ends the activity.
+			var page = new ContainerFrame(this);
+			page.SetBounds(0, 0, 640, 480);
+			Root.AddView(page.View);
+			Host = new HostContext { Activity = this, Root = page };
+			Splash = new SplashScreen(this, new Size(640, 480));
+			page.AddChild(Splash.Stage);
+			Splash.Finished += async (sender, e) =>
+			{
+				page.RemoveChild(Splash.Stage);
+				Splash.Dispose();
+				var runner = new TestRunner(Host);
+				runner.Finished += (s, args) => Finish();
+				await runner.RunAll();
+			};
 			Log.Info("DalraVel", "started");
-			Finish();
 		}
 	}
 }

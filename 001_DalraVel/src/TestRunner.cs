@@ -80,7 +80,7 @@ namespace DalraVel
         {
             ghpp = 1,
 
-            dgmm = false,
+            ChecksEnabled = false,
 
             CoreFeatures = new GridOptions()
             {
@@ -108,7 +108,7 @@ namespace DalraVel
                 RhdmEnabled = true,
             },
 
-            rmmm = false,
+            AllTestSwitch = false,
             Switches = new ChartOptions()
             {
                 ContentRenderer = true,
@@ -126,7 +126,7 @@ namespace DalraVel
                 Fonts = true,
                 Displays = true,
             },
-            bdmm = false,
+            RunAll = false,
             Enabled = new FilterOptions()
             {
                 ViewHost = false,
@@ -146,7 +146,7 @@ namespace DalraVel
                 BrowserView = false,
                 ViewUtils = false
             },
-            cfmm = false,
+            DataChecksEnabled = false,
             DataFeatures = new PrintOptions()
             {
                 BmrEnabled = true,
@@ -154,7 +154,7 @@ namespace DalraVel
                 MfpmEnabled = true,
                 LmmmDataEnabled = true
             },
-            lrmm = false,
+            RunControlTests = false,
             Controls = new SortOptions()
             {
                 CardView = true,
@@ -170,7 +170,7 @@ namespace DalraVel
                 TextLabel = true,
                 Utilities = true
             },
-            prmm = false,
+            RunExportTests = false,
             Export = new ExportOptions()
             {
                 Resources = true,
@@ -182,7 +182,7 @@ namespace DalraVel
                 Panels = true,
                 Fonts = true,
             },
-            lhmm = false,
+            RunChartTests = false,
             Chart = new LayoutOptions2()
             {
                 Elements = true,
@@ -191,7 +191,7 @@ namespace DalraVel
                 cbnm = true,
                 pmmm = true,
             },
-            hrmm = false,
+            RunBuilderTests = false,
             Builders = new ColumnOptions()
             {
                 Shapes = true,
@@ -201,7 +201,7 @@ namespace DalraVel
                 Gradients = true,
                 Transforms = true,
             },
-            dmmm = true,
+            SummaryEnabled = true,
 
             Summary = new ViewOptions2()
             {

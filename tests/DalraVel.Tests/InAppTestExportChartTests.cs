@@ -13,7 +13,7 @@ namespace DalraVel.Tests
 		public void J1_15_ExportTest_LogsTheBatchesOfEachGroupItsFlagsSwitchOn()
 		{
 			var host = InAppTestRunTests.Host();
-			var options = new BenchmarkOptions { ghpp = 1, prmm = false, Export = new ExportOptions { Resources = true, LocationView = true, PointPicker = true, Timeline = true, Geometry = true, Splash = true, Panels = true, Fonts = true } };
+			var options = new BenchmarkOptions { ghpp = 1, Export = new ExportOptions { Resources = true, LocationView = true, PointPicker = true, Timeline = true, Geometry = true, Splash = true, Panels = true, Fonts = true } };
 			string off = ScreenApp.Log(() => new ExportTest(options, host).RunAsync().Wait());
 			options.RunExportTests = true;
 			string all = ScreenApp.Log(() => new ExportTest(options, host).RunAsync().Wait());
@@ -31,7 +31,7 @@ namespace DalraVel.Tests
 		public void J1_15_ChartTest_LogsABatchForEachWrapperItsFlagsSwitchOn()
 		{
 			var host = InAppTestRunTests.Host();
-			var options = new BenchmarkOptions { ghpp = 1, lhmm = false, Chart = new LayoutOptions2 { Elements = true, gqh = true, hbnn = true, cbnm = true, pmmm = true } };
+			var options = new BenchmarkOptions { ghpp = 1, Chart = new LayoutOptions2 { Elements = true, gqh = true, hbnn = true, cbnm = true, pmmm = true } };
 			string off = ScreenApp.Log(() => new ChartTest(options, host).Prepare());
 			options.RunChartTests = true;
 			string elements = ScreenApp.Log(() => new ChartTest(options, host).Prepare());

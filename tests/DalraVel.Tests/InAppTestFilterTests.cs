@@ -20,7 +20,7 @@ namespace DalraVel.Tests
 		public void J1_15_FilterTest_LogsABatchForEachWidgetItsFlagsSwitchOn()
 		{
 			var host = InAppTestRunTests.Host();
-			var options = new BenchmarkOptions { ghpp = 1, bdmm = false, Enabled = new FilterOptions { ImageCell = true } };
+			var options = new BenchmarkOptions { ghpp = 1, Enabled = new FilterOptions { ImageCell = true } };
 			string off = ScreenApp.Log(() => new FilterTest(options, host).RunAsync().Wait());
 			options.RunAll = true;
 			string images = ScreenApp.Log(() => new FilterTest(options, host).RunAsync().Wait());

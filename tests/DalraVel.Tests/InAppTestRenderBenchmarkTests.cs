@@ -5,7 +5,7 @@ namespace DalraVel.Tests
 {
 	/// <summary>
 	/// RenderBenchmark run as RunAll runs it, with TestRunner.DefaultOptions' values for its group (and its own
-	/// switch, which DefaultOptions does not set): what each flag switches on is what it logs.
+	/// switch, which DefaultOptions sets off): what each flag switches on is what it logs.
 	/// </summary>
 	public class InAppTestRenderBenchmarkTests
 	{
@@ -15,7 +15,7 @@ namespace DalraVel.Tests
 			var switches = new ChartOptions();
 			foreach (var flag in typeof(ChartOptions).GetFields())
 				flag.SetValue(switches, true);
-			var options = new BenchmarkOptions { ghpp = 1, rmmm = false, Switches = switches };
+			var options = new BenchmarkOptions { ghpp = 1, Switches = switches };
 			string off = ScreenApp.Log(() => new RenderBenchmark(options, InAppTestRunTests.Host()).RunAsync().Wait());
 			options.AllTestSwitch = true;
 			string all = ScreenApp.Log(() => new RenderBenchmark(options, InAppTestRunTests.Host()).RunAsync().Wait());

@@ -5,7 +5,7 @@ namespace DalraVel.Tests
 {
 	/// <summary>
 	/// SearchTest run as RunAll runs it, with TestRunner.DefaultOptions' values for its group (and its own
-	/// switch, which DefaultOptions does not set): what each flag switches on is what it logs, and every control
+	/// switch, which DefaultOptions sets off): what each flag switches on is what it logs, and every control
 	/// it adds to the root frame is taken out again.
 	/// </summary>
 	public class InAppTestSearchTests
@@ -16,7 +16,7 @@ namespace DalraVel.Tests
 			var controls = new SortOptions();
 			foreach (var flag in typeof(SortOptions).GetFields())
 				flag.SetValue(controls, true);
-			var options = new BenchmarkOptions { ghpp = 1, lrmm = false, Controls = controls };
+			var options = new BenchmarkOptions { ghpp = 1, Controls = controls };
 			var host = InAppTestRunTests.Host();
 			AppSettings.CacheEnabled = true;
 			string off = ScreenApp.Log(() => new SearchTest(options, host).RunAsync().Wait());

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // The stand-in platform keeps process-wide state (the application context and UI loop): one test at a time.
@@ -24,13 +26,30 @@ namespace DalraVel.Tests
 		}
 
 		[Fact]
-		public void J0_Start_MainActivityRunsThroughTheHostAndFinishes()
+		public void J0_Start_ShowsTheSplashThenRunsTheInAppTestsOnItsHostAndFinishes()
 		{
+			var watch = System.Diagnostics.Stopwatch.StartNew();
 			var (code, log, activity) = Start();
+			var app = (MainActivity)activity;
 			Assert.Equal(0, code);
-			Assert.True(activity.IsFinishing);
 			Assert.IsType<Android.Widget.FrameLayout>(activity.ContentView);
-			Assert.Contains("I/DalraVel: started", log);
+			Assert.Same(app, app.Host.Activity);
+			Assert.Same(app.Host.Root.View, app.Root.GetChildAt(app.Root.ChildCount - 1));
+			// The splash, tapped at once, reached its final tick 2 s later: that tick hid and removed its logo, then its
+			// stage left the page and the run began.
+			Assert.Equal(SplashState.Waiting, app.Splash.State);
+			Assert.Empty(app.Splash.Stage.Children);
+			Assert.Empty(app.Host.Root.Children);
+			Assert.True(watch.ElapsedMilliseconds >= 2000);
+			var lines = log.Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries).Select(line => Regex.Replace(line, @"\d+ ms$", "N ms"));
+			Assert.Equal(new[]
+			{
+				"I/DalraVel: started",
+				"E/DalraVel: mqr.bpdm x1: N ms",
+				"E/DalraVel: " + "".PadLeft(21) + "hgln nbgp qdg.",
+				"E/DalraVel: ---ldpm cllp.",
+			}, lines);
+			Assert.True(activity.IsFinishing);
 		}
 	}
 }
