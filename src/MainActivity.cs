@@ -17,6 +17,10 @@ namespace DalraVel
 		public RuntimeSession Session { get; private set; }
 		public ActionDispatcher Menu { get; private set; }
 
+		// 001: the scene screen and the parts it is given (its scene, page panels, controls and corner tiles).
+		public ScreenBase Screen { get; private set; }
+		public RenderWrapper Scene { get; private set; }
+
 		// 001: the in-app tests' host (this activity, and a root frame on the content view as the page) and the splash shown on it.
 		public HostContext Host { get; private set; }
 		public SplashScreen Splash { get; private set; }
@@ -46,11 +50,51 @@ namespace DalraVel
 			ContentLoaders.Context.MainView = chart;
 			Root.AddView(chart.View);
 			new ChartHost(this, chart);
-			// 001: the scene screen (SessionController is ScreenBase's screen) on a scene with its heads-up display.
+			// 001: the scene screen (SessionController is ScreenBase's screen) on a scene of the screen format, with the parts it reads:
+			// its heads-up display; its left and right page panels, whose panes are the toolbar and the panels that the type map makes,
+			// each on its host (the left one also takes the design view's changes); the controls with the replay's axis pane on the
+			// sample chart, placed beside the scene as PositionScene moves it on its own; and the sample chart's corner tiles.
 			var scene = new SceneDescription();
-			ScreenBase screen = new SessionController();
-			screen.Initialize(new RenderWrapper(new SceneRenderer(this), scene, null) { bcpn = new RenderWrapper.Part<Hud> { mpfm = new Hud(scene, this) } });
-			Root.AddView(((HybridViewBase)screen.Group).View);
+			scene.Layout.Frame = new Bounds(0, 0, 640, 480);
+			var map = new TypeMapFactory();
+			var toolbar = new ElementWrapper(Row(0), this);
+			var toolbarPane = new SessionBinder();
+			toolbarPane.Attach(toolbar);
+			toolbar.Item = toolbarPane;
+			var debug = new LineElement(Row(1), this);
+			((DebugPanel)map.Create<IPanel>()).Attach(debug);
+			var live = new ImageWrapper(Row(2), this);
+			((LivePanel)map.Create<IItemsPanel>()).Attach(live);
+			var sources = new TextWrapper(Row(0), this);
+			((RemotePanel)map.Create<IRemotePanel>()).Attach(sources);
+			var transfers = new TransferSession(Row(1), this);
+			((DownloadManager)map.Create<ITransferHandler>()).Initialize(transfers);
+			var left = PagePanel(0, toolbar, debug, live);
+			var axis = new SessionBinder();
+			axis.Attach(new ElementWrapper(new ElementSource(), this));
+			var replay = new DataPlotPresenter();
+			replay.Attach(new GeometryWrapper(ContentLoaders.SampleChart, axis, this));
+			replay.ResetScale();
+			Scene = new RenderWrapper(new SceneRenderer(this), scene, null)
+			{
+				bcpn = new RenderWrapper.Part<Hud> { mpfm = new Hud(scene, this) },
+				bmgp = left,
+				mppn = PagePanel(320, sources, transfers),
+				cbrn = left,
+				nrpp = new RenderWrapper.Controls { lnfp = new RenderWrapper.ReplayPart { mpfm = replay } },
+			};
+			foreach (ResourceSource corner in ContentLoaders.SampleChart.Resources)
+			{
+				var slot = new ResourceSlot(corner, this);
+				((ChartSeriesView)slot.mpfm).ApplyPlacement(scene.Layout.Frame.Size);
+				Scene.fnnp.Add(slot);
+			}
+			Screen = new SessionController();
+			Screen.Initialize(Scene);
+			Screen.AttachLeftPanel();
+			Screen.AttachRightPanel();
+			Root.AddView(((HybridViewBase)Screen.Group).View);
+			Root.AddView(((HybridViewBase)replay.SeriesObject).View);
 			// 001's schedule, which nothing else opens: an outline from a page of the documents collection,
 			// its children loaded when it is expanded.
 			var schedule = new ScenePresenter(this);
@@ -76,6 +120,28 @@ namespace DalraVel
 				await runner.RunAll();
 			};
 			Log.Info("DalraVel", "started");
+		}
+
+		/// <summary>
+		/// A page panel of the scene screen at x, on a renderer of its own, whose panes are the elements given.
+		/// </summary>
+		private RenderWrapper.Part<PageCachePanel> PagePanel(double x, params ElementWrapper[] panes)
+		{
+			var renderer = new SceneRenderer(this);
+			renderer.Settings.Frame.Location = new Point(x, 0);
+			renderer.Settings.BaseSize = new Size(320, ContentLoaders.PanelThickness * panes.Length);
+			renderer.Panes.AddRange(panes);
+			var panel = new PageCachePanel();
+			panel.Initialize(renderer);
+			return new RenderWrapper.Part<PageCachePanel> { mpfm = panel };
+		}
+
+		/// <summary>
+		/// The element of a page panel's pane: a row of the panel's width, as thick as a pane.
+		/// </summary>
+		private static ElementSource Row(int row)
+		{
+			return new ElementSource { Bounds = new Bounds(0, row * ContentLoaders.PanelThickness, 320, ContentLoaders.PanelThickness) };
 		}
 	}
 }

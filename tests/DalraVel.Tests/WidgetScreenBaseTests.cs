@@ -69,6 +69,39 @@ namespace DalraVel.Tests
 		}
 
 		[Fact]
+		public void J1_13_ScreenBase_TheAppsSceneScreenHasItsPagePanelsWithTheirPanesTheAxisPaneAndTheCornerTiles()
+		{
+			ContentLoaders.Sources = new SourceList();
+			ContentLoaders.Sources.Items.Add(new SourceItem { Id = "main", Title = "dcdn.png", IsMain = true });
+			var app = ScreenApp.Start();
+			var parts = app.Scene;
+			var group = (ContainerFrame)app.Screen.Group;
+			var left = (ContainerFrame)parts.bmgp.mpfm.Container;
+			var right = (ContainerFrame)parts.mppn.mpfm.Container;
+			Assert.Same(parts.bmgp, parts.cbrn);
+			Assert.Equal((0.0, 320.0, 144.0, 96.0), (left.X, right.X, left.Height, right.Height));
+			Assert.Equal((6, 7), (left.ZIndex, right.ZIndex));
+			Assert.Contains(left, group.Children);
+			Assert.Contains(right, group.Children);
+			// Each panel's panes, in rows: the toolbar and the debug and live panels on the left, the sources and transfers on the right.
+			var leftPanes = left.Children.OfType<ScrollPanel>().ToList();
+			var rightPanes = right.Children.OfType<ScrollPanel>().ToList();
+			Assert.Equal(new[] { "nlfm:", "PanelBase.View", "PanelBase.View" }, leftPanes.Select(pane => pane.DebugName));
+			Assert.Equal(new[] { 0.0, 48.0, 96.0 }, leftPanes.Select(pane => pane.Y));
+			Assert.Equal(new[] { "PanelBase.View", "PanelBase.View" }, rightPanes.Select(pane => pane.DebugName));
+			var sourceCards = (Android.Views.ViewGroup)((Android.Views.ViewGroup)((Android.Views.ViewGroup)rightPanes[0].View).GetChildAt(0)).GetChildAt(0);
+			Assert.Equal(1, sourceCards.ChildCount);
+			// The replay's axis pane beside the scene, its axis at the geometry's default length; a tile in each corner of the scene.
+			var axis = (ContainerFrame)app.Screen.ReplayHandle;
+			Assert.Contains(axis.View, Enumerable.Range(0, app.Root.ChildCount).Select(app.Root.GetChildAt));
+			Assert.Equal((248.0, 48.0), (axis.Width, axis.Height));
+			var tiles = parts.fnnp.Select(slot => (HybridViewBase)slot.mpfm.Element).ToList();
+			Assert.All(tiles, tile => Assert.Contains(tile, group.Children));
+			Assert.Equal(new[] { (0.0, 0.0), (600.0, 0.0), (0.0, 440.0), (600.0, 440.0) }, tiles.Select(tile => (tile.X, tile.Y)));
+			ContentLoaders.Sources = new SourceList();
+		}
+
+		[Fact]
 		public void TheCountdownMovesItsBarDownTheTrackStartsOverAtTheEndResumesAndGoesWhenTurnedOff()
 		{
 			var (screen, scene, _, group, loop) = Screen();

@@ -123,7 +123,7 @@ namespace DalraVel.Tests
 			var (code, _, activity) = StartTests.Start();
 			Assert.Equal(0, code);
 			var root = ((MainActivity)activity).Root;
-			Assert.Equal(6, root.ChildCount);
+			Assert.Equal(7, root.ChildCount);
 			Assert.Equal(ViewStates.Invisible, root.GetChildAt(0).Visibility);
 			Assert.Equal((320, 160), (root.GetChildAt(1).LayoutParameters.Width, root.GetChildAt(1).LayoutParameters.Height));
 		}
