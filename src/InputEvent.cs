@@ -1,7 +1,7 @@
 namespace DalraVel
 {
 	/// <summary>
-	/// An orientation or a press state; the upper-case and prefixed names are the same orientations.
+	/// An orientation or a press state; the upper-case and prefixed names are the same orientations, Rotated the vertical one.
 	/// </summary>
 	public enum InputEvent
 	{
@@ -10,7 +10,6 @@ namespace DalraVel
 		Vertical,
 		Pressed,
 		Released,
-		Rotated,
 		Radial,
 		P1,
 		horizontal = Horizontal,
@@ -19,6 +18,7 @@ namespace DalraVel
 		VERTIC = Vertical,
 		agHorizontal = Horizontal,
 		agVertical = Vertical,
+		Rotated = Vertical,
 		agNone = None,
 	}
 }

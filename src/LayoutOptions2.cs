@@ -2,12 +2,11 @@ namespace DalraVel
 {
 	// LayoutOptions2: TestRunner's LayoutOptions (ChartTest's flags), renamed; 003's LayoutOptions (a layout cell) keeps the name.
 	/// <summary>
-	/// ChartTest's batches (BenchmarkOptions.Chart, logged as "qcrn.*"): Elements is "qcrn.qcrn"; the other
-	/// flags that DefaultOptions sets are paired by no key, and the test reads its own.
+	/// ChartTest's batches (BenchmarkOptions.Chart, logged as "qcrn.*"): the first commit's group {qcrn, gqh, hbnn,
+	/// cbnm, pmmm}, in order the flags the test reads, Elements ("qcrn.qcrn"), Lines, Images, Texts, Paths.
 	/// </summary>
 	public class LayoutOptions2
 	{
-		public bool Elements, gqh, hbnn, cbnm, pmmm;
-		public bool Lines, Images, Texts, Paths;
+		public bool Elements, Lines, Images, Texts, Paths;
 	}
 }

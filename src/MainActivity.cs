@@ -34,16 +34,16 @@ namespace DalraVel
 			// 001 widgets that nothing else opens: the hint overlay and the guide card.
 			var hints = new HelpPanel(this);
 			hints.Build();
-			hints.SetHelpTopic(HelpTopic.Guide);
 			Root.AddView(hints.Panel.View);
-			var guide = new OverlayPanel(this);
+			var guide = new OverlayPanel(this) { Title = ContentLoaders.Strings.Normalize("gdgm") };
 			guide.Build();
 			guide.Layout(new Bounds(0, 0, 320, 160));
 			Root.AddView(guide.RootPanel.View);
 			// 001: the chart's main view (the screen format's 640 by 480), and the menu (ChartOrderManager) on it through its ChartHost.
-			var chart = new ContainerFrame(this) { DebugName = "chart" };
+			var chart = new ContainerFrame(this) { DebugName = "rlqm" };
 			chart.SetSize(640, 480);
 			ContentLoaders.Context.MainView = chart;
+			hints.SetHelpTopic(HelpTopic.pqmm);
 			Root.AddView(chart.View);
 			new ChartHost(this, chart);
 			// 001: the scene screen (SessionController is ScreenBase's screen) on a scene with its heads-up display.
@@ -61,7 +61,7 @@ namespace DalraVel
 			Root.AddView(((ContainerFrame)scheduleView.Surface).View);
 			// 001: the splash (the screen format too) on the test host's page; when it has finished, the in-app test launcher runs on that host,
 			// and the launcher's Finished ends the activity.
-			var page = new ContainerFrame(this);
+			var page = new ContainerFrame(this) { DebugName = "rlqm" };
 			page.SetBounds(0, 0, 640, 480);
 			Root.AddView(page.View);
 			Host = new HostContext { Activity = this, Root = page };

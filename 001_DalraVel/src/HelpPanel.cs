@@ -88,14 +88,14 @@ namespace DalraVel
                     // Looks up the text by the topic's enum name. A placeholder [[qbfp:key]] takes
                     // a label and [[hhcp:key]] takes a text, each only for the three listed keys.
                     // Every occurrence is replaced, and any other placeholder stays as written.
-                    string text = ContentLoaders.Strings.Normalize(topic.ToString());
+                    string text = ContentLoaders.Strings.Unescape(topic.ToString());
                     List<string> labelKeys = new List<string>();
                     labelKeys.Add("qqmm");
                     labelKeys.Add("dglp");
                     labelKeys.Add("mmhn");
                     foreach (string key in labelKeys)
                     {
-                        text = text.Replace("[[qbfp:" + key + "]]", ContentLoaders.Strings.Normalize(key));
+                        text = text.Replace("[[qbfp:" + key + "]]", ContentLoaders.Strings.Escape(key));
                     }
 
                     List<string> textKeys = new List<string>();
@@ -104,7 +104,7 @@ namespace DalraVel
                     textKeys.Add("nrln");
                     foreach (string key in textKeys)
                     {
-                        text = text.Replace("[[hhcp:" + key + "]]", ContentLoaders.Strings.Normalize(key));
+                        text = text.Replace("[[hhcp:" + key + "]]", ContentLoaders.Strings.Unescape(key));
                     }
                     explanationLabel.Text = text;
                     // Alignment is set again on every call, so a language change takes effect with

@@ -209,7 +209,7 @@ namespace DalraVel
             {
                 String tag = item.ToString();
                 String key = tag.Substring(pattern6.Length + 3).Replace("]]", "");
-                builder.Replace(tag, "<span class=\"gesture\">" + ContentLoaders.Strings.Normalize(key) + "</span>");
+                builder.Replace(tag, "<span class=\"gesture\">" + ContentLoaders.Strings.Escape(key) + "</span>");
             }
 
             String pattern7 = "hhcp";
@@ -217,7 +217,7 @@ namespace DalraVel
             {
                 String tag = item.ToString();
                 String key = tag.Substring(pattern7.Length + 3).Replace("]]", "");
-                builder.Replace(tag, "<span class=\"hint\">" + ContentLoaders.Strings.Normalize(key) + "</span>");
+                builder.Replace(tag, "<span class=\"hint\">" + ContentLoaders.Strings.Unescape(key) + "</span>");
             }
 
             browser.LoadHtml(builder.ToString());

@@ -129,7 +129,7 @@ namespace DalraVel
 			frame.UpdateAll(new List<CommandKind> { CommandKind.Tap, CommandKind.DragStart, CommandKind.Drag, CommandKind.DragEnd });
 			frame.SingleTapped += OnTapped;
 			eventLog.Register("hbp");
-			frame.PointerDown += OnDragStarted;
+			frame.Dragged += OnDragStarted;
 			eventLog.Register("gbp");
 			frame.Dragged += OnDragged;
 			eventLog.Register("lbp");
@@ -153,7 +153,7 @@ namespace DalraVel
 			}
 			if (dragStartedAttached)
 			{
-				frame.PointerDown -= OnDragStarted;
+				frame.Dragged -= OnDragStarted;
 				eventLog.Unregister("gbp");
 			}
 			if (draggedAttached)
@@ -170,11 +170,11 @@ namespace DalraVel
 
 		#region ontap
 
-		private void OnDragStarted(object sender, PointerEventArgs e)
+		private void OnDragStarted(object sender, DragEventArgs e)
 		{
 			// Once a drag begins, a tap can no longer reject, and a second DragStarted cannot
 			// reset the position.
-			frame.PointerDown -= OnDragStarted;
+			frame.Dragged -= OnDragStarted;
 			eventLog.Unregister("gbp");
 
 			frame.SingleTapped -= OnTapped;
@@ -184,7 +184,7 @@ namespace DalraVel
 
 			// The position starts at the touch point and OnDragged adds each delta. Starting at
 			// (100, 200), deltas of (5, -3) give (105, 197).
-			position = new Point { X = e.X, Y = e.Y };
+			position = new Point { X = e.Position.X - e.DeltaX, Y = e.Position.Y - e.DeltaY };
 			scene.BringToFront(position); // move 2 front
 		}
 
@@ -199,6 +199,11 @@ namespace DalraVel
 
 		private void OnDragEnded(object sender, EventArgs e)
 		{
+			// A tap ends a gesture too; only the end of a drag that started completes.
+			if (dragStartedAttached)
+			{
+				return;
+			}
 			// Detaching both handlers before Complete means Complete runs at most once for each
 			// instance.
 			frame.Dragged -= OnDragged;

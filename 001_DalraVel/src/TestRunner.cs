@@ -186,10 +186,10 @@ namespace DalraVel
             Chart = new LayoutOptions2()
             {
                 Elements = true,
-                gqh = true,
-                hbnn = true,
-                cbnm = true,
-                pmmm = true,
+                Lines = true,
+                Images = true,
+                Texts = true,
+                Paths = true,
             },
             RunBuilderTests = false,
             Builders = new ColumnOptions()

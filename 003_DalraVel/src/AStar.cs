@@ -202,13 +202,13 @@ namespace DalraVel
 		public double Hue
 		{
 			get { return _hue; }
-			// Negative hues are mirrored rather than wrapped, so -30 becomes 30, not 330. The
-			// result is then taken mod 360, so 390 becomes 30 and 360 becomes 0.
+			// Negative hues are wrapped, so -30 becomes 330. The result is then taken mod 360,
+			// so 390 becomes 30 and 360 becomes 0.
 			set
 			{
 				if ( value<0 )
 				{
-					value *= -1;
+					value = value % 360 + 360;
 				}
 				if (value > 360)
 				{
@@ -366,8 +366,8 @@ namespace DalraVel
 				HsvColor hsv = new HsvColor(color);
 
 				first = new HsvColor(hsv.Hue + 30, hsv.Saturation, hsv.Brightness);
-				// A negative result is mirrored by the Hue setter, not wrapped. For example, a hue
-				// of 10 gives -20, which becomes 20.
+				// A negative result is wrapped by the Hue setter. For example, a hue of 10 gives
+				// -20, which becomes 340.
 				second = new HsvColor(hsv.Hue - 30, hsv.Saturation, hsv.Brightness);
 			}
 			List<HsvColor> list = new List<HsvColor>();
@@ -394,8 +394,8 @@ namespace DalraVel
 				HsvColor hsv = new HsvColor(color);
 
 				first = new HsvColor(hsv.Hue + 120, hsv.Saturation, hsv.Brightness);
-				// A negative hue here is mirrored by the Hue setter. For example, a hue of 60
-				// gives -60, which becomes 60, not 300.
+				// A negative hue here is wrapped by the Hue setter. For example, a hue of 60
+				// gives -60, which becomes 300.
 				second = new HsvColor(hsv.Hue - 120, hsv.Saturation, hsv.Brightness);
 			}
 			List<HsvColor> list = new List<HsvColor>();
@@ -422,7 +422,7 @@ namespace DalraVel
 				HsvColor hsv = new HsvColor(color);
 
 				first = new HsvColor(hsv.Hue + 150, hsv.Saturation, hsv.Brightness);
-				// For a hue of 100, -50 is mirrored to 50 rather than wrapped to 310.
+				// For a hue of 100, -50 is wrapped to 310.
 				second = new HsvColor(hsv.Hue - 150, hsv.Saturation, hsv.Brightness);
 			}
 
@@ -457,8 +457,8 @@ namespace DalraVel
 				HsvColor hsv = new HsvColor(color);
 
 				first = new HsvColor(hsv.Hue + 120, hsv.Saturation, hsv.Brightness);
-				// Below 60 the result is mirrored by the Hue setter. For example, a hue of 20
-				// gives -40, which becomes 40.
+				// Below 60 the result is wrapped by the Hue setter. For example, a hue of 20
+				// gives -40, which becomes 320.
 				second = new HsvColor(hsv.Hue - 60, hsv.Saturation, hsv.Brightness);
 				third = new HsvColor(hsv.Hue + 180, hsv.Saturation, hsv.Brightness);
 			}
@@ -493,8 +493,8 @@ namespace DalraVel
 				HsvColor hsv = new HsvColor(color);
 
 				first = new HsvColor(hsv.Hue + 90, hsv.Saturation, hsv.Brightness);
-				// Below 90 the result is mirrored by the Hue setter. For example, a hue of 30
-				// gives -60, which becomes 60.
+				// Below 90 the result is wrapped by the Hue setter. For example, a hue of 30
+				// gives -60, which becomes 300.
 				second = new HsvColor(hsv.Hue - 90, hsv.Saturation, hsv.Brightness);
 				third = new HsvColor(hsv.Hue + 180, hsv.Saturation, hsv.Brightness);
 			}

@@ -43,8 +43,7 @@ namespace DalraVel
 		public static string ToRgbString(LifeKind kind)
 		{
 			var color = GetColor(kind);
-			// The red component is used for all three slots.
-			return string.Format("mbfn({0},{1},{2})",color.Red,color.Red,color.Red);
+			return string.Format("mbfn({0},{1},{2})",color.Red,color.Green,color.Blue);
 		}
 	}
 }

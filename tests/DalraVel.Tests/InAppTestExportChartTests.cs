@@ -31,16 +31,17 @@ namespace DalraVel.Tests
 		public void J1_15_ChartTest_LogsABatchForEachWrapperItsFlagsSwitchOn()
 		{
 			var host = InAppTestRunTests.Host();
-			var options = new BenchmarkOptions { ghpp = 1, Chart = new LayoutOptions2 { Elements = true, gqh = true, hbnn = true, cbnm = true, pmmm = true } };
+			var chart = TestRunner.DefaultOptions.Chart;
+			var options = new BenchmarkOptions { ghpp = 1, Chart = new LayoutOptions2 { Elements = chart.Elements, Lines = chart.Lines, Images = chart.Images, Texts = chart.Texts, Paths = chart.Paths } };
 			string off = ScreenApp.Log(() => new ChartTest(options, host).Prepare());
 			options.RunChartTests = true;
-			string elements = ScreenApp.Log(() => new ChartTest(options, host).Prepare());
-			options.Chart.Lines = options.Chart.Images = options.Chart.Texts = options.Chart.Paths = true;
 			string all = ScreenApp.Log(() => new ChartTest(options, host).Prepare());
+			options.Chart.Lines = options.Chart.Texts = false;
+			string some = ScreenApp.Log(() => new ChartTest(options, host).Prepare());
 
 			Assert.Equal("", off);
-			Assert.Equal(new[] { "qcrn.qcrn" }, InAppTestRunTests.Batches(elements));
 			Assert.Equal(new[] { "qcrn.qcrn", "qcrn.pqh", "qcrn.nbnn", "qcrn.gbnm", "qcrn.cnmm" }, InAppTestRunTests.Batches(all));
+			Assert.Equal(new[] { "qcrn.qcrn", "qcrn.nbnn", "qcrn.cnmm" }, InAppTestRunTests.Batches(some));
 		}
 	}
 }

@@ -17,9 +17,10 @@ namespace DalraVel.Tests
 			Assert.Equal((135, 58, 58), Rgb(RgbColor.Tint(new RgbColor(100, 0, 0), 1)));
 			Assert.Equal((0, 255, 246), Rgb(RgbColor.ComplementaryColor(new RgbColor(255, 0, 0))));
 			Assert.Equal((255, 255, 255), Rgb(RgbColor.ComplementaryColor(new RgbColor(0, 0, 0))));
-			Assert.Equal((0, 255, 0), Rgb(RgbColor.TriadicColors(new RgbColor(255, 0, 0))[1]));
+			Assert.Equal((0, 0, 255), Rgb(RgbColor.TriadicColors(new RgbColor(255, 0, 0))[1]));
 			Assert.Equal(3, RgbColor.SquareColors(orange).Count);
 			Assert.Equal((255, 255, 0), Rgb(ColorPalette.GetColor(LifeKind.Reset)));
+			Assert.Equal("mbfn(255,255,0)", ColorPalette.ToRgbString(LifeKind.Reset));
 			Assert.NotSame(ColorPalette.GetColor(LifeKind.Reset), ColorPalette.GetColor(LifeKind.Reset));
 			Assert.Same(SchemePalettes.GetScheme(StepKind.Third), SchemePalettes.GetScheme(StepKind.Third));
 		}
@@ -29,7 +30,7 @@ namespace DalraVel.Tests
 		{
 			Assert.Equal("qfqm:mndn", Assert.Throws<Exception>(() => new HsvColor(0, 1.5, 1)).Message);
 			Assert.Equal("qfqm:qrhm", Assert.Throws<Exception>(() => new HsvColor(0, 1, -0.1)).Message);
-			Assert.Equal(30, new HsvColor(-30, 0, 0).Hue);
+			Assert.Equal(330, new HsvColor(-30, 0, 0).Hue);
 			Assert.Equal((128, 128, 128), Rgb(new RgbColor(new HsvColor(new RgbColor(128, 128, 128)))));
 		}
 

@@ -188,5 +188,21 @@ namespace DalraVel.Tests
 			Run(loop, () => false, 500);
 			Assert.Equal(0.0, lone.Y);
 		}
+
+		[Fact]
+		public void WidgetsAnimateOnTheAppsRootFrames()
+		{
+			var (_, _, activity) = StartTests.Start();
+			var (context, loop) = Host();
+			foreach (var root in new[] { (ContainerFrame)ContentLoaders.Context.MainView, ((MainActivity)activity).Host.Root })
+			{
+				var child = Frame(context, "c");
+				root.AddChild(child);
+				child.SetSize(10, 10);
+				child.AnimateX(0, 100, true);
+				Run(loop, () => child.X == 100, 3000);
+				Assert.Equal(100.0, child.X);
+			}
+		}
 	}
 }

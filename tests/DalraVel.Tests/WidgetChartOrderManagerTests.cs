@@ -33,7 +33,7 @@ namespace DalraVel.Tests
 			var (context, loop) = Host();
 			ContentLoaders.Sources = new SourceList();
 			ContentLoaders.Sources.Items.AddRange(links.Select(id => new SourceItem { Id = id, Title = "dcdn.png", Counter = id.Length }));
-			var chart = new ContainerFrame(context) { DebugName = "chart" };
+			var chart = new ContainerFrame(context) { DebugName = "rlqm" };
 			chart.SetSize(640, 480);
 			ContentLoaders.Context.MainView = chart;
 			return (new ChartHost(context, chart), loop);

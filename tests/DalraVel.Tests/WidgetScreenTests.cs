@@ -76,6 +76,21 @@ namespace DalraVel.Tests
 		}
 
 		[Fact]
+		public void ATapRejectsThePointAndLeavesTheElement()
+		{
+			var (context, loop) = Host();
+			var scene = Scene();
+			var picker = new PointPicker(context, new Size(300, 300), scene);
+			var results = new List<string>();
+			picker.Accepted += (s, e) => results.Add("accepted");
+			picker.Rejected += (s, e) => results.Add("rejected");
+			Tap(loop, picker.Map, () => results.Count > 0);
+			Run(loop, () => false, 400);
+			Assert.Equal(new[] { "rejected" }, results);
+			Assert.Equal((10.0, 10.0), (scene.Layout.Frame.Location.X, scene.Layout.Frame.Location.Y));
+		}
+
+		[Fact]
 		public void TheMarkerLocksOnADoubleTapAndDragsChangeTheOpacitiesWithinTheirRange()
 		{
 			var (context, loop) = Host();
@@ -106,9 +121,9 @@ namespace DalraVel.Tests
 			var (context, loop) = Host();
 			SessionState.Texts = new ResourceStrings(SessionState.Context);
 			var help = new HelpPanel2(context, new Size(400, 300));
-			help.RenderHelp("<p>[[rqd:dbrn]] [[hhcp:gdgm]]</p>");
+			help.RenderHelp("<p>[[rqd:dbrn]] [[qbfp:qqmm]] [[hhcp:grgm]]</p>");
 			var web = (Android.Webkit.WebView)((BrowserView)help.Host.Children[0]).Container.GetChildAt(0);
-			Assert.Equal("<p><span class=\"button\">simple menu</span> <span class=\"hint\">tutorial</span></p>", web.Data);
+			Assert.Equal("<p><span class=\"button\">simple menu</span> <span class=\"gesture\">'tap'</span> <span class=\"hint\">'two empty concentric circles'</span></p>", web.Data);
 			Assert.Equal((40 + 4, 400 - 80 - 8), (help.Host.X, help.Host.Width));
 
 			var hints = new HelpPanel(context);
@@ -117,15 +132,25 @@ namespace DalraVel.Tests
 			Assert.Equal(NodeState.Hidden, hints.Panel.State);
 		}
 
+		static IEnumerable<string> Texts(View view)
+		{
+			if (view is Android.Widget.TextView text) return new[] { text.Text };
+			var texts = new List<string>();
+			for (int i = 0; view is ViewGroup group && i < group.ChildCount; i++) texts.AddRange(Texts(group.GetChildAt(i)));
+			return texts;
+		}
+
 		[Fact]
-		public void TheStartOpensTheHintOverlayHiddenWithoutTextAndTheGuideCard()
+		public void TheStartOpensTheHintOverlayOnATopicTheTablesHoldAndTheGuideCardWithItsTitle()
 		{
 			var (code, _, activity) = StartTests.Start();
 			Assert.Equal(0, code);
 			var root = ((MainActivity)activity).Root;
 			Assert.Equal(6, root.ChildCount);
-			Assert.Equal(ViewStates.Invisible, root.GetChildAt(0).Visibility);
+			Assert.Equal(ViewStates.Visible, root.GetChildAt(0).Visibility);
+			Assert.Contains(SessionState.Texts.Unescape("pqmm"), Texts(root.GetChildAt(0)));
 			Assert.Equal((320, 160), (root.GetChildAt(1).LayoutParameters.Width, root.GetChildAt(1).LayoutParameters.Height));
+			Assert.Contains(SessionState.Texts.Normalize("gdgm"), Texts(root.GetChildAt(1)));
 		}
 	}
 }

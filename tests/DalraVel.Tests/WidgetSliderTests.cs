@@ -57,6 +57,18 @@ namespace DalraVel.Tests
 		}
 
 		[Fact]
+		public void AVerticalChipTurnsItsMarker()
+		{
+			var (context, _) = Host();
+			var chip = new SingleSlider(new SliderSetting { lbmm = "Hello", Kind = ItemKind2.agLeftToRight, cgbp = true }, context) { DebugName = "c" };
+			chip.BuildParts();
+			var marker = (ImageCell)chip.Children.Single(c => c.DebugName == "fcgn");
+			Assert.Equal(0f, marker.Image.Rotation);
+			chip.SetOrientation(InputEvent.agVertical);
+			Assert.Equal(90f, marker.Image.Rotation);
+		}
+
+		[Fact]
 		public void ValuesAreWrittenInTheirFormatAndAFarFingerMovesTheBoundaryFiner()
 		{
 			var (context, _) = Host();
