@@ -21,17 +21,20 @@ namespace DalraVel
 		public ChartHost(object context, ContainerFrame owner)
 		{
 			Context = context;
-			PrimaryPresenter = CreatePane(Session.PrimaryLayout);
-			SecondaryPresenter = CreatePane(Session.SecondaryLayout);
+			PrimaryPresenter = CreatePane(Session.PrimaryLayout, context);
+			SecondaryPresenter = CreatePane(Session.SecondaryLayout, context);
 			Menu.Owner = owner;
 			Menu.Attach(this);
 			owner.AddChild((HybridViewBase)Menu.PrimaryView);
 			owner.AddChild((HybridViewBase)Menu.SecondaryView);
 		}
 
-		private ElementWrapper CreatePane(ElementSource layout)
+		/// <summary>
+		/// An element shown by a pane (a SessionBinder) of its own; also the scene screen's toolbar and axis pane.
+		/// </summary>
+		public static ElementWrapper CreatePane(ElementSource layout, object context)
 		{
-			ElementWrapper element = new ElementWrapper(layout, Context);
+			ElementWrapper element = new ElementWrapper(layout, context);
 			SessionBinder pane = new SessionBinder();
 			pane.Attach(element);
 			element.Item = pane;

@@ -57,10 +57,7 @@ namespace DalraVel
 			var scene = new SceneDescription();
 			scene.Layout.Frame = new Bounds(0, 0, 640, 480);
 			var map = new TypeMapFactory();
-			var toolbar = new ElementWrapper(Row(0), this);
-			var toolbarPane = new SessionBinder();
-			toolbarPane.Attach(toolbar);
-			toolbar.Item = toolbarPane;
+			var toolbar = ChartHost.CreatePane(Row(0), this);
 			var debug = new LineElement(Row(1), this);
 			((DebugPanel)map.Create<IPanel>()).Attach(debug);
 			var live = new ImageWrapper(Row(2), this);
@@ -70,10 +67,8 @@ namespace DalraVel
 			var transfers = new TransferSession(Row(1), this);
 			((DownloadManager)map.Create<ITransferHandler>()).Initialize(transfers);
 			var left = PagePanel(0, toolbar, debug, live);
-			var axis = new SessionBinder();
-			axis.Attach(new ElementWrapper(new ElementSource(), this));
 			var replay = new DataPlotPresenter();
-			replay.Attach(new GeometryWrapper(ContentLoaders.SampleChart, axis, this));
+			replay.Attach(new GeometryWrapper(ContentLoaders.SampleChart, (PaneView)ChartHost.CreatePane(new ElementSource(), this).Item, this));
 			replay.ResetScale();
 			Scene = new RenderWrapper(new SceneRenderer(this), scene, null)
 			{
