@@ -311,9 +311,9 @@ namespace DalraVel
             // Set only after the HTML is ready, so the upcoming PageFinished applies them.
             requestPercent = reqPercent;
             scale = textScale;
-            // The trailing slash makes the document's own folder the base, so relative paths in
+            // The document's own folder, with a trailing slash, is the base, so relative paths in
             // the HTML resolve next to the file.
-            wview.LoadDataWithBaseURL("file://" + htmlFilePath + "/", html, "text/html", "utf-8", null);
+            wview.LoadDataWithBaseURL("file://" + Path.GetDirectoryName(htmlFilePath) + "/", html, "text/html", "utf-8", null);
 		}
         /// <summary>
         /// Returns the current URL

@@ -72,6 +72,7 @@ namespace DalraVel.Tests
 			Run(loop, () => clip.IsComplete, 5000);
 			Assert.Equal(new[] { 190.0, 380.0 }, offsets.Take(2));
 			Assert.Equal("<html><body><pre>second &amp; last</pre></body></html>", ((Android.Webkit.WebView)browser.Container.GetChildAt(0)).Data);
+			Assert.Equal("file://" + Path.GetTempPath(), browser.LoadedUrl);
 			Assert.True(clip.IsComplete);
 			Assert.Equal(NodeState.Hidden, browser.State);
 			player.Dispose();
