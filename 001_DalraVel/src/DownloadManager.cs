@@ -42,7 +42,7 @@ namespace DalraVel
 			card.BuildLayers();
 			card.DebugName = "qnmm";
 			card.PositionHighlight(item.Layout.Frame, Session.Scale, item.Visibility, item.IsPinned);
-			card.Tooltip = item.Key;
+			card.Tooltip = request.Id;
 			card.rank = ItemState.Pending;
 
 			Panel.AddChild(card);
@@ -63,7 +63,7 @@ namespace DalraVel
 				{
 					CardView candidate = cell as CardView;
 					// Cards are matched to requests by their tooltip, which AddRequest sets to the
-					// item's key; this lookup assumes that key equals the request id.
+					// request id.
 					if (candidate.Tooltip.ToString() == request.Id)
 					{
 						card = candidate;
