@@ -174,6 +174,10 @@ namespace DalraVel
 
 		public override void Refresh ()
 		{
+			if (imagePath == null)
+			{
+				return;
+			}
 			LoadImage (imagePath);
 		}
 
@@ -310,7 +314,7 @@ namespace DalraVel
 			else
 			{
 				Image.Rotation = angle;
-				float offset = (float)((Width - MarginX - (Height - MarginY)) / 2.0);
+				float offset = (angle % 180 != 0) ? (float)((Width - MarginX - (Height - MarginY)) / 2.0) : 0f;
 				Image.TranslationX = -offset;
 				Image.TranslationY = offset;
 			}

@@ -35,6 +35,8 @@ namespace DalraVel.Tests
 			var thumbnail = ((BitmapDrawable)photo.Image.Drawable).Bitmap;
 			Assert.Equal((400.0, 300.0), (photo.GetImageSize().Width, photo.GetImageSize().Height));
 			Assert.Equal((100, 75), (thumbnail.Width, thumbnail.Height));
+			photo.Refresh();
+			Assert.Same(thumbnail, ((BitmapDrawable)photo.Image.Drawable).Bitmap);
 
 			photo.ApplyRotation(InputEvent.Rotated);
 			Assert.Equal(90f, photo.Image.Rotation);
