@@ -254,8 +254,8 @@ namespace DalraVel
             // SlideCompleted and SlideSettled.
             if (SlideCompleted != null)
             {
-                ResetPanel(Slot.Left);
-                ResetPanel(Slot.Right);
+                mProgress = 0d;
+                RefreshAllPanels();
                 SlideCompleted(this, new SlideEventArgs(Direction.None));
                 if (SlideSettled != null)
                 {
@@ -529,11 +529,12 @@ namespace DalraVel
                 {
                     if (mLeft != null)
                     {
+                        RemoveChild(mLeft);
                         mLeft.Dispose();
                         mLeft = null;
                     }
                     mCenter = Children[0] as SlidePanel;
-                    mRight = Children[1] as SlidePanel;
+                    mRight = Children.Count > 1 ? Children[1] as SlidePanel : null;
                 }
             }
             else if (Children.Count == 1)

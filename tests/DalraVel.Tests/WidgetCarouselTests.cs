@@ -68,7 +68,7 @@ namespace DalraVel.Tests
 			carousel.SlideCompleted += (s, e) => done.Add(e.Direction);
 			Drag(carousel, -40);
 			Assert.Equal(new[] { Direction.None }, done);
-			Assert.Equal(NodeState.Hidden, right.State);
+			Assert.Equal((NodeState.Hidden, 0.0), (right.State, center.X));
 
 			var lone = new SlideCarousel(context) { DebugName = "one" };
 			lone.SetSize(300, 200);
