@@ -34,11 +34,25 @@ namespace DalraVel
                 // caller must not reuse the old view after assigning a new one.
                 if (mContent != null)
                 {
-                    RemoveChild(mContent);
+                    if (mOverlay != null)
+                    {
+                        mOverlay.SetContent(null);
+                    }
+                    else
+                    {
+                        RemoveChild(mContent);
+                    }
                     mContent.Dispose();
                 }
                 mContent = value;
-                AddChild(mContent);
+                if (mOverlay != null)
+                {
+                    mOverlay.SetContent(mContent);
+                }
+                else
+                {
+                    AddChild(mContent);
+                }
             }
         }
 
@@ -109,7 +123,7 @@ namespace DalraVel
             if (mIsOverlayShown)
             {
                 mIsOverlayShown = false;
-                if (mContent != null)
+                if (mOverlay != null)
                 {
                     // The content is detached from the overlay before the overlay is disposed, so
                     // it can be added back to the panel.
