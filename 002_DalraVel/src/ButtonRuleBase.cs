@@ -631,10 +631,10 @@ namespace DalraVel
                 }
                 else
                 {
-                    // An index outside 0..pch, or a list of exactly one entry, falls back to the
-                    // first entry; the upper bound allows lpmp equal to pch, so pch = 3 keeps lpmp
-                    // = 3.
-                    if (State.pch == 1 || State.lpmp < 0 || State.lpmp > State.pch)
+                    // An index outside 0..pch-1, or a list of exactly one entry, falls back to the
+                    // first entry; lpmp equal to pch is out of range, so pch = 3 resets lpmp = 3
+                    // to 0.
+                    if (State.pch == 1 || State.lpmp < 0 || State.lpmp >= State.pch)
                     {
                         State.lpmp = 0;
                     }
