@@ -778,10 +778,9 @@ namespace DalraVel
             {
                 // This reads as: visible while pending. Otherwise it is hidden when the session is
                 // inactive, when permission is missing, or when settings are not advanced and
-                // submit is unchecked. It dereferences submit, so a Submit label must exist
-                // whenever this part is evaluated.
+                // submit is unchecked. A missing Submit label counts as unchecked.
                 title.Visibility = !Session.IsPending && (!Session.IsActive || 
-                    (!AppSettings.IsAdvanced && !submit.IsChecked || !Session.IsAllowed(title))) ? 
+                    (!AppSettings.IsAdvanced && (submit == null || !submit.IsChecked) || !Session.IsAllowed(title))) ? 
                     Visibility.Collapsed : Visibility.Visible;
             }
             changes.AddRange(new List<ListItem>
@@ -829,7 +828,7 @@ namespace DalraVel
 
                 if (title != null)
                 {
-                    title.Text = Session.Instrument.Name + suffix;
+                    title.Text = (Session.Instrument != null ? Session.Instrument.Name : string.Empty) + suffix;
                 }
             }
 
