@@ -117,8 +117,8 @@ namespace DalraVel
 						Sink.SaveItem
 					});
 				view.Refresh();
-				// Raised without a null check, so a handler must be subscribed before this runs.
-				ItemApplied(this, new EventArgs());
+				// Raised only when a handler is subscribed.
+				if (ItemApplied != null) ItemApplied(this, new EventArgs());
 			}
 		}
 
@@ -141,10 +141,10 @@ namespace DalraVel
 					ApplyViewMode(batch);
 					break;
 				case LabelKind.LAT:
-					ItemToggled(this, new ItemEventArgs2(false, false));
+					if (ItemToggled != null) ItemToggled(this, new ItemEventArgs2(false, false));
 					break;
 				case LabelKind.BLD:
-					ItemToggled(this, new ItemEventArgs2(false, true));
+					if (ItemToggled != null) ItemToggled(this, new ItemEventArgs2(false, true));
 					break;
 				case LabelKind.BBD:
 					// crl on the host runs before the model reset.
@@ -152,7 +152,7 @@ namespace DalraVel
 					ResetModel();
 					break;
 				case LabelKind.BTD:
-					ItemToggled(this, new ItemEventArgs2(true, true));
+					if (ItemToggled != null) ItemToggled(this, new ItemEventArgs2(true, true));
 					break;
 				case LabelKind.BFV:
 					ApplyCheck(Sink.FirstToggle, Sink.SecondToggle);

@@ -73,6 +73,13 @@ namespace DalraVel.Tests
 			await binding.ExecuteCommand("paste");
 			Assert.Equal(3, toggled.Count);
 			binding.Dispose();
+
+			// Without handlers the commands still run.
+			MenuBinding unheard = Binding(app, out source);
+			await unheard.ExecuteCommand("new");
+			await unheard.ExecuteCommand("save");
+			Assert.Equal(Visibility.Visible, unheard.NewItem.phfm);
+			unheard.Dispose();
 		}
 
 		[Fact]
