@@ -1391,7 +1391,7 @@ namespace DalraVel
 							// The StartsWith match on the entry id removes every keyed row
 							// generated for that entry before new ones are added, so repeated
 							// selection does not stack rows.
-							foreach (ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => {return item.qqnp != LabelKind.rankView && item.bcgp != null && item.bcgp.StartsWith(rankEntry.cqcp);}))
+							foreach (ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => {return item.qqnp != LabelKind.rankView && item.bcgp != null && (item.bcgp == rankEntry.cqcp || item.bcgp.StartsWith(rankEntry.cqcp + ":"));}))
 							{
 								Policies.cbhn(itemForRemoving);
 							}	
@@ -1876,7 +1876,7 @@ namespace DalraVel
 						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
 						
 						driverSurname.cqbp = crewEntry.bmr.plfp;
-						driverSurname.lbmm = crewEntry.bmr.plfp ? crewEntry.bmr.llfp.rmlp : "";
+						driverSurname.lbmm = GetDqLabel(crewEntry);
 
 						if (dqTimeIndex != null)
 						{
