@@ -342,18 +342,21 @@ namespace DalraVel {
 				// Новий пустий елемент
 				SubtitleCue empty = new SubtitleCue();
 				empty.Index = -1;
-				// The gap is shown now, so the next cue counts as a change even if it was shown before.
-				lastCueIndex = -1;
 
 				// Порожній елемент із посиланнями на попередній і наступний елементи.
 				SubtitleCue previous = FindCueAt( position, ScaleKind.Small );
 				SubtitleCue next = FindCueAt( position, ScaleKind.Large );
 				empty.PreviousIndex = previous != null ? previous.Index : -1;
 				empty.NextIndex = next != null ? next.Index : -1;
-				update = new NamedEntry() {
-					Text = id,
-					Kind = empty
-				};
+				// Each gap is tracked by a negative key below -1, so its empty entry is sent once.
+				int gapIndex = -3 - empty.NextIndex;
+				if( gapIndex != lastCueIndex ) {
+					lastCueIndex = gapIndex;
+					update = new NamedEntry() {
+						Text = id,
+						Kind = empty
+					};
+				}
 			}
 
 			return update;

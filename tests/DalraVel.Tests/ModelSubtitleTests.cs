@@ -55,6 +55,7 @@ namespace DalraVel.Tests
 			Assert.Null(track.GetCueUpdate(2500));
 			SubtitleCue gap = track.GetCueUpdate(2800).Kind;
 			Assert.Equal((-1, 0, 1), (gap.Index, gap.PreviousIndex, gap.NextIndex));
+			Assert.Null(track.GetCueUpdate(2900));
 			Assert.Equal(0, track.GetCueUpdate(1200).Kind.Index);
 			Assert.Equal(1, track.GetCueUpdate(3000).Kind.Index);
 		}
