@@ -72,8 +72,7 @@ namespace DalraVel
 		/// <summary>
 		/// Recurses first, so a folder that holds only empty folders also empties and is removed.
 		/// The index is stepped back after each removal so the shifted next child is not skipped. A
-		/// child folder with null Children passes its own null check but then throws on the Count
-		/// test.
+		/// child folder with null Children is treated as empty and removed.
 		/// </summary>
 		private void RemoveEmptyFolders(FolderNode parent)
 		{
@@ -86,7 +85,7 @@ namespace DalraVel
 						FolderNode folder = parent.Children[c] as FolderNode;
 						RemoveEmptyFolders(folder);
 
-						if (0 == folder.Children.Count)
+						if (null == folder.Children || 0 == folder.Children.Count)
 						{
 							parent.Children.Remove(folder);
 							c--;

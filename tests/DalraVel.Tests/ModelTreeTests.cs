@@ -83,6 +83,9 @@ namespace DalraVel.Tests
 		{
 			FolderNode empty = b.CreateNewFolder();
 			b.InsertChild(0, empty);
+			FolderNode bare = b.CreateNewFolder();
+			b.InsertChild(0, bare);
+			bare.Children = null;
 			b.Children.Remove(deep);
 			new NodeTree { Nodes = new List<TreeNode> { root } }.RemoveMarked();
 			Assert.Equal(new[] { "w.zip", "x.mp4" }, a.Children.ConvertAll(c => c.Name));
