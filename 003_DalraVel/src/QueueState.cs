@@ -412,12 +412,12 @@ namespace DalraVel {
 		/// <returns></returns>
 		int CompareItems( TimestampedRecord first, TimestampedRecord second ) {
 			// Якщо перший - активний, він має бути першим
-			if( first.Status == CategoryKind.Code12 ) {
+			if( first.Status == CategoryKind.Code12 && second.Status != CategoryKind.Code12 ) {
 				return -1;
 			}
 
 			// Якщо другий - активний, він має бути першим
-			if( second.Status == CategoryKind.Code12 ) {
+			if( second.Status == CategoryKind.Code12 && first.Status != CategoryKind.Code12 ) {
 				return 1;
 			}
 
@@ -440,11 +440,15 @@ namespace DalraVel {
 			}
 
 			// Equal dates are ordered by number, so a higher Revision goes lower in the list.
-			if( first.Revision >= second.Revision ) {
+			if( first.Revision > second.Revision ) {
 				return 1;
 			}
 
-			return -1;
+			if( first.Revision < second.Revision ) {
+				return -1;
+			}
+
+			return 0;
 		}
 		#endregion
 	}
