@@ -4,7 +4,7 @@ using Xunit;
 namespace DalraVel.Tests
 {
 	/// <summary>
-	/// ExportTest and ChartTest (hlfm.cs) run as RunAll runs them, with TestRunner.DefaultOptions' flags for their
+	/// ExportTest and ChartTest (ExportTest.cs) run as RunAll runs them, with TestRunner.DefaultOptions' flags for their
 	/// groups: each flag switches on its batches, which build their views on the host's root and take them away.
 	/// </summary>
 	public class InAppTestExportChartTests

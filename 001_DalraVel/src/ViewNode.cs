@@ -7,7 +7,7 @@ namespace DalraVel
 	/// Base for scene nodes: subclasses supply geometry and per-kind update/refresh, and this class
 	/// keeps the child list and attachment flags in step.
 	/// </summary>
-	// ViewNode here, 001's SceneNode: 003's MJR.cs keeps the name SceneNode for the model's node.
+	// The UI's SceneNode is named ViewNode, because the model's node in SceneNode.cs keeps the name SceneNode.
 	public abstract class ViewNode
 	{
 		#region abstracts
