@@ -416,17 +416,17 @@ namespace DalraVel
 		#endregion
 
 		#region Frame
-        protected override void OnUpdate()
+        protected override void OnWidthChanged()
         {
-			base.OnUpdate ();
+			base.OnWidthChanged ();
             // Takes the size from the container's layout parameters, which can be the special
             // values MATCH_PARENT or WRAP_CONTENT rather than pixels.
             SetWidth(Container.LayoutParameters.Width);
 		}
 		
-		protected override void OnRelease ()
+		protected override void OnHeightChanged ()
 		{
-			base.OnRelease ();
+			base.OnHeightChanged ();
             SetHeight(Container.LayoutParameters.Height);
 		}
 

@@ -152,7 +152,7 @@ namespace DalraVel
 				// size, and showing it again restores that size.
 				if (value != 0)
 					Extent.Width = value;
-				OnUpdate ();
+				OnWidthChanged ();
 			}
 		}	
 
@@ -172,7 +172,7 @@ namespace DalraVel
 				this.nativeView.LayoutParameters = layoutParams;
 				if (value != 0)
 					Extent.Height = value;
-				OnRelease ();
+				OnHeightChanged ();
 			}
 		}
 

@@ -111,15 +111,15 @@ namespace DalraVel
 		}
 
 
-		protected override void OnUpdate ()
+		protected override void OnWidthChanged ()
 		{
-			base.OnUpdate ();
+			base.OnWidthChanged ();
 			LayoutLabels ();
 		}
 
-		protected override void OnRelease ()
+		protected override void OnHeightChanged ()
 		{
-			base.OnRelease ();
+			base.OnHeightChanged ();
 			LayoutLabels ();
 		}
 

@@ -63,8 +63,8 @@ namespace DalraVel
 		public bool IsAttached{ get; set;}
 		public Size Extent{ get; set;}
 		protected virtual void OnLoad(){}
-		protected virtual void OnUpdate(){}
-		protected virtual void OnRelease(){}
+		protected virtual void OnWidthChanged(){}
+		protected virtual void OnHeightChanged(){}
 		/// <summary>
 		/// Position is applied before size, so an override of SetSize sees the new X and Y.
 		/// </summary>
