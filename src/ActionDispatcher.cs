@@ -495,7 +495,6 @@ namespace DalraVel
         }
         private void UnregisterHandlers()
         {
-            IExecutionContext current = view;
         }
         private async Task HandleNodeAsync(ListItem3 item)
         {

@@ -303,11 +303,10 @@ namespace DalraVel
             scale = 0;
             String filename = ViewUtils.NormalizePath(fileRef.DocumentName);
 
-            String contentFile = ((object)ViewUtils.CreateHandler(fileRef.Storage, fileRef.Kind) as StorageBase).RootPath;
+            String contentFile = ViewUtils.CreateHandler(fileRef.Storage, fileRef.Kind).RootPath;
 
             String htmlFilePath = Path.Combine(contentFile, filename);
-            string htmlData = await ContentLoaders.ComManager.TransformDocContentsIntoHtmlData(fileRef);
-            string html = htmlData;
+            string html = await ContentLoaders.ComManager.TransformDocContentsIntoHtmlData(fileRef);
             // Set only after the HTML is ready, so the upcoming PageFinished applies them.
             requestPercent = reqPercent;
             scale = textScale;

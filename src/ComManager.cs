@@ -12,7 +12,7 @@ namespace DalraVel
 	{
 		public async Task<string> TransformDocContentsIntoHtmlData(ContentSource source)
 		{
-			string folder = (ViewUtils.CreateHandler(source.Storage, source.Kind) as StorageBase).RootPath;
+			string folder = ViewUtils.CreateHandler(source.Storage, source.Kind).RootPath;
 			string path = Path.Combine(folder, ViewUtils.NormalizePath(source.DocumentName));
 			string text = await File.ReadAllTextAsync(path);
 			string extension = Path.GetExtension(path).ToLowerInvariant();

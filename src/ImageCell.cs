@@ -227,7 +227,7 @@ namespace DalraVel
 				boundsOptions.InJustDecodeBounds = true;
 
 				// Decode files
-				string fullPath = System.IO.Path.Combine ((ViewUtils.CreateHandler (source.Storage, source.Kind) as StorageBase).RootPath, filePath);
+				string fullPath = System.IO.Path.Combine (ViewUtils.CreateHandler (source.Storage, source.Kind).RootPath, filePath);
 				Android.Graphics.BitmapFactory.DecodeFile (fullPath, boundsOptions);
 
 				// Save original size

@@ -105,7 +105,7 @@ namespace DalraVel
 			// Debug cards are dimmed while no connection is open.
 			NodeState state = (ContentLoaders.IsConnected) ? NodeState.Normal : NodeState.Dimmed;
 			foreach (SceneDescription entry in Host.Debug.Entries) {
-				CardView card = new CardView (((DebugItem)entry).Title, null, false, false, state, false, HandleStyle.None, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
+				CardView card = new CardView (((DebugItem)entry).Title, null, false, false, state, false, HandleStyle.None, HandleKind.Standard, false, false, ((ElementWrapper)Host).Context);
 				card.BuildLayers ();
 				card.DebugName = "dbg:" + ((DebugItem)entry).Title;
 				card.Tooltip = ((DebugItem)entry).Id;
@@ -465,13 +465,13 @@ namespace DalraVel
 			foreach (ChangeRecord control in Host.Controls.Items) {
 				HybridViewBase view = null;
 				if (control.Kind == NodeKind.Button) {
-					view = new CardView (control.Title, null, !control.IsEnabled, control.IsChecked, control.DisplayState, false, control.Style, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
+					view = new CardView (control.Title, null, !control.IsEnabled, control.IsChecked, control.DisplayState, false, control.Style, HandleKind.Standard, false, false, ((ElementWrapper)Host).Context);
 					(view as CardView).isFlipped = control.Flipped;
 					(view as CardView).BuildLayers ();
 					view.DebugName = "hcnn-bnd:" + control.Title;
 					view.Tooltip = control.Id;
 				} else if (control.Kind == NodeKind.Chart) {
-					view = new ScaledChartView (control, (object)((ElementWrapper)Host).Context);
+					view = new ScaledChartView (control, ((ElementWrapper)Host).Context);
 					(view as ScaledChartView).Initialize ();
 					view.DebugName = "hcnn-fmrp:" + control.Change.ToString ();
 				} else if (control.Kind == NodeKind.Amount || control.Kind == NodeKind.Level || control.Kind == NodeKind.Rate || control.Kind == NodeKind.Offset) {
@@ -489,7 +489,7 @@ namespace DalraVel
 					// The options are stored on the record as well, so the slider and its record
 					// share one settings object.
 					control.Options = settings;
-					view = new RangeSlider (settings, (object)((ElementWrapper)Host).Context);
+					view = new RangeSlider (settings, ((ElementWrapper)Host).Context);
 					(view as RangeSlider).InitializeParts ();
 					view.DebugName = string.Format ("hcnn-flbn{0}", control.Kind);
 					view.Tooltip = control.Id;
@@ -506,7 +506,7 @@ namespace DalraVel
 					(model as ModelData).Maximum = 1.0;
 					(model as IDirtyState).IsInteractive = true;
 					(model as IDirtyState).Mode = control.Change == ChangeKind.FirstEffect ? FlipMode.FirstEffect : FlipMode.SecondEffect;
-					view = new ChartSeriesGroup (model, (object)((ElementWrapper)Host).Context);
+					view = new ChartSeriesGroup (model, ((ElementWrapper)Host).Context);
 					(view as ChartSeriesGroup).BuildSeries ();
 					view.DebugName = "hcnn-pcc";
 					view.Tooltip = control.Id;
@@ -656,7 +656,7 @@ namespace DalraVel
 		}
 		private CardView CreateCard (SourceItem source)
 		{
-			CardView card = new CardView (source.Title, source.Counter.ToString (), !source.IsEnabled, false, NodeState.Normal, false, HandleStyle.None, HandleKind.Standard, false, false, (object)((ElementWrapper)Host).Context);
+			CardView card = new CardView (source.Title, source.Counter.ToString (), !source.IsEnabled, false, NodeState.Normal, false, HandleStyle.None, HandleKind.Standard, false, false, ((ElementWrapper)Host).Context);
 			card.BuildLayers ();
 			card.DebugName = "dcnm";
 			card.Tooltip = source.Id;

@@ -22,7 +22,7 @@ namespace DalraVel
 
         public static T DeepCopy<T>(T obj)
         {
-            return JsonHelper.Deserialize<T>(JsonHelper.Serialize((object)obj));
+            return JsonHelper.Deserialize<T>(JsonHelper.Serialize(obj));
         }
 
         public static T DeepCopyAndReset<T>(T obj) where T : IRefreshable

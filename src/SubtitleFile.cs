@@ -90,7 +90,7 @@ namespace DalraVel {
 		public SubtitleTrack FindTrack( string key ) {
 			// Accepts either a bare Id or a ModeKey like "abc:Option1". Only the part before the
 			// first colon is compared. A null track list or an empty key gives null.
-			return ( (object)Tracks != null && !string.IsNullOrEmpty( key ) ) ? Tracks.Find(
+			return ( Tracks != null && !string.IsNullOrEmpty( key ) ) ? Tracks.Find(
 				track => track.Id == ( key.Contains( ":" ) ? key.Split( ':' )[0] : key )
 			) : null;
 		}
@@ -102,7 +102,7 @@ namespace DalraVel {
 			get {
 				List<string> ids = new List<string>();
 				// A null track list gives an empty list, never null.
-				if( (object)Tracks != null ) {
+				if( Tracks != null ) {
 					foreach( SubtitleTrack track in Tracks ) {
 						ids.Add( track.Id );
 					}
@@ -118,7 +118,7 @@ namespace DalraVel {
 		/// <returns></returns>
 		public List<NamedEntry> GetCueUpdates( double position ) {
 			List<NamedEntry> updates = new List<NamedEntry>();
-			if( (object)Tracks != null ) {
+			if( Tracks != null ) {
 				foreach( SubtitleTrack track in Tracks ) {
 					// Tracks shown in neither display are skipped. A track returns null when its
 					// current cue is unchanged, so only changed tracks appear in the result.

@@ -125,7 +125,7 @@ namespace DalraVel {
 			get {
 				// The cue list is created on first access, and the track counts as not loaded
 				// until LoadCues runs.
-				if( (object)cues == null ) {
+				if( cues == null ) {
 					isLoaded = false;
 					cues = new List<SubtitleCue>();
 				}

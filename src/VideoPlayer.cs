@@ -114,7 +114,7 @@ namespace DalraVel
 			try
 			{
 				// Get file path
-				string folder = (ViewUtils.CreateHandler (source.Storage, source.Kind) as StorageBase).RootPath;
+				string folder = ViewUtils.CreateHandler (source.Storage, source.Kind).RootPath;
 				mediaKind = source.Kind;
 				videoPath = System.IO.Path.Combine (folder, ViewUtils.NormalizePath (((FileItem)source).FileName));
 
