@@ -6,7 +6,6 @@ namespace DalraVel
 	public class ActionItem : ListItem
 	{
 		public string Text { get; set; }
-		public string lbmm { get { return Text; } set { Text = value; } }
 		public bool AlwaysVisible { get; set; }
 	}
 }

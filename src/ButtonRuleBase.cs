@@ -74,8 +74,8 @@ namespace DalraVel
             LabelItem zbh = (LabelItem)host.cfhp(LabelKind.ButtonHelp);
             if (zbh != null)
             {
-                zbh.lbmm = State.pch.ToString();
-                zbh.phfm = State.bpcp && State.hrfp(zbh) ? Visibility.Visible : Visibility.Gone;
+                zbh.Text = State.pch.ToString();
+                zbh.Visibility = State.bpcp && State.hrfp(zbh) ? Visibility.Visible : Visibility.Gone;
                 changes.gdl(zbh);
             }
         }
@@ -94,8 +94,8 @@ namespace DalraVel
             LabelItem bus = (LabelItem)host.cfhp(LabelKind.ButtonUndoSuggestions);
             if (bus != null)
             {
-                bus.cqbp = host.lfbp;
-                bus.phfm = State.rpbp && State.hrfp(bus) ? Visibility.Visible : Visibility.Gone;
+                bus.IsChecked = host.lfbp;
+                bus.Visibility = State.rpbp && State.hrfp(bus) ? Visibility.Visible : Visibility.Gone;
                 changes.gdl(bus);
             }
             if(firstCall)
@@ -125,9 +125,9 @@ namespace DalraVel
             if(tb != null)
             {
                 LabelKind wis = (State.gldm == 0 ? LabelKind.ButtonSubmit : (State.hbpn ? LabelKind.ButtonNext : LabelKind.ButtonTryAnother));
-                if(tb.qqnp != wis)
+                if(tb.Kind != wis)
                 {
-                    tb.qqnp = wis;
+                    tb.Kind = wis;
                 }
             }
             return tb;
@@ -138,8 +138,8 @@ namespace DalraVel
             LabelItem tb = FindButtonWidgetGroup();
             if (tb != null)
             {
-                tb.cqbp = !AppSettings.bfbp && State.nldm;
-                tb.phfm = (State.hrfp(tb) ? Visibility.Visible : Visibility.Gone);
+                tb.IsChecked = !AppSettings.bfbp && State.nldm;
+                tb.Visibility = (State.hrfp(tb) ? Visibility.Visible : Visibility.Gone);
             }
 
             // Null controls are passed to the batch as they are; this relies on gdl and nbl
@@ -155,15 +155,15 @@ namespace DalraVel
             Visibility sstv = (AppSettings.bfbp || (State.hrfp(st) && State.nldm)) ? Visibility.Visible : Visibility.Gone;
             if (tsmb != null)
             {
-                tsmb.phfm = sstv;
+                tsmb.Visibility = sstv;
             }
             if (st != null)
             {
-                st.phfm = sstv;
+                st.Visibility = sstv;
             }
             if (wst != null)
             {
-                wst.phfm = sstv;
+                wst.Visibility = sstv;
             }
 
             changes.nbl(new List<ListItem>() { tsmb, st, wst });
@@ -174,7 +174,7 @@ namespace DalraVel
             LabelItem tsmb = (LabelItem)host.cfhp(LabelKind.TextSuggestionMoreButton);
             if (tsmb != null)
             {
-                tsmb.cqbp = State.hbpn;
+                tsmb.IsChecked = State.hbpn;
             }
 
             changes.nbl(new List<ListItem>() { tsmb, FindButtonWidgetGroup() });
@@ -186,11 +186,11 @@ namespace DalraVel
             LabelItem tb = FindButtonWidgetGroup();
             if (st != null)
             {
-                st.dgmp = State.gldm;
+                st.Value = State.gldm;
             }
             if (tb != null)
             {
-                tb.lbmm = State.pldm.ToString();
+                tb.Text = State.pldm.ToString();
             }
 
             changes.nbl(new List<ListItem>() { st, tb });
@@ -202,17 +202,17 @@ namespace DalraVel
         /// </summary>
         private void UpdatePlusVisibility(ChangeBatch<ListItem> changes)
         {
-            List<ListItem> pltls = State.ldpp.gqqn.FindAll(entry => entry.qqnp == LabelKind.Plus);
+            List<ListItem> pltls = State.ldpp.Items.FindAll(entry => entry.Kind == LabelKind.Plus);
             foreach (ListItem pltl in pltls)
             {
                 if(State.llbp)
                 {
-                    pltl.phfm = Visibility.Gone;
+                    pltl.Visibility = Visibility.Gone;
                 }
                 else
                 {
-                    bool parentVisible = State.ldpp.gqqn.Count(entry => entry.qqnp != LabelKind.Plus && entry.rdrn == pltl.rdrn && entry.phfm == Visibility.Visible) > 0;
-                    pltl.phfm = (((LabelItem)pltl).cqbp || parentVisible) ? Visibility.Visible : Visibility.Gone;
+                    bool parentVisible = State.ldpp.Items.Count(entry => entry.Kind != LabelKind.Plus && entry.rdrn == pltl.rdrn && entry.Visibility == Visibility.Visible) > 0;
+                    pltl.Visibility = (((LabelItem)pltl).IsChecked || parentVisible) ? Visibility.Visible : Visibility.Gone;
                 }
                 changes.gdl(pltl);
             }
@@ -226,7 +226,7 @@ namespace DalraVel
 
             if (!State.llbp)
             {
-                foreach (ListItem plus in State.ldpp.gqqn.FindAll(entry => entry.qqnp == LabelKind.Plus))
+                foreach (ListItem plus in State.ldpp.Items.FindAll(entry => entry.Kind == LabelKind.Plus))
                 {
                     PropagateToItems((LabelItem)plus, changes);
                 }
@@ -239,12 +239,12 @@ namespace DalraVel
             LabelItem tb = (LabelItem)host.cfhp(LabelKind.TextSuggestionInput);
             if (bm != null)
             {
-                bm.cqbp = State.ndrn;
-                bm.phfm = (State.lfd && State.hrfp(bm) ? Visibility.Visible : Visibility.Gone);
+                bm.IsChecked = State.ndrn;
+                bm.Visibility = (State.lfd && State.hrfp(bm) ? Visibility.Visible : Visibility.Gone);
             }
             if (tb != null)
             {
-                tb.lbmm = State.mmpn;
+                tb.Text = State.mmpn;
             }
 
             changes.nbl(new List<ListItem>() { bm, tb });
@@ -256,8 +256,8 @@ namespace DalraVel
 
             if (tis != null)
             {
-                tis.cqbp = State.prg;
-                tis.phfm = State.rpbp && State.hrfp(tis) ? Visibility.Visible : Visibility.Gone;
+                tis.IsChecked = State.prg;
+                tis.Visibility = State.rpbp && State.hrfp(tis) ? Visibility.Visible : Visibility.Gone;
             }
 
             changes.gdl(tis);
@@ -275,11 +275,11 @@ namespace DalraVel
             Visibility sptv = State.rpbp && (AppSettings.bfbp || (State.hrfp(pt) && State.rgbn)) ? Visibility.Visible : Visibility.Gone;
             if (pt != null)
             {
-                pt.phfm = sptv;
+                pt.Visibility = sptv;
             }
             if (wpt != null)
             {
-                wpt.phfm = sptv;
+                wpt.Visibility = sptv;
             }
 
             changes.nbl(new List<ListItem>() { pt, wpt });
@@ -295,13 +295,13 @@ namespace DalraVel
                 LabelItem tis = (LabelItem)host.cfhp(LabelKind.TextInputSegment);
                 if (pt != null)
                 {
-                    pt.dgmp = State.gbg;
+                    pt.Value = State.gbg;
                 }
                 if (tis != null)
                 {
                     // Shown with two decimals and at least one integer digit, so 0.5 displays as
                     // "0.50".
-                    tis.lbmm = State.gbg.ToString("#0.00");
+                    tis.Text = State.gbg.ToString("#0.00");
                 }
 
                 changes.nbl(new List<ListItem>() { pt, tis });
@@ -315,17 +315,17 @@ namespace DalraVel
             ListItem wl = (ListItem)host.mdhp(ControlKind.InputLinkingLabels);
             if (tid != null)
             {
-                tid.cqbp = !AppSettings.bfbp && State.hph;
+                tid.IsChecked = !AppSettings.bfbp && State.hph;
             }
 
             Visibility lllv = AppSettings.bfbp || (State.hph && State.hrfp(tid)) ? Visibility.Visible : Visibility.Gone;
             if (ill != null)
             {
-                ill.phfm = lllv;
+                ill.Visibility = lllv;
             }
             if (wl != null)
             {
-                wl.phfm = lllv;
+                wl.Visibility = lllv;
             }
 
             changes.nbl(new List<ListItem>() { tid, ill, wl });
@@ -349,7 +349,7 @@ namespace DalraVel
             LabelItem bob = (LabelItem)host.cfhp(LabelKind.ButtonOkay);
             if (bob != null)
             {
-                bob.cqbp = State.pnf;
+                bob.IsChecked = State.pnf;
             }
 
             changes.gdl(bob);
@@ -382,17 +382,17 @@ namespace DalraVel
             ListItem wrmb = (ListItem)host.mdhp(ControlKind.ReisuMathBrowse);
             if (brmy != null)
             {
-                brmy.cqbp = State.cmf;
+                brmy.IsChecked = State.cmf;
             }
 
             Visibility rmbv = (State.cmf && State.hrfp(brmy)) ? Visibility.Visible : Visibility.Gone;
             if (rumbi != null)
             {
-                rumbi.phfm = rmbv;
+                rumbi.Visibility = rmbv;
             }
             if (wrmb != null)
             {
-                wrmb.phfm = rmbv;
+                wrmb.Visibility = rmbv;
             }
 
             changes.nbl(new List<ListItem>() { brmy, rumbi, wrmb });
@@ -414,17 +414,17 @@ namespace DalraVel
             ListItem wrmx = (ListItem)host.mdhp(ControlKind.ReisuMathMax);
             if (brmx != null)
             {
-                brmx.cqbp = State.drf;
+                brmx.IsChecked = State.drf;
             }
 
             Visibility rmxv = (State.drf && State.hrfp(brmx)) ? Visibility.Visible : Visibility.Gone;
             if (rumbm != null)
             {
-                rumbm.phfm = rmxv;
+                rumbm.Visibility = rmxv;
             }
             if (wrmx != null)
             {
-                wrmx.phfm = rmxv;
+                wrmx.Visibility = rmxv;
             }
 
             changes.nbl(new List<ListItem>() { brmx, rumbm, wrmx });
@@ -465,25 +465,25 @@ namespace DalraVel
         /// <summary>
         /// Checking a Plus item marks its non-Plus siblings through dhfp or mgcp depending on each
         /// sibling's cgbp, and unchecking it clears both; every sibling except TextInputChar also
-        /// gets its current phfm and dhfp copied into pmhn and qmhn.
+        /// gets its current Visibility and dhfp copied into pmhn and qmhn.
         /// </summary>
         public void PropagateToItems(LabelItem plusButton, ChangeBatch<ListItem> changes)
         {
             if (!State.llbp)
             {
                 changes.gdl(plusButton);
-                foreach (ListItem wis in State.ldpp.gqqn.FindAll(entry => entry.rdrn == plusButton.rdrn))
+                foreach (ListItem wis in State.ldpp.Items.FindAll(entry => entry.rdrn == plusButton.rdrn))
                 {
                     bool chahg = false;
-                    if (wis.qqnp != LabelKind.Plus)
+                    if (wis.Kind != LabelKind.Plus)
                     {
-                        wis.dhfp = (plusButton.cqbp && !wis.cgbp);
-                        wis.mgcp = (plusButton.cqbp && wis.cgbp);
+                        wis.dhfp = (plusButton.IsChecked && !wis.cgbp);
+                        wis.mgcp = (plusButton.IsChecked && wis.cgbp);
                         chahg = true;
                     }
-                    if (wis.qqnp != LabelKind.TextInputChar)
+                    if (wis.Kind != LabelKind.TextInputChar)
                     {
-                        wis.pmhn = wis.phfm;
+                        wis.pmhn = wis.Visibility;
                         wis.qmhn = wis.dhfp;
                         chahg = true;
                     }
@@ -508,19 +508,19 @@ namespace DalraVel
             {
                 // The reset button starts enabled and each condition can only turn it off; mfd is
                 // ignored on the Summary screen, and nfd on both Summary and Practice.
-                brt.lmlp = true;
+                brt.IsDisabled = true;
                 if (State.frgm != ScreenKind.Summary)
                 {
-                    brt.lmlp = brt.lmlp && !State.mfd;
+                    brt.IsDisabled = brt.IsDisabled && !State.mfd;
                 }
                 if (State.frgm != ScreenKind.Summary && State.frgm != ScreenKind.Practice)
                 {
-                    brt.lmlp = brt.lmlp && !State.nfd;
+                    brt.IsDisabled = brt.IsDisabled && !State.nfd;
                 }
                 // Fills or pending work for the current screen, mapped through AppSettings.ndnp,
                 // also disable the reset button.
-                brt.lmlp = brt.lmlp && !Restrictions.HasFills(AppSettings.ndnp(State.frgm));
-                brt.lmlp = brt.lmlp && !Restrictions.HasPending(AppSettings.ndnp(State.frgm));
+                brt.IsDisabled = brt.IsDisabled && !Restrictions.HasFills(AppSettings.ndnp(State.frgm));
+                brt.IsDisabled = brt.IsDisabled && !Restrictions.HasPending(AppSettings.ndnp(State.frgm));
             }
             changes.gdl(brt);
 
@@ -542,12 +542,12 @@ namespace DalraVel
             if (tich != null)
             {
                 // Romaji mode makes the character input single; every other mode makes it multi.
-                tich.hrdm = (State.nlbn == SelectionMode.Romaji) ? ItemState.Single : ItemState.Multi;
+                tich.State = (State.nlbn == SelectionMode.Romaji) ? ItemState.Single : ItemState.Multi;
                 changes.gdl(tich);
             }
             if (ri != null)
             {
-                ri.phfm = (State.nlbn == SelectionMode.CharacterOnly) ? Visibility.Visible : Visibility.Gone;
+                ri.Visibility = (State.nlbn == SelectionMode.CharacterOnly) ? Visibility.Visible : Visibility.Gone;
                 changes.gdl(ri);
             }
         }
@@ -580,18 +580,18 @@ namespace DalraVel
                 {
                     case ModeKind.Standard:
                         pncb.mbpp = ControlKind.ModeIconDefault;
-                        pncb.cqbp = false;
+                        pncb.IsChecked = false;
                         break;
                     case ModeKind.Extended:
                         pncb.mbpp = ControlKind.ModeIconAlternate;
-                        pncb.cqbp = true;
+                        pncb.IsChecked = true;
                         break;
                     case ModeKind.MathOnly:
                         pncb.mbpp = ControlKind.ModeIconDefault;
-                        pncb.cqbp = true;
+                        pncb.IsChecked = true;
                         break;
                 }
-                pncb.phfm = State.rpbp && State.hrfp(pncb) ? Visibility.Visible : Visibility.Gone;
+                pncb.Visibility = State.rpbp && State.hrfp(pncb) ? Visibility.Visible : Visibility.Gone;
             }
 
             // When exactly one side is available the active side follows it; when both or neither
@@ -612,22 +612,22 @@ namespace DalraVel
 
             if (tsi != null)
             {
-                tsi.phfm = fmmu && State.hrfp(tsi)
+                tsi.Visibility = fmmu && State.hrfp(tsi)
                     ? Visibility.Visible
                     : Visibility.Gone;
-                tsi.cqbp = (State.rlln == ActiveSide.Romaji);
-                tsi.lbmm = State.mmpn;
+                tsi.IsChecked = (State.rlln == ActiveSide.Romaji);
+                tsi.Text = State.mmpn;
             }
             if (tnswcc != null)
             {
-                tnswcc.phfm = fmcc && State.hrfp(tnswcc)
+                tnswcc.Visibility = fmcc && State.hrfp(tnswcc)
                     ? Visibility.Visible
                     : Visibility.Gone;
-                tnswcc.cqbp = (State.rlln == ActiveSide.Character);
+                tnswcc.IsChecked = (State.rlln == ActiveSide.Character);
                 if (State.pch == 0)
                 {
                     State.lpmp = -1;
-                    tnswcc.lbmm = "";
+                    tnswcc.Text = "";
                 }
                 else
                 {
@@ -638,30 +638,30 @@ namespace DalraVel
                     {
                         State.lpmp = 0;
                     }
-                    tnswcc.lbmm = State.pdh;
+                    tnswcc.Text = State.pdh;
                 }
             }
             if(pcscecv)
             {
                 if (State.rlln == ActiveSide.Romaji)
                 {
-                    cysb.lmlp = (State.fmmp == 1 && !(State.bnfn == ModeKind.MathOnly));
-                    tsl.lmlp = (State.fmmp == State.nmpn.Count && !(State.bnfn == ModeKind.MathOnly));
+                    cysb.IsDisabled = (State.fmmp == 1 && !(State.bnfn == ModeKind.MathOnly));
+                    tsl.IsDisabled = (State.fmmp == State.nmpn.Count && !(State.bnfn == ModeKind.MathOnly));
                 }
                 else
                 {
-                    cysb.lmlp = false;
-                    tsl.lmlp = false;
+                    cysb.IsDisabled = false;
+                    tsl.IsDisabled = false;
                 }
                 bool mypcscec = mepv && State.hrfp(cysb);
                 bool mytsl = mepv && State.hrfp(tsl);
-                cysb.phfm = mypcscec ? Visibility.Visible : Visibility.Gone;
-                tsl.phfm = mytsl ? Visibility.Visible : Visibility.Gone;
+                cysb.Visibility = mypcscec ? Visibility.Visible : Visibility.Gone;
+                tsl.Visibility = mytsl ? Visibility.Visible : Visibility.Gone;
                 if (lbsp != null)
                 {
                     // The list box is shown whenever either suggestion label is shown, so it is
                     // never visible on its own.
-                    lbsp.phfm = (mypcscec || mytsl) ? Visibility.Visible : Visibility.Gone;
+                    lbsp.Visibility = (mypcscec || mytsl) ? Visibility.Visible : Visibility.Gone;
                 }
             }
             changes.nbl(new List<ListItem>() { pncb, tsi, tnswcc, lbsp, cysb, tsl });
@@ -705,61 +705,61 @@ namespace DalraVel
 
             if (rpas != null)
             {
-                rpas.cqbp = (State.dbhp == OrderKind.Answered);
-                rpas.phfm = rpe && State.hrfp(rpas) ? Visibility.Visible : Visibility.Gone;
+                rpas.IsChecked = (State.dbhp == OrderKind.Answered);
+                rpas.Visibility = rpe && State.hrfp(rpas) ? Visibility.Visible : Visibility.Gone;
             }
             if (rpau != null)
             {
-                rpau.cqbp = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Second);
-                rpau.phfm = rpasv;
+                rpau.IsChecked = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Second);
+                rpau.Visibility = rpasv;
             }
             if (rpanc != null)
             {
-                rpanc.cqbp = (State.dbhp == OrderKind.Answered && State.mccp == Choice.First);
-                rpanc.phfm = rpasv;
+                rpanc.IsChecked = (State.dbhp == OrderKind.Answered && State.mccp == Choice.First);
+                rpanc.Visibility = rpasv;
             }
             if (rpaa != null)
             {
-                rpaa.cqbp = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Third);
-                rpaa.phfm = rpasv;
+                rpaa.IsChecked = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Third);
+                rpaa.Visibility = rpasv;
             }
             if (rpar != null)
             {
-                rpar.cqbp = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Fourth);
-                rpar.phfm = rpasv;
+                rpar.IsChecked = (State.dbhp == OrderKind.Answered && State.mccp == Choice.Fourth);
+                rpar.Visibility = rpasv;
             }
             if (lbc != null)
             {
-                lbc.phfm = rpasv;
+                lbc.Visibility = rpasv;
             }
             if (rpbpc != null)
             {
-                rpbpc.cqbp = (State.dbhp == OrderKind.BestPath);
-                rpbpc.phfm = rpe && State.hrfp(rpbpc) ? Visibility.Visible : Visibility.Gone;
+                rpbpc.IsChecked = (State.dbhp == OrderKind.BestPath);
+                rpbpc.Visibility = rpe && State.hrfp(rpbpc) ? Visibility.Visible : Visibility.Gone;
             }
             if (rpbpic != null)
             {
-                rpbpic.cqbp = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Second);
-                rpbpic.phfm = rpbsv;
+                rpbpic.IsChecked = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Second);
+                rpbpic.Visibility = rpbsv;
             }
             if (rpbpd != null)
             {
-                rpbpd.cqbp = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.First);
-                rpbpd.phfm = rpbsv;
+                rpbpd.IsChecked = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.First);
+                rpbpd.Visibility = rpbsv;
             }
             if (rpbpa != null)
             {
-                rpbpa.cqbp = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Third);
-                rpbpa.phfm = rpbsv;
+                rpbpa.IsChecked = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Third);
+                rpbpa.Visibility = rpbsv;
             }
             if (rpbpr != null)
             {
-                rpbpr.cqbp = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Fourth);
-                rpbpr.phfm = rpbsv;
+                rpbpr.IsChecked = (State.dbhp == OrderKind.BestPath && State.dbhm == Choice.Fourth);
+                rpbpr.Visibility = rpbsv;
             }
             if (lbsl != null)
             {
-                lbsl.phfm = rpbsv;
+                lbsl.Visibility = rpbsv;
             }
 
             changes.nbl(new List<ListItem>() { rpas, rpau, rpanc, rpaa, rpar, lbc, rpbpc, rpbpic, rpbpd, rpbpa, rpbpr, lbsl });

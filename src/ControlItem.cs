@@ -2,7 +2,7 @@ namespace DalraVel
 {
 	/// <summary>
 	/// An entry of the options panel (SettingsController): its kind, the group it belongs to, its order
-	/// and the control attached to it. A disabled entry (pnbp) ignores taps.
+	/// and the control attached to it. A disabled entry (IsDisabled) ignores taps.
 	/// </summary>
 	public class ControlItem : LabelItem
 	{
@@ -11,7 +11,6 @@ namespace DalraVel
 		public int brnn { get; set; }
 		public ItemGroup qcpn { get; set; }
 		public ControlItem hqdm { get; set; }
-		public bool pnbp { get { return IsDisabled; } set { IsDisabled = value; } }
 
 		public void nccn(bool disabled)
 		{

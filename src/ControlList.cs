@@ -8,6 +8,5 @@ namespace DalraVel
 	public class ControlList
 	{
 		public List<ListItem> Items { get; } = new List<ListItem>();
-		public List<ListItem> gqqn { get { return Items; } }
 	}
 }

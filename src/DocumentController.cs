@@ -77,7 +77,7 @@ namespace DalraVel
 			this.binder = new EventBinder ();
 			this.document = context;
 			this.workspace = owner;
-			this.columns = ColumnFactory.WrapItems (this.document.lrrn, owner.npqm);
+			this.columns = ColumnFactory.WrapItems (this.document.Sources, owner.npqm);
 			this.layout = new EditorWrapper (this.document.fpfp, owner.npqm);
 			this.view = owner.npqm.Resolver.Resolve<ILogWriter> ();
 			this.view.Attach (this);
@@ -109,7 +109,7 @@ namespace DalraVel
 			ChangeBatch<ListItem> tempObjectsToUpdate = new ChangeBatch<ListItem> ();
 
 			// Entries of kind epl are left out of the refresh.
-			List<ListItem> filteredObjects = this.document.ldpp.gqqn.FindAll (entry => entry.qqnp != LabelKind.epl);
+			List<ListItem> filteredObjects = this.document.ldpp.Items.FindAll (entry => entry.Kind != LabelKind.epl);
 
 			foreach (ListItem item in filteredObjects) {
 				// An entry gets dhfp true only when rnbp is on and its cgbp is off; rnbp true with
@@ -130,17 +130,17 @@ namespace DalraVel
 			// The view is told before the entry leaves the list; List.Remove on an absent entry
 			// does nothing.
 			this.view.Append (item);
-			this.document.ldpp.gqqn.Remove (item);
+			this.document.ldpp.Items.Remove (item);
 		}
 
 		public void InsertRecordAfter (ListItem item, ListItem previous)
 		{
-			// No break: Count is read each pass, and every entry matching previous.gcmn gets the
+			// No break: Count is read each pass, and every entry matching previous.Key gets the
 			// item inserted after it. With no match nothing is inserted and the view isn't told.
-			for (int i = 0; i < this.document.ldpp.gqqn.Count; i++) {
-				if (this.document.ldpp.gqqn [i].gcmn == previous.gcmn) {
+			for (int i = 0; i < this.document.ldpp.Items.Count; i++) {
+				if (this.document.ldpp.Items [i].Key == previous.Key) {
 					this.view.Replace (item, previous);
-					this.document.ldpp.gqqn.Insert (i + 1, item);
+					this.document.ldpp.Items.Insert (i + 1, item);
 				}
 			}
 		}
@@ -203,7 +203,7 @@ namespace DalraVel
 			// With no CheckedChanged subscriber the entry isn't looked up and its value stays
 			// unchanged.
 			if (this.CheckedChanged != null) {
-				NumericValue item = (this.document.ldpp.gqqn.Find (entry => entry.gcmn == key) as NumericValue);
+				NumericValue item = (this.document.ldpp.Items.Find (entry => entry.Key == key) as NumericValue);
 				item.gmhn = isChecked;
 				this.CheckedChanged (item, new EventArgs ());
 			}
@@ -211,47 +211,47 @@ namespace DalraVel
 
 		public void ApplyRecordAction (string key)
 		{
-			ListItem item = this.document.ldpp.gqqn.Find (entry => entry.gcmn == key);
+			ListItem item = this.document.ldpp.Items.Find (entry => entry.Key == key);
 
 			// Unknown keys and entries of kind epc or epl are ignored.
-			if (item != null && item.qqnp != LabelKind.epc && item.qqnp != LabelKind.epl) {
+			if (item != null && item.Kind != LabelKind.epc && item.Kind != LabelKind.epl) {
 				this.document.fqgm (item);
 				this.view.WriteEntry (item);
 
 				// epq and epp are partners: changing either sets the other, plus the etm entries
 				// from gdhp and mdhp, to this item's cgbp.
-				if (item.qqnp == LabelKind.epq) {
-					ListItem partner = this.document.ldpp.gqqn.Find (entry => entry.qqnp == LabelKind.epp);
+				if (item.Kind == LabelKind.epq) {
+					ListItem partner = this.document.ldpp.Items.Find (entry => entry.Kind == LabelKind.epp);
 					NumericItem numeric = this.document.gdhp (ControlKind.etm);
 					ListItem related = this.document.mdhp (ControlKind.etm);
 
 					this.document.cgcn (partner, item.cgbp);
 					this.document.cgcn (numeric, item.cgbp);
 					this.document.cgcn (related, item.cgbp);
-				} else if (item.qqnp == LabelKind.epp) {
-					ListItem partner = this.document.ldpp.gqqn.Find (entry => entry.qqnp == LabelKind.epq);
+				} else if (item.Kind == LabelKind.epp) {
+					ListItem partner = this.document.ldpp.Items.Find (entry => entry.Kind == LabelKind.epq);
 					NumericItem numeric = this.document.gdhp (ControlKind.etm);
 					ListItem related = this.document.mdhp (ControlKind.etm);
 
 					this.document.cgcn (partner, item.cgbp);
 					this.document.cgcn (numeric, item.cgbp);
 					this.document.cgcn (related, item.cgbp);
-				} else if (item.qqnp == LabelKind.epps) {
+				} else if (item.Kind == LabelKind.epps) {
 					// For epps, cgcn gets a new NewRecord of kind epfs, not an entry from the
 					// list.
 					NewRecord related = new NewRecord 
 						{
-							qqnp = LabelKind.epfs,
+							Kind = LabelKind.epfs,
 							nbpp = ControlKind.dtn
 						};
 						
 					this.document.cgcn (related, item.cgbp);
 						
-					this.PropagateState (item.qqnp, item.cgbp);
-				} else if (item.qqnp == LabelKind.epfs) {
+					this.PropagateState (item.Kind, item.cgbp);
+				} else if (item.Kind == LabelKind.epfs) {
 					NewRecord counterpart = new NewRecord 
 						{ 
-							qqnp = LabelKind.epps,
+							Kind = LabelKind.epps,
 							nbpp = ControlKind.dtn
 						};
 						
@@ -259,9 +259,9 @@ namespace DalraVel
 						
 					// Propagation uses the counterpart's kind and its cgbp as cgcn left it, not
 					// the item's cgbp.
-					this.PropagateState (counterpart.qqnp, counterpart.cgbp);
+					this.PropagateState (counterpart.Kind, counterpart.cgbp);
 				} else {
-					this.PropagateState (item.qqnp, item.cgbp);
+					this.PropagateState (item.Kind, item.cgbp);
 				}
 			}
 		}
@@ -269,9 +269,9 @@ namespace DalraVel
 		public void OnExpanding (string key)
 		{
 			if (this.Expanding != null) {
-				LabelItem label = (this.document.ldpp.gqqn.Find (entry => entry.gcmn == key) as LabelItem);
-				// Labels with lmlp set raise no Expanding event.
-				if (!label.lmlp)
+				LabelItem label = (this.document.ldpp.Items.Find (entry => entry.Key == key) as LabelItem);
+				// Labels with IsDisabled set raise no Expanding event.
+				if (!label.IsDisabled)
 					this.Expanding (label, new EventArgs ());
 			}
 		}
@@ -279,8 +279,8 @@ namespace DalraVel
 		public void OnCollapsing (string key)
 		{
 			if (this.Collapsing != null) {
-				LabelItem label = (this.document.ldpp.gqqn.Find (entry => entry.gcmn == key) as LabelItem);
-				if (!label.lmlp)
+				LabelItem label = (this.document.ldpp.Items.Find (entry => entry.Key == key) as LabelItem);
+				if (!label.IsDisabled)
 					this.Collapsing (label, new EventArgs ());
 			}
 		}
@@ -289,15 +289,15 @@ namespace DalraVel
 		{
 			// As in SetChecked, the value is only written when someone listens.
 			if (this.ValueChanged != null) {
-				NumericValue item = (this.document.ldpp.gqqn.Find (entry => entry.gcmn == key) as NumericValue);
-				item.dgmp = value;
+				NumericValue item = (this.document.ldpp.Items.Find (entry => entry.Key == key) as NumericValue);
+				item.Value = value;
 				this.ValueChanged (item, new EventArgs ());
 			}
 		}
 
 		public void ExecuteAction (string key)
 		{
-			ActionRecord action = (this.document.ldpp.gqqn.Find (entry => entry.gcmn == key) as ActionRecord);
+			ActionRecord action = (this.document.ldpp.Items.Find (entry => entry.Key == key) as ActionRecord);
 			action.lmgm ();
 
 			// The action's entry is published as a one-entry batch after lmgm runs.
@@ -351,12 +351,12 @@ namespace DalraVel
 			ControlKind? tempRank = AppSettings.lqmp (kind);
 
 			if (tempRank.HasValue) {
-				List<ListItem> otherItems = this.document.ldpp.gqqn.FindAll (entry => entry.nbpp == tempRank);
+				List<ListItem> otherItems = this.document.ldpp.Items.FindAll (entry => entry.nbpp == tempRank);
 
 				foreach (ListItem item in otherItems) {
 					this.document.cgcn (item, state);
 					this.view.WriteEntry (item);
-					this.PropagateState (item.qqnp, state);
+					this.PropagateState (item.Kind, state);
 				}
 			}
 		}

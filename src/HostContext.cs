@@ -27,7 +27,6 @@ namespace DalraVel
 		public HashSet<string> Restricted { get; } = new HashSet<string>();
 
 		public List<SourceItem> Sources { get; } = new List<SourceItem>();
-		public List<SourceItem> lrrn { get { return Sources; } }
 		public EditorModel fpfp { get; set; }
 		public MenuRoot hlgp { get; set; }
 		public bool rnbp;

@@ -6,7 +6,6 @@ namespace DalraVel
 	public class ItemRecord
 	{
 		public string Key { get; set; }
-		public string nlrp { get { return Key; } set { Key = value; } }
 		public bool IsVisible { get; set; } = true;
 		public ItemState hrdm { get; set; }
 	}

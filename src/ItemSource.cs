@@ -8,7 +8,6 @@ namespace DalraVel
 		public bool pmfp { get; set; }
 		public ListItem dhgp { get; set; } = new ListItem();
 		public SelectionMode2 rng { get; set; }
-		public string nffp { get { return Title; } set { Title = value; } }
 
 		/// <summary>
 		/// The entries under this source that are not yet on (open) and those that are (done).

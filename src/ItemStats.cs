@@ -7,7 +7,5 @@ namespace DalraVel
 	{
 		public int OpenCount { get; set; }
 		public int DoneCount { get; set; }
-		public int cghp { get { return OpenCount; } set { OpenCount = value; } }
-		public int rnfp { get { return DoneCount; } set { DoneCount = value; } }
 	}
 }

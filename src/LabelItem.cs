@@ -8,13 +8,9 @@ namespace DalraVel
 	public class LabelItem : ListItem
 	{
 		public bool IsChecked { get; set; }
-		public bool cqbp { get { return IsChecked; } set { IsChecked = value; } }
 		public string Text { get; set; }
-		public string lbmm { get { return Text; } set { Text = value; } }
 		public bool IsDisabled { get; set; }
-		public bool lmlp { get { return IsDisabled; } set { IsDisabled = value; } }
 		public ItemState State { get; set; }
-		public ItemState hrdm { get { return State; } set { State = value; } }
 		public ItemState frdm { get; set; }
 		public bool IsSelected { get; set; }
 		public bool IsEditable { get; set; }

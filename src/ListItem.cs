@@ -10,15 +10,11 @@ namespace DalraVel
 		public Visibility Visibility { get; set; }
 		public Visibility ItemVisibility { get { return Visibility; } set { Visibility = value; } }
 		public Visibility Display { get { return Visibility; } set { Visibility = value; } }
-		public Visibility phfm { get { return Visibility; } set { Visibility = value; } }
 
 		public LabelKind Kind { get; set; }
-		public LabelKind qqnp { get { return Kind; } set { Kind = value; } }
 		public ControlKind nbpp { get; set; }
 
 		public string Key { get; set; }
-		public string gcmn { get { return Key; } set { Key = value; } }
-		public string bcgp { get { return Key; } set { Key = value; } }
 
 		/// <summary>
 		/// The group of a Plus item and of the items it shows.

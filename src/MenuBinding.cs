@@ -71,7 +71,7 @@ namespace DalraVel
 			this.session = session;
 			this.host = host;
 			// These connectors are owned here and disposed together with the view.
-			connectors = ColumnFactory.WrapItems(Model.lrrn, this.session);
+			connectors = ColumnFactory.WrapItems(Model.Sources, this.session);
 			view = this.session.Resolver.Resolve<ISessionView>();
 			// Attach runs before Subscribe, so an Opened raised during Attach never reaches pbm.
 			view.Attach(this);
@@ -107,9 +107,9 @@ namespace DalraVel
 				// New is active when mlbp or bfbp is set, and Save is the exact opposite. Open is
 				// inactive only when mlbp is set and bfbp is not. For example, mlbp true and bfbp
 				// false gives New ACT, Open INA, Save INA.
-				Sink.NewItem.phfm = Model.mlbp || AppSettings.bfbp ? Visibility.ACT : Visibility.INA;
-				Sink.OpenItem.phfm = Model.mlbp && !AppSettings.bfbp ? Visibility.INA : Visibility.ACT;
-				Sink.SaveItem.phfm = Model.mlbp || AppSettings.bfbp ? Visibility.INA : Visibility.ACT;
+				Sink.NewItem.Visibility = Model.mlbp || AppSettings.bfbp ? Visibility.ACT : Visibility.INA;
+				Sink.OpenItem.Visibility = Model.mlbp && !AppSettings.bfbp ? Visibility.INA : Visibility.ACT;
+				Sink.SaveItem.Visibility = Model.mlbp || AppSettings.bfbp ? Visibility.INA : Visibility.ACT;
 				batch.nbl(new List<ListItem>()
 					{
 						Sink.NewItem,
@@ -127,12 +127,12 @@ namespace DalraVel
 		{
 			// The command must match some item's gcmn and that item must be a LabelItem. Otherwise
 			// item is null and the lmlp read throws.
-			LabelItem item = Model.ldpp.gqqn.Find(candidate => candidate.gcmn == command) as LabelItem;
+			LabelItem item = Model.ldpp.Items.Find(candidate => candidate.Key == command) as LabelItem;
 			// Items with lmlp set are ignored entirely, and nothing is committed.
-			if (item.lmlp)
+			if (item.IsDisabled)
 				return;
 			var batch = new ChangeBatch<ListItem>();
-			switch (item.qqnp)
+			switch (item.Kind)
 			{
 				case LabelKind.ALT:
 				case LabelKind.TOP:
@@ -194,7 +194,7 @@ namespace DalraVel
 			if (item != null)
 			{
 				item.pmfp = !item.pmfp;
-				item.dhgp.qqnp = item.pmfp ? LabelKind.FLA : LabelKind.FLB;
+				item.dhgp.Kind = item.pmfp ? LabelKind.FLA : LabelKind.FLB;
 			}
 			return item;
 		}
@@ -210,7 +210,7 @@ namespace DalraVel
 					item.lrdn = item.lrdn == ToggleState.On ? ToggleState.Off : item.lrdn == ToggleState.Off ? ToggleState.Partial : ToggleState.On;
 				// The label kind follows the new state: Off gives OFI, Partial gives EYA, On gives
 				// EYB.
-				item.grdn.qqnp = item.lrdn == ToggleState.Off ? LabelKind.OFI : item.lrdn == ToggleState.Partial ? LabelKind.EYA : LabelKind.EYB;
+				item.grdn.Kind = item.lrdn == ToggleState.Off ? LabelKind.OFI : item.lrdn == ToggleState.Partial ? LabelKind.EYA : LabelKind.EYB;
 			}
 			return item;
 		}
@@ -238,19 +238,19 @@ namespace DalraVel
 			ItemStats stats = (Model.mhgp[0] as ItemSource).rmd(false);
 			// Either count above zero counts as content. For example, cghp 0 and rnfp 2 enables
 			// cut, copy, paste and apply.
-			bool hasContent = stats.cghp > 0 || stats.rnfp > 0;
+			bool hasContent = stats.OpenCount > 0 || stats.DoneCount > 0;
 			// The apply label stays empty when there is no content.
 			string label = "";
 			if (hasContent)
-				label = (Model.mhgp[0] as ItemSource).nffp;
+				label = (Model.mhgp[0] as ItemSource).Title;
 			var batch = new ChangeBatch<ListItem>();
 			LabelItem cut = Sink.CutItem, copy = Sink.CopyItem, paste = Sink.PasteItem;
 			if (cut != null)
-				cut.lmlp = !hasContent;
+				cut.IsDisabled = !hasContent;
 			if (copy != null)
-				copy.lmlp = !hasContent;
+				copy.IsDisabled = !hasContent;
 			if (paste != null)
-				paste.lmlp = !hasContent;
+				paste.IsDisabled = !hasContent;
 			// Items that are null still go into the batch.
 			batch.nbl(new List<ListItem>()
 				{
@@ -259,8 +259,8 @@ namespace DalraVel
 			LabelItem apply = Sink.ApplyItem;
 			if (apply != null)
 			{
-				apply.lmlp = !hasContent;
-				apply.lbmm = label;
+				apply.IsDisabled = !hasContent;
+				apply.Text = label;
 				batch.gdl(apply);
 			}
 			// When drdn is set, the batch also goes to mqdm before the receiver.
@@ -273,19 +273,19 @@ namespace DalraVel
 		{
 			// Both start cleared. AtStart sets first, AtEnd sets second, Single sets both, and any
 			// other mode leaves both clear.
-			first.lmlp = false;
-			second.lmlp = false;
+			first.IsDisabled = false;
+			second.IsDisabled = false;
 			switch ((Model.mhgp[0] as ItemSource).rng)
 			{
 				case SelectionMode2.AtStart:
-					first.lmlp = true;
+					first.IsDisabled = true;
 					break;
 				case SelectionMode2.AtEnd:
-					second.lmlp = true;
+					second.IsDisabled = true;
 					break;
 				case SelectionMode2.Single:
-					first.lmlp = true;
-					second.lmlp = true;
+					first.IsDisabled = true;
+					second.IsDisabled = true;
 					break;
 			}
 		}

@@ -7,6 +7,5 @@ namespace DalraVel
 	{
 		public string Name { get; set; }
 		public string DisplayName { get; set; }
-		public string rmlp { get { return DisplayName; } set { DisplayName = value; } }
 	}
 }

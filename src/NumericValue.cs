@@ -6,7 +6,6 @@ namespace DalraVel
 	public class NumericValue : ListItem
 	{
 		public double Value { get; set; }
-		public double dgmp { get { return Value; } set { Value = value; } }
 		public bool gmhn { get; set; }
 		public int SelectedIndex { get; set; }
 	}

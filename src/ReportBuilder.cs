@@ -128,12 +128,12 @@ namespace DalraVel
 						
 						if (sdTime != null)
 						{
-							sdTime.phfm = visibility;
+							sdTime.Visibility = visibility;
 						}
 
 						if (sdDifference != null)
 						{
-							sdDifference.phfm = visibility;
+							sdDifference.Visibility = visibility;
 						}
 
 						changes.nbl(new List <ListItem>
@@ -156,12 +156,12 @@ namespace DalraVel
 
 					if (ftTime != null)
 					{
-						ftTime.phfm = visibility;
+						ftTime.Visibility = visibility;
 					}
 
 					if (ftDifference != null)
 					{
-						ftDifference.phfm = visibility;
+						ftDifference.Visibility = visibility;
 					}
 					
 					changes.nbl(new List <ListItem>
@@ -181,12 +181,12 @@ namespace DalraVel
 
 				if (lbTime != null)
 				{
-					lbTime.phfm = visibility;
+					lbTime.Visibility = visibility;
 				}
 
 				if (lbDifference != null)
 				{
-					lbDifference.phfm = visibility;
+					lbDifference.Visibility = visibility;
 				}
 				
 				changes.nbl(new List <ListItem>
@@ -205,12 +205,12 @@ namespace DalraVel
 
 				if (lnTime != null)
 				{
-					lnTime.phfm = visibility;
+					lnTime.Visibility = visibility;
 				}
 
 				if (lnDifference != null)
 				{
-					lnDifference.phfm = visibility;
+					lnDifference.Visibility = visibility;
 				}
 				
 				changes.nbl(new List <ListItem>
@@ -229,14 +229,14 @@ namespace DalraVel
 
 					if (pgCodriverOff != null)
 					{
-						pgCodriverOff.cqbp = ReportState.bmhp;
-						pgCodriverOff.phfm = ReportState.rpbp && State.hrfp(pgCodriverOff) ? Visibility.show : Visibility.hide;
+						pgCodriverOff.IsChecked = ReportState.bmhp;
+						pgCodriverOff.Visibility = ReportState.rpbp && State.hrfp(pgCodriverOff) ? Visibility.show : Visibility.hide;
 					}
 
 					if (pgCopilotOff != null)
 					{
-						pgCopilotOff.cqbp = ReportState.frfn;
-						pgCopilotOff.phfm = ReportState.rpbp && State.hrfp(pgCopilotOff) ? Visibility.show : Visibility.hide;
+						pgCopilotOff.IsChecked = ReportState.frfn;
+						pgCopilotOff.Visibility = ReportState.rpbp && State.hrfp(pgCopilotOff) ? Visibility.show : Visibility.hide;
 					}
 
 					changes.nbl(new List <ListItem>
@@ -257,8 +257,8 @@ namespace DalraVel
 				{
 					// Rounded to two decimals before conversion. For example, 3.14159 is shown as
 					// "3.14". The text uses the current culture's decimal separator.
-					mcCodriverRank.lbmm = Math.Round(ReportState.grhn, 2).ToString();
-					mcCodriverRank.phfm = ReportState.rpbp && State.hrfp(mcCodriverRank) ? Visibility.show : Visibility.hide;
+					mcCodriverRank.Text = Math.Round(ReportState.grhn, 2).ToString();
+					mcCodriverRank.Visibility = ReportState.rpbp && State.hrfp(mcCodriverRank) ? Visibility.show : Visibility.hide;
 				}
 				
 				changes.gdl(mcCodriverRank);
@@ -270,8 +270,8 @@ namespace DalraVel
 
 				if (mcCopilotRank != null)
 				{
-					mcCopilotRank.lbmm = Math.Round(ReportState.fffp, 2).ToString();
-					mcCopilotRank.phfm = ReportState.rpbp && State.hrfp(mcCopilotRank) ? Visibility.show : Visibility.hide;
+					mcCopilotRank.Text = Math.Round(ReportState.fffp, 2).ToString();
+					mcCopilotRank.Visibility = ReportState.rpbp && State.hrfp(mcCopilotRank) ? Visibility.show : Visibility.hide;
 				}
 
 				changes.gdl(mcCopilotRank);
@@ -286,12 +286,12 @@ namespace DalraVel
 
 					if (mcCodriverPoints != null)
 					{
-						mcCodriverPoints.phfm = ReportState.rpbp && State.hrfp(mcCodriverPoints) ? Visibility.show : Visibility.hide;
+						mcCodriverPoints.Visibility = ReportState.rpbp && State.hrfp(mcCodriverPoints) ? Visibility.show : Visibility.hide;
 					}
 
 					if (mcCopilotPoints != null)
 					{
-						mcCopilotPoints.phfm = ReportState.rpbp && State.hrfp(mcCopilotPoints) ? Visibility.show : Visibility.hide;
+						mcCopilotPoints.Visibility = ReportState.rpbp && State.hrfp(mcCopilotPoints) ? Visibility.show : Visibility.hide;
 					}
 
 					changes.nbl(new List <ListItem>
@@ -314,7 +314,7 @@ namespace DalraVel
 						
 						if (number != null)
 						{
-							number.cqbp = ReportState.mph;
+							number.IsChecked = ReportState.mph;
 						}
 
 						changes.gdl(number);
@@ -332,12 +332,12 @@ namespace DalraVel
 
 				if (cbTime != null)
 				{
-					cbTime.phfm = visibility;
+					cbTime.Visibility = visibility;
 				}
 
 				if (cbDifference != null)
 				{
-					cbDifference.phfm = visibility;
+					cbDifference.Visibility = visibility;
 				}
 				
 				changes.nbl(new List <ListItem>
@@ -365,7 +365,7 @@ namespace DalraVel
 					cbStage.ddmn = ReportState.cffm;
 					// Rounded to two decimals. For example, 7.456 becomes 7.46.
 					cbStage.nffm = Math.Round(ReportState.rffm, 2);
-					cbStage.phfm = ReportState.rpbp && ReportState.hrfp(cbStage) ? Visibility.show : Visibility.hide;
+					cbStage.Visibility = ReportState.rpbp && ReportState.hrfp(cbStage) ? Visibility.show : Visibility.hide;
 				}
 
 				changes.gdl(cbStage);
@@ -377,7 +377,7 @@ namespace DalraVel
 
 				if (gridPosition != null)
 				{
-					gridPosition.phfm = ReportState.rpbp && ReportState.hrfp(gridPosition) ? Visibility.show : Visibility.hide;
+					gridPosition.Visibility = ReportState.rpbp && ReportState.hrfp(gridPosition) ? Visibility.show : Visibility.hide;
 				}
 	
 				changes.gdl(gridPosition);
@@ -393,8 +393,8 @@ namespace DalraVel
 					
 					if (competitorNumber != null)
 					{
-						competitorNumber.cqbp = ReportState.lqfm;
-						competitorNumber.phfm = ReportState.rpbp && ReportState.hrfp(competitorNumber) ? Visibility.show : Visibility.hide;
+						competitorNumber.IsChecked = ReportState.lqfm;
+						competitorNumber.Visibility = ReportState.rpbp && ReportState.hrfp(competitorNumber) ? Visibility.show : Visibility.hide;
 					}
 					
 					// Visibility is taken from competitorNumber's hrfp, so the presence rows
@@ -403,12 +403,12 @@ namespace DalraVel
 					
 					if (presenceTime != null)
 					{
-						presenceTime.phfm = visibility;
+						presenceTime.Visibility = visibility;
 					}
 					
 					if (presenceDifference != null)
 					{
-						presenceDifference.phfm = visibility;
+						presenceDifference.Visibility = visibility;
 					}
 
 					changes.nbl(new List <ListItem>
@@ -430,8 +430,8 @@ namespace DalraVel
 				
 					if (driverNumber != null)
 					{
-						driverNumber.cqbp = ReportState.qplm;
-						driverNumber.phfm = ReportState.rpbp && ReportState.hrfp(driverNumber) ? Visibility.show : Visibility.hide;
+						driverNumber.IsChecked = ReportState.qplm;
+						driverNumber.Visibility = ReportState.rpbp && ReportState.hrfp(driverNumber) ? Visibility.show : Visibility.hide;
 					}
 
 					// The pgTime rows follow driverNumber's permission, not their own.
@@ -439,12 +439,12 @@ namespace DalraVel
 					
 					if (pgTime != null)
 					{
-						pgTime.phfm = visibility;
+						pgTime.Visibility = visibility;
 					}
 					
 					if (pgTimeDifference != null)
 					{
-						pgTimeDifference.phfm = visibility;
+						pgTimeDifference.Visibility = visibility;
 					}
 					
 					changes.nbl(new List <ListItem>
@@ -490,12 +490,12 @@ namespace DalraVel
 
 				if (progress != null)
 				{
-					progress.phfm = visibility;
+					progress.Visibility = visibility;
 				}
 
 				if (progressDifference != null)
 				{
-					progressDifference.phfm = visibility;
+					progressDifference.Visibility = visibility;
 				}
 
 				changes.nbl(new List <ListItem>
@@ -520,12 +520,12 @@ namespace DalraVel
 				{
 					if (mgTime != null)
 					{
-						mgTime.phfm = Visibility.hide;
+						mgTime.Visibility = Visibility.hide;
 					}
 					
 					if (totalTime != null)
 					{
-						totalTime.phfm = Visibility.hide;
+						totalTime.Visibility = Visibility.hide;
 					}
 				}
 				else
@@ -540,12 +540,12 @@ namespace DalraVel
 						
 						if (mgTime != null)
 						{
-							mgTime.phfm = Visibility.hide;
+							mgTime.Visibility = Visibility.hide;
 						}
 						
 						if (totalTime != null)
 						{
-							totalTime.phfm = State.hrfp(totalTime) ? Visibility.show : Visibility.hide;
+							totalTime.Visibility = State.hrfp(totalTime) ? Visibility.show : Visibility.hide;
 						}
 					}
 					else
@@ -557,12 +557,12 @@ namespace DalraVel
 						
 						if (mgTime != null)
 						{
-							mgTime.phfm = mgTime.cgbp || ((ReportState.clrp == 1 || ReportState.clrp == 2) && State.hrfp(mgTime)) ? Visibility.show : Visibility.hide;
+							mgTime.Visibility = mgTime.cgbp || ((ReportState.clrp == 1 || ReportState.clrp == 2) && State.hrfp(mgTime)) ? Visibility.show : Visibility.hide;
 						}
 						
 						if (totalTime != null)
 						{
-							totalTime.phfm = totalTime.cgbp || ((ReportState.clrp == 2 || ReportState.clrp == 3) && State.hrfp(totalTime)) ? Visibility.show : Visibility.hide;
+							totalTime.Visibility = totalTime.cgbp || ((ReportState.clrp == 2 || ReportState.clrp == 3) && State.hrfp(totalTime)) ? Visibility.show : Visibility.hide;
 						}
 					
 					}
@@ -586,9 +586,9 @@ namespace DalraVel
 					
 					if (driverSurname != null)
 					{
-						driverSurname.cqbp = ReportState.plfp;
-						driverSurname.lbmm = ReportState.plfp ? ReportState.llfp.rmlp : "";
-						driverSurname.phfm = ReportState.rpbp && State.hrfp(driverSurname) ? Visibility.show : Visibility.hide;
+						driverSurname.IsChecked = ReportState.plfp;
+						driverSurname.Text = ReportState.plfp ? ReportState.llfp.DisplayName : "";
+						driverSurname.Visibility = ReportState.rpbp && State.hrfp(driverSurname) ? Visibility.show : Visibility.hide;
 					}
 					
 					// The dq rows follow driverSurname's permission and the plfp flag.
@@ -596,12 +596,12 @@ namespace DalraVel
 					
 					if (dqTime != null)
 					{
-						dqTime.phfm = visibility;
+						dqTime.Visibility = visibility;
 					}
 					
 					if (dqTimeDifference != null)
 					{
-						dqTimeDifference.phfm = visibility;
+						dqTimeDifference.Visibility = visibility;
 					}
 
 					changes.nbl(new List <ListItem>
@@ -620,7 +620,7 @@ namespace DalraVel
 			/// </summary>
 			public void AddNoteTextRow(ChangeBatch <ListItem> changes)
 			{
-				if (ReportState.frgm == ScreenKind.trial && ReportState.llfp != null && !string.IsNullOrEmpty(ReportState.llfp.rmlp))
+				if (ReportState.frgm == ScreenKind.trial && ReportState.llfp != null && !string.IsNullOrEmpty(ReportState.llfp.DisplayName))
 				{
 					NumericItem dqTime = host.gdhp(ControlKind.dqTime) as NumericItem;
 				
@@ -635,7 +635,7 @@ namespace DalraVel
 				
 					if (dqTime != null)
 					{
-						dqTime.dgmp = dqPriority;
+						dqTime.Value = dqPriority;
 					}
 				
 					changes.gdl(dqTime);
@@ -648,13 +648,13 @@ namespace DalraVel
 			/// </summary>
 			public void RefreshSurnameLabel(ChangeBatch <ListItem> changes)
 			{
-				if (ReportState.frgm == ScreenKind.trial && ReportState.llfp != null && !string.IsNullOrEmpty(ReportState.llfp.rmlp))
+				if (ReportState.frgm == ScreenKind.trial && ReportState.llfp != null && !string.IsNullOrEmpty(ReportState.llfp.DisplayName))
 				{
 					LabelItem driverSurname = host.cfhp(LabelKind.driverSurname) as LabelItem;
 
 					if (driverSurname != null)
 					{
-						driverSurname.lbmm = ReportState.plfp ? ReportState.llfp.rmlp : "";
+						driverSurname.Text = ReportState.plfp ? ReportState.llfp.DisplayName : "";
 						changes.gdl(driverSurname);
 					}
 
@@ -670,8 +670,8 @@ namespace DalraVel
                 
 					if (codriverSurname != null)
 					{
-						codriverSurname.cqbp = ReportState.qgfp;
-						codriverSurname.phfm = ReportState.rpbp && State.hrfp(codriverSurname) ? Visibility.show : Visibility.hide;
+						codriverSurname.IsChecked = ReportState.qgfp;
+						codriverSurname.Visibility = ReportState.rpbp && State.hrfp(codriverSurname) ? Visibility.show : Visibility.hide;
 						changes.gdl(codriverSurname);
 					}
                 
@@ -689,8 +689,8 @@ namespace DalraVel
 				
 					if (team != null)
 					{
-						team.cqbp = ReportState.dgfp;
-						team.phfm = ReportState.rpbp && State.hrfp(team) ? Visibility.show : Visibility.hide;
+						team.IsChecked = ReportState.dgfp;
+						team.Visibility = ReportState.rpbp && State.hrfp(team) ? Visibility.show : Visibility.hide;
 					}
 				
 					// The lh rows follow the team label's permission.
@@ -698,12 +698,12 @@ namespace DalraVel
 					
 					if (lhTime != null)
 					{
-						lhTime.phfm = visibility;
+						lhTime.Visibility = visibility;
 					}
 				
 					if (lhDifference != null)
 					{
-						lhDifference.phfm = visibility;
+						lhDifference.Visibility = visibility;
 					}
 									
 					changes.nbl(new List <ListItem>
@@ -723,7 +723,7 @@ namespace DalraVel
 				
 					if (lhTime != null)
 					{
-						lhTime.dgmp = ReportState.fgfp;
+						lhTime.Value = ReportState.fgfp;
 					}
 				
 					changes.gdl(lhTime);
@@ -745,17 +745,17 @@ namespace DalraVel
 					
 					if(pgTimeNoDriver != null)
 					{
-						pgTimeNoDriver.dgmp = ReportState.grhn;
+						pgTimeNoDriver.Value = ReportState.grhn;
 					}
 					
 					if(pgTimeNoCodriver != null)
 					{	
-						pgTimeNoCodriver.dgmp = ReportState.fffp;
+						pgTimeNoCodriver.Value = ReportState.fffp;
 					}
 
 					if ( mcTimeEntry != null)
 					{
-						mcTimeEntry.dgmp = ReportState.rffm;
+						mcTimeEntry.Value = ReportState.rffm;
 					}
 
 					changes.nbl(new List <ListItem>
@@ -771,7 +771,7 @@ namespace DalraVel
 						
 						if (mcPoints != null)
 						{
-							mcPoints.dgmp = ReportState.mqfm;
+							mcPoints.Value = ReportState.mqfm;
 						}
 						
 						changes.gdl(mcPoints);
@@ -796,7 +796,7 @@ namespace DalraVel
 					
 					if(pgTimeMax != null)
 					{
-						pgTimeMax.dgmp = ReportState.nlhp;
+						pgTimeMax.Value = ReportState.nlhp;
 					}
 					
 					
@@ -804,7 +804,7 @@ namespace DalraVel
 					{	
 						// Fixed two decimals. For example, 5 becomes "5.00". This reuses the
 						// pgCodriverOff label that AddBalanceRows fills with its own flag.
-						pgTimeDiffMax.lbmm = ReportState.nlhp.ToString("0.00");
+						pgTimeDiffMax.Text = ReportState.nlhp.ToString("0.00");
 					}
 
 					changes.nbl(new List <ListItem>
@@ -826,7 +826,7 @@ namespace DalraVel
 						
 						if(pgProgressMax != null)
 						{
-							pgProgressMax.dgmp = ReportState.nbfn;
+							pgProgressMax.Value = ReportState.nbfn;
 						}
 						
 						
@@ -834,7 +834,7 @@ namespace DalraVel
 						{	
 							// Fixed two decimals on the pgCopilotOff label, mirroring
 							// AddFtMaxRows.
-							pgProgressDiffMax.lbmm = ReportState.nbfn.ToString("0.00");
+							pgProgressDiffMax.Text = ReportState.nbfn.ToString("0.00");
 						}
 
 						changes.nbl(new List <ListItem>
@@ -852,7 +852,7 @@ namespace DalraVel
 				
 				if(pgTimeBox != null)
 				{
-					pgTimeBox.phfm = ReportState.rpbp && ReportState.hrfp(pgTimeBox) && ReportState.hhnn != PhaseState.true_u ? Visibility.show : Visibility.hide;
+					pgTimeBox.Visibility = ReportState.rpbp && ReportState.hrfp(pgTimeBox) && ReportState.hhnn != PhaseState.true_u ? Visibility.show : Visibility.hide;
 				}
 				
 				LabelItem pgTimeStart  = host.cfhp(LabelKind.pgTimeStart) as LabelItem;
@@ -861,7 +861,7 @@ namespace DalraVel
 				{
 					// The start row is tested with pgTimeBox's hrfp. The two rows are exclusive on
 					// hhnn == true_u, so exactly one of them can show.
-					pgTimeStart.phfm = ReportState.rpbp && ReportState.hrfp(pgTimeBox) && ReportState.hhnn == PhaseState.true_u ? Visibility.show : Visibility.hide;
+					pgTimeStart.Visibility = ReportState.rpbp && ReportState.hrfp(pgTimeBox) && ReportState.hhnn == PhaseState.true_u ? Visibility.show : Visibility.hide;
 				}
 
 				// A null batch pushes the two rows to the host at once. Otherwise they join the
@@ -905,9 +905,9 @@ namespace DalraVel
 				
 				if(driverTimePenality != null)
 				{
-					driverTimePenality.dgmp = ReportState.dmmp;
+					driverTimePenality.Value = ReportState.dmmp;
 					
-					if(ReportState.hrrn == Visibility.show && driverTimePenality.phfm == Visibility.show)
+					if(ReportState.hrrn == Visibility.show && driverTimePenality.Visibility == Visibility.show)
 					{
 						changes.gdl(driverTimePenality);
 					}
@@ -920,7 +920,7 @@ namespace DalraVel
 					// The value is truncated to long for this item. For example, 12.9 becomes 12.
 					driverTimePenalityRemoving.lpmn = (long)ReportState.dmmp;
 					
-					if(ReportState.hrrn == Visibility.show && driverTimePenalityRemoving.phfm == Visibility.show)
+					if(ReportState.hrrn == Visibility.show && driverTimePenalityRemoving.Visibility == Visibility.show)
 					{
 						changes.gdl(driverTimePenalityRemoving);
 					}
@@ -941,22 +941,22 @@ namespace DalraVel
 				if(driverPoints != null)
 				{
 					driverPoints.dqnn = ReportState.mflp;
-					driverPoints.phfm = ReportState.rpbp && ReportState.hrfp(driverPoints) ? Visibility.show : Visibility.hide;
+					driverPoints.Visibility = ReportState.rpbp && ReportState.hrfp(driverPoints) ? Visibility.show : Visibility.hide;
 				}
 
 				if(driverPointsAbbreviation != null)
 				{
 					// && binds tighter than ||, so cpbp alone shows this row, whatever the values
 					// of rpbp and hrfp.
-					driverPointsAbbreviation.phfm = ReportState.cpbp || ReportState.rpbp && ReportState.hrfp(driverPointsAbbreviation) ? Visibility.show : Visibility.hide;
+					driverPointsAbbreviation.Visibility = ReportState.cpbp || ReportState.rpbp && ReportState.hrfp(driverPointsAbbreviation) ? Visibility.show : Visibility.hide;
 					// With cpbp set, the marker becomes the remove state. Otherwise it is hidden.
-					driverPointsAbbreviation.hrdm = ReportState.cpbp ? ItemState.remove : ItemState.hide;
+					driverPointsAbbreviation.State = ReportState.cpbp ? ItemState.remove : ItemState.hide;
 				}
 				
 				if(driverPointsRemoving != null)
 				{
 					driverPointsRemoving.gpmn = (long)ReportState.mflp;
-					driverPointsRemoving.phfm = ReportState.rpbp && ReportState.hrfp(driverPointsRemoving) ? Visibility.show : Visibility.hide;
+					driverPointsRemoving.Visibility = ReportState.rpbp && ReportState.hrfp(driverPointsRemoving) ? Visibility.show : Visibility.hide;
 				}
 
 				ActionItem driverPointsSum = BuildTotalRow();
@@ -964,7 +964,7 @@ namespace DalraVel
 				if ( driverPointsSum != null)
 				{
 					// Same precedence as the abbreviation: cpbp shows the total row alone.
-					driverPointsSum.phfm = ReportState.cpbp || ReportState.rpbp && ReportState.hrfp(driverPointsSum) ? Visibility.show : Visibility.hide;
+					driverPointsSum.Visibility = ReportState.cpbp || ReportState.rpbp && ReportState.hrfp(driverPointsSum) ? Visibility.show : Visibility.hide;
 				}
 				
 				changes.nbl(new List <ListItem>
@@ -1009,7 +1009,7 @@ namespace DalraVel
 					
 					if (totalTime != null)
 					{
-						totalTime.lbmm = ReportState.nmmp.lhhp + sumUnit;
+						totalTime.Text = ReportState.nmmp.lhhp + sumUnit;
 					}	
 				}
 			
@@ -1092,8 +1092,8 @@ namespace DalraVel
 					{
 						if (nRanks != null)
 						{
-							nRanks.phfm = Visibility.show;
-							nRanks.lbmm = ReportState.gmmp.pfqn.Count.ToString();
+							nRanks.Visibility = Visibility.show;
+							nRanks.Text = ReportState.gmmp.pfqn.Count.ToString();
 						}
 					
 						if (rebuild)
@@ -1108,16 +1108,16 @@ namespace DalraVel
 									// nRanks. This path dereferences nRanks, so that label must
 									// exist whenever entries are present and bfbp is off.
 									buildingItem = new gbfm{rlpm = IWU.genarated,
-									              qqnp = LabelKind.rankView,
+									              Kind = LabelKind.rankView,
 									              nbpp = ControlKind.ranksCount,
 									              rgcp = 1,
 												  fqmm = lppm.thirdClass};
 									buildingItem.cgbp = State.hpbp(buildingItem);
-									buildingItem.bcgp = item.cqcp;
+									buildingItem.Key = item.cqcp;
 									buildingItem.rdrn = nRanks.rdrn;
-									buildingItem.lbmm = item.flqn;
-									buildingItem.phfm = ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
-									buildingItem.cqbp = item.lfl;
+									buildingItem.Text = item.flqn;
+									buildingItem.Visibility = ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
+									buildingItem.IsChecked = item.lfl;
 									Policies.lrrp(buildingItem, nRanks);
 								}
 								else
@@ -1126,27 +1126,27 @@ namespace DalraVel
 									// ReportState.cqcp. Each entry gets a codriver pill and a
 									// copilot pill, whose keys use the same "<id>:<side>" form
 									// that AddRankRows passes on later.
-									buildingItem     = new gbfm{qqnp = LabelKind.rankView,
+									buildingItem     = new gbfm{Kind = LabelKind.rankView,
 										nbpp = ControlKind.ranksCount,
-										bcgp = item.cqcp,
-										lbmm = item.flqn,
-										cqbp = item.lfl};
+										Key = item.cqcp,
+										Text = item.flqn,
+										IsChecked = item.lfl};
 
 									nqbn buildingItemContainer = new nqbn(buildingItem);
 									host.cbrn.lmmn.rbl(ReportState.cqcp, buildingItemContainer);
 															
-									gbfm rankRefreshCodriver = new gbfm{qqnp = LabelKind.pillCodriver,
+									gbfm rankRefreshCodriver = new gbfm{Kind = LabelKind.pillCodriver,
 										nbpp = ControlKind.roworank,
-										bcgp = item.cqcp + ":" + mppm.codriver,
-										hrdm = item.glnm ? ItemState.codriverMark : ItemState.hide};
+										Key = item.cqcp + ":" + mppm.codriver,
+										State = item.glnm ? ItemState.codriverMark : ItemState.hide};
 									
 									nqbn rankRefreshCodriverContainer = new nqbn(rankRefreshCodriver);
 									buildingItemContainer.qcl(rankRefreshCodriverContainer);
 									
-									gbfm rankRefreshCopilot = new gbfm{qqnp = LabelKind.pillCopilot,
+									gbfm rankRefreshCopilot = new gbfm{Kind = LabelKind.pillCopilot,
 										nbpp = ControlKind.roworank,
-										bcgp = item.cqcp + ":" + mppm.copilot,
-										hrdm = item.rnnm ? ItemState.copilotMark : ItemState.hide};
+										Key = item.cqcp + ":" + mppm.copilot,
+										State = item.rnnm ? ItemState.copilotMark : ItemState.hide};
 										
 									nqbn rankRefreshCopilotContainer = new nqbn(rankRefreshCopilot);
 									buildingItemContainer.qcl(rankRefreshCopilotContainer);
@@ -1165,7 +1165,7 @@ namespace DalraVel
 
 							if (!AppSettings.bfbp)
 							{
-								ranksCountForRemoving = ReportState.ldpp.gqqn.FindAll(item => item.qqnp == LabelKind.rankView);
+								ranksCountForRemoving = ReportState.ldpp.Items.FindAll(item => item.Kind == LabelKind.rankView);
 							}
 							else
 							{
@@ -1176,16 +1176,16 @@ namespace DalraVel
 							{
 								// With bfbp set, the rows always stay visible. Otherwise they
 								// follow the dnnm expand flag.
-								rankView.phfm = AppSettings.bfbp || ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
-								(rankView as LabelItem).cqbp = ReportState.gmmp.lddp(rankView.bcgp).lfl;
+								rankView.Visibility = AppSettings.bfbp || ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
+								(rankView as LabelItem).IsChecked = ReportState.gmmp.lddp(rankView.Key).lfl;
 
 								// A row that is hidden while still marked selected is collapsed
 								// through the registry, and its header is rebuilt so that the
 								// generated pills are dropped.
-								if (rankView.phfm == Visibility.hide && (rankView as LabelItem).cqbp)
+								if (rankView.Visibility == Visibility.hide && (rankView as LabelItem).IsChecked)
 								{
-									Registry.hddp(rankView.bcgp).bblm();
-									AddLegHeader(changes, rankView.bcgp);
+									Registry.hddp(rankView.Key).bblm();
+									AddLegHeader(changes, rankView.Key);
 								}
 								
 								changes.gdl(rankView);	
@@ -1196,7 +1196,7 @@ namespace DalraVel
 					{
 						if (nRanks != null)
 						{
-							nRanks.phfm = Visibility.hide;
+							nRanks.Visibility = Visibility.hide;
 						}
 						
 						// With no entries, the expand flag is reset, so an empty list never
@@ -1213,24 +1213,24 @@ namespace DalraVel
 					{
 						if (nRanks != null)
 						{
-							nRanks.cqbp = ReportState.gmmp.dnnm;
+							nRanks.IsChecked = ReportState.gmmp.dnnm;
 						}
 						
 						if (nRanksRemoving != null)
 						{
-							nRanksRemoving.phfm = ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
+							nRanksRemoving.Visibility = ReportState.gmmp.dnnm ? Visibility.show : Visibility.hide;
 						}
 					}
 					else
 					{
 						if (nRanks != null)
 						{
-							nRanks.cqbp = false;
+							nRanks.IsChecked = false;
 						}
 						
 						if (nRanksRemoving != null)
 						{
-							nRanksRemoving.phfm = Visibility.hide;
+							nRanksRemoving.Visibility = Visibility.hide;
 						}
 					}
 					
@@ -1251,7 +1251,7 @@ namespace DalraVel
 				private void BuildRankEntry(nqbn container, string key)
 				{
 					dgnm crewEntry           = Registry.fddp(key);
-					LabelKind kind       = container.hqdm.qqnp;
+					LabelKind kind       = container.hqdm.Kind;
 					// Only the two pill kinds map to a localisation key. Any other kind builds
 					// children with ControlKind.none and gets no refresh marker from the switch
 					// below.
@@ -1260,16 +1260,16 @@ namespace DalraVel
 					switch (kind)
 					{
 					case LabelKind.pillCopilot:
-						container.qcl(new nqbn(new gbfm{qqnp = LabelKind.copilotRefresh,
+						container.qcl(new nqbn(new gbfm{Kind = LabelKind.copilotRefresh,
 								nbpp = ControlKind.roworank, 
-								bcgp = key.Split(new char[]{':'})[0],
-								hrdm = crewEntry.lcpn.rnnm ? ItemState.copilotMark : ItemState.hide}));
+								Key = key.Split(new char[]{':'})[0],
+								State = crewEntry.lcpn.rnnm ? ItemState.copilotMark : ItemState.hide}));
 						break;
 					case LabelKind.pillCodriver:
-						container.qcl(new nqbn(new gbfm{qqnp = LabelKind.codriverRefresh,
+						container.qcl(new nqbn(new gbfm{Kind = LabelKind.codriverRefresh,
 								nbpp = ControlKind.roworank, 
-								bcgp = key.Split(new char[]{':'})[0],
-								hrdm = crewEntry.lcpn.glnm ? ItemState.codriverMark : ItemState.hide}));
+								Key = key.Split(new char[]{':'})[0],
+								State = crewEntry.lcpn.glnm ? ItemState.codriverMark : ItemState.hide}));
 						break;
 					}
 
@@ -1277,31 +1277,31 @@ namespace DalraVel
 					// UpdateCopilotNumber rely on the same rule.
 					if (kind == LabelKind.pillCopilot)
 					{
-						container.qcl(new nqbn(new gbfm{qqnp = LabelKind.copilotNumber,
+						container.qcl(new nqbn(new gbfm{Kind = LabelKind.copilotNumber,
 								nbpp = localisationKey, 
-								bcgp = key, 
-								cqbp = crewEntry.bmr.qmnm}));
+								Key = key, 
+								IsChecked = crewEntry.bmr.qmnm}));
 					}
 				
-					container.qcl(new nqbn(new gbfm{qqnp = LabelKind.lName,
+					container.qcl(new nqbn(new gbfm{Kind = LabelKind.lName,
 							nbpp = localisationKey, 
-							bcgp = key, 
-							cqbp = crewEntry.bmr.dcpn}));
+							Key = key, 
+							IsChecked = crewEntry.bmr.dcpn}));
 					
-					container.qcl(new nqbn(new gbfm{qqnp = LabelKind.fName,
+					container.qcl(new nqbn(new gbfm{Kind = LabelKind.fName,
 							nbpp = localisationKey, 
-							bcgp = key, 
-							hrdm = crewEntry.bmr.cmlm}));
+							Key = key, 
+							State = crewEntry.bmr.cmlm}));
 
-					container.qcl(new nqbn(new gbfm{qqnp = LabelKind.iso,
+					container.qcl(new nqbn(new gbfm{Kind = LabelKind.iso,
 							nbpp = localisationKey, 
-							bcgp = key, 
-							hrdm = crewEntry.bmr.gpnm}));
+							Key = key, 
+							State = crewEntry.bmr.gpnm}));
 					
-					nqbn dqTimeContainer = new nqbn(new gbfm{qqnp = LabelKind.dqTime,
+					nqbn dqTimeContainer = new nqbn(new gbfm{Kind = LabelKind.dqTime,
 							nbpp = localisationKey, 
-							bcgp = key, 
-							lbmm = GetDqLabel(crewEntry)});
+							Key = key, 
+							Text = GetDqLabel(crewEntry)});
 					
 					container.qcl(dqTimeContainer);
 					
@@ -1311,13 +1311,13 @@ namespace DalraVel
 					dqTimeContainer.qcl(new nqbn(new NumericItem{nbpp = ControlKind.priority,
 							fnmn = 1, 
 							dqnn = 2, 
-							bcgp = key,
-							dgmp = ModeCatalog.lmdp(crewEntry.bmr.llfp)}));
+							Key = key,
+							Value = ModeCatalog.lmdp(crewEntry.bmr.llfp)}));
 					
-					nqbn dqTimeDifference  = new nqbn(new gbfm{qqnp = LabelKind.dqTimeDifference, 
+					nqbn dqTimeDifference  = new nqbn(new gbfm{Kind = LabelKind.dqTimeDifference, 
 							nbpp = localisationKey, 
-							bcgp = key, 
-							lbmm = crewEntry.bmr.fgfp.ToString()});
+							Key = key, 
+							Text = crewEntry.bmr.fgfp.ToString()});
 					
 					container.qcl(dqTimeDifference);
 					
@@ -1326,43 +1326,43 @@ namespace DalraVel
 					NumericItem dqTimeDifferenceInt  = new NumericItem{nbpp = ControlKind.dqTimeDifferenceInteger,
 							fnmn = 8, 
 							dqnn = 128, 
-							bcgp = key, 
-							dgmp = crewEntry.bmr.fgfp};
+							Key = key, 
+							Value = crewEntry.bmr.fgfp};
 					
 					dqTimeDifference.qcl(new nqbn(dqTimeDifferenceInt));
 				
-					ListItem warnings = new gbfm{qqnp = LabelKind.driverWarnings, nbpp = localisationKey, bcgp = key};
+					ListItem warnings = new gbfm{Kind = LabelKind.driverWarnings, nbpp = localisationKey, Key = key};
 					
 					nqbn containerWarnings = new nqbn(warnings);
 					container.qcl(containerWarnings);
 					
 					// The pickers start with both of their sub-views hidden. The Update*Rows
 					// methods change only phfm later, not these fields.
-					ComboItem warningsTime = new ComboItem{hpgn = WSU.picker, nbpp = ControlKind.warningsTime, bcc = IEU.codriverWarnings , crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.pglm, bcgp = key, ddlp = crewEntry.bmr.hnlm};
+					ComboItem warningsTime = new ComboItem{hpgn = WSU.picker, nbpp = ControlKind.warningsTime, bcc = IEU.codriverWarnings , crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.pglm, Key = key, ddlp = crewEntry.bmr.hnlm};
 
 					containerWarnings.qcl(new nqbn(warningsTime));
 					
-					ListItem gridPosition = new gbfm{qqnp = LabelKind.driverGridPosition, nbpp = localisationKey, bcgp = key};
+					ListItem gridPosition = new gbfm{Kind = LabelKind.driverGridPosition, nbpp = localisationKey, Key = key};
 					
 					nqbn containerGridPosition= new nqbn(gridPosition);
 					container.qcl(containerGridPosition);
 
-					ComboItem gridPositionTime = new ComboItem{hpgn = WSU.picker, nbpp = ControlKind.gridPositionTime, bcc = IEU.codriverWarnings , crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.cnh, bcgp = key, ddlp = crewEntry.bmr.dnh};
+					ComboItem gridPositionTime = new ComboItem{hpgn = WSU.picker, nbpp = ControlKind.gridPositionTime, bcc = IEU.codriverWarnings , crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.cnh, Key = key, ddlp = crewEntry.bmr.dnh};
 					
 					containerGridPosition.qcl(new nqbn(gridPositionTime));
 					
-					gbfm penalities = new gbfm{qqnp = LabelKind.driverPenalties, nbpp = localisationKey, bcgp = key, lbmm = FormatPenalty(crewEntry.lcpn.mrlm)};
+					gbfm penalities = new gbfm{Kind = LabelKind.driverPenalties, nbpp = localisationKey, Key = key, Text = FormatPenalty(crewEntry.lcpn.mrlm)};
 					
 					nqbn containerPenalities = new nqbn(penalities);
 					container.qcl(containerPenalities);
 					
-					gbfm penaltyStr = new gbfm{qqnp = LabelKind.penaltyStr, nbpp = localisationKey, bcgp = key};
+					gbfm penaltyStr = new gbfm{Kind = LabelKind.penaltyStr, nbpp = localisationKey, Key = key};
 					
 					containerPenalities.qcl(new nqbn(penaltyStr));
 				
 					// The ±59999 bounds keep a penalty under one minute, which is the only range
 					// FormatPenalty can render correctly.
-					NumericItem driverPenaltiesVal = new NumericItem{nbpp = ControlKind.driverPenaltiesVal, fnmn = -59999, dqnn = 59999, bcgp = key, dgmp = crewEntry.lcpn.mrlm};
+					NumericItem driverPenaltiesVal = new NumericItem{nbpp = ControlKind.driverPenaltiesVal, fnmn = -59999, dqnn = 59999, Key = key, Value = crewEntry.lcpn.mrlm};
                     
 					containerPenalities.qcl(new nqbn(driverPenaltiesVal));
 					
@@ -1382,7 +1382,7 @@ namespace DalraVel
 					{
 						ETU rankEntry = Registry.hddp(key);
 						
-						nNumber.cqbp = !AppSettings.bfbp && rankEntry.lfl;
+						nNumber.IsChecked = !AppSettings.bfbp && rankEntry.lfl;
 
 						changes.gdl(nNumber);
 
@@ -1391,7 +1391,7 @@ namespace DalraVel
 							// The StartsWith match on the entry id removes every keyed row
 							// generated for that entry before new ones are added, so repeated
 							// selection does not stack rows.
-							foreach (ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => {return item.qqnp != LabelKind.rankView && item.bcgp != null && (item.bcgp == rankEntry.cqcp || item.bcgp.StartsWith(rankEntry.cqcp + ":"));}))
+							foreach (ListItem itemForRemoving in ReportState.ldpp.Items.FindAll(item => {return item.Kind != LabelKind.rankView && item.Key != null && (item.Key == rankEntry.cqcp || item.Key.StartsWith(rankEntry.cqcp + ":"));}))
 							{
 								Policies.cbhn(itemForRemoving);
 							}	
@@ -1399,44 +1399,44 @@ namespace DalraVel
 					
 						if (!AppSettings.bfbp && rankEntry.lfl)
 						{
-							nNumber.hrdm = ItemState.hide;
+							nNumber.State = ItemState.hide;
 							nNumber.frdm = ItemState.hide;
 						
 							gbfm selectedCodriverRefresh = new gbfm{rlpm = IWU.genarated,
-							                                        qqnp = LabelKind.codriverRefresh, 
+							                                        Kind = LabelKind.codriverRefresh, 
 							                                        nbpp = ControlKind.roworank, 
 							                                        rgcp = 2,
 							                                        fqmm = lppm.thirdClass};
 							selectedCodriverRefresh.cgbp = State.hpbp(selectedCodriverRefresh);
-							selectedCodriverRefresh.bcgp = rankEntry.cqcp;
+							selectedCodriverRefresh.Key = rankEntry.cqcp;
 							selectedCodriverRefresh.rdrn = nNumber.rdrn;
-							selectedCodriverRefresh.phfm = Visibility.show;
-							selectedCodriverRefresh.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+							selectedCodriverRefresh.Visibility = Visibility.show;
+							selectedCodriverRefresh.State = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
 							Policies.lrrp(selectedCodriverRefresh, nNumber);
 							
 							gbfm selectedCopilotRefresh = new gbfm{rlpm = IWU.genarated,
-							                                       qqnp = LabelKind.copilotRefresh, 
+							                                       Kind = LabelKind.copilotRefresh, 
 							                                       nbpp = ControlKind.roworank, 
 							                                       rgcp = 2,
 							                                       fqmm = lppm.thirdClass};
 							selectedCopilotRefresh.cgbp = State.hpbp(selectedCopilotRefresh);
-							selectedCopilotRefresh.bcgp = rankEntry.cqcp;
+							selectedCopilotRefresh.Key = rankEntry.cqcp;
 							selectedCopilotRefresh.rdrn = nNumber.rdrn;
-							selectedCopilotRefresh.phfm = Visibility.show;
-							selectedCopilotRefresh.hrdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
+							selectedCopilotRefresh.Visibility = Visibility.show;
+							selectedCopilotRefresh.State = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
 							// The copilot pill links after the codriver pill, and the container
 							// after the copilot pill. This fixes their order beneath the header.
 							Policies.lrrp(selectedCopilotRefresh, selectedCodriverRefresh);
 							
 							bldm selectedMode = new bldm{rlpm = IWU.none,
 							                             mbpp = ControlKind.showIfZero,
-							                             qqnp = LabelKind.container,
+							                             Kind = LabelKind.container,
 							                             nbpp = ControlKind.roworank,
 							                             rgcp = 2};
 							selectedMode.cgbp = State.hpbp(selectedMode);
-							selectedMode.bcgp = rankEntry.cqcp;
+							selectedMode.Key = rankEntry.cqcp;
 							selectedMode.rdrn = nNumber.rdrn;
-							selectedMode.phfm = Visibility.show;
+							selectedMode.Visibility = Visibility.show;
 							Policies.lrrp(selectedMode, selectedCopilotRefresh);
 							
 							changes.nbl(new List <ListItem>
@@ -1448,7 +1448,7 @@ namespace DalraVel
 						}
 						else
 						{
-							nNumber.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+							nNumber.State = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
 							nNumber.frdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
 						}
 					}
@@ -1463,20 +1463,20 @@ namespace DalraVel
 					
 					if(codriverRefresh != null)
 					{
-						codriverRefresh.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+						codriverRefresh.State = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
 						changes.gdl(codriverRefresh);
 					}
 					
 					if(selectedCodriverRefresh != null)
 					{
-						selectedCodriverRefresh.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
-						selectedCodriverRefresh.lbmm = rankEntry.flqn;
+						selectedCodriverRefresh.State = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+						selectedCodriverRefresh.Text = rankEntry.flqn;
 						changes.gdl(selectedCodriverRefresh);
 					}
 					
 					if(rankView != null)
 					{
-						rankView.hrdm = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
+						rankView.State = rankEntry.glnm ? ItemState.codriverMark : ItemState.hide;
 						changes.gdl(rankView);
 					}
 				}
@@ -1490,14 +1490,14 @@ namespace DalraVel
 					
 					if(copilotRefresh != null)
 					{
-						copilotRefresh.hrdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
+						copilotRefresh.State = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
 						changes.gdl(copilotRefresh);
 					}
 					
 					if(selectedCopilotRefresh != null)
 					{
-						selectedCopilotRefresh.hrdm = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
-						selectedCopilotRefresh.lbmm = rankEntry.flqn;
+						selectedCopilotRefresh.State = rankEntry.rnnm ? ItemState.copilotMark : ItemState.hide;
+						selectedCopilotRefresh.Text = rankEntry.flqn;
 						changes.gdl(selectedCopilotRefresh);
 					}
 					
@@ -1515,9 +1515,9 @@ namespace DalraVel
 				/// </summary>
 				public void ClearStaleRows()
 				{
-					foreach(ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => 
-					 {return item.qqnp != LabelKind.rankView && item.qqnp != LabelKind.codriverRefresh && item.qqnp != LabelKind.copilotRefresh
-						 && (item.qqnp != LabelKind.container || item.nbpp != ControlKind.roworank) && IsRankItem(item);}))
+					foreach(ListItem itemForRemoving in ReportState.ldpp.Items.FindAll(item => 
+					 {return item.Kind != LabelKind.rankView && item.Kind != LabelKind.codriverRefresh && item.Kind != LabelKind.copilotRefresh
+						 && (item.Kind != LabelKind.container || item.nbpp != ControlKind.roworank) && IsRankItem(item);}))
 					{
 						Policies.cbhn(itemForRemoving);
 					}
@@ -1564,7 +1564,7 @@ namespace DalraVel
 						// requires that BuildRankEntry created all of these rows for the key.
 						foreach (ListItem crewItem in crewItems)
 						{
-							crewItem.phfm = visibility;
+							crewItem.Visibility = visibility;
 							changes.gdl(crewItem);
 						}
 					}
@@ -1580,7 +1580,7 @@ namespace DalraVel
 							// The anchor is the codriverRefresh or copilotRefresh row that
 							// AddLegHeader generated for the entry id, which is the part of the
 							// key before ':'. Without that row, nothing is generated.
-							ListItem anchor = ReportState.ldpp.gqqn.Find(item => item.qqnp == type && item.bcgp == key.Split(new char[]{':'})[0]);
+							ListItem anchor = ReportState.ldpp.Items.Find(item => item.Kind == type && item.Key == key.Split(new char[]{':'})[0]);
 
 							if(anchor != null)
 							{
@@ -1595,23 +1595,23 @@ namespace DalraVel
 								// it is linked to.
 								if(type == LabelKind.copilotRefresh)
 								{
-									buildingItem = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.copilotNumber, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+									buildingItem = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.copilotNumber, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 									buildingItem.cgbp = State.hpbp(buildingItem);
-									buildingItem.bcgp = crewEntry.lcpn.qpcp;
+									buildingItem.Key = crewEntry.lcpn.qpcp;
 									buildingItem.rdrn = anchor.rdrn;
-									buildingItem.phfm = Visibility.show;
-									buildingItem.cqbp = crewEntry.bmr.qmnm;
+									buildingItem.Visibility = Visibility.show;
+									buildingItem.IsChecked = crewEntry.bmr.qmnm;
 									Policies.lrrp(buildingItem, anchor);
 									
 									changes.gdl(buildingItem);
 								}
 								
-								gbfm lastName = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.lName, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gbfm lastName = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.lName, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 								lastName.cgbp = State.hpbp(lastName);
-								lastName.bcgp = crewEntry.lcpn.qpcp;
+								lastName.Key = crewEntry.lcpn.qpcp;
 								lastName.rdrn = anchor.rdrn;
-								lastName.phfm = Visibility.show;
-								lastName.cqbp = crewEntry.bmr.dcpn;
+								lastName.Visibility = Visibility.show;
+								lastName.IsChecked = crewEntry.bmr.dcpn;
 								
 								if(type == LabelKind.copilotRefresh)
 								{
@@ -1624,33 +1624,33 @@ namespace DalraVel
 								
 								changes.gdl(lastName);
 								
-								gbfm firstName = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.fName, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gbfm firstName = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.fName, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 								firstName.cgbp = State.hpbp(firstName);
-								firstName.bcgp = crewEntry.lcpn.qpcp;
+								firstName.Key = crewEntry.lcpn.qpcp;
 								firstName.rdrn = anchor.rdrn;
-								firstName.phfm = Visibility.show;
-								firstName.hrdm = crewEntry.bmr.cmlm;
+								firstName.Visibility = Visibility.show;
+								firstName.State = crewEntry.bmr.cmlm;
 								Policies.lrrp(firstName, lastName);
 								
 								changes.gdl(firstName);
 								
-								gbfm iso = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.iso, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gbfm iso = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.iso, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 								iso.cgbp = State.hpbp(iso);
-								iso.bcgp = crewEntry.lcpn.qpcp;
+								iso.Key = crewEntry.lcpn.qpcp;
 								iso.rdrn = anchor.rdrn;
-								iso.phfm = Visibility.show;
-								iso.hrdm = crewEntry.bmr.gpnm;
+								iso.Visibility = Visibility.show;
+								iso.State = crewEntry.bmr.gpnm;
 								Policies.lrrp(iso, firstName);
 								
 								changes.gdl(iso);
 								
-								gbfm driverTimeEfford = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.dqTime, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gbfm driverTimeEfford = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.dqTime, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 								driverTimeEfford.cgbp = State.hpbp(driverTimeEfford);
-								driverTimeEfford.bcgp = crewEntry.lcpn.qpcp;
+								driverTimeEfford.Key = crewEntry.lcpn.qpcp;
 								driverTimeEfford.rdrn = anchor.rdrn;
-								driverTimeEfford.phfm = Visibility.show;
-								driverTimeEfford.cqbp = crewEntry.bmr.plfp;
-								driverTimeEfford.lbmm = GetDqLabel(crewEntry);
+								driverTimeEfford.Visibility = Visibility.show;
+								driverTimeEfford.IsChecked = crewEntry.bmr.plfp;
+								driverTimeEfford.Text = GetDqLabel(crewEntry);
 								Policies.lrrp(driverTimeEfford, iso);
 								
 								changes.gdl(driverTimeEfford);
@@ -1660,118 +1660,118 @@ namespace DalraVel
 								// by a showIfZero container at level 3.
 								NumericItem driverTime = new NumericItem {rlpm = IWU.none, nbpp = ControlKind.priority, rgcp = 4, fnmn = 1, dqnn = 2};
 								driverTime.cgbp = State.hpbp(driverTime);
-								driverTime.bcgp = crewEntry.lcpn.qpcp;
+								driverTime.Key = crewEntry.lcpn.qpcp;
 								driverTime.rdrn = anchor.rdrn;
-								driverTime.phfm = crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
-								driverTime.dgmp = ModeCatalog.lmdp(crewEntry.bmr.llfp);
+								driverTime.Visibility = crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
+								driverTime.Value = ModeCatalog.lmdp(crewEntry.bmr.llfp);
 								Policies.lrrp(driverTime, driverTimeEfford);
 								
 								changes.gdl(driverTime);
 								
-								bldm driverTimeEffordContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = ControlKind.priority};
+								bldm driverTimeEffordContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, Kind = LabelKind.container, rgcp = 3, nbpp = ControlKind.priority};
 								driverTimeEffordContainer.cgbp = State.hpbp(driverTimeEffordContainer);
-								driverTimeEffordContainer.bcgp = crewEntry.lcpn.qpcp;
+								driverTimeEffordContainer.Key = crewEntry.lcpn.qpcp;
 								driverTimeEffordContainer.rdrn = anchor.rdrn;
-								driverTimeEffordContainer.phfm = crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
+								driverTimeEffordContainer.Visibility = crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
 								Policies.lrrp(driverTimeEffordContainer, driverTime);
 								
 								changes.gdl(driverTimeEffordContainer);
 								
-								gbfm driverTimeDifference = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.dqTimeDifference, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gbfm driverTimeDifference = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.dqTimeDifference, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 								driverTimeDifference.cgbp = State.hpbp(driverTimeDifference);
-								driverTimeDifference.bcgp = crewEntry.lcpn.qpcp;
+								driverTimeDifference.Key = crewEntry.lcpn.qpcp;
 								driverTimeDifference.rdrn = anchor.rdrn;
-								driverTimeDifference.phfm = Visibility.show;
-								driverTimeDifference.cqbp = crewEntry.bmr.dgfp;
-								driverTimeDifference.lbmm = crewEntry.bmr.fgfp.ToString();
+								driverTimeDifference.Visibility = Visibility.show;
+								driverTimeDifference.IsChecked = crewEntry.bmr.dgfp;
+								driverTimeDifference.Text = crewEntry.bmr.fgfp.ToString();
 								Policies.lrrp(driverTimeDifference, driverTimeEffordContainer);
 								
 								changes.gdl(driverTimeDifference);
 								
 								NumericItem dqTimeDifferenceInt = new NumericItem {rlpm = IWU.none, nbpp = ControlKind.dqTimeDifferenceInteger, rgcp = 4, fnmn = 8, dqnn = 128};
 								dqTimeDifferenceInt.cgbp = State.hpbp(dqTimeDifferenceInt);
-								dqTimeDifferenceInt.bcgp = crewEntry.lcpn.qpcp;
+								dqTimeDifferenceInt.Key = crewEntry.lcpn.qpcp;
 								dqTimeDifferenceInt.rdrn = anchor.rdrn;
-								dqTimeDifferenceInt.phfm = crewEntry.bmr.dgfp ? Visibility.show : Visibility.hide;
-								dqTimeDifferenceInt.dgmp = crewEntry.bmr.fgfp;
+								dqTimeDifferenceInt.Visibility = crewEntry.bmr.dgfp ? Visibility.show : Visibility.hide;
+								dqTimeDifferenceInt.Value = crewEntry.bmr.fgfp;
 								Policies.lrrp(dqTimeDifferenceInt, driverTimeDifference);
 								
 								changes.gdl(dqTimeDifferenceInt);
 								
-								bldm driverTimeDifferenceIntContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, rgcp = 3, qqnp = LabelKind.container, nbpp = ControlKind.dqTimeDifferenceInteger};
+								bldm driverTimeDifferenceIntContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, rgcp = 3, Kind = LabelKind.container, nbpp = ControlKind.dqTimeDifferenceInteger};
 								driverTimeDifferenceIntContainer.cgbp = State.hpbp(driverTimeDifferenceIntContainer);
-								driverTimeDifferenceIntContainer.bcgp = crewEntry.lcpn.qpcp;
+								driverTimeDifferenceIntContainer.Key = crewEntry.lcpn.qpcp;
 								driverTimeDifferenceIntContainer.rdrn = anchor.rdrn;
-								driverTimeDifferenceIntContainer.phfm = crewEntry.bmr.dgfp ? Visibility.show : Visibility.hide;
+								driverTimeDifferenceIntContainer.Visibility = crewEntry.bmr.dgfp ? Visibility.show : Visibility.hide;
 								Policies.lrrp(driverTimeDifferenceIntContainer, dqTimeDifferenceInt);
 								
 								changes.gdl(driverTimeDifferenceIntContainer);
 								
-								gbfm warnings = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.driverWarnings, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gbfm warnings = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.driverWarnings, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 								warnings.cgbp = State.hpbp(warnings);
-								warnings.bcgp = crewEntry.lcpn.qpcp;
+								warnings.Key = crewEntry.lcpn.qpcp;
 								warnings.rdrn = anchor.rdrn;
-								warnings.phfm = Visibility.show;
-								warnings.cqbp = crewEntry.bmr.qplm;
+								warnings.Visibility = Visibility.show;
+								warnings.IsChecked = crewEntry.bmr.qplm;
 								Policies.lrrp(warnings, driverTimeDifferenceIntContainer);
 								
 								changes.gdl(warnings);
 								
 								ComboItem warningsTime = new ComboItem {hpgn = WSU.picker, rlpm = IWU.none, nbpp = ControlKind.warningsTime, rgcp = 4, bcc = IEU.codriverWarnings, crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.pglm};
 								warningsTime.cgbp = State.hpbp(warningsTime);
-								warningsTime.bcgp = crewEntry.lcpn.qpcp;
+								warningsTime.Key = crewEntry.lcpn.qpcp;
 								warningsTime.rdrn = anchor.rdrn;
-								warningsTime.phfm = crewEntry.bmr.qplm ? Visibility.show : Visibility.hide;
+								warningsTime.Visibility = crewEntry.bmr.qplm ? Visibility.show : Visibility.hide;
 								warningsTime.ddlp = crewEntry.bmr.hnlm;
 								Policies.lrrp(warningsTime, warnings);
 								
 								changes.gdl(warningsTime);
 								
-								bldm warningsTimeContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = ControlKind.warningsTime};
+								bldm warningsTimeContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, Kind = LabelKind.container, rgcp = 3, nbpp = ControlKind.warningsTime};
 								warningsTimeContainer.cgbp = State.hpbp(warningsTimeContainer);
-								warningsTimeContainer.bcgp = crewEntry.lcpn.qpcp;
+								warningsTimeContainer.Key = crewEntry.lcpn.qpcp;
 								warningsTimeContainer.rdrn = anchor.rdrn;
-								warningsTimeContainer.phfm = crewEntry.bmr.qplm ? Visibility.show : Visibility.hide;
+								warningsTimeContainer.Visibility = crewEntry.bmr.qplm ? Visibility.show : Visibility.hide;
 								Policies.lrrp(warningsTimeContainer, warningsTime);
 								
 								changes.gdl(warningsTimeContainer);
 								
-								gbfm gridPosition = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.driverGridPosition, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gbfm gridPosition = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.driverGridPosition, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 								gridPosition.cgbp = State.hpbp(gridPosition);
-								gridPosition.bcgp = crewEntry.lcpn.qpcp;
+								gridPosition.Key = crewEntry.lcpn.qpcp;
 								gridPosition.rdrn = anchor.rdrn;
-								gridPosition.phfm = Visibility.show;
-								gridPosition.cqbp = crewEntry.bmr.hph;
+								gridPosition.Visibility = Visibility.show;
+								gridPosition.IsChecked = crewEntry.bmr.hph;
 								Policies.lrrp(gridPosition, warningsTimeContainer);
 								
 								changes.gdl(gridPosition);
 								
 								ComboItem rankTime = new ComboItem {hpgn = WSU.picker, rlpm = IWU.none, nbpp = ControlKind.gridPositionTime, rgcp = 4, bcc = IEU.codriverWarnings, crhm = Visibility.hide, rgg = Visibility.hide, hbln = crewEntry.bmr.cnh};
 								rankTime.cgbp = State.hpbp(rankTime);
-								rankTime.bcgp = crewEntry.lcpn.qpcp;
+								rankTime.Key = crewEntry.lcpn.qpcp;
 								rankTime.rdrn = anchor.rdrn;
-								rankTime.phfm = crewEntry.bmr.hph ? Visibility.show : Visibility.hide;
+								rankTime.Visibility = crewEntry.bmr.hph ? Visibility.show : Visibility.hide;
 								rankTime.ddlp = crewEntry.bmr.dnh;
 								Policies.lrrp(rankTime, gridPosition);
 								
 								changes.gdl(rankTime);
 								
-								bldm rankTimeContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = ControlKind.gridPositionTime};
+								bldm rankTimeContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, Kind = LabelKind.container, rgcp = 3, nbpp = ControlKind.gridPositionTime};
 								rankTimeContainer.cgbp = State.hpbp(rankTimeContainer);
-								rankTimeContainer.bcgp = crewEntry.lcpn.qpcp;
+								rankTimeContainer.Key = crewEntry.lcpn.qpcp;
 								rankTimeContainer.rdrn = anchor.rdrn;
-								rankTimeContainer.phfm = crewEntry.bmr.hph ? Visibility.show : Visibility.hide;
+								rankTimeContainer.Visibility = crewEntry.bmr.hph ? Visibility.show : Visibility.hide;
 								Policies.lrrp(rankTimeContainer, rankTime);
 								
 								changes.gdl(rankTimeContainer);
 								
-								gbfm penalities = new gbfm {rlpm = IWU.genarated, qqnp = LabelKind.driverPenalties, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
+								gbfm penalities = new gbfm {rlpm = IWU.genarated, Kind = LabelKind.driverPenalties, nbpp = localisationKey, rgcp = 3, fqmm = lppm.thirdClass};
 								penalities.cgbp = State.hpbp(penalities);
-								penalities.bcgp = crewEntry.lcpn.qpcp;
+								penalities.Key = crewEntry.lcpn.qpcp;
 								penalities.rdrn = anchor.rdrn;
-								penalities.phfm = Visibility.show;
-								penalities.cqbp = crewEntry.bmr.prlm;
-								penalities.lbmm = FormatPenalty(crewEntry.lcpn.mrlm);
+								penalities.Visibility = Visibility.show;
+								penalities.IsChecked = crewEntry.bmr.prlm;
+								penalities.Text = FormatPenalty(crewEntry.lcpn.mrlm);
 								Policies.lrrp(penalities, rankTimeContainer);
 		
 								changes.gdl(penalities);
@@ -1780,30 +1780,30 @@ namespace DalraVel
 								// paths accept the same penalty range.
 								NumericItem driverPenaltiesVal = new NumericItem {rlpm = IWU.none, nbpp = ControlKind.driverPenaltiesVal, rgcp = 4, fnmn = -59999, dqnn = 59999};
 								driverPenaltiesVal.cgbp = State.hpbp(driverPenaltiesVal);
-								driverPenaltiesVal.bcgp = crewEntry.lcpn.qpcp;
+								driverPenaltiesVal.Key = crewEntry.lcpn.qpcp;
 								driverPenaltiesVal.rdrn = anchor.rdrn;
-								driverPenaltiesVal.phfm = crewEntry.bmr.prlm ? Visibility.show : Visibility.hide;
-								driverPenaltiesVal.dgmp = crewEntry.lcpn.mrlm;
+								driverPenaltiesVal.Visibility = crewEntry.bmr.prlm ? Visibility.show : Visibility.hide;
+								driverPenaltiesVal.Value = crewEntry.lcpn.mrlm;
 								Policies.lrrp(driverPenaltiesVal, penalities);
 								
 								changes.gdl(driverPenaltiesVal);
 								
-								bldm driverPenaltiesValContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = ControlKind.driverPenaltiesVal};
+								bldm driverPenaltiesValContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, Kind = LabelKind.container, rgcp = 3, nbpp = ControlKind.driverPenaltiesVal};
 								driverPenaltiesValContainer.cgbp = State.hpbp(driverPenaltiesValContainer);
-								driverPenaltiesValContainer.bcgp = crewEntry.lcpn.qpcp;
+								driverPenaltiesValContainer.Key = crewEntry.lcpn.qpcp;
 								driverPenaltiesValContainer.rdrn = anchor.rdrn;
-								driverPenaltiesValContainer.phfm = crewEntry.bmr.prlm ? Visibility.show : Visibility.hide;
+								driverPenaltiesValContainer.Visibility = crewEntry.bmr.prlm ? Visibility.show : Visibility.hide;
 								Policies.lrrp(driverPenaltiesValContainer, driverPenaltiesVal);
 								
 								changes.gdl(driverPenaltiesValContainer);
 								
 								// The closing container links after the last penalty row, so it
 								// must stay the final step of the chain.
-								bldm crewContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, qqnp = LabelKind.container, rgcp = 3, nbpp = localisationKey};
+								bldm crewContainer = new bldm {rlpm = IWU.none, mbpp = ControlKind.showIfZero, Kind = LabelKind.container, rgcp = 3, nbpp = localisationKey};
 								crewContainer.cgbp = State.hpbp(crewContainer);
-								crewContainer.bcgp = crewEntry.lcpn.qpcp;
+								crewContainer.Key = crewEntry.lcpn.qpcp;
 								crewContainer.rdrn = anchor.rdrn;
-								crewContainer.phfm = Visibility.show;
+								crewContainer.Visibility = Visibility.show;
 								Policies.lrrp(crewContainer, driverPenaltiesValContainer);
 								
 								changes.gdl(crewContainer);
@@ -1822,8 +1822,8 @@ namespace DalraVel
 
 					if (selectedCopilotMode != null)
 					{
-						dgnm crewEntry = Registry.fddp(selectedCopilotMode.bcgp);
-						selectedCopilotMode.cqbp = crewEntry.bmr.qmnm;
+						dgnm crewEntry = Registry.fddp(selectedCopilotMode.Key);
+						selectedCopilotMode.IsChecked = crewEntry.bmr.qmnm;
 
 						if (changes == null)
 						{
@@ -1843,8 +1843,8 @@ namespace DalraVel
 					
 					if(selectedcodriverMode != null)
 					{
-						dgnm crewEntry = Registry.fddp(selectedcodriverMode.bcgp);
-						selectedcodriverMode.cqbp = crewEntry.bmr.dcpn;
+						dgnm crewEntry = Registry.fddp(selectedcodriverMode.Key);
+						selectedcodriverMode.IsChecked = crewEntry.bmr.dcpn;
 
 						if (changes == null)
 						{
@@ -1868,24 +1868,24 @@ namespace DalraVel
 
 					if (driverSurname != null)
 					{
-						NumericItem dqTimeIndex       = host.gdhp(ControlKind.priority, driverSurname.bcgp) as NumericItem;
-						ListItem  dqTimeDifferenceIndex = host.mdhp(ControlKind.priority, driverSurname.bcgp);
+						NumericItem dqTimeIndex       = host.gdhp(ControlKind.priority, driverSurname.Key) as NumericItem;
+						ListItem  dqTimeDifferenceIndex = host.mdhp(ControlKind.priority, driverSurname.Key);
 						
-						dgnm crewEntry = Registry.fddp(driverSurname.bcgp);
+						dgnm crewEntry = Registry.fddp(driverSurname.Key);
 
 						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.plfp ? Visibility.show : Visibility.hide;
 						
-						driverSurname.cqbp = crewEntry.bmr.plfp;
-						driverSurname.lbmm = GetDqLabel(crewEntry);
+						driverSurname.IsChecked = crewEntry.bmr.plfp;
+						driverSurname.Text = GetDqLabel(crewEntry);
 
 						if (dqTimeIndex != null)
 						{
-							dqTimeIndex.phfm = visibility;	
+							dqTimeIndex.Visibility = visibility;	
 						}
 
 						if (dqTimeDifferenceIndex != null)
 						{
-							dqTimeDifferenceIndex.phfm = visibility;	
+							dqTimeDifferenceIndex.Visibility = visibility;	
 						}
 						
 						changes.nbl(new List <ListItem>{driverSurname, dqTimeIndex, dqTimeDifferenceIndex});
@@ -1902,15 +1902,15 @@ namespace DalraVel
 
 					if (dqTime != null)
 					{
-						dgnm crewEntry = Registry.fddp(dqTime.bcgp);
+						dgnm crewEntry = Registry.fddp(dqTime.Key);
 						
-						dqTime.lbmm = GetDqLabel(crewEntry);
+						dqTime.Text = GetDqLabel(crewEntry);
 
-						if (crewEntry.bmr.llfp != null && !string.IsNullOrEmpty(crewEntry.bmr.llfp.rmlp))
+						if (crewEntry.bmr.llfp != null && !string.IsNullOrEmpty(crewEntry.bmr.llfp.DisplayName))
 						{
 							changes.gdl(dqTime);
 						
-							Broker.Subscribe(dqTime.bcgp);
+							Broker.Subscribe(dqTime.Key);
 						}	
 					}			
 				}
@@ -1921,12 +1921,12 @@ namespace DalraVel
 				
 					if (driverTimeDifference != null)
 					{
-						dgnm crewEntry = Registry.fddp(driverTimeDifference.bcgp);
+						dgnm crewEntry = Registry.fddp(driverTimeDifference.Key);
 						
-						driverTimeDifference.lbmm = crewEntry.bmr.fgfp.ToString();
+						driverTimeDifference.Text = crewEntry.bmr.fgfp.ToString();
 						changes.gdl(driverTimeDifference);
 					
-						Broker.Unsubscribe(driverTimeDifference.bcgp);
+						Broker.Unsubscribe(driverTimeDifference.Key);
 					}
 				}
 				
@@ -1940,23 +1940,23 @@ namespace DalraVel
 
 					if (driverTimeDifference != null)
 					{
-						NumericItem driverTimeDifferenceInt = host.gdhp(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.bcgp) as NumericItem;
-						ListItem driverTimeDifferenceIntLocK = host.mdhp(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.bcgp);
+						NumericItem driverTimeDifferenceInt = host.gdhp(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.Key) as NumericItem;
+						ListItem driverTimeDifferenceIntLocK = host.mdhp(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.Key);
 						
-						dgnm crewEntry = Registry.fddp(driverTimeDifference.bcgp);
+						dgnm crewEntry = Registry.fddp(driverTimeDifference.Key);
 						
 						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.dgfp ? Visibility.show : Visibility.hide;
 						
-						driverTimeDifference.cqbp = crewEntry.bmr.dgfp;
+						driverTimeDifference.IsChecked = crewEntry.bmr.dgfp;
 
 						if (driverTimeDifferenceInt != null)
 						{
-							driverTimeDifferenceInt.phfm = visibility;	
+							driverTimeDifferenceInt.Visibility = visibility;	
 						}
 
 						if (driverTimeDifferenceIntLocK != null)
 						{
-							driverTimeDifferenceIntLocK.phfm = visibility;	
+							driverTimeDifferenceIntLocK.Visibility = visibility;	
 						}
 
 						changes.nbl(new List <ListItem>{driverTimeDifference, driverTimeDifferenceInt, driverTimeDifferenceIntLocK});	
@@ -1973,23 +1973,23 @@ namespace DalraVel
 
 					if (warnings != null)
 					{
-						ComboItem warningsTime         = host.rfhp(ControlKind.warningsTime, warnings.bcgp) as ComboItem;
-						ListItem warningsTimeLocK      = host.mdhp(ControlKind.warningsTime, warnings.bcgp);
+						ComboItem warningsTime         = host.rfhp(ControlKind.warningsTime, warnings.Key) as ComboItem;
+						ListItem warningsTimeLocK      = host.mdhp(ControlKind.warningsTime, warnings.Key);
 						
-						dgnm crewEntry = Registry.fddp(warnings.bcgp);
+						dgnm crewEntry = Registry.fddp(warnings.Key);
 						
 						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.qplm ? Visibility.show : Visibility.hide;
 						
-						warnings.cqbp = crewEntry.bmr.qplm;
+						warnings.IsChecked = crewEntry.bmr.qplm;
 						
 						if (warningsTime != null)
 						{
-							warningsTime.phfm = visibility;
+							warningsTime.Visibility = visibility;
 						}
 						
 						if (warningsTimeLocK != null)
 						{
-							warningsTimeLocK.phfm = visibility;
+							warningsTimeLocK.Visibility = visibility;
 						}
 					
 						changes.nbl(new List <ListItem>{warnings, warningsTime, warningsTimeLocK});	
@@ -2005,23 +2005,23 @@ namespace DalraVel
 
 					if (gridPosition != null)
 					{
-						ComboItem rankTime         = host.rfhp(ControlKind.gridPositionTime, gridPosition.bcgp) as ComboItem;
-						ListItem rankTimeLocK      = host.mdhp(ControlKind.gridPositionTime, gridPosition.bcgp);
+						ComboItem rankTime         = host.rfhp(ControlKind.gridPositionTime, gridPosition.Key) as ComboItem;
+						ListItem rankTimeLocK      = host.mdhp(ControlKind.gridPositionTime, gridPosition.Key);
 
-						dgnm crewEntry = Registry.fddp(gridPosition.bcgp);
+						dgnm crewEntry = Registry.fddp(gridPosition.Key);
 						
 						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.hph ? Visibility.show : Visibility.hide;
 
-						gridPosition.cqbp = crewEntry.bmr.hph;
+						gridPosition.IsChecked = crewEntry.bmr.hph;
 
 						if (rankTime != null)
 						{
-							rankTime.phfm = visibility;
+							rankTime.Visibility = visibility;
 						}
 
 						if (rankTimeLocK != null)
 						{
-							rankTimeLocK.phfm = visibility;
+							rankTimeLocK.Visibility = visibility;
 						}
 					
 						changes.nbl(new List <ListItem>{gridPosition, rankTime, rankTimeLocK});	
@@ -2037,23 +2037,23 @@ namespace DalraVel
 
 					if (driverPenalties != null)
 					{
-						NumericItem driverPenaltiesVal         = host.gdhp(ControlKind.driverPenaltiesVal, driverPenalties.bcgp) as NumericItem;
-						ListItem driverPenaltiesValLocK      = host.mdhp(ControlKind.driverPenaltiesVal, driverPenalties.bcgp);
+						NumericItem driverPenaltiesVal         = host.gdhp(ControlKind.driverPenaltiesVal, driverPenalties.Key) as NumericItem;
+						ListItem driverPenaltiesValLocK      = host.mdhp(ControlKind.driverPenaltiesVal, driverPenalties.Key);
 
-						dgnm crewEntry = Registry.fddp(driverPenalties.bcgp);
+						dgnm crewEntry = Registry.fddp(driverPenalties.Key);
 						
 						Visibility visibility = AppSettings.bfbp && crewEntry.lcpn.dnnm(key) || !AppSettings.bfbp && crewEntry.bmr.prlm ? Visibility.show : Visibility.hide;
 						
-						driverPenalties.cqbp = crewEntry.bmr.prlm;
+						driverPenalties.IsChecked = crewEntry.bmr.prlm;
 
 						if (driverPenaltiesVal != null)
 						{
-							driverPenaltiesVal.phfm = visibility;
+							driverPenaltiesVal.Visibility = visibility;
 						}
 
 						if (driverPenaltiesValLocK != null)
 						{
-							driverPenaltiesValLocK.phfm = visibility;
+							driverPenaltiesValLocK.Visibility = visibility;
 						}
 
 						changes.nbl(new List <ListItem>{driverPenalties, driverPenaltiesVal, driverPenaltiesValLocK});	
@@ -2066,8 +2066,8 @@ namespace DalraVel
 
 					if (driverPenalties != null)
 					{
-						dgnm crewEntry = Registry.fddp(driverPenalties.bcgp);
-						driverPenalties.lbmm = FormatPenalty(crewEntry.lcpn.mrlm);
+						dgnm crewEntry = Registry.fddp(driverPenalties.Key);
+						driverPenalties.Text = FormatPenalty(crewEntry.lcpn.mrlm);
 						changes.nbl(new List <ListItem>{driverPenalties});	
 					}
 				}
@@ -2078,12 +2078,12 @@ namespace DalraVel
 					
 					if (driverPenalties != null)
 					{
-						NumericItem driverPenaltiesVal = host.gdhp(ControlKind.driverPenaltiesVal, driverPenalties.bcgp) as NumericItem;
+						NumericItem driverPenaltiesVal = host.gdhp(ControlKind.driverPenaltiesVal, driverPenalties.Key) as NumericItem;
 						
 						if (driverPenaltiesVal != null)
 						{
-							dgnm crewEntry = Registry.fddp(driverPenaltiesVal.bcgp);
-							driverPenaltiesVal.dgmp = crewEntry.lcpn.mrlm;
+							dgnm crewEntry = Registry.fddp(driverPenaltiesVal.Key);
+							driverPenaltiesVal.Value = crewEntry.lcpn.mrlm;
 						}
 
 						changes.gdl(driverPenaltiesVal);	
@@ -2101,7 +2101,7 @@ namespace DalraVel
 					if (firstName != null)
 					{
 						dgnm crewEntry = Registry.fddp(key);
-						firstName.hrdm = crewEntry.bmr.cmlm;
+						firstName.State = crewEntry.bmr.cmlm;
 					}
 					
 					changes.gdl(firstName);
@@ -2114,7 +2114,7 @@ namespace DalraVel
 					if (iso != null)
 					{
 						dgnm crewEntry = Registry.fddp(key);
-						iso.hrdm = crewEntry.bmr.gpnm;
+						iso.State = crewEntry.bmr.gpnm;
 					}
 					
 					changes.gdl(iso);
@@ -2149,12 +2149,12 @@ namespace DalraVel
 					{
 						if (competitorStr != null)
 						{
-							competitorStr.phfm = Visibility.show;
+							competitorStr.Visibility = Visibility.show;
 						}
 							
 						if (competitorStr != null)
 						{
-							competitorStr.lbmm = ReportState.lmmp.blqn.Count.ToString();
+							competitorStr.Text = ReportState.lmmp.blqn.Count.ToString();
 						}
 						
 						if(rebuild)
@@ -2167,18 +2167,18 @@ namespace DalraVel
 								if(!AppSettings.bfbp)
 								{
 									driverNumber= new gbfm{rlpm = IWU.genarated,
-													qqnp = LabelKind.otherCompetitor,
+													Kind = LabelKind.otherCompetitor,
 													nbpp = ControlKind.otherCompetitorsCount, 
 													rgcp = 1,
 													fqmm = lppm.thirdClass};
 									driverNumber.cgbp = State.hpbp(driverNumber);
-									driverNumber.bcgp = driver.cqcp;
+									driverNumber.Key = driver.cqcp;
 									// Requires competitorStr to be present whenever competitors
 									// exist and bfbp is off.
 									driverNumber.rdrn = competitorStr.rdrn;
-									driverNumber.lbmm = driver.flqn;
-									driverNumber.phfm = ReportState.lmmp.bcg ? Visibility.show : Visibility.hide;
-									driverNumber.hrdm = driver.lfl ? ItemState.beg : ItemState.hide;
+									driverNumber.Text = driver.flqn;
+									driverNumber.Visibility = ReportState.lmmp.bcg ? Visibility.show : Visibility.hide;
+									driverNumber.State = driver.lfl ? ItemState.beg : ItemState.hide;
 	
 									Policies.lrrp(driverNumber, previous);
 									previous = driverNumber;
@@ -2186,11 +2186,11 @@ namespace DalraVel
 								else
 								{
 									driverNumber = new gbfm{
-										qqnp = LabelKind.otherCompetitor,
+										Kind = LabelKind.otherCompetitor,
 										nbpp = ControlKind.otherCompetitorsCount, 
-										bcgp = driver.cqcp,
-										lbmm = driver.flqn, 
-										hrdm = driver.lfl ? ItemState.beg : ItemState.hide};
+										Key = driver.cqcp,
+										Text = driver.flqn, 
+										State = driver.lfl ? ItemState.beg : ItemState.hide};
 									
 									host.cbrn.lmmn.ddl(ReportState.cqcp, driverNumber);	
 								}
@@ -2203,7 +2203,7 @@ namespace DalraVel
 							List<ListItem> competitorLines = null;
 							if(!AppSettings.bfbp)
 							{
-								competitorLines = ReportState.ldpp.gqqn.FindAll(item => item.qqnp == LabelKind.otherCompetitor);
+								competitorLines = ReportState.ldpp.Items.FindAll(item => item.Kind == LabelKind.otherCompetitor);
 							}
 							else
 							{
@@ -2212,8 +2212,8 @@ namespace DalraVel
 							
 							foreach (ListItem competitorLine in competitorLines)
 							{
-								competitorLine.phfm = AppSettings.bfbp || ReportState.lmmp.bcg ? Visibility.show : Visibility.hide;
-								(competitorLine as LabelItem).hrdm = ReportState.lmmp.bqbp(competitorLine.bcgp) ? ItemState.beg: ItemState.hide;
+								competitorLine.Visibility = AppSettings.bfbp || ReportState.lmmp.bcg ? Visibility.show : Visibility.hide;
+								(competitorLine as LabelItem).State = ReportState.lmmp.bqbp(competitorLine.Key) ? ItemState.beg: ItemState.hide;
 							
 								changes.gdl(competitorLine);
 							}
@@ -2224,7 +2224,7 @@ namespace DalraVel
 					{
 						if (competitorStr != null)
 						{
-							competitorStr.phfm = Visibility.hide;
+							competitorStr.Visibility = Visibility.hide;
 						}
 						
 						if (ReportState.lmmp != null)
@@ -2239,26 +2239,26 @@ namespace DalraVel
 						{
 							// The toggle is on only when the section is expanded (bcg) and also
 							// has content (bhd).
-							competitorStr.cqbp = ReportState.lmmp.bcg && ReportState.lmmp.bhd;
+							competitorStr.IsChecked = ReportState.lmmp.bcg && ReportState.lmmp.bhd;
 						}
 						
 						if (competitorStrRemoving != null)
 						{
 							// Reads competitorStr.cqbp, so competitorStr must exist whenever the
 							// removing item does.
-							competitorStrRemoving.phfm = competitorStr.cqbp ? Visibility.show : Visibility.hide;
+							competitorStrRemoving.Visibility = competitorStr.IsChecked ? Visibility.show : Visibility.hide;
 						}
 					}
 					else
 					{
 						if(competitorStr != null)
 						{
-							competitorStr.cqbp = false;
+							competitorStr.IsChecked = false;
 						}
 						
 						if(competitorStrRemoving != null)
 						{
-							competitorStrRemoving.phfm = Visibility.hide;
+							competitorStrRemoving.Visibility = Visibility.hide;
 						}
 					}
 					
@@ -2277,7 +2277,7 @@ namespace DalraVel
 						
 						if(!AppSettings.bfbp)
 						{
-							driverNumbers = ReportState.ldpp.gqqn.FindAll(item => item.qqnp == LabelKind.otherCompetitor);
+							driverNumbers = ReportState.ldpp.Items.FindAll(item => item.Kind == LabelKind.otherCompetitor);
 						}
 						else
 						{
@@ -2286,14 +2286,14 @@ namespace DalraVel
 							
 						foreach (ListItem driverNumber in driverNumbers)
 						{
-							bool isSelected = ReportState.lmmp.bqbp(driverNumber.bcgp);
-							(driverNumber as LabelItem).hrdm = isSelected ? ItemState.beg : ItemState.hide;
+							bool isSelected = ReportState.lmmp.bqbp(driverNumber.Key);
+							(driverNumber as LabelItem).State = isSelected ? ItemState.beg : ItemState.hide;
 
 							changes.gdl(driverNumber);
 							
 							if (isSelected)
 							{
-								Broker.Remove(driverNumber.bcgp);
+								Broker.Remove(driverNumber.Key);
 							}
 						}	
 					}
@@ -2315,7 +2315,7 @@ namespace DalraVel
 			List <LabelKind> groupsID       = new List <LabelKind>{LabelKind.driverGridPosition, LabelKind.driverWarnings, LabelKind.dqTime, LabelKind.dqTimeDifference, LabelKind.nRanks, LabelKind.copilotNumber, LabelKind.lName, LabelKind.fName, LabelKind.iso, LabelKind.rankView, LabelKind.copilotRefresh, LabelKind.codriverRefresh, LabelKind.driverPenalties};
 			List <ControlKind> stringKeys = new List <ControlKind>{ControlKind.gridPositionTime, ControlKind.warningsTime, ControlKind.priority, ControlKind.dqTimeDifferenceInteger, ControlKind.ranksCount, ControlKind.roworank, ControlKind.codriverRefreshStr, ControlKind.copilotRefreshStr, ControlKind.driverPenaltiesVal};
 			
-			return !string.IsNullOrEmpty(item.bcgp) && (groupsID.Contains(item.qqnp) || stringKeys.Contains(item.nbpp));
+			return !string.IsNullOrEmpty(item.Key) && (groupsID.Contains(item.Kind) || stringKeys.Contains(item.nbpp));
 		}
 		
 		/// <summary>
@@ -2326,7 +2326,7 @@ namespace DalraVel
 			List <LabelKind> groupsID       = new List <LabelKind>{LabelKind.otherCompetitorsCount, LabelKind.otherCompetitor};
 			List <ControlKind> stringKeys = new List <ControlKind>{ControlKind.otherCompetitorsCount};
 			
-			return !string.IsNullOrEmpty(item.bcgp) && (groupsID.Contains(item.qqnp) || stringKeys.Contains(item.nbpp));
+			return !string.IsNullOrEmpty(item.Key) && (groupsID.Contains(item.Kind) || stringKeys.Contains(item.nbpp));
 		}
 		#endregion
 		
@@ -2339,7 +2339,7 @@ namespace DalraVel
 		{
 			if (!AppSettings.bfbp)
 			{
-				foreach (ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => {return IsRankItem(item);}))
+				foreach (ListItem itemForRemoving in ReportState.ldpp.Items.FindAll(item => {return IsRankItem(item);}))
 				{
 					Policies.cbhn(itemForRemoving);
 				}	
@@ -2354,7 +2354,7 @@ namespace DalraVel
 		{
 			if (!AppSettings.bfbp)
 			{
-				foreach (ListItem itemForRemoving in ReportState.ldpp.gqqn.FindAll(item => {return IsCompetitorItem(item);}))
+				foreach (ListItem itemForRemoving in ReportState.ldpp.Items.FindAll(item => {return IsCompetitorItem(item);}))
 				{
 					Policies.cbhn(itemForRemoving);
 				}	
@@ -2371,11 +2371,11 @@ namespace DalraVel
 		/// </summary>
 		private string GetDqLabel(dgnm entry)
 		{
-			if (entry.bmr.llfp != null && !string.IsNullOrEmpty(entry.bmr.llfp.rmlp))
+			if (entry.bmr.llfp != null && !string.IsNullOrEmpty(entry.bmr.llfp.DisplayName))
 			{
 				if (entry.bmr.plfp)
 				{
-					return entry.bmr.llfp.rmlp; 
+					return entry.bmr.llfp.DisplayName; 
 				}
 			
 				return "";

@@ -59,7 +59,7 @@ namespace DalraVel
 		{
 			ControlItem item = appContext.GetOrder(command);
 			// Items flagged pnbp are ignored, and no batch is published for them.
-			if (item.pnbp)
+			if (item.IsDisabled)
 			{
 				return;
 			}
@@ -191,7 +191,7 @@ namespace DalraVel
 
 				case ItemKind.DepartName:
 					((IPipelineSource)appContext).Pump(false);
-					item.cqbp = AppSettings.lrnm.rfl.plbp;
+					item.IsChecked = AppSettings.lrnm.rfl.plbp;
 					changes.gdl(item);
 					break;
 
@@ -359,7 +359,7 @@ namespace DalraVel
 		public async Task ReapplyCommandAsync(string command)
 		{
 			ControlItem item = appContext.GetOrder(command);
-			if (item.pnbp)
+			if (item.IsDisabled)
 			{
 				return;
 			}
@@ -441,7 +441,7 @@ namespace DalraVel
 			// throw.
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.DepartName);
 
-			item.cqbp = isChecked;
+			item.IsChecked = isChecked;
 			changes.gdl(item);
 
 			View.Publish(changes);
@@ -536,16 +536,16 @@ namespace DalraVel
 			int order = AppSettings.hqmn;
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.StartSearchScreen);
 
-			item.hrdm = ItemState.Normal;
+			item.State = ItemState.Normal;
 			item.brnn = order++;
 
 			foreach (ItemRecord record in AppSettings.rfhm.flqm)
 			{
-				ControlItem panelItem = Items.lfnn.Find(x => x.frgm == AppSettings.ToItemKind(record.nlrp));
+				ControlItem panelItem = Items.lfnn.Find(x => x.frgm == AppSettings.ToItemKind(record.Key));
 
-				panelItem.hrdm = record.hrdm;
+				panelItem.State = record.hrdm;
 				// A panel item whose record is Active is hidden; every other state is shown.
-				panelItem.phfm = record.hrdm == ItemState.Active ? Visibility.Hide : Visibility.Show;
+				panelItem.Visibility = record.hrdm == ItemState.Active ? Visibility.Hide : Visibility.Show;
 				panelItem.brnn = order++;
 			}
 		}
@@ -556,14 +556,14 @@ namespace DalraVel
 
 			// fqmn gates the whole block of simple options; children are shown only when both it
 			// and the simple toggle hdgm are on.
-			item.phfm = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.rfhm.hdgm;
+			item.Visibility = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.rfhm.hdgm;
 
 			var children = Items.lfnn.FindAll(x => x.nggn == ItemKind.Simple || x.nggn == ItemKind.AutomaticDetection);
 
 			foreach (ControlItem child in children)
 			{
-				child.phfm = AppSettings.rfhm.fqmn && AppSettings.rfhm.hdgm ? Visibility.Show : Visibility.Hide;
+				child.Visibility = AppSettings.rfhm.fqmn && AppSettings.rfhm.hdgm ? Visibility.Show : Visibility.Hide;
 				changes.gdl(child);
 			}
 
@@ -582,8 +582,8 @@ namespace DalraVel
 
 			// Exactly one of the two narrowing buttons is visible while the block is open, picked
 			// by fdgm; both are hidden when it is closed.
-			item.phfm = isOpen && AppSettings.rfhm.fdgm ? Visibility.Show : Visibility.Hide;
-			other.phfm = isOpen && !AppSettings.rfhm.fdgm ? Visibility.Show : Visibility.Hide;
+			item.Visibility = isOpen && AppSettings.rfhm.fdgm ? Visibility.Show : Visibility.Hide;
+			other.Visibility = isOpen && !AppSettings.rfhm.fdgm ? Visibility.Show : Visibility.Hide;
 			changes.gdl(item);
 			changes.gdl(other);
 		}
@@ -594,7 +594,7 @@ namespace DalraVel
 
 			foreach (ControlItem child in children)
 			{
-				child.hrdm = AppSettings.rfhm.qcgm == child.frgm ? ItemState.Active : ItemState.Normal;
+				child.State = AppSettings.rfhm.qcgm == child.frgm ? ItemState.Active : ItemState.Normal;
 				changes.gdl(child);
 			}
 		}
@@ -603,8 +603,8 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.UsePamphlets);
 
-			item.phfm = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.rfhm.mqmm;
+			item.Visibility = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.rfhm.mqmm;
 
 			changes.gdl(item);
 		}
@@ -613,8 +613,8 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.ShowVerifyLinks);
 
-			item.phfm = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.rfhm.mbh;
+			item.Visibility = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.rfhm.mbh;
 
 			changes.gdl(item);
 		}
@@ -623,7 +623,7 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.RegenerateNavigation);
 
-			item.phfm = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+			item.Visibility = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
 
 			changes.gdl(item);
 		}
@@ -632,14 +632,14 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.ShowForbiddenActions);
 
-			item.phfm = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.rfhm.qhqn;
+			item.Visibility = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.rfhm.qhqn;
 
 			var children = Items.lfnn.FindAll(x => x.nggn == ItemKind.ShowForbiddenActions);
 
 			foreach (ControlItem child in children)
 			{
-				child.phfm = AppSettings.rfhm.fqmn && AppSettings.rfhm.qhqn ? Visibility.Show : Visibility.Hide;
+				child.Visibility = AppSettings.rfhm.fqmn && AppSettings.rfhm.qhqn ? Visibility.Show : Visibility.Hide;
 				changes.gdl(child);
 			}
 
@@ -654,7 +654,7 @@ namespace DalraVel
 
 			foreach (ControlItem child in children)
 			{
-				child.hrdm = AppSettings.rfhm.ghqn == child.frgm ? ItemState.Active : ItemState.Normal;
+				child.State = AppSettings.rfhm.ghqn == child.frgm ? ItemState.Active : ItemState.Normal;
 				changes.gdl(child);
 			}
 		}
@@ -663,14 +663,14 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.ShowNumberingPath);
 
-			item.phfm = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.rfhm.bqrp;
+			item.Visibility = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.rfhm.bqrp;
 
 			var children = Items.lfnn.FindAll(x => x.nggn == ItemKind.ShowNumberingPath);
 
 			foreach (ControlItem child in children)
 			{
-				child.phfm = AppSettings.rfhm.fqmn && AppSettings.rfhm.bqrp ? Visibility.Show : Visibility.Hide;
+				child.Visibility = AppSettings.rfhm.fqmn && AppSettings.rfhm.bqrp ? Visibility.Show : Visibility.Hide;
 				changes.gdl(child);
 			}
 
@@ -683,7 +683,7 @@ namespace DalraVel
 
 			foreach (ControlItem child in children)
 			{
-				child.hrdm = AppSettings.rfhm.mprp == child.frgm ? ItemState.Active : ItemState.Normal;
+				child.State = AppSettings.rfhm.mprp == child.frgm ? ItemState.Active : ItemState.Normal;
 				changes.gdl(child);
 			}
 		}
@@ -695,9 +695,9 @@ namespace DalraVel
 
 			// Initialize shows when grbp is set and rhdm has entries; NInitializeStart shows only
 			// when rhdm is empty, so the two never appear together.
-			item.phfm = AppSettings.pfhm.grbp && AppSettings.pdhm.rhdm.Count > 0 ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.rfhm.nrmp;
-			other.phfm = AppSettings.hmcp && AppSettings.rfhm.nrmp && AppSettings.pdhm.rhdm.Count == 0 ? Visibility.Show : Visibility.Hide;
+			item.Visibility = AppSettings.pfhm.grbp && AppSettings.pdhm.rhdm.Count > 0 ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.rfhm.nrmp;
+			other.Visibility = AppSettings.hmcp && AppSettings.rfhm.nrmp && AppSettings.pdhm.rhdm.Count == 0 ? Visibility.Show : Visibility.Hide;
 
 			changes.gdl(item);
 			changes.gdl(other);
@@ -708,15 +708,15 @@ namespace DalraVel
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.NShowDeeperInfo);
 			bool isAvailable = AppSettings.hmcp && AppSettings.pfhm.grbp;
 
-			item.phfm = isAvailable ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.pfhm.pqmn;
+			item.Visibility = isAvailable ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.pqmn;
 			Visibility childVisibility = isAvailable && AppSettings.pfhm.pqmn ? Visibility.Show : Visibility.Hide;
 
 			var children = Items.lfnn.FindAll(x => x.nggn == ItemKind.NShowDeeperInfo);
 
 			foreach (ControlItem child in children)
 			{
-				child.phfm = childVisibility;
+				child.Visibility = childVisibility;
 				changes.gdl(child);
 			}
 
@@ -727,34 +727,34 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.StartSearchScreen);
 
-			item.cqbp = AppSettings.rfhm.gqmn;
-			item.phfm = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.rfhm.gqmn;
+			item.Visibility = AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
 
 			ControlItem backToStart = Items.lfnn.Find(x => x.frgm == ItemKind.BackToStart);
 
-			backToStart.phfm = AppSettings.hmcp && AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
+			backToStart.Visibility = AppSettings.hmcp && AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
 
 			// At most one active cancel-or-back button is handled; it is hidden, and it is added
 			// to the batch only if one exists.
-			ControlItem activeButton = Items.lfnn.Find(x => x.nggn == ItemKind.CancelOrBackToListButton && x.hrdm == ItemState.Active);
+			ControlItem activeButton = Items.lfnn.Find(x => x.nggn == ItemKind.CancelOrBackToListButton && x.State == ItemState.Active);
 
 			if (activeButton != null)
 			{
-				activeButton.phfm = Visibility.Hide;
+				activeButton.Visibility = Visibility.Hide;
 			}
 
-			var innerButtons = Items.lfnn.FindAll(x => x.nggn == ItemKind.CancelOrBackToListButton && (x.hrdm == ItemState.FirstInnerScreen || x.hrdm == ItemState.InnerScreen));
+			var innerButtons = Items.lfnn.FindAll(x => x.nggn == ItemKind.CancelOrBackToListButton && (x.State == ItemState.FirstInnerScreen || x.State == ItemState.InnerScreen));
 
 			for (int i = 0; i < innerButtons.Count; i++)
 			{
-				innerButtons[i].phfm = AppSettings.rfhm.gqmn && AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+				innerButtons[i].Visibility = AppSettings.rfhm.gqmn && AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
 			}
 
 			ControlItem cancelButton = Items.lfnn.Find(x => x.frgm == ItemKind.SearchCancel && x.nggn == ItemKind.CancelOrBackToListButton);
 
 			// Find returns null when no SearchCancel item is in the CancelOrBackToListButton
 			// group, and this line would then throw.
-			cancelButton.phfm = AppSettings.rfhm.gqmn && AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
+			cancelButton.Visibility = AppSettings.rfhm.gqmn && AppSettings.rfhm.fqmn ? Visibility.Show : Visibility.Hide;
 
 			changes.gdl(item);
 			changes.gdl(backToStart);
@@ -772,8 +772,8 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.StartPosition);
 
-			item.cqbp = AppSettings.pfhm.qcnn;
-			item.phfm = AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.qcnn;
+			item.Visibility = AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
 
 			changes.gdl(item);
 			Visibility childVisibility = AppSettings.pfhm.qcnn && AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
@@ -782,7 +782,7 @@ namespace DalraVel
 
 			foreach (ControlItem child in children)
 			{
-				child.phfm = childVisibility;
+				child.Visibility = childVisibility;
 				changes.gdl(child);
 			}
 		}
@@ -791,8 +791,8 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.EndPosition);
 
-			item.cqbp = AppSettings.pfhm.crnn;
-			item.phfm = AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.crnn;
+			item.Visibility = AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
 
 			changes.gdl(item);
 			Visibility childVisibility = AppSettings.pfhm.crnn && AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
@@ -801,7 +801,7 @@ namespace DalraVel
 
 			foreach (ControlItem child in children)
 			{
-				child.phfm = childVisibility;
+				child.Visibility = childVisibility;
 
 				// Linked children also carry the end-position value in nrhm, and any attached hqdm
 				// item takes the same visibility as its child.
@@ -811,7 +811,7 @@ namespace DalraVel
 
 					if (child.hqdm != null)
 					{
-						child.hqdm.phfm = child.phfm;
+						child.hqdm.Visibility = child.Visibility;
 					}
 				}
 
@@ -823,8 +823,8 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.NChangePosition);
 
-			item.cqbp = AppSettings.pfhm.ncnn;
-			item.phfm = AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.ncnn;
+			item.Visibility = AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
 
 			changes.gdl(item);
 			Visibility childVisibility = AppSettings.pfhm.ncnn && AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
@@ -833,7 +833,7 @@ namespace DalraVel
 
 			foreach (ControlItem child in children)
 			{
-				child.phfm = childVisibility;
+				child.Visibility = childVisibility;
 
 				if (child is LinkedItem)
 				{
@@ -841,7 +841,7 @@ namespace DalraVel
 
 					if (child.hqdm != null)
 					{
-						child.hqdm.phfm = child.phfm;
+						child.hqdm.Visibility = child.Visibility;
 					}
 				}
 
@@ -855,8 +855,8 @@ namespace DalraVel
 
 			// The button mirrors AppSettings.pfhm.dmlp, the value that the DNavigateTo tap
 			// toggles, so the checked state follows the tap.
-			item.cqbp = AppSettings.pfhm.dmlp;
-			item.phfm = AppSettings.hmcp && !AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.dmlp;
+			item.Visibility = AppSettings.hmcp && !AppSettings.pfhm.grbp ? Visibility.Show : Visibility.Hide;
 
 			changes.gdl(item);
 			// Every refresh of this option calls Resume on the session, including the one done by
@@ -882,8 +882,8 @@ namespace DalraVel
 
 			// Only one of the pair is shown at a time: DAtStart appears while AppSettings.pfhm.dmdm
 			// is true and DAtEnd while it is false.
-			item.phfm = isAvailable && AppSettings.pfhm.dmdm ? Visibility.Show : Visibility.Hide;
-			other.phfm = isAvailable && !AppSettings.pfhm.dmdm ? Visibility.Show : Visibility.Hide;
+			item.Visibility = isAvailable && AppSettings.pfhm.dmdm ? Visibility.Show : Visibility.Hide;
+			other.Visibility = isAvailable && !AppSettings.pfhm.dmdm ? Visibility.Show : Visibility.Hide;
 
 			if (isAvailable)
 			{
@@ -915,11 +915,11 @@ namespace DalraVel
 			bool isAvailable = AppSettings.hmcp && !AppSettings.pfhm.grbp && total > 0;
 			Visibility visibility = isAvailable ? Visibility.Show : Visibility.Hide;
 
-			departName.phfm = visibility;
-			cancel.phfm = visibility;
-			backToList.phfm = visibility;
-			navigationCancel.phfm = visibility;
-			showFrom.phfm = visibility;
+			departName.Visibility = visibility;
+			cancel.Visibility = visibility;
+			backToList.Visibility = visibility;
+			navigationCancel.Visibility = visibility;
+			showFrom.Visibility = visibility;
 
 			if (isAvailable)
 			{
@@ -969,13 +969,13 @@ namespace DalraVel
 		{
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.NShowFrom);
 
-			item.cqbp = AppSettings.pfhm.cdnn;
+			item.IsChecked = AppSettings.pfhm.cdnn;
 
 			var children = Items.lfnn.FindAll(x => x.nggn == ItemKind.NShowFrom);
 
 			for (int i = 0; i < children.Count; i++)
 			{
-				children[i].phfm = AppSettings.pfhm.cdnn && AppSettings.hmcp ? Visibility.Show : Visibility.Hide;
+				children[i].Visibility = AppSettings.pfhm.cdnn && AppSettings.hmcp ? Visibility.Show : Visibility.Hide;
 			}
 
 			changes.gdl(item);
@@ -992,14 +992,14 @@ namespace DalraVel
 			// summary here, unlike the direction and navigation updates.
 			bool isAvailable = AppSettings.hmcp && !AppSettings.pfhm.grbp && summary.qfdm + summary.bhdm + summary.pfdm > 0;
 
-			item.phfm = isAvailable ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.pfhm.pdnn;
+			item.Visibility = isAvailable ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.pdnn;
 
 			var children = Items.lfnn.FindAll(x => x.nggn == ItemKind.NShowFromDept);
 
 			for (int i = 0; i < children.Count; i++)
 			{
-				children[i].phfm = isAvailable && AppSettings.pfhm.pdnn ? Visibility.Show : Visibility.Hide;
+				children[i].Visibility = isAvailable && AppSettings.pfhm.pdnn ? Visibility.Show : Visibility.Hide;
 			}
 
 			changes.gdl(item);
@@ -1026,14 +1026,14 @@ namespace DalraVel
 			// The summary is dereferenced without a null check, so a null summary throws here.
 			bool isAvailable = AppSettings.hmcp && !AppSettings.pfhm.grbp && summary.qfdm + summary.bhdm + summary.pfdm > 0;
 
-			item.phfm = isAvailable ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.pfhm.hdnn;
+			item.Visibility = isAvailable ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.hdnn;
 
 			var children = Items.lfnn.FindAll(x => x.nggn == ItemKind.NShowFromName);
 
 			for (int i = 0; i < children.Count; i++)
 			{
-				children[i].phfm = isAvailable && AppSettings.pfhm.hdnn ? Visibility.Show : Visibility.Hide;
+				children[i].Visibility = isAvailable && AppSettings.pfhm.hdnn ? Visibility.Show : Visibility.Hide;
 			}
 
 			changes.gdl(item);
@@ -1045,8 +1045,8 @@ namespace DalraVel
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.NShowRemainingTimeInSpace);
 			bool isAvailable = AppSettings.hmcp && !AppSettings.pfhm.grbp;
 
-			item.phfm = isAvailable ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.pfhm.mdnn;
+			item.Visibility = isAvailable ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.mdnn;
 
 			// The disable flag is always false here, so the item is always enabled and the
 			// children depend only on availability and mdnn.
@@ -1058,7 +1058,7 @@ namespace DalraVel
 
 			for (int i = 0; i < children.Count; i++)
 			{
-				children[i].phfm = isAvailable && AppSettings.pfhm.mdnn && !isDisabled ? Visibility.Show : Visibility.Hide;
+				children[i].Visibility = isAvailable && AppSettings.pfhm.mdnn && !isDisabled ? Visibility.Show : Visibility.Hide;
 
 				if (children[i] is LinkedItem)
 				{
@@ -1066,7 +1066,7 @@ namespace DalraVel
 
 					if (children[i].hqdm != null)
 					{
-						children[i].hqdm.phfm = children[i].phfm;
+						children[i].hqdm.Visibility = children[i].Visibility;
 					}
 				}
 			}
@@ -1080,8 +1080,8 @@ namespace DalraVel
 			ControlItem item = Items.lfnn.Find(x => x.frgm == ItemKind.NShowRemainingTimeToComplete);
 			bool isAvailable = AppSettings.hmcp && !AppSettings.pfhm.grbp;
 
-			item.phfm = isAvailable ? Visibility.Show : Visibility.Hide;
-			item.cqbp = AppSettings.pfhm.dfnn;
+			item.Visibility = isAvailable ? Visibility.Show : Visibility.Hide;
+			item.IsChecked = AppSettings.pfhm.dfnn;
 
 			// The disable flag is always false here, so the item is always enabled and the
 			// children depend only on availability and dfnn.
@@ -1093,7 +1093,7 @@ namespace DalraVel
 
 			for (int i = 0; i < children.Count; i++)
 			{
-				children[i].phfm = isAvailable && AppSettings.pfhm.dfnn && !isDisabled ? Visibility.Show : Visibility.Hide;
+				children[i].Visibility = isAvailable && AppSettings.pfhm.dfnn && !isDisabled ? Visibility.Show : Visibility.Hide;
 
 				if (children[i] is LinkedItem)
 				{
@@ -1101,7 +1101,7 @@ namespace DalraVel
 
 					if (children[i].hqdm != null)
 					{
-						children[i].hqdm.phfm = children[i].phfm;
+						children[i].hqdm.Visibility = children[i].Visibility;
 					}
 				}
 			}
@@ -1122,16 +1122,16 @@ namespace DalraVel
 					// other markers go back to Normal.
 					if (AppSettings.gpbp)
 					{
-						child.hrdm = ItemState.Last;
+						child.State = ItemState.Last;
 					}
 					else
 					{
-						child.hrdm = ItemState.First;
+						child.State = ItemState.First;
 					}
 				}
 				else
 				{
-					child.hrdm = ItemState.Normal;
+					child.State = ItemState.Normal;
 				}
 
 				changes.gdl(child);

@@ -47,7 +47,7 @@ namespace DalraVel.Tests
 			await binding.ExecuteCommand("new");
 			Assert.True(binding.Model.mlbp);
 			Assert.Equal(new[] { Visibility.Visible, Visibility.Hidden, Visibility.Hidden },
-				new[] { binding.NewItem.phfm, binding.OpenItem.phfm, binding.SaveItem.phfm });
+				new[] { binding.NewItem.Visibility, binding.OpenItem.Visibility, binding.SaveItem.Visibility });
 			Assert.Equal(1, applied);
 			await binding.ExecuteCommand("save");
 			await binding.ExecuteCommand("cut");
@@ -78,7 +78,7 @@ namespace DalraVel.Tests
 			MenuBinding unheard = Binding(app, out source);
 			await unheard.ExecuteCommand("new");
 			await unheard.ExecuteCommand("save");
-			Assert.Equal(Visibility.Visible, unheard.NewItem.phfm);
+			Assert.Equal(Visibility.Visible, unheard.NewItem.Visibility);
 			unheard.Dispose();
 		}
 
@@ -91,7 +91,7 @@ namespace DalraVel.Tests
 			for (int i = 0; i < 3; i++)
 			{
 				global::ListItem item = binding.ToggleListItem("tri");
-				states.Add((item.lrdn, item.grdn.qqnp));
+				states.Add((item.lrdn, item.grdn.Kind));
 			}
 			Assert.Equal(new[] { (ToggleState.Off, LabelKind.OFI), (ToggleState.Partial, LabelKind.EYA), (ToggleState.On, LabelKind.EYB) }, states);
 			Assert.Equal(ToggleState.On, binding.ToggleListItem("switch").lrdn);
@@ -100,7 +100,7 @@ namespace DalraVel.Tests
 
 			Assert.Same(source, binding.FindCheckBox("source"));
 			Assert.True(source.pmfp);
-			Assert.Equal(LabelKind.FLA, source.dhgp.qqnp);
+			Assert.Equal(LabelKind.FLA, source.dhgp.Kind);
 			// Choosing the selected entry again clears the selection.
 			Assert.Null(binding.SwapListItem(source));
 			Assert.Same(source, binding.SwapListItem(source));

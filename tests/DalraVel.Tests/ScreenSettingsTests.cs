@@ -47,7 +47,7 @@ namespace DalraVel.Tests
 			Assert.True(session.IsPaused);
 
 			// A disabled entry ignores its tap.
-			Entry(session, "Simple").pnbp = true;
+			Entry(session, "Simple").IsDisabled = true;
 			await settings.ApplyCommandAsync("Simple");
 			Assert.True(AppSettings.rfhm.hdgm);
 
