@@ -358,7 +358,7 @@ namespace DalraVel
 			// Flat like an origami..
 			container = new ContainerFrame(slot.ngpp);
 			container.DebugName = "hlnp" + Model.rphn.ToString();
-			container.Label = Model.bbnm;
+			container.Label = Model.Caption;
 
 			// ...with the background being the first step
 			background = new ContainerFrame(slot.ngpp);

@@ -453,7 +453,7 @@ namespace DalraVel
 		// GridTest: the source of a corner tile of an area of the given size (the tile places itself in its corner).
 		public static ResourceSource CreateHandleSource(Size size, HandlePosition corner, bool background, ElementStyle style, DisplayStyle display, string label, Theme theme)
 		{
-			return new ResourceSource { rrh = new Bounds(0, 0, size.Width, size.Height), rphn = corner, gdbp = background, frgm = style, dgrp = display, bbnm = label };
+			return new ResourceSource { rrh = new Bounds(0, 0, size.Width, size.Height), rphn = corner, gdbp = background, frgm = style, dgrp = display, Caption = label };
 		}
 
 		// ChartOrderManager: the menu's settings: whether nobody signed in (a guest's menu), compact badges, the cell

@@ -2,7 +2,7 @@ namespace DalraVel
 {
 	/// <summary>
 	/// The model of a corner tile: its bounds (rrh), the corner it snaps to (rphn), whether it has its own
-	/// background (gdbp) and is hidden (dhfp), its picture (mdfm), label (bbnm), region (frgm) and style (dgrp).
+	/// background (gdbp) and is hidden (dhfp), its picture (mdfm), label (Caption), region (frgm) and style (dgrp).
 	/// </summary>
 	public class ResourceSource
 	{
@@ -11,11 +11,8 @@ namespace DalraVel
 		public bool gdbp;
 		public bool dhfp;
 		public string mdfm;
-		public string bbnm;
+		public string Caption;
 		public ElementStyle frgm;
 		public DisplayStyle dgrp;
-
-		// ExportTest: a tile's caption is its label.
-		public string Caption { get { return bbnm; } set { bbnm = value; } }
 	}
 }

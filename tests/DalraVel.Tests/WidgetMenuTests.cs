@@ -57,7 +57,7 @@ namespace DalraVel.Tests
 		{
 			var (context, loop) = Host();
 			var frame = new ContainerFrame(context) { DebugName = "board" };
-			var slot = new ResourceSlot(new ResourceSource { rphn = HandlePosition.TopRight, gdbp = true, bbnm = "tile" }, context);
+			var slot = new ResourceSlot(new ResourceSource { rphn = HandlePosition.TopRight, gdbp = true, Caption = "tile" }, context);
 			var views = TrackBinder.Attach(new List<ResourceSlot> { slot }, frame);
 			var tile = (ChartSeriesView)views.Single();
 			var shown = (HybridViewBase)tile.Element;
