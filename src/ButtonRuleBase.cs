@@ -71,7 +71,7 @@ namespace DalraVel
 
         public void AddCounterText(ChangeBatch<ListItem> changes)
         {
-            LabelItem zbh = (LabelItem)host.cfhp(LabelKind.ButtonHelp);
+            LabelItem zbh = (LabelItem)host.GetLabel(LabelKind.ButtonHelp);
             if (zbh != null)
             {
                 zbh.Text = State.pch.ToString();
@@ -91,7 +91,7 @@ namespace DalraVel
             {
                 changes = new ChangeBatch<ListItem>();
             }
-            LabelItem bus = (LabelItem)host.cfhp(LabelKind.ButtonUndoSuggestions);
+            LabelItem bus = (LabelItem)host.GetLabel(LabelKind.ButtonUndoSuggestions);
             if (bus != null)
             {
                 bus.IsChecked = host.lfbp;
@@ -111,15 +111,15 @@ namespace DalraVel
         /// </summary>
         private LabelItem FindButtonWidgetGroup()
         {
-            LabelItem tb = (LabelItem)host.cfhp(LabelKind.ButtonSubmit);
+            LabelItem tb = (LabelItem)host.GetLabel(LabelKind.ButtonSubmit);
 
             if(tb == null)
             {
-                tb = (LabelItem)host.cfhp(LabelKind.ButtonNext);
+                tb = (LabelItem)host.GetLabel(LabelKind.ButtonNext);
             }
             if(tb == null)
             {
-                tb = (LabelItem)host.cfhp(LabelKind.ButtonTryAnother);
+                tb = (LabelItem)host.GetLabel(LabelKind.ButtonTryAnother);
             }
 
             if(tb != null)
@@ -146,9 +146,9 @@ namespace DalraVel
             // accepting null entries, as every method here does.
             changes.gdl(tb);
 
-            LabelItem tsmb = (LabelItem)host.cfhp(LabelKind.TextSuggestionMoreButton);
-            NumericItem st = (NumericItem)host.gdhp(ControlKind.SegmentThreshold);
-            ListItem wst = (ListItem)host.mdhp(ControlKind.SegmentThreshold);
+            LabelItem tsmb = (LabelItem)host.GetLabel(LabelKind.TextSuggestionMoreButton);
+            NumericItem st = (NumericItem)host.GetNumeric(ControlKind.SegmentThreshold);
+            ListItem wst = (ListItem)host.GetItem(ControlKind.SegmentThreshold);
 
             // While AppSettings.bfbp is set the threshold controls are always shown, whatever the
             // session state.
@@ -171,7 +171,7 @@ namespace DalraVel
 
         public void UpdateHeaderButtons(ChangeBatch<ListItem> changes)
         {
-            LabelItem tsmb = (LabelItem)host.cfhp(LabelKind.TextSuggestionMoreButton);
+            LabelItem tsmb = (LabelItem)host.GetLabel(LabelKind.TextSuggestionMoreButton);
             if (tsmb != null)
             {
                 tsmb.IsChecked = State.hbpn;
@@ -182,7 +182,7 @@ namespace DalraVel
 
         public void UpdateCountLabels(ChangeBatch<ListItem> changes)
         {
-            NumericItem st = (NumericItem)host.gdhp(ControlKind.SegmentThreshold);
+            NumericItem st = (NumericItem)host.GetNumeric(ControlKind.SegmentThreshold);
             LabelItem tb = FindButtonWidgetGroup();
             if (st != null)
             {
@@ -235,8 +235,8 @@ namespace DalraVel
         
         public void UpdateFooterLabels(ChangeBatch<ListItem> changes)
         {
-            LabelItem bm = (LabelItem)host.cfhp(LabelKind.MathButton);
-            LabelItem tb = (LabelItem)host.cfhp(LabelKind.TextSuggestionInput);
+            LabelItem bm = (LabelItem)host.GetLabel(LabelKind.MathButton);
+            LabelItem tb = (LabelItem)host.GetLabel(LabelKind.TextSuggestionInput);
             if (bm != null)
             {
                 bm.IsChecked = State.ndrn;
@@ -252,7 +252,7 @@ namespace DalraVel
 
         public void UpdateDetailControl(ChangeBatch<ListItem> changes, bool dirty)
         {
-            LabelItem tis = (LabelItem)host.cfhp(LabelKind.TextInputSegment);
+            LabelItem tis = (LabelItem)host.GetLabel(LabelKind.TextInputSegment);
 
             if (tis != null)
             {
@@ -267,8 +267,8 @@ namespace DalraVel
 
         public void UpdateSaveControls(ChangeBatch<ListItem> changes)
         {
-            NumericItem pt = (NumericItem)host.gdhp(ControlKind.PenThickness);
-            ListItem wpt = (ListItem)host.mdhp(ControlKind.PenThickness);
+            NumericItem pt = (NumericItem)host.GetNumeric(ControlKind.PenThickness);
+            ListItem wpt = (ListItem)host.GetItem(ControlKind.PenThickness);
 
             // Unlike the segment threshold controls, the pen thickness controls also require rpbp
             // even when AppSettings.bfbp is set.
@@ -291,8 +291,8 @@ namespace DalraVel
             // batch.
             if (State.rpbp)
             {
-                NumericItem pt = (NumericItem)host.gdhp(ControlKind.PenThickness);
-                LabelItem tis = (LabelItem)host.cfhp(LabelKind.TextInputSegment);
+                NumericItem pt = (NumericItem)host.GetNumeric(ControlKind.PenThickness);
+                LabelItem tis = (LabelItem)host.GetLabel(LabelKind.TextInputSegment);
                 if (pt != null)
                 {
                     pt.Value = State.gbg;
@@ -310,9 +310,9 @@ namespace DalraVel
 
         public void UpdatePrintControls(ChangeBatch<ListItem> changes)
         {
-            LabelItem tid = (LabelItem)host.cfhp(LabelKind.TextInputDelimiter);
-            ComboItem ill = (ComboItem)host.rfhp(ControlKind.InputLinkingLabels);
-            ListItem wl = (ListItem)host.mdhp(ControlKind.InputLinkingLabels);
+            LabelItem tid = (LabelItem)host.GetLabel(LabelKind.TextInputDelimiter);
+            ComboItem ill = (ComboItem)host.GetCombo(ControlKind.InputLinkingLabels);
+            ListItem wl = (ListItem)host.GetItem(ControlKind.InputLinkingLabels);
             if (tid != null)
             {
                 tid.IsChecked = !AppSettings.bfbp && State.hph;
@@ -333,7 +333,7 @@ namespace DalraVel
 
         public void UpdatePanelSettings(ChangeBatch<ListItem> changes)
         {
-            ComboItem ill = (ComboItem)host.rfhp(ControlKind.InputLinkingLabels);
+            ComboItem ill = (ComboItem)host.GetCombo(ControlKind.InputLinkingLabels);
             if (ill != null)
             {
                 ill.ddlp = State.gph;
@@ -346,7 +346,7 @@ namespace DalraVel
 
         public void UpdateGroupExclusive(ChangeBatch<ListItem> changes)
         {
-            LabelItem bob = (LabelItem)host.cfhp(LabelKind.ButtonOkay);
+            LabelItem bob = (LabelItem)host.GetLabel(LabelKind.ButtonOkay);
             if (bob != null)
             {
                 bob.IsChecked = State.pnf;
@@ -377,9 +377,9 @@ namespace DalraVel
 
         public void UpdateOptionOne(ChangeBatch<ListItem> changes)
         {
-            LabelItem brmy = (LabelItem)host.cfhp(LabelKind.BrowseMB);
-            ComboItem rumbi = (ComboItem)host.rfhp(ControlKind.ReisuMathBrowse);
-            ListItem wrmb = (ListItem)host.mdhp(ControlKind.ReisuMathBrowse);
+            LabelItem brmy = (LabelItem)host.GetLabel(LabelKind.BrowseMB);
+            ComboItem rumbi = (ComboItem)host.GetCombo(ControlKind.ReisuMathBrowse);
+            ListItem wrmb = (ListItem)host.GetItem(ControlKind.ReisuMathBrowse);
             if (brmy != null)
             {
                 brmy.IsChecked = State.cmf;
@@ -409,9 +409,9 @@ namespace DalraVel
 
         public void UpdateOptionTwo(ChangeBatch<ListItem> changes)
         {
-            LabelItem brmx = (LabelItem)host.cfhp(LabelKind.BrowseMX);
-            ComboItem rumbm = (ComboItem)host.rfhp(ControlKind.ReisuMathMax);
-            ListItem wrmx = (ListItem)host.mdhp(ControlKind.ReisuMathMax);
+            LabelItem brmx = (LabelItem)host.GetLabel(LabelKind.BrowseMX);
+            ComboItem rumbm = (ComboItem)host.GetCombo(ControlKind.ReisuMathMax);
+            ListItem wrmx = (ListItem)host.GetItem(ControlKind.ReisuMathMax);
             if (brmx != null)
             {
                 brmx.IsChecked = State.drf;
@@ -440,7 +440,7 @@ namespace DalraVel
 
         public void UpdateFirstSummary(ChangeBatch<ListItem> changes)
         {
-            ComboItem rumbi = (ComboItem)host.rfhp(ControlKind.ReisuMathBrowse);
+            ComboItem rumbi = (ComboItem)host.GetCombo(ControlKind.ReisuMathBrowse);
             if (rumbi != null)
             {
                 rumbi.ddlp = State.fmf.ddlp;
@@ -452,7 +452,7 @@ namespace DalraVel
 
         public void UpdateSecondSummary(ChangeBatch<ListItem> changes)
         {
-            ComboItem rumbm = (ComboItem)host.rfhp(ControlKind.ReisuMathMax);
+            ComboItem rumbm = (ComboItem)host.GetCombo(ControlKind.ReisuMathMax);
             if (rumbm != null)
             {
                 rumbm.ddlp = State.hrf.ddlp;
@@ -503,7 +503,7 @@ namespace DalraVel
             {
                 changes = new ChangeBatch<ListItem>();
             }
-            LabelItem brt = (LabelItem)host.cfhp(LabelKind.ButtonResetTutorial);
+            LabelItem brt = (LabelItem)host.GetLabel(LabelKind.ButtonResetTutorial);
             if (brt != null)
             {
                 // The reset button starts enabled and each condition can only turn it off; mfd is
@@ -537,8 +537,8 @@ namespace DalraVel
 
         public void UpdateBadgeStates(ChangeBatch<ListItem> changes)
         {
-            LabelItem tich = (LabelItem)host.cfhp(LabelKind.TextInputChar);
-            LabelItem ri = (LabelItem)host.cfhp(LabelKind.RomajiInput);
+            LabelItem tich = (LabelItem)host.GetLabel(LabelKind.TextInputChar);
+            LabelItem ri = (LabelItem)host.GetLabel(LabelKind.RomajiInput);
             if (tich != null)
             {
                 // Romaji mode makes the character input single; every other mode makes it multi.
@@ -559,12 +559,12 @@ namespace DalraVel
             {
                 changes = new ChangeBatch<ListItem>();
             }
-            LabelItem cysb = (LabelItem)host.cfhp(LabelKind.CbsyasSuggestions);
-            LabelItem tsl = (LabelItem)host.cfhp(LabelKind.TextSuggestionList);
-            ListItem lbsp = (ListItem)host.mdhp(ControlKind.ListBoxSuggestProposeChoice);
-            LabelItem pncb = (LabelItem)host.cfhp(LabelKind.ButtonProposeNewChar);
-            LabelItem tsi = (LabelItem)host.cfhp(LabelKind.TextSuggestionInput);
-            LabelItem tnswcc = (LabelItem)host.cfhp(LabelKind.TextNotFromSegmentWarningChar);
+            LabelItem cysb = (LabelItem)host.GetLabel(LabelKind.CbsyasSuggestions);
+            LabelItem tsl = (LabelItem)host.GetLabel(LabelKind.TextSuggestionList);
+            ListItem lbsp = (ListItem)host.GetItem(ControlKind.ListBoxSuggestProposeChoice);
+            LabelItem pncb = (LabelItem)host.GetLabel(LabelKind.ButtonProposeNewChar);
+            LabelItem tsi = (LabelItem)host.GetLabel(LabelKind.TextSuggestionInput);
+            LabelItem tnswcc = (LabelItem)host.GetLabel(LabelKind.TextNotFromSegmentWarningChar);
             // Both suggestion labels must exist, because the block below dereferences them without
             // its own null checks.
             bool pcscecv = tsl != null && cysb != null;
@@ -680,18 +680,18 @@ namespace DalraVel
             {
                 changes = new ChangeBatch<ListItem>();
             }
-            LabelItem rpas = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredSymbol);
-            LabelItem rpau = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredUnsymbol);
-            LabelItem rpanc = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredNoChange);
-            LabelItem rpaa = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredAnother);
-            LabelItem rpar = (LabelItem)host.cfhp(LabelKind.ResultPaneAnsweredReport);
-            ListItem lbc = (ListItem)host.mdhp(ControlKind.ListBoxCorrectChoice);
-            LabelItem rpbpc = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathCorrect);
-            LabelItem rpbpic = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathIncorrect);
-            LabelItem rpbpd = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathDirect);
-            LabelItem rpbpa = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathAnswered);
-            LabelItem rpbpr = (LabelItem)host.cfhp(LabelKind.ResultPaneBestPathReport);
-            ListItem lbsl = (ListItem)host.mdhp(ControlKind.ListBoxSuggestionList);
+            LabelItem rpas = (LabelItem)host.GetLabel(LabelKind.ResultPaneAnsweredSymbol);
+            LabelItem rpau = (LabelItem)host.GetLabel(LabelKind.ResultPaneAnsweredUnsymbol);
+            LabelItem rpanc = (LabelItem)host.GetLabel(LabelKind.ResultPaneAnsweredNoChange);
+            LabelItem rpaa = (LabelItem)host.GetLabel(LabelKind.ResultPaneAnsweredAnother);
+            LabelItem rpar = (LabelItem)host.GetLabel(LabelKind.ResultPaneAnsweredReport);
+            ListItem lbc = (ListItem)host.GetItem(ControlKind.ListBoxCorrectChoice);
+            LabelItem rpbpc = (LabelItem)host.GetLabel(LabelKind.ResultPaneBestPathCorrect);
+            LabelItem rpbpic = (LabelItem)host.GetLabel(LabelKind.ResultPaneBestPathIncorrect);
+            LabelItem rpbpd = (LabelItem)host.GetLabel(LabelKind.ResultPaneBestPathDirect);
+            LabelItem rpbpa = (LabelItem)host.GetLabel(LabelKind.ResultPaneBestPathAnswered);
+            LabelItem rpbpr = (LabelItem)host.GetLabel(LabelKind.ResultPaneBestPathReport);
+            ListItem lbsl = (ListItem)host.GetItem(ControlKind.ListBoxSuggestionList);
             
             // On the Review screen the result panes depend on rpbp; on every other screen they
             // depend on mfd.

@@ -219,19 +219,19 @@ namespace DalraVel
 				this.view.WriteEntry (item);
 
 				// epq and epp are partners: changing either sets the other, plus the etm entries
-				// from gdhp and mdhp, to this item's cgbp.
+				// from GetNumeric and GetItem, to this item's cgbp.
 				if (item.Kind == LabelKind.epq) {
 					ListItem partner = this.document.ldpp.Items.Find (entry => entry.Kind == LabelKind.epp);
-					NumericItem numeric = this.document.gdhp (ControlKind.etm);
-					ListItem related = this.document.mdhp (ControlKind.etm);
+					NumericItem numeric = this.document.GetNumeric (ControlKind.etm);
+					ListItem related = this.document.GetItem (ControlKind.etm);
 
 					this.document.cgcn (partner, item.cgbp);
 					this.document.cgcn (numeric, item.cgbp);
 					this.document.cgcn (related, item.cgbp);
 				} else if (item.Kind == LabelKind.epp) {
 					ListItem partner = this.document.ldpp.Items.Find (entry => entry.Kind == LabelKind.epq);
-					NumericItem numeric = this.document.gdhp (ControlKind.etm);
-					ListItem related = this.document.mdhp (ControlKind.etm);
+					NumericItem numeric = this.document.GetNumeric (ControlKind.etm);
+					ListItem related = this.document.GetItem (ControlKind.etm);
 
 					this.document.cgcn (partner, item.cgbp);
 					this.document.cgcn (numeric, item.cgbp);

@@ -91,22 +91,22 @@ namespace DalraVel
 			}
 		}
 
-		public LabelItem cfhp(LabelKind kind, string key = null)
+		public LabelItem GetLabel(LabelKind kind, string key = null)
 		{
 			return Find<LabelItem>(item => item.Kind == kind, key);
 		}
 
-		public NumericItem gdhp(ControlKind kind, string key = null)
+		public NumericItem GetNumeric(ControlKind kind, string key = null)
 		{
 			return Find<NumericItem>(item => item.nbpp == kind, key);
 		}
 
-		public ComboItem rfhp(ControlKind kind, string key = null)
+		public ComboItem GetCombo(ControlKind kind, string key = null)
 		{
 			return Find<ComboItem>(item => item.nbpp == kind, key);
 		}
 
-		public ActionItem fdhp(ControlKind kind, string key = null)
+		public ActionItem GetAction(ControlKind kind, string key = null)
 		{
 			return Find<ActionItem>(item => item.nbpp == kind, key);
 		}
@@ -114,7 +114,7 @@ namespace DalraVel
 		/// <summary>
 		/// The plain row of a kind: the row that holds a field, a list or an action of that kind.
 		/// </summary>
-		public ListItem mdhp(ControlKind kind, string key = null)
+		public ListItem GetItem(ControlKind kind, string key = null)
 		{
 			return Find<ListItem>(item => item.nbpp == kind && !(item is NumericValue || item is ComboItem
 				|| item is ActionItem || item is LabelItem), key);

@@ -87,22 +87,17 @@ namespace DalraVel
 		public ConnectionMonitor Monitor { get { return observer as ConnectionMonitor; } set { observer = value; } }
 
 		// The controls of the screen by kind, under the names the rules use.
-		public LabelItem cfhp(LabelKind kind, string key = null) { return lmmn.cfhp(kind, key); }
-		public LabelItem GetLabel(LabelKind kind) { return lmmn.cfhp(kind); }
-		public LabelItem FindLabel(LabelKind kind) { return lmmn.cfhp(kind); }
-		public NumericItem gdhp(ControlKind kind, string key = null) { return lmmn.gdhp(kind, key); }
-		public NumericItem GetNumeric(ControlKind kind) { return lmmn.gdhp(kind); }
-		public NumericItem GetNumericItem(ControlKind kind) { return lmmn.gdhp(kind); }
-		public NumericItem FindNumeric(ControlKind kind) { return lmmn.gdhp(kind); }
-		public ComboItem rfhp(ControlKind kind, string key = null) { return lmmn.rfhp(kind, key); }
-		public ComboItem GetCombo(ControlKind kind) { return lmmn.rfhp(kind); }
-		public ComboItem GetComboItem(ControlKind kind) { return lmmn.rfhp(kind); }
-		public ActionItem fdhp(ControlKind kind, string key = null) { return lmmn.fdhp(kind, key); }
-		public ActionItem GetAction(ControlKind kind) { return lmmn.fdhp(kind); }
-		public ActionItem FindControl(ControlKind kind) { return lmmn.fdhp(kind); }
-		public ListItem mdhp(ControlKind kind, string key = null) { return lmmn.mdhp(kind, key); }
-		public ListItem GetItem(ControlKind kind) { return lmmn.mdhp(kind); }
-		public ListItem FindItem(ControlKind kind) { return lmmn.mdhp(kind); }
+		public LabelItem GetLabel(LabelKind kind, string key = null) { return lmmn.GetLabel(kind, key); }
+		public LabelItem FindLabel(LabelKind kind) { return lmmn.GetLabel(kind); }
+		public NumericItem GetNumeric(ControlKind kind, string key = null) { return lmmn.GetNumeric(kind, key); }
+		public NumericItem GetNumericItem(ControlKind kind) { return lmmn.GetNumeric(kind); }
+		public NumericItem FindNumeric(ControlKind kind) { return lmmn.GetNumeric(kind); }
+		public ComboItem GetCombo(ControlKind kind, string key = null) { return lmmn.GetCombo(kind, key); }
+		public ComboItem GetComboItem(ControlKind kind) { return lmmn.GetCombo(kind); }
+		public ActionItem GetAction(ControlKind kind, string key = null) { return lmmn.GetAction(kind, key); }
+		public ActionItem FindControl(ControlKind kind) { return lmmn.GetAction(kind); }
+		public ListItem GetItem(ControlKind kind, string key = null) { return lmmn.GetItem(kind, key); }
+		public ListItem FindItem(ControlKind kind) { return lmmn.GetItem(kind); }
 
 		/// <summary>
 		/// Publishes a batch of changes to the screen: to the presenter when it takes batches, and to

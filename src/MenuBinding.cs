@@ -28,16 +28,16 @@ namespace DalraVel
 		#endregion
 
 		#region Properties
-		public LabelItem NewItem { get { return Model.cfhp(LabelKind.ALT); } }
-		public LabelItem OpenItem { get { return Model.cfhp(LabelKind.TOP); } }
-		public LabelItem SaveItem { get { return Model.cfhp(LabelKind.LAT); } }
-		public LabelItem CutItem { get { return Model.cfhp(LabelKind.BLD); } }
-		public LabelItem CopyItem { get { return Model.cfhp(LabelKind.BBD); } }
-		public LabelItem PasteItem { get { return Model.cfhp(LabelKind.BTD); } }
-		public LabelItem FirstToggle { get { return Model.cfhp(LabelKind.BFV); } }
-		public LabelItem SecondToggle { get { return Model.cfhp(LabelKind.BSV); } }
+		public LabelItem NewItem { get { return Model.GetLabel(LabelKind.ALT); } }
+		public LabelItem OpenItem { get { return Model.GetLabel(LabelKind.TOP); } }
+		public LabelItem SaveItem { get { return Model.GetLabel(LabelKind.LAT); } }
+		public LabelItem CutItem { get { return Model.GetLabel(LabelKind.BLD); } }
+		public LabelItem CopyItem { get { return Model.GetLabel(LabelKind.BBD); } }
+		public LabelItem PasteItem { get { return Model.GetLabel(LabelKind.BTD); } }
+		public LabelItem FirstToggle { get { return Model.GetLabel(LabelKind.BFV); } }
+		public LabelItem SecondToggle { get { return Model.GetLabel(LabelKind.BSV); } }
 		#region Buttons
-		public LabelItem ApplyItem { get { return Model.cfhp(LabelKind.PFI); } }
+		public LabelItem ApplyItem { get { return Model.GetLabel(LabelKind.PFI); } }
 		/// <summary>
 		/// These items are always null, so callers that read them, such as UpdateToolState, check
 		/// for null.

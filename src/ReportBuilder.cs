@@ -118,8 +118,8 @@ namespace DalraVel
 					// set. AddSdMaxRows uses the same rule.
 					if (ReportState.frgm == ScreenKind.season || (ReportState.frgm == ScreenKind.trial && AppSettings.hfqm.ddg))
 					{
-						NumericItem sdTime       = host.gdhp(ControlKind.sd) as NumericItem;
-						ListItem sdDifference = host.mdhp(ControlKind.sd);
+						NumericItem sdTime       = host.GetNumeric(ControlKind.sd) as NumericItem;
+						ListItem sdDifference = host.GetItem(ControlKind.sd);
 						
 						// Shared pattern: rpbp must be on, then either bfbp or the row's own flag,
 						// and finally hrfp for the time item. The time row and its difference row
@@ -149,8 +149,8 @@ namespace DalraVel
 			{
 				if (AppSettings.hfqm.prgn)
 				{
-					NumericItem ftTime       = host.gdhp(ControlKind.ft) as NumericItem;
-					ListItem ftDifference = host.mdhp(ControlKind.ft);
+					NumericItem ftTime       = host.GetNumeric(ControlKind.ft) as NumericItem;
+					ListItem ftDifference = host.GetItem(ControlKind.ft);
 					
 					Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.pfbn) && ReportState.hrfp(ftTime) ? Visibility.show : Visibility.hide;
 
@@ -174,8 +174,8 @@ namespace DalraVel
 
 			public void AddQuoteRows(ChangeBatch <ListItem> changes)
 			{
-				NumericItem lbTime       = host.gdhp(ControlKind.lb) as NumericItem;
-				ListItem lbDifference = host.mdhp(ControlKind.lb);
+				NumericItem lbTime       = host.GetNumeric(ControlKind.lb) as NumericItem;
+				ListItem lbDifference = host.GetItem(ControlKind.lb);
 
 				Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.pcbn) && ReportState.hrfp(lbTime) ? Visibility.show : Visibility.hide;
 
@@ -198,8 +198,8 @@ namespace DalraVel
 
 			public void AddBookRows(ChangeBatch <ListItem> changes)
 			{
-				NumericItem lnTime       = host.gdhp(ControlKind.ln) as NumericItem;
-				ListItem lnDifference = host.mdhp(ControlKind.ln);
+				NumericItem lnTime       = host.GetNumeric(ControlKind.ln) as NumericItem;
+				ListItem lnDifference = host.GetItem(ControlKind.ln);
 
 				Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.ffbn) && ReportState.hrfp(lnTime) ? Visibility.show : Visibility.hide;
 
@@ -224,8 +224,8 @@ namespace DalraVel
 			{
 				if (AppSettings.hfqm.prgn)
 				{
-					LabelItem pgCodriverOff = host.cfhp(LabelKind.pgCodriverOff) as LabelItem;
-					LabelItem pgCopilotOff  = host.cfhp(LabelKind.pgCopilotOff) as LabelItem;
+					LabelItem pgCodriverOff = host.GetLabel(LabelKind.pgCodriverOff) as LabelItem;
+					LabelItem pgCopilotOff  = host.GetLabel(LabelKind.pgCopilotOff) as LabelItem;
 
 					if (pgCodriverOff != null)
 					{
@@ -251,7 +251,7 @@ namespace DalraVel
 
 			public void AddEquityRow(ChangeBatch <ListItem> changes)
 			{
-				LabelItem mcCodriverRank = host.cfhp(LabelKind.mcCodriverRank) as LabelItem;
+				LabelItem mcCodriverRank = host.GetLabel(LabelKind.mcCodriverRank) as LabelItem;
 
 				if (mcCodriverRank != null)
 				{
@@ -266,7 +266,7 @@ namespace DalraVel
 			
 			public void AddMarginRow(ChangeBatch <ListItem> changes)
 			{
-				LabelItem mcCopilotRank = host.cfhp(LabelKind.mcCopilotRank) as LabelItem;
+				LabelItem mcCopilotRank = host.GetLabel(LabelKind.mcCopilotRank) as LabelItem;
 
 				if (mcCopilotRank != null)
 				{
@@ -281,8 +281,8 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.season)
 				{
-					LabelItem mcCodriverPoints  = host.cfhp(LabelKind.mcCodriverPoints) as LabelItem;
-					LabelItem mcCopilotPoints = host.cfhp(LabelKind.mcCopilotPoints) as LabelItem;
+					LabelItem mcCodriverPoints  = host.GetLabel(LabelKind.mcCodriverPoints) as LabelItem;
+					LabelItem mcCopilotPoints = host.GetLabel(LabelKind.mcCopilotPoints) as LabelItem;
 
 					if (mcCodriverPoints != null)
 					{
@@ -310,7 +310,7 @@ namespace DalraVel
 					// broker is cleared only in that case.
 					if ((ReportState.frgm == ScreenKind.season && AppSettings.hfqm.cqfm) || (ReportState.frgm == ScreenKind.trial && AppSettings.hfqm.rdg))
 					{
-						LabelItem number = host.cfhp(LabelKind.number) as LabelItem;
+						LabelItem number = host.GetLabel(LabelKind.number) as LabelItem;
 						
 						if (number != null)
 						{
@@ -325,8 +325,8 @@ namespace DalraVel
 
 			public void AddFeeRows(ChangeBatch <ListItem> changes)
 			{
-				NumericItem cbTime       = host.gdhp(ControlKind.cb) as NumericItem;
-				ListItem cbDifference = host.mdhp(ControlKind.cb);
+				NumericItem cbTime       = host.GetNumeric(ControlKind.cb) as NumericItem;
+				ListItem cbDifference = host.GetItem(ControlKind.cb);
 
 				Visibility visibility = ReportState.rpbp && (AppSettings.bfbp || ReportState.drbn) && ReportState.hrfp(cbTime) ? Visibility.show : Visibility.hide;
 
@@ -353,11 +353,11 @@ namespace DalraVel
 			/// </summary>
 			public void AddSummaryRow(ChangeBatch <ListItem> changes)
 			{
-				cbfm cbStage = host.cfhp(LabelKind.cbStage) as cbfm;
+				cbfm cbStage = host.GetLabel(LabelKind.cbStage) as cbfm;
 				
 				if (cbStage == null)
 				{
-					cbStage = host.cfhp(LabelKind.cb) as cbfm;
+					cbStage = host.GetLabel(LabelKind.cb) as cbfm;
 				}
 				
 				if (cbStage != null)
@@ -373,7 +373,7 @@ namespace DalraVel
 
 			public void AddFillRow(ChangeBatch <ListItem> changes)
 			{
-				LabelItem gridPosition = host.cfhp(LabelKind.gridPosition) as LabelItem;
+				LabelItem gridPosition = host.GetLabel(LabelKind.gridPosition) as LabelItem;
 
 				if (gridPosition != null)
 				{
@@ -387,9 +387,9 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.season)
 				{
-					LabelItem competitorNumber  = host.cfhp(LabelKind.competitorNumber) as LabelItem;
-					NumericItem presenceTime      = host.gdhp(ControlKind.presenceTime) as NumericItem;
-					ListItem presenceDifference = host.mdhp(ControlKind.presenceTime);
+					LabelItem competitorNumber  = host.GetLabel(LabelKind.competitorNumber) as LabelItem;
+					NumericItem presenceTime      = host.GetNumeric(ControlKind.presenceTime) as NumericItem;
+					ListItem presenceDifference = host.GetItem(ControlKind.presenceTime);
 					
 					if (competitorNumber != null)
 					{
@@ -424,9 +424,9 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.trial)
 				{
-					LabelItem driverNumber       = host.cfhp(LabelKind.driverNumber) as LabelItem;
-					ComboItem pgTime             = host.rfhp(ControlKind.pgTime) as ComboItem;
-					ListItem pgTimeDifference     = host.mdhp(ControlKind.pgTime);
+					LabelItem driverNumber       = host.GetLabel(LabelKind.driverNumber) as LabelItem;
+					ComboItem pgTime             = host.GetCombo(ControlKind.pgTime) as ComboItem;
+					ListItem pgTimeDifference     = host.GetItem(ControlKind.pgTime);
 				
 					if (driverNumber != null)
 					{
@@ -464,7 +464,7 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.trial)
 				{
-					ComboItem pgTime = host.rfhp(ControlKind.pgTime) as ComboItem;
+					ComboItem pgTime = host.GetCombo(ControlKind.pgTime) as ComboItem;
 					
 					if (pgTime != null)
 					{
@@ -481,8 +481,8 @@ namespace DalraVel
 
 			public void AddProgressRows(ChangeBatch <ListItem> changes)
 			{
-				NumericItem progress            = host.gdhp(ControlKind.progress) as NumericItem;
-				ListItem progressDifference = host.mdhp(ControlKind.progress);
+				NumericItem progress            = host.GetNumeric(ControlKind.progress) as NumericItem;
+				ListItem progressDifference = host.GetItem(ControlKind.progress);
 				
 				// Precedence makes bfbp alone sufficient. Without bfbp, both cdbn and
 				// hrfp(progress) are needed, and rpbp is needed in every case.
@@ -512,9 +512,9 @@ namespace DalraVel
 			/// </summary>
 			public void AddWarningRows(ChangeBatch <ListItem> changes)
 			{
-				LabelItem warningsCount                   = host.cfhp(LabelKind.warningsCount) as LabelItem;
-				mddm mgTime             = host.fdhp(ControlKind.progress) as mddm;
-				ActionItem totalTime        = host.fdhp(ControlKind.totalTime) as ActionItem;
+				LabelItem warningsCount                   = host.GetLabel(LabelKind.warningsCount) as LabelItem;
+				mddm mgTime             = host.GetAction(ControlKind.progress) as mddm;
+				ActionItem totalTime        = host.GetAction(ControlKind.totalTime) as ActionItem;
 				
 				if (!ReportState.bpcp)
 				{
@@ -580,9 +580,9 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.trial)
 				{
-					LabelItem driverSurname  = host.cfhp(LabelKind.driverSurname) as LabelItem;
-					NumericItem dqTime         = host.gdhp(ControlKind.dqTime) as NumericItem;
-					ListItem dqTimeDifference = host.mdhp(ControlKind.dqTime);
+					LabelItem driverSurname  = host.GetLabel(LabelKind.driverSurname) as LabelItem;
+					NumericItem dqTime         = host.GetNumeric(ControlKind.dqTime) as NumericItem;
+					ListItem dqTimeDifference = host.GetItem(ControlKind.dqTime);
 					
 					if (driverSurname != null)
 					{
@@ -622,7 +622,7 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.trial && ReportState.llfp != null && !string.IsNullOrEmpty(ReportState.llfp.DisplayName))
 				{
-					NumericItem dqTime = host.gdhp(ControlKind.dqTime) as NumericItem;
+					NumericItem dqTime = host.GetNumeric(ControlKind.dqTime) as NumericItem;
 				
 					int dqPriority = ModeCatalog.lmdp(ReportState.llfp);
 				
@@ -650,7 +650,7 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.trial && ReportState.llfp != null && !string.IsNullOrEmpty(ReportState.llfp.DisplayName))
 				{
-					LabelItem driverSurname = host.cfhp(LabelKind.driverSurname) as LabelItem;
+					LabelItem driverSurname = host.GetLabel(LabelKind.driverSurname) as LabelItem;
 
 					if (driverSurname != null)
 					{
@@ -666,7 +666,7 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.trial)
 				{
-					LabelItem codriverSurname = host.cfhp(LabelKind.codriverSurname) as LabelItem;
+					LabelItem codriverSurname = host.GetLabel(LabelKind.codriverSurname) as LabelItem;
                 
 					if (codriverSurname != null)
 					{
@@ -683,9 +683,9 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.trial)
 				{
-					LabelItem team     = host.cfhp(LabelKind.team) as LabelItem;
-					NumericItem lhTime     = host.gdhp(ControlKind.lh) as NumericItem;
-					ListItem lhDifference = host.mdhp(ControlKind.lh);
+					LabelItem team     = host.GetLabel(LabelKind.team) as LabelItem;
+					NumericItem lhTime     = host.GetNumeric(ControlKind.lh) as NumericItem;
+					ListItem lhDifference = host.GetItem(ControlKind.lh);
 				
 					if (team != null)
 					{
@@ -719,7 +719,7 @@ namespace DalraVel
 			{
 				if (ReportState.frgm == ScreenKind.trial)
 				{
-					NumericItem lhTime = host.gdhp(ControlKind.lh) as NumericItem;
+					NumericItem lhTime = host.GetNumeric(ControlKind.lh) as NumericItem;
 				
 					if (lhTime != null)
 					{
@@ -739,9 +739,9 @@ namespace DalraVel
 			{
 				if (ReportState.rpbp)
 				{
-					NumericItem pgTimeNoDriver   = host.gdhp(ControlKind.lb) as NumericItem;
-					NumericItem pgTimeNoCodriver = host.gdhp(ControlKind.ln) as NumericItem;
-					NumericItem mcTimeEntry      = host.gdhp(ControlKind.cb) as NumericItem;
+					NumericItem pgTimeNoDriver   = host.GetNumeric(ControlKind.lb) as NumericItem;
+					NumericItem pgTimeNoCodriver = host.GetNumeric(ControlKind.ln) as NumericItem;
+					NumericItem mcTimeEntry      = host.GetNumeric(ControlKind.cb) as NumericItem;
 					
 					if(pgTimeNoDriver != null)
 					{
@@ -767,7 +767,7 @@ namespace DalraVel
 					
 					if(ReportState.frgm == ScreenKind.season)
 					{
-						NumericItem mcPoints = host.gdhp(ControlKind.presenceTime) as NumericItem;
+						NumericItem mcPoints = host.GetNumeric(ControlKind.presenceTime) as NumericItem;
 						
 						if (mcPoints != null)
 						{
@@ -791,8 +791,8 @@ namespace DalraVel
 			{
 				if(ReportState.rpbp && AppSettings.hfqm.prgn)
 				{
-					NumericItem pgTimeMax   = host.gdhp(ControlKind.ft) as NumericItem;
-					LabelItem pgTimeDiffMax = host.cfhp(LabelKind.pgCodriverOff) as LabelItem;
+					NumericItem pgTimeMax   = host.GetNumeric(ControlKind.ft) as NumericItem;
+					LabelItem pgTimeDiffMax = host.GetLabel(LabelKind.pgCodriverOff) as LabelItem;
 					
 					if(pgTimeMax != null)
 					{
@@ -821,8 +821,8 @@ namespace DalraVel
 				{
 					if (ReportState.frgm == ScreenKind.season || (ReportState.frgm == ScreenKind.trial && AppSettings.hfqm.ddg))
 					{
-						NumericItem pgProgressMax   = host.gdhp(ControlKind.sd) as NumericItem;
-						LabelItem pgProgressDiffMax = host.cfhp(LabelKind.pgCopilotOff) as LabelItem;
+						NumericItem pgProgressMax   = host.GetNumeric(ControlKind.sd) as NumericItem;
+						LabelItem pgProgressDiffMax = host.GetLabel(LabelKind.pgCopilotOff) as LabelItem;
 						
 						if(pgProgressMax != null)
 						{
@@ -848,14 +848,14 @@ namespace DalraVel
 			
 			public void AddTimeBoxRows(ChangeBatch <ListItem> changes)
 			{
-				LabelItem pgTimeBox  = host.cfhp(LabelKind.pgTimeBox) as LabelItem;
+				LabelItem pgTimeBox  = host.GetLabel(LabelKind.pgTimeBox) as LabelItem;
 				
 				if(pgTimeBox != null)
 				{
 					pgTimeBox.Visibility = ReportState.rpbp && ReportState.hrfp(pgTimeBox) && ReportState.hhnn != PhaseState.true_u ? Visibility.show : Visibility.hide;
 				}
 				
-				LabelItem pgTimeStart  = host.cfhp(LabelKind.pgTimeStart) as LabelItem;
+				LabelItem pgTimeStart  = host.GetLabel(LabelKind.pgTimeStart) as LabelItem;
 				
 				if(pgTimeStart != null)
 				{
@@ -901,7 +901,7 @@ namespace DalraVel
 					changes = new ChangeBatch <ListItem>();
 				}
 				
-				NumericItem driverTimePenality = host.gdhp(ControlKind.progress) as NumericItem;
+				NumericItem driverTimePenality = host.GetNumeric(ControlKind.progress) as NumericItem;
 				
 				if(driverTimePenality != null)
 				{
@@ -913,7 +913,7 @@ namespace DalraVel
 					}
 				}
 				
-				mddm driverTimePenalityRemoving = host.fdhp(ControlKind.progress) as mddm;
+				mddm driverTimePenalityRemoving = host.GetAction(ControlKind.progress) as mddm;
 				
 				if(driverTimePenalityRemoving != null)
 				{
@@ -934,9 +934,9 @@ namespace DalraVel
 
 			public void AddOrderSummaryRows(ChangeBatch <ListItem> changes)
 			{
-				NumericItem driverPoints                   = host.gdhp(ControlKind.progress) as NumericItem;
-				LabelItem driverPointsAbbreviation       = host.cfhp(LabelKind.warningsCount) as LabelItem;
-				mddm driverPointsRemoving          = host.fdhp(ControlKind.progress) as mddm;
+				NumericItem driverPoints                   = host.GetNumeric(ControlKind.progress) as NumericItem;
+				LabelItem driverPointsAbbreviation       = host.GetLabel(LabelKind.warningsCount) as LabelItem;
+				mddm driverPointsRemoving          = host.GetAction(ControlKind.progress) as mddm;
 				
 				if(driverPoints != null)
 				{
@@ -984,7 +984,7 @@ namespace DalraVel
 			/// </summary>
 			public ActionItem BuildTotalRow()
 			{
-				ActionItem totalTime = host.fdhp(ControlKind.totalTime) as ActionItem;
+				ActionItem totalTime = host.GetAction(ControlKind.totalTime) as ActionItem;
 			
 				if (ReportState.bpcp)
 				{					
@@ -1080,8 +1080,8 @@ namespace DalraVel
 				/// </summary>
 				public void AddLegRows(ChangeBatch <ListItem> changes, bool rebuild)
 				{
-					LabelItem nRanks    = host.cfhp(LabelKind.nRanks) as LabelItem;
-					ListItem nRanksRemoving = host.mdhp(ControlKind.ranksCount) as ListItem;
+					LabelItem nRanks    = host.GetLabel(LabelKind.nRanks) as LabelItem;
+					ListItem nRanksRemoving = host.GetItem(ControlKind.ranksCount) as ListItem;
 					
 					if(rebuild)
 					{
@@ -1376,7 +1376,7 @@ namespace DalraVel
 				/// </summary>
 				public void AddLegHeader(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem nNumber     = host.cfhp(LabelKind.rankView, key) as LabelItem;
+					LabelItem nNumber     = host.GetLabel(LabelKind.rankView, key) as LabelItem;
 					
 					if (nNumber != null)
 					{
@@ -1457,9 +1457,9 @@ namespace DalraVel
 				public void UpdateCodriverRefresh(ChangeBatch <ListItem> changes, string key)
 				{
 					ETU rankEntry      = Registry.hddp(key);
-					LabelItem codriverRefresh = host.cfhp(LabelKind.codriverRefresh, key) as LabelItem;
-					LabelItem selectedCodriverRefresh = host.cfhp(LabelKind.pillCodriver, key + ":" + mppm.codriver) as LabelItem;
-					LabelItem rankView = host.cfhp(LabelKind.rankView, key) as LabelItem;
+					LabelItem codriverRefresh = host.GetLabel(LabelKind.codriverRefresh, key) as LabelItem;
+					LabelItem selectedCodriverRefresh = host.GetLabel(LabelKind.pillCodriver, key + ":" + mppm.codriver) as LabelItem;
+					LabelItem rankView = host.GetLabel(LabelKind.rankView, key) as LabelItem;
 					
 					if(codriverRefresh != null)
 					{
@@ -1484,9 +1484,9 @@ namespace DalraVel
 				public void UpdateCopilotRefresh(ChangeBatch <ListItem> changes, string key)
 				{
 					ETU rankEntry      = Registry.hddp(key);
-					LabelItem copilotRefresh = host.cfhp(LabelKind.copilotRefresh, key) as LabelItem;
-					LabelItem selectedCopilotRefresh = host.cfhp(LabelKind.pillCopilot, key + ":" + mppm.copilot) as LabelItem;
-					LabelItem rankView = host.cfhp(LabelKind.rankView, key) as LabelItem;
+					LabelItem copilotRefresh = host.GetLabel(LabelKind.copilotRefresh, key) as LabelItem;
+					LabelItem selectedCopilotRefresh = host.GetLabel(LabelKind.pillCopilot, key + ":" + mppm.copilot) as LabelItem;
+					LabelItem rankView = host.GetLabel(LabelKind.rankView, key) as LabelItem;
 					
 					if(copilotRefresh != null)
 					{
@@ -1542,23 +1542,23 @@ namespace DalraVel
 						// BuildRankEntry creates.
 						if (crewEntry.lcpn.dddp(key) == mppm.copilot)
 						{
-							crewItems.Add(host.cfhp(LabelKind.copilotNumber, key));
+							crewItems.Add(host.GetLabel(LabelKind.copilotNumber, key));
 						}
 						
-						crewItems.Add(host.cfhp(LabelKind.lName, key));
-						crewItems.Add(host.cfhp(LabelKind.fName, key));
-						crewItems.Add(host.cfhp(LabelKind.iso, key));
-						crewItems.Add(host.cfhp(LabelKind.dqTime, key));
-						crewItems.Add(host.gdhp(ControlKind.priority, key));
-						crewItems.Add(host.cfhp(LabelKind.dqTimeDifference, key));
-						crewItems.Add(host.gdhp(ControlKind.dqTimeDifferenceInteger, key));
-						crewItems.Add(host.cfhp(LabelKind.driverWarnings, key));
-						crewItems.Add(host.rfhp(ControlKind.warningsTime, key));
-						crewItems.Add(host.cfhp(LabelKind.driverGridPosition, key));
-						crewItems.Add(host.rfhp(ControlKind.gridPositionTime, key));
-						crewItems.Add(host.cfhp(LabelKind.driverPenalties, key));
-						crewItems.Add(host.cfhp(LabelKind.penaltyStr, key));
-						crewItems.Add(host.gdhp(ControlKind.driverPenaltiesVal, key));
+						crewItems.Add(host.GetLabel(LabelKind.lName, key));
+						crewItems.Add(host.GetLabel(LabelKind.fName, key));
+						crewItems.Add(host.GetLabel(LabelKind.iso, key));
+						crewItems.Add(host.GetLabel(LabelKind.dqTime, key));
+						crewItems.Add(host.GetNumeric(ControlKind.priority, key));
+						crewItems.Add(host.GetLabel(LabelKind.dqTimeDifference, key));
+						crewItems.Add(host.GetNumeric(ControlKind.dqTimeDifferenceInteger, key));
+						crewItems.Add(host.GetLabel(LabelKind.driverWarnings, key));
+						crewItems.Add(host.GetCombo(ControlKind.warningsTime, key));
+						crewItems.Add(host.GetLabel(LabelKind.driverGridPosition, key));
+						crewItems.Add(host.GetCombo(ControlKind.gridPositionTime, key));
+						crewItems.Add(host.GetLabel(LabelKind.driverPenalties, key));
+						crewItems.Add(host.GetLabel(LabelKind.penaltyStr, key));
+						crewItems.Add(host.GetNumeric(ControlKind.driverPenaltiesVal, key));
 						
 						// Every lookup above is dereferenced without a null check, so this path
 						// requires that BuildRankEntry created all of these rows for the key.
@@ -1818,7 +1818,7 @@ namespace DalraVel
 				/// </summary>
 				public void UpdateCopilotNumber(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem selectedCopilotMode = host.cfhp(LabelKind.copilotNumber, key) as LabelItem;
+					LabelItem selectedCopilotMode = host.GetLabel(LabelKind.copilotNumber, key) as LabelItem;
 
 					if (selectedCopilotMode != null)
 					{
@@ -1839,7 +1839,7 @@ namespace DalraVel
 				
 				public void UpdateLastName(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem selectedcodriverMode = host.cfhp(LabelKind.lName, key) as LabelItem;
+					LabelItem selectedcodriverMode = host.GetLabel(LabelKind.lName, key) as LabelItem;
 					
 					if(selectedcodriverMode != null)
 					{
@@ -1864,12 +1864,12 @@ namespace DalraVel
 				/// </summary>
 				public void UpdateDqTimeRows(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem driverSurname        = host.cfhp(LabelKind.dqTime, key);
+					LabelItem driverSurname        = host.GetLabel(LabelKind.dqTime, key);
 
 					if (driverSurname != null)
 					{
-						NumericItem dqTimeIndex       = host.gdhp(ControlKind.priority, driverSurname.Key) as NumericItem;
-						ListItem  dqTimeDifferenceIndex = host.mdhp(ControlKind.priority, driverSurname.Key);
+						NumericItem dqTimeIndex       = host.GetNumeric(ControlKind.priority, driverSurname.Key) as NumericItem;
+						ListItem  dqTimeDifferenceIndex = host.GetItem(ControlKind.priority, driverSurname.Key);
 						
 						dgnm crewEntry = Registry.fddp(driverSurname.Key);
 
@@ -1898,7 +1898,7 @@ namespace DalraVel
 				/// </summary>
 				public void UpdateDqTimeLabel(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem dqTime = host.cfhp(LabelKind.dqTime, key);
+					LabelItem dqTime = host.GetLabel(LabelKind.dqTime, key);
 
 					if (dqTime != null)
 					{
@@ -1917,7 +1917,7 @@ namespace DalraVel
 
 				public void UpdateDifferenceLabel(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem driverTimeDifference = host.cfhp(LabelKind.dqTimeDifference, key);
+					LabelItem driverTimeDifference = host.GetLabel(LabelKind.dqTimeDifference, key);
 				
 					if (driverTimeDifference != null)
 					{
@@ -1936,12 +1936,12 @@ namespace DalraVel
 				/// </summary>
 				public void UpdateDifferenceRows(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem driverTimeDifference = host.cfhp(LabelKind.dqTimeDifference, key);
+					LabelItem driverTimeDifference = host.GetLabel(LabelKind.dqTimeDifference, key);
 
 					if (driverTimeDifference != null)
 					{
-						NumericItem driverTimeDifferenceInt = host.gdhp(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.Key) as NumericItem;
-						ListItem driverTimeDifferenceIntLocK = host.mdhp(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.Key);
+						NumericItem driverTimeDifferenceInt = host.GetNumeric(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.Key) as NumericItem;
+						ListItem driverTimeDifferenceIntLocK = host.GetItem(ControlKind.dqTimeDifferenceInteger, driverTimeDifference.Key);
 						
 						dgnm crewEntry = Registry.fddp(driverTimeDifference.Key);
 						
@@ -1969,12 +1969,12 @@ namespace DalraVel
 				/// </summary>
 				public void UpdateWarningsRows(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem warnings = host.cfhp(LabelKind.driverWarnings, key);
+					LabelItem warnings = host.GetLabel(LabelKind.driverWarnings, key);
 
 					if (warnings != null)
 					{
-						ComboItem warningsTime         = host.rfhp(ControlKind.warningsTime, warnings.Key) as ComboItem;
-						ListItem warningsTimeLocK      = host.mdhp(ControlKind.warningsTime, warnings.Key);
+						ComboItem warningsTime         = host.GetCombo(ControlKind.warningsTime, warnings.Key) as ComboItem;
+						ListItem warningsTimeLocK      = host.GetItem(ControlKind.warningsTime, warnings.Key);
 						
 						dgnm crewEntry = Registry.fddp(warnings.Key);
 						
@@ -2001,12 +2001,12 @@ namespace DalraVel
 				/// </summary>
 				public void UpdateGridRows(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem gridPosition = host.cfhp(LabelKind.driverGridPosition, key);
+					LabelItem gridPosition = host.GetLabel(LabelKind.driverGridPosition, key);
 
 					if (gridPosition != null)
 					{
-						ComboItem rankTime         = host.rfhp(ControlKind.gridPositionTime, gridPosition.Key) as ComboItem;
-						ListItem rankTimeLocK      = host.mdhp(ControlKind.gridPositionTime, gridPosition.Key);
+						ComboItem rankTime         = host.GetCombo(ControlKind.gridPositionTime, gridPosition.Key) as ComboItem;
+						ListItem rankTimeLocK      = host.GetItem(ControlKind.gridPositionTime, gridPosition.Key);
 
 						dgnm crewEntry = Registry.fddp(gridPosition.Key);
 						
@@ -2033,12 +2033,12 @@ namespace DalraVel
 				/// </summary>
 				public void UpdatePenaltyRows(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem driverPenalties = host.cfhp(LabelKind.driverPenalties, key);
+					LabelItem driverPenalties = host.GetLabel(LabelKind.driverPenalties, key);
 
 					if (driverPenalties != null)
 					{
-						NumericItem driverPenaltiesVal         = host.gdhp(ControlKind.driverPenaltiesVal, driverPenalties.Key) as NumericItem;
-						ListItem driverPenaltiesValLocK      = host.mdhp(ControlKind.driverPenaltiesVal, driverPenalties.Key);
+						NumericItem driverPenaltiesVal         = host.GetNumeric(ControlKind.driverPenaltiesVal, driverPenalties.Key) as NumericItem;
+						ListItem driverPenaltiesValLocK      = host.GetItem(ControlKind.driverPenaltiesVal, driverPenalties.Key);
 
 						dgnm crewEntry = Registry.fddp(driverPenalties.Key);
 						
@@ -2062,7 +2062,7 @@ namespace DalraVel
 
 				public void UpdatePenaltyLabel(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem driverPenalties = host.cfhp(LabelKind.driverPenalties, key);
+					LabelItem driverPenalties = host.GetLabel(LabelKind.driverPenalties, key);
 
 					if (driverPenalties != null)
 					{
@@ -2074,11 +2074,11 @@ namespace DalraVel
 				
 				public void UpdatePenaltyValue(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem driverPenalties = host.cfhp(LabelKind.driverPenalties, key);
+					LabelItem driverPenalties = host.GetLabel(LabelKind.driverPenalties, key);
 					
 					if (driverPenalties != null)
 					{
-						NumericItem driverPenaltiesVal = host.gdhp(ControlKind.driverPenaltiesVal, driverPenalties.Key) as NumericItem;
+						NumericItem driverPenaltiesVal = host.GetNumeric(ControlKind.driverPenaltiesVal, driverPenalties.Key) as NumericItem;
 						
 						if (driverPenaltiesVal != null)
 						{
@@ -2096,7 +2096,7 @@ namespace DalraVel
 				/// </summary>
 				public void UpdateFirstName(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem firstName = host.cfhp(LabelKind.fName, key);
+					LabelItem firstName = host.GetLabel(LabelKind.fName, key);
 
 					if (firstName != null)
 					{
@@ -2109,7 +2109,7 @@ namespace DalraVel
 
 				public void UpdateIso(ChangeBatch <ListItem> changes, string key)
 				{
-					LabelItem iso = host.cfhp(LabelKind.iso, key);
+					LabelItem iso = host.GetLabel(LabelKind.iso, key);
 					
 					if (iso != null)
 					{
@@ -2136,8 +2136,8 @@ namespace DalraVel
 				/// </summary>
 				public void AddAlertRows(ChangeBatch <ListItem> changes, bool rebuild)
 				{
-					LabelItem competitorStr = host.cfhp(LabelKind.otherCompetitorsCount) as LabelItem;
-					ListItem competitorStrRemoving = host.mdhp(ControlKind.otherCompetitorsCount);
+					LabelItem competitorStr = host.GetLabel(LabelKind.otherCompetitorsCount) as LabelItem;
+					ListItem competitorStrRemoving = host.GetItem(ControlKind.otherCompetitorsCount);
 					
 					
 					if(rebuild)

@@ -46,7 +46,7 @@ namespace DalraVel.Tests
 			Assert.Same(field, host.GetNumeric(ControlKind.Delay));
 			Assert.Same(row, host.GetItem(ControlKind.Delay));
 			Assert.Same(action, host.GetAction(ControlKind.Delay));
-			Assert.Same(keyed, host.cfhp(LabelKind.Delay, "b"));
+			Assert.Same(keyed, host.GetLabel(LabelKind.Delay, "b"));
 			Assert.Null(host.GetCombo(ControlKind.Delay));
 
 			// A restricted control is not allowed; nor is one the screen lacks.
