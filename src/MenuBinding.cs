@@ -118,7 +118,8 @@ namespace DalraVel
 					});
 				view.Refresh();
 				// Raised only when a handler is subscribed.
-				if (ItemApplied != null) ItemApplied(this, new EventArgs());
+				if (ItemApplied != null)
+					ItemApplied(this, new EventArgs());
 			}
 		}
 
@@ -141,10 +142,12 @@ namespace DalraVel
 					ApplyViewMode(batch);
 					break;
 				case LabelKind.LAT:
-					if (ItemToggled != null) ItemToggled(this, new ItemEventArgs2(false, false));
+					if (ItemToggled != null)
+						ItemToggled(this, new ItemEventArgs2(false, false));
 					break;
 				case LabelKind.BLD:
-					if (ItemToggled != null) ItemToggled(this, new ItemEventArgs2(false, true));
+					if (ItemToggled != null)
+						ItemToggled(this, new ItemEventArgs2(false, true));
 					break;
 				case LabelKind.BBD:
 					// crl on the host runs before the model reset.
@@ -152,7 +155,8 @@ namespace DalraVel
 					ResetModel();
 					break;
 				case LabelKind.BTD:
-					if (ItemToggled != null) ItemToggled(this, new ItemEventArgs2(true, true));
+					if (ItemToggled != null)
+						ItemToggled(this, new ItemEventArgs2(true, true));
 					break;
 				case LabelKind.BFV:
 					ApplyCheck(Sink.FirstToggle, Sink.SecondToggle);
