@@ -16,7 +16,7 @@ namespace DalraVel
 		static ColorPalette()
 		{
 			colors = new Dictionary<LifeKind, RgbColor>();
-			// Created maps to null, so GetColor(Created) calls Clone on null.
+			// Created maps to null: it has no colour of its own and falls back like a missing kind.
 			colors.Add(LifeKind.Created, null);
 			colors.Add(LifeKind.Flushed, new RgbColor(255,255,255));
 			colors.Add(LifeKind.Sixth, new RgbColor(0,0,0));
@@ -32,11 +32,11 @@ namespace DalraVel
 		
 		public static RgbColor GetColor(LifeKind kind)
 		{
-			if(colors.ContainsKey(kind))
+			if(colors.ContainsKey(kind) && colors[kind] != null)
 			{
 				return colors[kind].Clone();
 			}
-			// Any kind missing from the table falls back to the Flushed colour.
+			// Any kind missing from the table or without a colour falls back to the Flushed colour.
 			return colors[LifeKind.Flushed].Clone();
 		}
 		

@@ -64,8 +64,8 @@ namespace DalraVel
 				AddChild(background);
 				AddChild(image);
 				
-				// A stored nonzero mode is cleared before SetMode runs, so SetMode's check that
-				// the mode is unchanged does not skip reloading the matching image.
+				// A stored nonzero mode is cleared before SetOrientation runs, so its check that
+				// the mode is unchanged does not skip storing it and reloading the matching image.
 				InputEvent mode = ((IDirtyState)source).Orientation;
 				if ( mode == 0 ) {
 					mode = ((IDirtyState)source).Kind == 0 || ((IDirtyState)source).Kind == (ItemKind2)3 ? (InputEvent)1 : (InputEvent)2;
@@ -111,9 +111,10 @@ namespace DalraVel
 		public override void SetOrientation(InputEvent mode) {
 			base.SetOrientation(mode);
 			
-			// Only a source with quality 102 swaps its image per mode. A mode of 0 or an unchanged
-			// mode keeps the current image.
-			if (source == null || source.Quality != (RenderQuality)102 || ((IDirtyState)source).Orientation == mode || mode == 0 ) return;
+			// Only a source with quality 102 swaps its image per mode; another source only stores
+			// the mode. A mode of 0 or an unchanged mode keeps the current image.
+			if (source == null || ((IDirtyState)source).Orientation == mode || mode == 0 ) return;
+			if (source.Quality != (RenderQuality)102) { ((IDirtyState)source).Orientation = mode; UpdateViewport(); return; }
 			
 			TempSource temp = new TempSource ();
 			temp.Quality = source.Quality;

@@ -488,11 +488,11 @@ namespace DalraVel
 			sceneGroup.State = context.Model.Visibility;
 		}
 
-		public void ApplyCommands(List<CommandItem> commands)
+		public async Task ApplyCommands(List<CommandItem> commands)
 		{
 			foreach (CommandItem item in commands)
 			{
-				ApplyCommandAsync(item);
+				await ApplyCommandAsync(item);
 			}
 		}
 

@@ -179,6 +179,8 @@ namespace DalraVel
 
 			ValidateName (this, view);
 
+			// The scroller hosts one child, so earlier content goes first.
+			SetContent (null);
 			content = view;
 			horizontalScroll.AddView (view.View);
 		}

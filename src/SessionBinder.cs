@@ -46,8 +46,7 @@ namespace DalraVel
             ScrollView.Label = context.Model.Title;
             ScrollView.Label2 = context.Model.Title;
             ScrollView.SetContent(Panel);
-            // False skips Recalculate while the new panel may hold no items yet; for Fixed kind
-            // that pass could store the smaller measured size in the model bounds.
+            // False skips Recalculate while the new panel may hold no items yet.
             ApplyMode(false);
             SyncSecondary();
         }
@@ -72,16 +71,15 @@ namespace DalraVel
                         totalWidth += child.Width;
                     }
                 }
-                // For Fixed kind the clamped width is written back into the model bounds, so that
-                // bound can only stay or shrink. Bound 300 with visible items 120 and 100 stores
-                // 220; a later total of 400 is then clamped to 220.
+                // The width is clamped to the model bounds, which Fixed kind keeps as configured
+                // and other kinds recompute in Rebuild. Bound 300 with visible items 120 and 100
+                // gives 220; a later total of 400 gives 300.
                 if (context.Model.Kind == TimeInForce.Fixed) {
                     if (totalWidth >= context.Model.Bounds.Size.Width) {
                         width = context.Model.Bounds.Size.Width;
                     } else {
                         width = totalWidth;
                     }
-                    context.Model.Bounds.Size.Width = width;
                 } else {
                     if (totalWidth >= context.Model.Bounds.Size.Width) {
                         width = context.Model.Bounds.Size.Width;
@@ -105,7 +103,6 @@ namespace DalraVel
                     } else {
                         height = totalHeight;
                     }
-                    context.Model.Bounds.Size.Height = height;
                 } else {
                     if (totalHeight >= context.Model.Bounds.Size.Height) {
                         height = context.Model.Bounds.Size.Height;

@@ -282,18 +282,18 @@ namespace DalraVel
             switch (pSlot)
             {
                 case Slot.Left:
-                    // Replacing an existing slot only reassigns the field and its layer. The view
-                    // tree is not changed here.
+                    // Replacing an existing slot removes and disposes the old panel, then inserts
+                    // the new one in its place.
                     if (mLeft != null && pPanel != null)
                     {
-                        mLeft = pPanel;
-                        // Side panels use layer 3 and the centre uses layer 2, so a sliding
-                        // neighbour is drawn above the centre.
-                        mLeft.ZIndex = 3;
+                        SetPanel(pSlot, null);
+                        SetPanel(pSlot, pPanel);
                     }
                     else if (mLeft == null && pPanel != null)
                     {
                         mLeft = pPanel;
+                        // Side panels use layer 3 and the centre uses layer 2, so a sliding
+                        // neighbour is drawn above the centre.
                         mLeft.ZIndex = 3;
                         // Insertion indices keep the child order left, centre, right. This is the
                         // order that ActiveIndex, SetPanels and PrependPanel rely on.
@@ -309,8 +309,8 @@ namespace DalraVel
                 case Slot.Center:
                     if (mCenter != null && pPanel != null)
                     {
-                        mCenter = pPanel;
-                        mCenter.ZIndex = 2;
+                        SetPanel(pSlot, null);
+                        SetPanel(pSlot, pPanel);
                     }
                     else if (mCenter == null && pPanel != null)
                     {
@@ -330,8 +330,8 @@ namespace DalraVel
                 case Slot.Right:
                     if (mRight != null && pPanel != null)
                     {
-                        mRight = pPanel;
-                        mRight.ZIndex = 3;
+                        SetPanel(pSlot, null);
+                        SetPanel(pSlot, pPanel);
                     }
                     else if (mRight == null && pPanel != null)
                     {

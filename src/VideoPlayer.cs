@@ -118,7 +118,8 @@ namespace DalraVel
 				mediaKind = source.Kind;
 				videoPath = System.IO.Path.Combine (folder, ViewUtils.NormalizePath (((FileItem)source).FileName));
 
-				// Set video path
+				// Set video path; its tracks are read anew
+				tracks = null;
 				Video.SetVideoPath (videoPath);
 
 				// Seek video

@@ -21,6 +21,7 @@ namespace DalraVel.Tests
 			Assert.Equal(3, RgbColor.SquareColors(orange).Count);
 			Assert.Equal((255, 255, 0), Rgb(ColorPalette.GetColor(LifeKind.Reset)));
 			Assert.Equal("mbfn(255,255,0)", ColorPalette.ToRgbString(LifeKind.Reset));
+			Assert.Equal("mbfn(255,255,255)", ColorPalette.ToRgbString(LifeKind.Created));
 			Assert.NotSame(ColorPalette.GetColor(LifeKind.Reset), ColorPalette.GetColor(LifeKind.Reset));
 			Assert.Same(SchemePalettes.GetScheme(StepKind.Third), SchemePalettes.GetScheme(StepKind.Third));
 		}

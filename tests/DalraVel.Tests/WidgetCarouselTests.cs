@@ -60,6 +60,17 @@ namespace DalraVel.Tests
 		}
 
 		[Fact]
+		public void ASlotsNewPanelTakesTheOldOnesPlaceInTheCarousel()
+		{
+			var (context, loop) = Host();
+			var (carousel, left, center, right) = Carousel(context);
+			var replacement = Panel(context, "n");
+			carousel.SetPanel(Slot.Center, replacement);
+			Assert.Equal(new HybridViewBase[] { left, replacement, right }, carousel.Children);
+			Assert.Same(replacement, carousel.CenterPanel);
+		}
+
+		[Fact]
 		public void ADragShortOfHalfwaySettlesBackWithoutMoving()
 		{
 			var (context, loop) = Host();

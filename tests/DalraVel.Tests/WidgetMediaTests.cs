@@ -27,12 +27,12 @@ namespace DalraVel.Tests
 			return Box("trak", Box("mdia", mdhd, hdlr));
 		}
 
-		/// <summary>A movie of the given length with a video track and two sound tracks (English, French).</summary>
-		public static string Movie(int milliseconds)
+		/// <summary>A movie of the given length with a video track and a sound track in each language given.</summary>
+		public static string Movie(int milliseconds, params string[] languages)
 		{
 			string path = Path.Combine(Path.GetTempPath(), "dalravel-" + Guid.NewGuid().ToString("N") + ".mp4");
 			var mvhd = Box("mvhd", Int(0), Int(0), Int(0), Int(1000), Int(milliseconds));
-			File.WriteAllBytes(path, Box("moov", mvhd, Track("vide", "und"), Track("soun", "eng"), Track("soun", "fra")));
+			File.WriteAllBytes(path, Box("moov", new[] { mvhd, Track("vide", "und") }.Concat(languages.Select(language => Track("soun", language))).ToArray()));
 			return path;
 		}
 
@@ -51,7 +51,7 @@ namespace DalraVel.Tests
 			player.Playing += (s, e) => events.Add("playing");
 			player.Seeked += (s, e) => events.Add("seeked");
 			player.Finished += (s, e) => events.Add("finished");
-			var source = Source(Movie(600));
+			var source = Source(Movie(600, "eng", "fra"));
 			Done(loop, player.LoadAsync(source, null));
 			Assert.False(source.HasError);
 			Run(loop, () => events.Count == 2, 2000);
@@ -78,6 +78,10 @@ namespace DalraVel.Tests
 			Run(loop, () => events.Count == 4, 2000);
 			Assert.Equal("finished", events[3]);
 			Assert.Equal(600.0, player.GetPosition());
+
+			Done(loop, player.LoadAsync(Source(Movie(300, "deu")), null));
+			Run(loop, () => events.Count == 6, 2000);
+			Assert.Equal((1, "deu"), (player.GetTrackCount(), player.GetTrackName(0)));
 			player.Dispose();
 		}
 

@@ -95,6 +95,10 @@ namespace DalraVel.Tests
 			Assert.Equal(2, states.Count);
 			Run(loop, () => states.Count == 3, 2000);
 			Assert.Equal(new[] { false, false, true }, states);
+			var next = new LinearPanel(context) { DebugName = "d" };
+			scroll.SetContent(next);
+			var scroller = (Android.Views.ViewGroup)scroll.OuterScroll.GetChildAt(0);
+			Assert.Equal((1, next.View), (scroller.ChildCount, scroller.GetChildAt(0)));
 
 			// Content must be taken out before the panel is disposed.
 			Assert.ThrowsAny<System.Exception>(() => scroll.Dispose());

@@ -70,7 +70,22 @@ namespace DalraVel.Tests
 			strip.Children[1].State = NodeState.Hidden;
 			strip.Children[2].State = NodeState.Hidden;
 			pane.Recalculate();
-			Assert.Equal(48.0, element.Model.Bounds.Size.Width);
+			Assert.Equal((48.0, 100.0), (((ScrollPanel)pane.PrimaryValue).Width, element.Model.Bounds.Size.Width));
+			strip.Children[1].State = NodeState.Visible;
+			pane.Recalculate();
+			Assert.Equal(96.0, ((ScrollPanel)pane.PrimaryValue).Width);
+
+			var column = new ElementWrapper(new ElementSource { Id = "q", Kind = TimeInForce.Fixed, Orientation = InputEvent.Vertical, Bounds = new Bounds(0, 0, 48, 100) }, context);
+			var side = new SessionBinder();
+			side.Attach(column);
+			for (int i = 0; i < 2; i++)
+			{
+				var card = new CardView("dcdn.png", null, HandleKind.Standard, false, context) { DebugName = "v" + i };
+				card.BuildLayers();
+				((LinearPanel)side.SecondaryValue).AddChild(card);
+				side.Recalculate();
+			}
+			Assert.Equal((96.0, 100.0), (((ScrollPanel)side.PrimaryValue).Height, column.Model.Bounds.Size.Height));
 		}
 
 		[Fact]
@@ -161,11 +176,15 @@ namespace DalraVel.Tests
 		{
 			var (context, loop) = Host();
 			var scene = PageScene(context, out var toolbar);
+			var chart = new DataSource { Key = "chart", ImageName = "dcdn.png", PaneId = ItemKind2.Control, Orientation = InputEvent.Vertical };
+			scene.Settings.Toolbar.Items.Add(chart);
 			var panel = new PageCachePanel();
 			panel.Initialize(scene);
 			var frame = (ContainerFrame)panel.Container;
 			var levels = frame.Children.OfType<ScrollPanel>().Single(p => p.DebugName == "PriceLevelsqfpn");
-			var card = (CardView)((LinearPanel)toolbar.SecondaryValue).Children.Single();
+			var card = ((LinearPanel)toolbar.SecondaryValue).Children.OfType<CardView>().Single();
+			var view = ((LinearPanel)toolbar.SecondaryValue).Children.OfType<ScaledChartView>().Single();
+			Assert.Equal((40.0, InputEvent.Vertical), (view.Width, chart.Orientation));
 			Assert.True(card.Children.Count > 0);
 			Tap(loop, card, () => scene.Opened != null);
 			Assert.Equal("open", scene.Opened);

@@ -236,5 +236,26 @@ namespace DalraVel.Tests
 			Assert.NotNull(Child(group, "rb"));
 			screen.Dispose();
 		}
+
+		class RecordingScreen : SessionController
+		{
+			public List<string> Steps = new List<string>();
+
+			public override async System.Threading.Tasks.Task ApplyCommandAsync(CommandItem command)
+			{
+				Steps.Add("start " + command.Text);
+				await System.Threading.Tasks.Task.Delay(command.Text == "a" ? 50 : 1);
+				Steps.Add("end " + command.Text);
+			}
+		}
+
+		[Fact]
+		public void CommandsAreAppliedOneAfterAnotherInTheirOrder()
+		{
+			var (_, loop) = Host();
+			var screen = new RecordingScreen();
+			Done(loop, screen.ApplyCommands(new List<CommandItem> { new CommandItem { Text = "a" }, new CommandItem { Text = "b" } }));
+			Assert.Equal(new[] { "start a", "end a", "start b", "end b" }, screen.Steps);
+		}
 	}
 }
